@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace Intuit.Applications.PTDesktopSDK.Core.Factory
+{
+    public class MessageBoxWrapper : IMessageBox
+    {
+        public DialogResult Show(string text, string caption)
+        {
+            return MessageBox.Show(text, caption);
+        }
+    }
+}

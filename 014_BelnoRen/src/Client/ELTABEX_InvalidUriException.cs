@@ -1,0 +1,51 @@
+#pragma warning disable 0108, 1591
+namespace BelnoRen.Client {
+	using System;
+	using System.CodeDom.Compiler;
+	using System.Diagnostics;
+	using System.Runtime.Serialization;
+	using System.Security.Permissions;
+
+	/// <summary>
+	/// URI is invalid
+	/// </summary>
+	[GeneratedCode("CSharpTest.Net.Generators", "2.0"), DebuggerNonUserCode, DebuggerStepThrough, Serializable]
+	public sealed partial class ELTABEX_InvalidUriException : BelnoRenException {
+		internal ELTABEX_InvalidUriException(SerializationInfo info, StreamingContext context) : base(info, context) {
+
+		}
+	
+		internal static Exception Create(int hResult, string message){
+			return new ELTABEX_InvalidUriException(default(Exception), hResult, message);
+		}
+
+		private ELTABEX_InvalidUriException(Exception innerException, int hResult, string message)
+			:base(message, innerException) {
+			this.HResult = hResult;
+			this.HelpLink = SDK10.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName );
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="ELTABEX_InvalidUriException"/> class with the specified formatted message, which is inserted into the event log.
+		/// </summary>
+		/// <param name="0">formatted message</param>
+		/// <param name="innerException">The exception that is the cause of the current exception.</param>
+		public ELTABEX_InvalidUriException(object _0, Exception innerException) : this(innerException, unchecked((int)0xe1040017), SDK10.ExceptionStrings.SafeFormat(SDK10.ExceptionStrings.ELTABEX_InvalidUriException, _0)) {
+			WriteEvent(_0);
+		}
+		private void WriteEvent(object _0) {
+			var strings = new[] { SDK10.ExceptionStrings.SafeFormat("{0}", _0) };
+			SDK10.WriteEvent(SDK10.EventLogName, SDK10.EventSourceName, SDK10.EventCategoryId, EventLogEntryType.Error, 3238264855, strings, this);
+
+		}
+		/// <summary>
+		/// Throws a ELTABEX_InvalidUriException if the provided condition is false (or zero)
+		/// </summary>
+		public static void Assert(bool condition, object _0) {
+			if (!condition)
+				throw new ELTABEX_InvalidUriException(_0);
+		}
+	}
+
+} // End Namespace
+#pragma warning restore 0108, 1591

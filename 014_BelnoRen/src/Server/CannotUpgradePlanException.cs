@@ -1,0 +1,62 @@
+namespace BelnoRen.Server {
+    using System;
+    using System.Runtime.Serialization;
+    using System.Diagnostics;
+    using System.CodeDom.Compiler;
+
+    /// <summary>
+    /// Exception class that represents the 0xE102003D error condition.
+    /// </summary>
+    [Serializable]
+    [DebuggerStepThrough]
+    [DebuggerNonUserCode]
+    [GeneratedCode("CSharpTest.Net.Generators", "2.0")]
+    public sealed class CannotUpgradePlanException : BelnoRenException {
+        internal CannotUpgradePlanException(SerializationInfo info, StreamingContext context)
+            : base(info, context) { }
+        internal static new Exception Create(int hResult, string message)
+            { return new CannotUpgradePlanException((Exception)null, hResult, message); }
+        private CannotUpgradePlanException(Exception innerException, int hResult, string message)
+            : base(message, innerException)
+        {
+            this.HResult = hResult;
+            this.HelpLink = ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
+        }
+
+        /// <summary>
+        /// Construct an instance of the CannotUpgradePlanException exception.
+        /// </summary>
+        public CannotUpgradePlanException()
+            : this((Exception)null, unchecked((int)0xE102003D), ExceptionStrings.CannotUpgradePlanException)
+        {
+            WriteEvent();
+        }
+        /// <summary>
+        /// Construct an instance of the CannotUpgradePlanException exception.
+        /// </summary>
+        public CannotUpgradePlanException(Exception innerException)
+            : this(innerException, unchecked((int)0xE102003D), ExceptionStrings.CannotUpgradePlanException)
+        {
+            WriteEvent();
+        }
+
+        /// <summary>
+        /// Writes an entry to the event log using the parameters from the associated message id.
+        /// </summary>
+        private void WriteEvent()
+        {
+            string[] insertionStrings = new string[0];
+            WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 0xC102003D, insertionStrings, this);
+        }
+
+        /// <summary>
+        /// Throws an instance of CannotUpgradePlanException if the condition is false;
+        /// otherwise, does nothing.
+        /// </summary>
+        public static void Assert(bool condition)
+        {
+            if (!condition)
+                throw new CannotUpgradePlanException();
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Diagnostics;
+using System.CodeDom.Compiler;
+using System.Runtime.Serialization;
+
+namespace BelnoRen.Server
+{
+	/// <summary>
+	/// Auto-generated exception class for: DestinationVault 
+	/// </summary>
+	[Serializable]
+	[GeneratedCode("CSharpTest.Net.Generators", "2.0")]
+	[DebuggerStepThrough, DebuggerNonUserCode]
+	public sealed class DestinationVaultException : BelnoRenException
+	{
+		internal DestinationVaultException(SerializationInfo info, StreamingContext context)
+			: base(info, context) { }
+
+		internal static Exception Create(int hResult, string message)
+		{ return new DestinationVaultException(null, hResult, message); }
+		private DestinationVaultException(Exception innerException, int hResult, string message)
+			: base(message, innerException)
+		{
+			HResult = hResult;
+			HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+		}
+
+		public DestinationVaultException()
+			: this(null, unchecked((int)0xE1020058), ExceptionStrings.DestinationVaultException)
+		{ WriteEvent(); }
+
+		public DestinationVaultException(Exception innerException)
+			: this(innerException, unchecked((int)0xE1020058), ExceptionStrings.DestinationVaultException)
+		{ WriteEvent(); }
+
+		private void WriteEvent()
+		{
+			
+			string[] collection = new string[0];
+			Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, EventLogEntryType.Error, 0xC1020058L, collection, this);
+
+		}
+
+		/// <summary>
+		/// Checks the specified condition and throws this exception if it fails.
+		/// </summary>
+		public static void Assert(bool condition)
+		{
+			if (!condition) throw new DestinationVaultException();
+		}
+	}
+}

@@ -1,0 +1,39 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.Runtime.Serialization;
+
+namespace BelnoRen.Server;
+
+/// <summary>A BelnoRen download version failed.</summary>
+[Serializable]
+[GeneratedCode("CSharpTest.Net.Generators", "2.0")]
+[DebuggerNonUserCode, DebuggerStepThrough]
+public sealed partial class DownloadVersionFailedException : BelnoRenException
+{
+	internal DownloadVersionFailedException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+	internal static Exception Create(int hResult, string message) => new DownloadVersionFailedException(null, hResult, message);
+
+	private DownloadVersionFailedException(Exception innerException, int hResult, string message) : base(message, innerException)
+	{
+		this.HResult = hResult;
+		this.HelpLink = ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName!);
+	}
+
+	/// <summary>Creates a new instance of DownloadVersionFailedException with the default message.</summary>
+	public DownloadVersionFailedException(object? _0, Exception? innerException) : this(innerException, unchecked((int)0xE1020091), ExceptionStrings.SafeFormat(ExceptionStrings.DownloadVersionFailedException, _0))
+		=> WriteEvent(_0);
+
+	private void WriteEvent(object? _0)
+	{
+		var arguments = new[] { ExceptionStrings.SafeFormat("{0}", _0) };
+
+		Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, EventLogEntryType.Error, 0xC1020091, arguments, this);
+	}
+
+	/// <summary>Throws DownloadVersionFailedException if the condition is false.</summary>
+	public static void Assert(bool condition, object? _0)
+	{
+		if (!condition) throw new DownloadVersionFailedException(_0);
+	}
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Diagnostics;
+using System.CodeDom.Compiler;
+using System.Runtime.Serialization;
+
+namespace BelnoRen.Server
+{
+	/// <summary>
+	/// Auto-generated exception class for: GuestsCannotBeVaultManager 
+	/// </summary>
+	[Serializable]
+	[GeneratedCode("CSharpTest.Net.Generators", "2.0")]
+	[DebuggerStepThrough, DebuggerNonUserCode]
+	public sealed partial class GuestsCannotBeVaultManagerException : BelnoRenException
+	{
+		internal GuestsCannotBeVaultManagerException(SerializationInfo info, StreamingContext context)
+			: base(info, context) { }
+
+		internal static Exception Create(int hResult, string message)
+		{ return new GuestsCannotBeVaultManagerException(null, hResult, message); }
+		private GuestsCannotBeVaultManagerException(Exception innerException, int hResult, string message)
+			: base(message, innerException)
+		{
+			HResult = hResult;
+			HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the BelnoRenException with a formatted message and inner exception.
+		/// </summary>
+		/// <param name="innerException">Optional exception that caused this exception or null.</param>
+		public  GuestsCannotBeVaultManagerException(object _0, Exception innerException)
+			: this(innerException, unchecked((int)0xE102005A), ExceptionStrings.SafeFormat(ExceptionStrings.GuestsCannotBeVaultManagerException, _0)) 
+		{ WriteEvent(_0); }
+
+		/// <summary>
+		/// Writes the event to the event log.
+		/// </summary>
+		private void WriteEvent(object _0)
+		{
+			string[] collection = { ExceptionStrings.SafeFormat("{0}", _0) };
+			Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, EventLogEntryType.Error, 0xC102005AL, collection, this);
+
+		}
+
+		/// <summary>
+		/// Checks the specified condition and throws this exception if it fails.
+		/// </summary>
+		public static void Assert(bool condition, object _0)
+		{
+			if (!condition) throw new GuestsCannotBeVaultManagerException(_0);
+		}
+	}
+}

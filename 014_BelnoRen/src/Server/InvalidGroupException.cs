@@ -1,0 +1,65 @@
+#pragma warning disable 1591
+namespace BelnoRen.Server
+{
+    using System;
+    using System.Runtime.Serialization;
+    using System.Diagnostics;    
+    using System.CodeDom.Compiler;
+
+    /// <summary>
+    ///     A group exception that has occurred in the server application.  This exception
+    ///     occurs when a group is invalid.
+    /// </summary>
+    [Serializable, GeneratedCode("CSharpTest.Net.Generators", "2.0")]
+    [DebuggerStepThrough, DebuggerNonUserCode]
+    public sealed partial class InvalidGroupException : BelnoRenException
+    {
+        /// <summary>
+        /// Rebuilds the exception from serialized data. It writes no event log entry, so
+        /// deserializing does not log the exception again.
+        /// </summary>
+        internal InvalidGroupException( SerializationInfo info, StreamingContext context ) : base( info, context ) {}
+        /// <summary>
+        /// Takes the caller's code and message and writes no event log entry.
+        /// </summary>
+        internal static Exception Create( int hResult, string message ) { return new InvalidGroupException( null, hResult, message ); }
+        private InvalidGroupException(Exception innerException, int hResult, string message)
+             : base( message, innerException )
+        {
+            // Set before HelpLink, which depends on this code.
+            this.HResult = hResult;
+            this.HelpLink = ExceptionStrings.HelpLinkFormat( this.HResult, this.GetType().FullName );
+        } 
+
+        /// <summary>
+        ///     Constructs a InvalidGroupException
+        ///     Looks up the string value for InvalidGroupException, 
+        ///     substitutes the parameters and writes an event log entry 
+        ///     at category Error.
+        /// </summary>    
+        /// <param name="innerException">The exception that is the cause of the current exception, or a null reference if no inner exception is specified.</param>
+        public InvalidGroupException( object _0, object _1, Exception innerException ) : this( innerException, -519962578, ExceptionStrings.SafeFormat( ExceptionStrings.InvalidGroupException, _0, _1 ) )        
+        {
+            // Both arguments are logged in the same order in which they fill the message.
+            WriteEvent( _0, _1 );
+        }
+
+        private void WriteEvent( object _0, object _1 )
+        {
+            // The order of the two insertion strings must match the event message text.
+            string[] _s = new string[]{ExceptionStrings.SafeFormat( "{0}", _0), ExceptionStrings.SafeFormat( "{0}", _1)};
+            Server.WriteEvent( Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, EventLogEntryType.Error, 3238133806, _s, this ); 
+        } 
+
+    /// <summary>
+    ///     Asserts(condition) that condition is true.  If the condition is false, the method will throw
+    ///     the desired exception and corresponding message.
+    /// </summary>
+    public static new void Assert( bool condition, object _0, object _1 ) 
+    {
+        // Both arguments are evaluated by the caller even when the condition holds.
+        if ( !condition )
+            throw new InvalidGroupException( _0, _1 );
+    } 
+    }
+}

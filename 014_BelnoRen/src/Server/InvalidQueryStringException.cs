@@ -1,0 +1,56 @@
+using System;
+using System.Diagnostics;
+using System.Runtime.Serialization;
+
+namespace BelnoRen.Server
+{
+	using Server=BelnoRen.Server.ExceptionStrings;
+
+	/// <summary> System.ApplicationException derrived exception for exception BelnoRen.Server.InvalidQueryStringException.</summary>
+	[global::System.Serializable, global::System.Diagnostics.DebuggerNonUserCode, global::System.Diagnostics.DebuggerStepThrough, global::System.CodeDom.Compiler.GeneratedCode("CSharpTest.Net.Generators", "2.0")]
+	public sealed partial class InvalidQueryStringException : BelnoRenException
+	{
+		/// <summary>
+		/// Deserialization constructor; it only rebuilds base state and never writes an event log
+		/// entry.
+		/// </summary>
+		internal InvalidQueryStringException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+		/// <summary>
+		/// Builds an instance with a caller-chosen HResult and message, and does not write an
+		/// event.
+		/// </summary>
+		internal static Exception Create(int hResult, string message)
+		{
+			return new InvalidQueryStringException((null), hResult, message);
+		}
+		/// <summary>Internal private constructor, used for serialization and special cases where the exception object must also have an inner exception.</summary>
+		private InvalidQueryStringException(Exception innerException, int hResult, string message)
+			: base(message, innerException)
+		{
+			// HResult is assigned before HelpLink because the help link is formatted from it.
+			HResult = hResult;
+			HelpLink = Server.HelpLinkFormat(HResult, GetType().FullName);
+		}
+
+		/// <summary>Public constructor, with user defined inner-exception.</summary>
+		public InvalidQueryStringException(object _0, System.Exception innerException)
+			: this(innerException, unchecked((int)0xe102000e), Server.SafeFormat(Server.InvalidQueryStringException, _0))
+		{
+			// The same argument fills both the message and the event, so the two always agree.
+			WriteEvent(_0);
+		}
+		void WriteEvent(object _0)
+		{
+			// The value is formatted as text here, so any object, including null, can be passed.
+			string[] args = new string[] {
+				Server.SafeFormat("{0}", _0)
+			};
+			// Event id 3238133774 is 0xC102000E, matching the low bits of the HResult 0xE102000E.
+			Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, System.Diagnostics.EventLogEntryType.Error, 3238133774, args, this);
+		}
+
+		/// <summary>Throws the exception if condition is false.</summary>
+		public static void Assert(bool condition, object _0)
+			 { if(!condition) { throw new InvalidQueryStringException(_0); } }
+	}
+}

@@ -1,0 +1,73 @@
+using System;
+
+using System.Diagnostics;
+
+using System.Configuration.Install;
+
+
+using System.Runtime.Serialization;
+
+using System.Runtime.Serialization.Formatters.Binary;
+
+using System.CodeDom.Compiler;
+
+namespace BelnoRen.Server
+{
+   [DebuggerStepThrough()]
+   [DebuggerNonUserCode()]
+   [GeneratedCode("CSharpTest.Net.Generators", "2.0")]
+   [global::System.Serializable()]
+   public sealed class MissingBackupFileException : BelnoRenException
+   {
+      internal MissingBackupFileException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
+      internal static System.Exception Create(int hResult, string message) { return new MissingBackupFileException(null, hResult, message); }
+      private MissingBackupFileException(Exception innerException, int hResult, string message) : base (message, innerException)
+      {
+         this.HResult = hResult;
+         this.HelpLink = Server.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
+      }
+
+      /// <summary>
+      /// Constructs a new instance of the MissingBackupFileException class.
+      /// <para>
+      /// Message: {0}
+      /// </para>
+      /// </summary>
+      public MissingBackupFileException() : this(null, unchecked((int)0xE102006A), Server.ExceptionStrings.MissingBackupFileException)
+      {
+         this.WriteEvent();
+      }
+
+      /// <summary>
+      /// Constructs a new instance of the MissingBackupFileException class with a specified error message and a reference to the inner exception that is the cause of this exception.
+      /// <para>
+      /// Message: {0}
+      /// </para>
+      /// </summary>
+      /// <param name="innerException">the exception that is the cause of the current exception, or a null reference if no inner exception is specified.</param>
+      public MissingBackupFileException(System.Exception innerException) : this(innerException, unchecked((int)0xE102006A), Server.ExceptionStrings.MissingBackupFileException)
+      {
+         this.WriteEvent();
+      }
+      private void WriteEvent()
+      {
+         string[] args = new string[] {
+         };
+         Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, System.Diagnostics.EventLogEntryType.Error, 3238133866U, args, this);
+      }
+
+      /// <summary>
+      /// Assertion method that throws MissingBackupFileException when expression is false.
+      /// <para>
+      /// Message: {0}
+      /// </para>
+      /// </summary>
+      /// <param name="condition">The condition expression that must be true not assert.</param>
+      public static void Assert(bool condition)
+      {
+         if (!condition)
+            throw new MissingBackupFileException();
+      }
+   }
+}

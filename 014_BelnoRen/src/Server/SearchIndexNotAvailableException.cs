@@ -1,0 +1,52 @@
+using System;
+using System.Diagnostics;
+using System.CodeDom.Compiler;
+using System.Runtime.Serialization;
+
+namespace BelnoRen.Server
+{
+	/// <summary>
+	/// Auto-generated exception class for: SearchIndexNotAvailable 
+	/// </summary>
+	[Serializable]
+	[GeneratedCode("CSharpTest.Net.Generators", "2.0")]
+	[DebuggerStepThrough, DebuggerNonUserCode]
+	public sealed class SearchIndexNotAvailableException : BelnoRenException
+	{
+		internal SearchIndexNotAvailableException(SerializationInfo info, StreamingContext context)
+			: base(info, context) { }
+
+		internal static Exception Create(int hResult, string message)
+		{ return new SearchIndexNotAvailableException(null, hResult, message); }
+		private SearchIndexNotAvailableException(Exception innerException, int hResult, string message)
+			: base(message, innerException)
+		{
+			HResult = hResult;
+			HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+		}
+
+		public SearchIndexNotAvailableException()
+			: this(null, unchecked((int)0xE1020050), ExceptionStrings.SearchIndexNotAvailableException)
+		{ WriteEvent(); }
+
+		public SearchIndexNotAvailableException(Exception innerException)
+			: this(innerException, unchecked((int)0xE1020050), ExceptionStrings.SearchIndexNotAvailableException)
+		{ WriteEvent(); }
+
+		private void WriteEvent()
+		{
+			
+			string[] collection = new string[0];
+			Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, EventLogEntryType.Error, 0xC1020050L, collection, this);
+
+		}
+
+		/// <summary>
+		/// Checks the specified condition and throws this exception if it fails.
+		/// </summary>
+		public static void Assert(bool condition)
+		{
+			if (!condition) throw new SearchIndexNotAvailableException();
+		}
+	}
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Diagnostics;
+using System.Runtime.Serialization;
+
+namespace BelnoRen.Server
+{
+	using Server=BelnoRen.Server.ExceptionStrings;
+
+	/// <summary> System.ApplicationException derrived exception for exception BelnoRen.Server.SummaryInfoNotAvailable.</summary>
+	[global::System.Serializable, global::System.Diagnostics.DebuggerNonUserCode, global::System.Diagnostics.DebuggerStepThrough, global::System.CodeDom.Compiler.GeneratedCode("CSharpTest.Net.Generators", "2.0")]
+	public sealed class SummaryInfoNotAvailable : BelnoRenException
+	{
+		/// <summary>
+		/// Deserialization constructor; it only rebuilds base state and never writes an event log
+		/// entry.
+		/// </summary>
+		internal SummaryInfoNotAvailable(SerializationInfo info, StreamingContext context) : base(info, context) { }
+		/// <summary>
+		/// Builds an instance with a caller-chosen HResult and message, and does not write an
+		/// event.
+		/// </summary>
+		internal static Exception Create(int hResult, string message)
+		{
+			return new SummaryInfoNotAvailable((null), hResult, message);
+		}
+		/// <summary>Internal private constructor, used for serialization and special cases where the exception object must also have an inner exception.</summary>
+		private SummaryInfoNotAvailable(Exception innerException, int hResult, string message)
+			: base(message, innerException)
+		{
+			// HResult is assigned before HelpLink because the help link is formatted from it.
+			HResult = hResult;
+			HelpLink = Server.HelpLinkFormat(HResult, GetType().FullName);
+		}
+
+		/// <summary>Public constructor, with default inner-exception.</summary>
+		public SummaryInfoNotAvailable()
+			: this(null, unchecked((int)0xe1020006), Server.SummaryInfoNotAvailable)
+		{
+			// Every public constructor writes one event, so each instance created this way leaves
+			// one log entry.
+			WriteEvent();
+		}
+		/// <summary>Public constructor, with user defined inner-exception.</summary>
+		public SummaryInfoNotAvailable(System.Exception innerException)
+			: this(innerException, unchecked((int)0xe1020006), Server.SummaryInfoNotAvailable)
+		{
+			WriteEvent();
+		}
+		void WriteEvent()
+		{
+			// This error has no message arguments, so the event gets an empty argument list.
+			string[] args = new string[] { };
+			// Event id 3238133766 is 0xC1020006, matching the low bits of the HResult 0xE1020006.
+			Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, System.Diagnostics.EventLogEntryType.Error, 3238133766, args, this);
+		}
+
+		/// <summary>Throws the exception if condition is false.</summary>
+		public static void Assert(bool condition) { if(!condition) { throw new SummaryInfoNotAvailable(); } }
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Diagnostics;
+using System.CodeDom.Compiler;
+using System.Runtime.Serialization;
+
+namespace BelnoRen.Server
+{
+	/// <summary>
+	/// Auto-generated exception class for: UserAlreadyHoldsFreeAccount 
+	/// </summary>
+	[Serializable]
+	[GeneratedCode("CSharpTest.Net.Generators", "2.0")]
+	[DebuggerStepThrough, DebuggerNonUserCode]
+	public sealed class UserAlreadyHoldsFreeAccountException : BelnoRenException
+	{
+		internal UserAlreadyHoldsFreeAccountException(SerializationInfo info, StreamingContext context)
+			: base(info, context) { }
+
+		internal static Exception Create(int hResult, string message)
+		{ return new UserAlreadyHoldsFreeAccountException(null, hResult, message); }
+		private UserAlreadyHoldsFreeAccountException(Exception innerException, int hResult, string message)
+			: base(message, innerException)
+		{
+			HResult = hResult;
+			HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+		}
+
+		public UserAlreadyHoldsFreeAccountException()
+			: this(null, unchecked((int)0xE102004B), ExceptionStrings.UserAlreadyHoldsFreeAccountException)
+		{ WriteEvent(); }
+
+		public UserAlreadyHoldsFreeAccountException(Exception innerException)
+			: this(innerException, unchecked((int)0xE102004B), ExceptionStrings.UserAlreadyHoldsFreeAccountException)
+		{ WriteEvent(); }
+
+		private void WriteEvent()
+		{
+			
+			string[] collection = new string[0];
+			Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, EventLogEntryType.Error, 0xC102004BL, collection, this);
+
+		}
+
+		/// <summary>
+		/// Checks the specified condition and throws this exception if it fails.
+		/// </summary>
+		public static void Assert(bool condition)
+		{
+			if (!condition) throw new UserAlreadyHoldsFreeAccountException();
+		}
+	}
+}

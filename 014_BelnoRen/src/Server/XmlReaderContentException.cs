@@ -1,0 +1,66 @@
+#pragma warning disable 1591
+namespace BelnoRen.Server
+{
+    using System;
+    using System.Runtime.Serialization;
+    using System.Diagnostics;    
+    using System.CodeDom.Compiler;
+
+    /// <summary>
+    ///     A xml reader exception that has occurred in the server application.  This exception
+    ///     occurs when a parsed xml document has less nodes than expected.
+    /// </summary>
+    [Serializable, GeneratedCode("CSharpTest.Net.Generators", "2.0")]
+    [DebuggerStepThrough, DebuggerNonUserCode]
+    public sealed partial class XmlReaderContentException : BelnoRenException
+    {
+        /// <summary>
+        /// Rebuilds the exception from serialized data. It writes no event log entry, so
+        /// deserializing does not log the exception again.
+        /// </summary>
+        internal XmlReaderContentException( SerializationInfo info, StreamingContext context ) : base( info, context ) {}
+        /// <summary>
+        /// Takes the caller's code and message and writes no event log entry.
+        /// </summary>
+        internal static Exception Create( int hResult, string message ) { return new XmlReaderContentException( null, hResult, message ); }
+        private XmlReaderContentException(Exception innerException, int hResult, string message)
+             : base( message, innerException )
+        {
+            // Must precede HelpLink, which is built from this code.
+            this.HResult = hResult;
+            this.HelpLink = ExceptionStrings.HelpLinkFormat( this.HResult, this.GetType().FullName );
+        } 
+
+        /// <summary>
+        ///     Constructs a XmlReaderContentException
+        ///     Looks up the string value for XmlReaderContentException, 
+        ///     substitutes the parameters and writes an event log entry 
+        ///     at category Error.
+        /// </summary>    
+        /// <param name="innerException">The exception that is the cause of the current exception, or a null reference if no inner exception is specified.</param>
+        public XmlReaderContentException( object _0, Exception innerException ) : this( innerException, -519962584, ExceptionStrings.SafeFormat( ExceptionStrings.XmlReaderContentException, _0 ) )        
+        {
+            // The same argument fills both the message placeholder and the event insertion string.
+            WriteEvent( _0 );
+        }
+
+        private void WriteEvent( object _0 )
+        {
+            // Formatting through "{0}" turns any value, including null, into text for the event.
+            string[] _s = new string[]{ExceptionStrings.SafeFormat( "{0}", _0)};
+            Server.WriteEvent( Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, EventLogEntryType.Error, 3238133800, _s, this ); 
+        } 
+
+    /// <summary>
+    ///     Asserts(condition) that condition is true.  If the condition is false, the method will throw
+    ///     the desired exception and corresponding message.
+    /// </summary>
+    public static new void Assert( bool condition, object _0 ) 
+    {
+        // The argument is evaluated by the caller even when the condition holds, so it should be
+        // cheap.
+        if ( !condition )
+            throw new XmlReaderContentException( _0 );
+    } 
+    }
+}

@@ -1,0 +1,8 @@
+namespace PelvaVio.Client.BusinessObjects
+{
+  public enum EngagementEnabled
+  {
+    False,
+    True
+  }
+}

@@ -1,0 +1,9 @@
+namespace PelvaVio.Client.BusinessObjects
+{
+  public enum ExtensionEnabled
+  {
+    False,
+    True,
+    Unknown
+  }
+}

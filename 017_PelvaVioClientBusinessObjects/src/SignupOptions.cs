@@ -1,0 +1,10 @@
+namespace PelvaVio.Client.BusinessObjects
+{
+  public enum SignupOptions
+  {
+    CreateNew,
+    UseExisting,
+    NotAtThisTime,
+    NeverAgain
+  }
+}

@@ -1,0 +1,31 @@
+using System;
+using PelvaVio.Core.EventBroker;
+
+using ServiceManager = PelvaVio.ServiceManager;
+
+namespace PelvaVio.Client.Common.Interfaces.Events
+{
+	/// <summary>
+	/// Request with no payload, sent on the FixAndRegisterBelnoRen topic.
+	/// </summary>
+	public class RequestFixAndRegisterBelnoRenEventArgs : EventArgs
+	{
+		public static IEventDispatcher Dispatcher
+		{
+			// A new dispatcher is returned on each read and is bound to this event's topic.
+			get { return new EventDispatcher<RequestFixAndRegisterBelnoRenEventArgs>(EventTopic); }
+		}
+
+		public delegate void EventDelegate(object sender, RequestFixAndRegisterBelnoRenEventArgs args);
+		public const string EventTopic = "event://PelvaVio/FixAndRegisterBelnoRen";
+
+		public static void Publish(object sender)
+		{
+			ServiceManager.Instance.Get<IEventBroker>().Publish<EventDelegate>(EventTopic, sender, new RequestFixAndRegisterBelnoRenEventArgs());
+		}
+
+		public RequestFixAndRegisterBelnoRenEventArgs()
+		{
+		}
+	}
+}

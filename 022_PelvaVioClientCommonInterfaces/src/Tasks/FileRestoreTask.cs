@@ -1,0 +1,52 @@
+using System;
+using System.Windows.Forms;
+
+using PelvaVio.Core.Status;
+
+namespace PelvaVio.Client.Common.Interfaces.Tasks
+{
+    /// <summary>
+    /// Owns the backup item it is given and disposes it in Dispose.
+    /// </summary>
+    public class FileRestoreTask : IUITaskContext, IDisposable
+    {
+        private readonly string _ctxTitle;
+        private readonly string _ctxSubTitle;
+        private IBackupInfo _item;
+
+        public FileRestoreTask(IWin32Window owner, string title, string subTitle, IBackupInfo restoreItem) : base(owner, CommonTasks.FileRestore)
+        {
+            _ctxTitle = title;
+            _ctxSubTitle = subTitle;
+            _item = restoreItem;
+        }
+
+        public string ContextTitle
+        {
+            get { return _ctxTitle; }
+        }
+
+        public string ContextSubTitle
+        {
+            get { return _ctxSubTitle; }
+        }
+
+        public IBackupInfo BackupInfo
+        {
+            get { return _item; }
+        }
+
+        /// <summary>
+        /// Safe to call more than once; the item is cleared after the first dispose, and BackupInfo
+        /// returns null afterwards.
+        /// </summary>
+        public void Dispose()
+        {
+            if (_item != null)
+            {
+                _item.Dispose();
+                _item = null;
+            }
+        }
+    }
+}

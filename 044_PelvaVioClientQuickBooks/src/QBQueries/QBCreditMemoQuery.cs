@@ -1,0 +1,93 @@
+using System;
+namespace PelvaVio.Client.QuickBooks.QBQueries
+{
+/// <summary>
+/// Lists credit memos, showing the customer and total amount.
+/// </summary>
+public class QBCreditMemoQuery : QBQueryObject
+{
+private const int nameMaxLength = 60;
+private Interop.QBFC7.ICreditMemoRetList retList;
+
+public QBCreditMemoQuery(Interfaces.IQBDataAccess dataAccess, string objectType, string objectID)
+: base(dataAccess, objectType, objectID)
+{
+}
+
+protected override void InitQuery()
+{
+this.retList = (Interop.QBFC7.ICreditMemoRetList)this.response.Detail;
+return;
+}
+protected override int GetCount()
+{
+return this.retList.Count;
+}
+
+public override string GetQueryTypeDescription()
+{
+return "Credit Memos";
+}
+
+public override string GetQueryReportHeader()
+{
+return string.Format(PelvaVio.Client.QuickBooks.Resources.FormatStrings.sectionHeaderFormatString, "Ref#", "Customer", "   Date", "Total Amount");
+}
+
+public override QBQueryElement GetElementAt(int i)
+{
+Interop.QBFC7.ICreditMemoRet iCreditMemoRet;
+QBQueryElement result = default(QBQueryElement);
+iCreditMemoRet = this.retList.GetAt(i);
+result.qbID = iCreditMemoRet.TxnID.GetValue();
+result.svID = SVSupport.GetSVIDFromQBID(result.qbID);
+result.description = this.GetDescription(iCreditMemoRet);
+result.documentCount = 0;
+return result;
+}
+private string GetDescription(Interop.QBFC7.ICreditMemoRet retObject)
+{
+var text = string.Empty;
+if (retObject.RefNumber != null && !retObject.RefNumber.IsEmpty())
+{
+text += retObject.RefNumber.GetValue();
+}
+string text2;
+// A memo without a customer reference throws on access; catching it gives "None Provided" so one
+// record does not end the list.
+try
+{
+text2 = retObject.CustomerRef.FullName.GetValue();
+}
+catch (NullReferenceException)
+{
+text2 = "None Provided";
+}
+// 57 characters plus "..." keeps the customer name within 60 characters.
+if (57 < text2.Length)
+{
+text2 = text2.Substring(0, 57) + "...";
+}
+if (QBQueryObject._isCSV)
+{
+return string.Format(PelvaVio.Client.QuickBooks.Resources.FormatStrings.QBReportRowHeaderFormat, new object[]
+{
+this.GetQueryTypeDescription(),
+QBQueryObject.Escape(text2),
+QBQueryObject.Escape(text),
+QBQueryObject.Escape(retObject.TxnDate.GetValue().Date.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture)),
+QBQueryObject.Escape(retObject.TotalAmount.GetValue().ToString()),
+"",
+""
+});
+}
+return string.Format(PelvaVio.Client.QuickBooks.Resources.FormatStrings.sectionDataFormatString, new object[]
+{
+text,
+text2,
+retObject.TxnDate.GetValue().Date,
+retObject.TotalAmount.GetValue()
+});
+}
+}
+}

@@ -1,0 +1,13 @@
+namespace PelvaVio.Client.SDK.Dialogs.Controls
+{
+    /// <summary>
+    /// Banner whose background is the warning artwork.
+    /// </summary>
+    public class BannerWarning :PictureBanner
+    {
+        public BannerWarning()
+		{
+			BackgroundImage = ClientArtwork.dlg_BannerWarning;
+		}
+	}
+}

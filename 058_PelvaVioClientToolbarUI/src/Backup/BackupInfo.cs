@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using PelvaVio.Client.Common.Interfaces;
+
+namespace PelvaVio.Client.Toolbar.UI.Backup
+{
+  /// <summary>
+  /// Builds the list of companies for backup from GetVerifiedDatabases(true) on the first read of
+  /// BackupItems. Refresh rebuilds it, and Dispose disposes every item.
+  /// </summary>
+  internal class BackupInfo : IBackupInfo, IDisposable
+  {
+    private List<IBackupItem> _items;
+
+    internal BackupInfo()
+    {
+    }
+
+    public IEnumerable<IBackupItem> BackupItems
+    {
+      get
+      {
+        lock ( this )
+        {
+          if ( _items == null )
+          {
+            Fill();
+          }
+          // Callers get a copy, so a later Refresh or Clear does not change a list they are
+          // enumerating.
+          return _items.ToArray();
+        }
+      }
+    }
+
+    public string ItemType
+    {
+      get { return Resources.Company; }
+    }
+
+    public void Refresh()
+    {
+      Clear();
+      Fill();
+    }
+
+    public void Dispose()
+    {
+      Clear();
+    }
+
+    private void Fill()
+    {
+      lock (this)
+      {
+        List<IBackupItem> items = new List<IBackupItem>();
+        foreach (ContextManagement.Interfaces.IApplicationContextBackup database in PelvaVio.ServiceManager.Instance.Get<ContextManagement.Interfaces.IContextManager>().GetVerifiedDatabases( true ) )
+        {
+          items.Add(new BackupItem(database));
+        }
+        _items = items;
+      }
+    }
+
+    /// <summary>
+    /// Each item holds an acquired collection, so it is disposed before the list is dropped.
+    /// </summary>
+    private void Clear()
+    {
+      lock (this)
+      {
+        if (_items != null)
+        {
+          foreach (IDisposable item in _items)
+          {
+            item.Dispose();
+          }
+          _items.Clear();
+        }
+        _items = null;
+      }
+    }
+
+  }
+}

@@ -1,0 +1,13 @@
+namespace PelvaVio.Core.Services
+{
+    /// <summary>
+    /// Resume state, stored in lower case as the resume file's extension.
+    /// </summary>
+    public enum FileStatus
+    {
+        Paused,
+        Running,
+        Waiting,
+        Resuming
+    }
+}

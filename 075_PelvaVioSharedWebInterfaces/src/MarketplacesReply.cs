@@ -1,0 +1,28 @@
+using System;
+
+namespace PelvaVio.Shared.Web.Interfaces
+{
+	[Serializable]
+	public sealed class MarketplacesReply
+	{
+		/// <summary>
+		/// Stays null if the server sets no items.
+		/// </summary>
+		private MarketplaceReply[] _items;
+
+		public MarketplacesReply()
+		{
+		}
+		public MarketplaceReply[] Items
+		{
+			get
+			{ 
+				return _items;
+			}
+			set
+			{
+				_items = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using System;
+
+namespace PelvaVio.Shared.Web.Interfaces
+{
+	[Serializable]
+	public sealed class RoleInfosReply
+	{
+		/// <summary>
+		/// Null when never set, not an empty array.
+		/// </summary>
+		private RoleInfoReply[] _items;
+
+		public RoleInfosReply()
+		{
+		}
+		public RoleInfoReply[] Items
+		{
+			get
+			{ 
+				return _items;
+			}
+			set
+			{
+				_items = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,25 @@
+using System;
+
+namespace PelvaVio.Shared.Web.Interfaces
+{
+	[Serializable]
+	public sealed class VaultsReply
+	{
+		private VaultReply[] _items;
+
+		public VaultsReply()
+		{
+		}
+		public VaultReply[] Items
+		{
+			get
+			{ 
+				return _items;
+			}
+			set
+			{
+				_items = value;
+			}
+		}
+	}
+}
