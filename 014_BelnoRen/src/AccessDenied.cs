@@ -56,6 +56,7 @@ namespace BelnoRen
 			if (!condition) throw new AccessDenied();
 		}
 
+		public AccessDenied(string message) : this(message, null) { }
 		/// <summary>Contructs an instance of AccessDenied</summary>
 		/// <param name="message">Error message</param>
 		/// <param name="innerException">Inner exception</param>

@@ -167,6 +167,7 @@ namespace BelnoRen
 			base.HelpLink = General.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public FileExceedsMaxSizeException(object _0) : this(_0, null) { }
 		public FileExceedsMaxSizeException(object _0, System.Exception innerException)
 			: this(innerException, -520093654, General.ExceptionStrings.SafeFormat(General.ExceptionStrings.FileExceedsMaxSizeException, new object[] { _0 }))
 		{
@@ -207,6 +208,7 @@ namespace BelnoRen
 			base.HelpLink = General.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public UserCannotBeInvitedWhenNotActiveException(object _0) : this(_0, null) { }
 		public UserCannotBeInvitedWhenNotActiveException(object _0, System.Exception innerException)
 			: this(innerException, -520093653, General.ExceptionStrings.SafeFormat(General.ExceptionStrings.UserCannotBeInvitedWhenNotActiveException, new object[] { _0 }))
 		{
@@ -247,6 +249,7 @@ namespace BelnoRen
 			base.HelpLink = General.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public UserCannotInviteWhenNotActiveException(object _0) : this(_0, null) { }
 		public UserCannotInviteWhenNotActiveException(object _0, System.Exception innerException)
 			: this(innerException, -520093652, General.ExceptionStrings.SafeFormat(General.ExceptionStrings.UserCannotInviteWhenNotActiveException, new object[] { _0 }))
 		{
@@ -287,6 +290,7 @@ namespace BelnoRen
 			base.HelpLink = General.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public TrialEndedException(object _0) : this(_0, null) { }
 		public TrialEndedException(object _0, System.Exception innerException)
 			: this(innerException, -520093651, General.ExceptionStrings.SafeFormat(General.ExceptionStrings.TrialEndedException, new object[] { _0 }))
 		{

@@ -20,7 +20,16 @@ namespace BelnoRen
 		BelnoRenWebDAV,
 		BelnoRenWebService,
 		BelnoRenClient,
-		BelnoRenExtractionServices
+		BelnoRenExtractionServices,
+		/// <summary>
+		/// Passed by the shared error handler, which runs in every program; the event is written
+		/// under a source of this name, which the Installer registers like the others.
+		/// </summary>
+		All,
+		/// <summary>
+		/// Passed by the client's last-chance handler; written like All.
+		/// </summary>
+		Both
 	}
 
 	/// <summary>
@@ -50,7 +59,14 @@ namespace BelnoRen
 		/// <summary>
 		/// Last follows every real field, so it equals their count (15) and can serve as a bound.
 		/// </summary>
-		Last
+		Last,
+		/// <summary>
+		/// Fields after Last have no fixed insert of their own; the event log gathers them into
+		/// %15 with the other extended fields.
+		/// </summary>
+		Method,
+		ClientId,
+		ClientVersion
 	}
 
 	/// <summary>

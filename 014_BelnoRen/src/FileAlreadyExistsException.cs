@@ -56,6 +56,7 @@ namespace BelnoRen
 			if (!condition) throw new FileAlreadyExistsException();
 		}
 
+		public FileAlreadyExistsException(string name) : this(name, null) { }
 		/// <summary>Contructs an instance of FileAlreadyExistsException</summary>
 		/// <param name="name">Name of the file</param>
 		/// <param name="innerException">Inner exception</param>

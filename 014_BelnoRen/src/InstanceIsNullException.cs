@@ -29,6 +29,7 @@ namespace BelnoRen
 			base.HelpLink = General.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public InstanceIsNullException(object _0) : this(_0, null) { }
 		/// <summary>Contructs an instance of InstanceIsNullException</summary>
 		/// <param name="_0">No description available</param>
 		/// <param name="innerException">Inner exception</param>

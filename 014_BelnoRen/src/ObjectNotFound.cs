@@ -102,6 +102,7 @@ namespace BelnoRen
             HelpLink = General.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+        public ServiceAlreadyExistsException(object _0) : this(_0, null) { }
         /// <summary>
         /// Creates an instance of the ServiceAlreadyExistsException class
         /// </summary>
@@ -157,6 +158,7 @@ namespace BelnoRen
             HelpLink = General.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+        public ServiceDoesNotExistException(object _0) : this(_0, null) { }
         /// <summary>
         /// Creates an instance of the ServiceDoesNotExistException class
         /// </summary>
@@ -321,6 +323,7 @@ namespace BelnoRen
             if (!condition) throw new WriteVersionConflictedException();
         }
 
+        public WriteVersionConflictedException(object objectIdentity, uint currentVersion, uint existingVersion) : this(objectIdentity, currentVersion, existingVersion, null) { }
         /// <summary>
         /// Creates an instance of the WriteVersionConflictedException class
         /// </summary>
@@ -383,6 +386,7 @@ namespace BelnoRen
             HelpLink = General.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+        public UnknownException(object _0) : this(_0, null) { }
         /// <summary>
         /// Creates an instance of the UnknownException class
         /// </summary>
@@ -438,6 +442,7 @@ namespace BelnoRen
             HelpLink = General.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+        public InvalidBase32StringException(object _0) : this(_0, null) { }
         /// <summary>
         /// Creates an instance of the InvalidBase32StringException class
         /// </summary>
@@ -493,6 +498,7 @@ namespace BelnoRen
             HelpLink = General.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+        public InvalidVersionException(object _0) : this(_0, null) { }
         /// <summary>
         /// Creates an instance of the InvalidVersionException class
         /// </summary>
@@ -608,6 +614,7 @@ namespace BelnoRen
             HelpLink = General.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+        public UnknownArgumentException(object _0) : this(_0, null) { }
         /// <summary>
         /// Creates an instance of the UnknownArgumentException class
         /// </summary>
@@ -663,6 +670,7 @@ namespace BelnoRen
             HelpLink = General.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+        public ValueDoesNotExistException(object _0, object _1) : this(_0, _1, null) { }
         /// <summary>
         /// Creates an instance of the ValueDoesNotExistException class
         /// </summary>
@@ -720,6 +728,7 @@ namespace BelnoRen
             HelpLink = General.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+        public ValueNotEqualException(object _0, object _1) : this(_0, _1, null) { }
         /// <summary>
         /// Creates an instance of the ValueNotEqualException class
         /// </summary>
@@ -837,6 +846,7 @@ namespace BelnoRen
             HelpLink = General.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+        public LoadException(object _0, object _1) : this(_0, _1, null) { }
         /// <summary>
         /// Creates an instance of the LoadException class
         /// </summary>
@@ -954,6 +964,7 @@ namespace BelnoRen
             HelpLink = General.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+        public InvalidSdkClientIdException(string message) : this(message, null) { }
         /// <summary>
         /// Creates an instance of the InvalidSdkClientIdException class
         /// </summary>

@@ -16,6 +16,7 @@ namespace PelvaVio.Core
 		{
 			None = 0,
 			LoadServices = 1,
+			UpgradeSettingsAndRestart = 2,
 		}
 
 		public delegate int MainHandler( string[] args );
@@ -41,9 +42,9 @@ namespace PelvaVio.Core
 			_clientType = clientType;
 			_clientConfig = clientConfig;
 
-			// Only LoadServices sets loading; every other value is passed to
-			// ParameterChecker.IsEqual against None.
-			if ( options == Options.LoadServices )
+			// Only LoadServices and UpgradeSettingsAndRestart set loading; every other value is
+			// passed to ParameterChecker.IsEqual against None.
+			if ( options == Options.LoadServices || options == Options.UpgradeSettingsAndRestart )
 				_loadServices = true;
 			else
 				ParameterChecker.IsEqual( Options.None, options );

@@ -8,6 +8,14 @@ namespace PelvaVio.Core.Services
         Paused,
         Running,
         Waiting,
-        Resuming
+        Resuming,
+        Active,
+        Queued,
+        Ready,
+        Error,
+        Incomplete,
+        Resumable,
+        ResumableLocked,
+        MovingLocked
     }
 }

@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Ionic.Zip;
-using Resources = PelvaVio.Core.Constants.Resources;
+using Resources = PelvaVio.Core.Services.Resources;
 using PelvaVio.Core.Threading.Interfaces;
 using System.Collections;
 using PelvaVio.Core.Log;
+using BelnoRen.Shared;
 
 namespace PelvaVio.Core.Services
 {

@@ -1,4 +1,3 @@
-using BelnoRen.FileDirectory;
 using PelvaVio.Core.Threading.Interfaces;
 
 namespace PelvaVio.Core.Services

@@ -1,5 +1,4 @@
 using System.IO;
-using BelnoRen.FileDirectory;
 using PelvaVio.Core.Threading.Interfaces;
 
 namespace PelvaVio.Core.Services

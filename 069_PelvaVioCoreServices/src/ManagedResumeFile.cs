@@ -3,7 +3,6 @@ using System.IO;
 using BelnoRen;
 using BelnoRen.Shared;
 using PelvaVio.Core;
-using PelvaVio.Core.Extensions;
 
 namespace PelvaVio.Core.Services
 {

@@ -1,9 +1,6 @@
 using System.IO;
 using Ionic.Zip;
-using BelnoRen.FileDirectory;
 using BelnoRen.Shared;
-using PelvaVio.Core.Exceptions;
-using PelvaVio.Core.Services.Extensions;
 using PelvaVio.Core.Threading.Interfaces;
 
 namespace PelvaVio.Core.Services

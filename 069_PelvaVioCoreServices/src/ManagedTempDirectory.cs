@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Ionic.Zip;
-using BelnoRen.FileDirectory;
 using BelnoRen.Shared;
 using PelvaVio.Core.Log;
 

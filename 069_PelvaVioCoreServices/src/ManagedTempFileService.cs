@@ -6,7 +6,6 @@ using System.Threading;
 using Ionic.Zip;
 using PelvaVio.Core.Configuration;
 using PelvaVio.Core.Constants;
-using PelvaVio.Core.Exceptions;
 using PelvaVio.Core.Utils;
 using Core = PelvaVio.Core;
 

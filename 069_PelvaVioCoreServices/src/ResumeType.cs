@@ -7,6 +7,8 @@ namespace PelvaVio.Core.Services
     {
         Upload,
         Download,
-        Update
+        Update,
+        DocUpdate,
+        Pausable
     }
 }

@@ -31,6 +31,7 @@ namespace BelnoRen.Client
 			this.HelpLink = Client.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public InvalidUpdateUriException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// Capture on Touch update URI is invalid
 		/// </summary>

@@ -142,6 +142,7 @@ namespace BelnoRen.Client
 				throw new FatalStartupException();
 		}
 
+		public FatalStartupException(string svcName) : this(svcName, null) { }
 		/// <summary>
 		/// Constructs exception of type 'FatalStartupException'
 		/// </summary>
@@ -203,6 +204,7 @@ namespace BelnoRen.Client
 			HelpLink = Client.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 
+		public InstallUtilException(int errorCode, string logDir) : this(errorCode, logDir, null) { }
 		/// <summary>
 		/// Constructs exception of type 'InstallUtilException'
 		/// </summary>
@@ -258,6 +260,7 @@ namespace BelnoRen.Client
 			HelpLink = Client.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 
+		public FileTransferException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// Constructs exception of type 'FileTransferException'
 		/// </summary>
@@ -311,6 +314,7 @@ namespace BelnoRen.Client
 			HelpLink = Client.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 
+		public InvalidVersionStringException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// Constructs exception of type 'InvalidVersionStringException'
 		/// </summary>
@@ -538,6 +542,7 @@ namespace BelnoRen.Client
 			HelpLink = Client.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 
+		public ResponseErrorException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// Constructs exception of type 'ResponseErrorException'
 		/// </summary>
@@ -1050,6 +1055,7 @@ namespace BelnoRen.Client
 			HelpLink = Client.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 
+		public ServerErrorException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// Constructs exception of type 'ServerErrorException'
 		/// </summary>

@@ -25,6 +25,7 @@ namespace BelnoRen.Client {
 			this.HelpLink = SDK10.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName );
 		}
 
+		public ELTABEX_ErrorUploadingDocumentException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// Initializes a new instance of the <see cref="ELTABEX_ErrorUploadingDocumentException"/> class with the specified formatted message, which is inserted into the event log.
 		/// </summary>

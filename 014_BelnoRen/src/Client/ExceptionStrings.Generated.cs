@@ -4,6 +4,7 @@ namespace BelnoRen.Client
     using System.Runtime.Serialization;
     using System.Diagnostics;       // DebuggerNonUserCode
     using System.CodeDom.Compiler;  // GeneratedCodeAttribute
+    using static BelnoRen.Client.Client;
     
     /// <summary>
 	/// The folder has changed. Please do the move again.
@@ -29,6 +30,7 @@ namespace BelnoRen.Client
             HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+		public MoveDocumentFailedException(object _0) : this(_0, null) { }
         /// <summary>
 		/// Initializes a new instance of the <see cref="MoveDocumentFailedException"/> class.
 		/// </summary>
@@ -40,7 +42,7 @@ namespace BelnoRen.Client
 
         void WriteEvent(object _0)
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199297, new[] { ExceptionStrings.SafeFormat("{0}", _0) }, this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199297, new[] { ExceptionStrings.SafeFormat("{0}", _0) }, this);
         }
 
         /// <summary>
@@ -73,6 +75,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
             HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+		public CouldNotDeleteCorruptedUpdateFileException(object _0) : this(_0, null) { }
         /// <summary>
 		/// Initializes a new instance of the <see cref="CouldNotDeleteCorruptedUpdateFileException"/> class.
 		/// </summary>
@@ -84,7 +87,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent(object _0)
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199298, new[] { ExceptionStrings.SafeFormat("{0}", _0) }, this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199298, new[] { ExceptionStrings.SafeFormat("{0}", _0) }, this);
         }
 
         /// <summary>
@@ -137,7 +140,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent()
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199299, new string[0], this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199299, new string[0], this);
         }
 
         /// <summary>
@@ -190,7 +193,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent()
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199300, new string[0], this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199300, new string[0], this);
         }
 
         /// <summary>
@@ -223,6 +226,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
             HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+		public CreateUploadFailedException(object _0) : this(_0, null) { }
         /// <summary>
 		/// Initializes a new instance of the <see cref="CreateUploadFailedException"/> class.
 		/// </summary>
@@ -234,7 +238,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent(object _0)
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199302, new[] { ExceptionStrings.SafeFormat("{0}", _0) }, this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199302, new[] { ExceptionStrings.SafeFormat("{0}", _0) }, this);
         }
 
         /// <summary>
@@ -267,6 +271,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
             HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+		public DriveAlreadyInUseException(object _0) : this(_0, null) { }
         /// <summary>
 		/// Initializes a new instance of the <see cref="DriveAlreadyInUseException"/> class.
 		/// </summary>
@@ -278,7 +283,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent(object _0)
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199303, new[] { ExceptionStrings.SafeFormat("{0}", _0) }, this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199303, new[] { ExceptionStrings.SafeFormat("{0}", _0) }, this);
         }
 
         /// <summary>
@@ -311,6 +316,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
             HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+		public CouldNotOpenManifestException(object _0) : this(_0, null) { }
         /// <summary>
 		/// Initializes a new instance of the <see cref="CouldNotOpenManifestException"/> class.
 		/// </summary>
@@ -322,7 +328,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent(object _0)
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199304, new[] { ExceptionStrings.SafeFormat("{0}", _0) }, this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199304, new[] { ExceptionStrings.SafeFormat("{0}", _0) }, this);
         }
 
         /// <summary>
@@ -375,7 +381,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent()
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199305, new string[0], this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199305, new string[0], this);
         }
 
         /// <summary>
@@ -428,7 +434,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent()
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199306, new string[0], this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199306, new string[0], this);
         }
 
         /// <summary>
@@ -461,6 +467,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
             HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+		public DirectoryDoesNotExistException(object _0) : this(_0, null) { }
         /// <summary>
 		/// Initializes a new instance of the <see cref="DirectoryDoesNotExistException"/> class.
 		/// </summary>
@@ -472,7 +479,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent(object _0)
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199307, new[] { ExceptionStrings.SafeFormat("{0}", _0) }, this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199307, new[] { ExceptionStrings.SafeFormat("{0}", _0) }, this);
         }
 
         /// <summary>
@@ -525,7 +532,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent()
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199308, new string[0], this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199308, new string[0], this);
         }
 
         /// <summary>
@@ -578,7 +585,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent()
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199309, new string[0], this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199309, new string[0], this);
         }
 
         /// <summary>
@@ -631,7 +638,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent()
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199310, new string[0], this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199310, new string[0], this);
         }
 
         /// <summary>
@@ -664,6 +671,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
             HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+		public InvalidRotationAngleException(object _0) : this(_0, null) { }
         /// <summary>
 		/// Initializes a new instance of the <see cref="InvalidRotationAngleException"/> class.
 		/// </summary>
@@ -675,7 +683,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent(object _0)
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199311, new[] { ExceptionStrings.SafeFormat("{0}", _0) }, this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199311, new[] { ExceptionStrings.SafeFormat("{0}", _0) }, this);
         }
 
         /// <summary>
@@ -728,7 +736,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent()
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199312, new string[0], this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199312, new string[0], this);
         }
 
         /// <summary>
@@ -781,7 +789,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent()
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199313, new string[0], this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199313, new string[0], this);
         }
 
         /// <summary>
@@ -834,7 +842,7 @@ WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Err
 
         void WriteEvent()
         {
-WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199314, new string[0], this);
+Client.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 3238199314, new string[0], this);
         }
 
         /// <summary>

@@ -560,6 +560,7 @@ namespace BelnoRen.DataExtraction
         /// chain.
         /// </summary>
         private ConfigurationException(System.Exception innerException, int hResult, string message) : base(message, innerException) { HResult = hResult; HelpLink = DataExtraction.ExceptionStrings.HelpLinkFormat(HResult, this.GetType().FullName); }
+        public ConfigurationException(object _0) : this(_0, null) { }
         /// <summary> Value: There is a problem with the text and image extraction service configuration: {0}. </summary>
         /// <remarks> Error: 0xE1060067 </remarks>
         public ConfigurationException(object _0, System.Exception innerException) : this(innerException, unchecked((int)0xE1060067), DataExtraction.ExceptionStrings.SafeFormat(DataExtraction.ExceptionStrings.ConfigurationException, _0)) { WriteEvent(_0); }
@@ -688,6 +689,7 @@ namespace BelnoRen.DataExtraction
             return new TextExtractionException(null, hResult, message);
         }
         private TextExtractionException(System.Exception innerException, int hResult, string message) : base(message, innerException) { HResult = hResult; HelpLink = DataExtraction.ExceptionStrings.HelpLinkFormat(HResult, this.GetType().FullName); }
+        public TextExtractionException(object _0, object _1, object _2) : this(_0, _1, _2, null) { }
         /// <summary> Value: The extraction of {0} from {1} {2} on failed. </summary>
         /// <remarks> Error: 0xE106006B </remarks>
         public TextExtractionException(object _0, object _1, object _2, System.Exception innerException) : this(innerException, unchecked((int)0xE106006B), DataExtraction.ExceptionStrings.SafeFormat(DataExtraction.ExceptionStrings.TextExtractionException, _0, _1, _2)) { WriteEvent(_0, _1, _2); }
@@ -723,6 +725,7 @@ namespace BelnoRen.DataExtraction
         public string FileType { get { return (this.Data["FileType"] as string); } }
         /// <summary>The data element 'FileName' forwarded from: 'FileTypeConversionException(string FileType, string FileName, all others use defaults)'</summary>
         public string FileName { get { return (this.Data["FileName"] as string); } }
+        public FileTypeConversionException(string fileType, string fileName) : this(fileType, fileName, null) { }
         /// <summary> Value: There has been a problem converting the file to {0} and is causing the error in {1}. </summary>
         /// <remarks> Error: 0xE106006C </remarks>
         public FileTypeConversionException(string fileType, string fileName, System.Exception innerException) : this(innerException, unchecked((int)0xE106006C), DataExtraction.ExceptionStrings.SafeFormat(DataExtraction.ExceptionStrings.FileTypeConversionException_string_FileType__string_FileName_, fileType, fileName)) { Data["FileType"] = fileType; Data["FileName"] = fileName;  WriteEvent(fileType, fileName); }

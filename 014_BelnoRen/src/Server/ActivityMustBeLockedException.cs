@@ -36,6 +36,7 @@ namespace BelnoRen.Server
 			this.HelpLink = Server.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public ActivityMustBeLockedException(object _0, object _1) : this(_0, _1, null) { }
 		/// <summary>
 		/// Activity ({0}), of type ({1}) must be locked for this operation.
 		/// </summary>

@@ -37,6 +37,7 @@ namespace BelnoRen.Server
 			this.HelpLink = Server.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public ActivityNotFoundOrLockedException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// Activity ({0}) was not found by the process or
 		/// was already sealed, likely a race condition.

@@ -33,6 +33,7 @@ namespace BelnoRen.Server
 			this.HelpLink = Server.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public BackupOrRestoreOperationFailedException(object _0) : this(_0, null) { }
 		/// <exclude/>
 		public BackupOrRestoreOperationFailedException(object _0, System.Exception innerException) 
 			: this(innerException, -519962508, Server.ExceptionStrings.SafeFormat(Server.ExceptionStrings.BackupOrRestoreOperationFailedException, _0))

@@ -96,6 +96,7 @@ namespace BelnoRen.Server
 			base.HelpLink = Server.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 
+		public UpdateConstraintViolationException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// The exception that is thrown when an update would violate referential integrity.
 		/// 
@@ -150,6 +151,7 @@ namespace BelnoRen.Server
 			base.HelpLink = Server.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 
+		public MissingIdException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// The exception that is thrown when a required object property was not populated.
 		/// 

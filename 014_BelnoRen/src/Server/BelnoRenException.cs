@@ -119,6 +119,7 @@ namespace BelnoRen.Server
 		internal ServerReplyFailureException(SerializationInfo info, StreamingContext context) : base(info, context) { }
 		internal static Exception Create(int hResult, string message) { return new ServerReplyFailureException(null, hResult, message); }
 		ServerReplyFailureException(Exception innerException, int hResult, string message) : base(message, innerException) { HResult = hResult; HelpLink = Server.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName); }
+		public ServerReplyFailureException(object value) : this(value, null) { }
 		public ServerReplyFailureException(object value, Exception innerException) : this(innerException, -519962599, Server.ExceptionStrings.SafeFormat(Server.ExceptionStrings.ServerReplyFailureException, value)) { WriteEvent(value); }
 		void WriteEvent(object value) { string[] data = new string[1]; data[0] = Server.ExceptionStrings.SafeFormat("{0}", value); Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, EventLogEntryType.Error, 0xC1020019, data, this); }
 
@@ -152,6 +153,7 @@ namespace BelnoRen.Server
 		internal WebUploadFailedException(SerializationInfo info, StreamingContext context) : base(info, context) { }
 		internal static Exception Create(int hResult, string message) { return new WebUploadFailedException(null, hResult, message); }
 		WebUploadFailedException(Exception innerException, int hResult, string message) : base(message, innerException) { HResult = hResult; HelpLink = Server.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName); }
+		public WebUploadFailedException(object value) : this(value, null) { }
 		public WebUploadFailedException(object value, Exception innerException) : this(innerException, -519962597, Server.ExceptionStrings.SafeFormat(Server.ExceptionStrings.WebUploadFailedException, value)) { WriteEvent(value); }
 		void WriteEvent(object value) { string[] data = new string[1]; data[0] = Server.ExceptionStrings.SafeFormat("{0}", value); Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, EventLogEntryType.Error, 0xC102001B, data, this); }
 
@@ -270,6 +272,7 @@ namespace BelnoRen.Server
 		internal FailedToStoreDocumentException(SerializationInfo info, StreamingContext context) : base(info, context) { }
 		internal static Exception Create(int hResult, string message) { return new FailedToStoreDocumentException(null, hResult, message); }
 		FailedToStoreDocumentException(Exception innerException, int hResult, string message) : base(message, innerException) { HResult = hResult; HelpLink = Server.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName); }
+		public FailedToStoreDocumentException(object value1, object value2) : this(value1, value2, null) { }
 		public FailedToStoreDocumentException(object value1, object value2, Exception innerException) : this(innerException, -519962590, Server.ExceptionStrings.SafeFormat(Server.ExceptionStrings.FailedToStoreDocumentException, value1, value2)) { WriteEvent(value1, value2); }
 		void WriteEvent(object value1, object value2) { string[] data = new string[2]; data[0] = Server.ExceptionStrings.SafeFormat("{0}", value1); data[1] = Server.ExceptionStrings.SafeFormat("{0}", value2); Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, EventLogEntryType.Error, 0xC1020022, data, this); }
 
@@ -286,6 +289,7 @@ namespace BelnoRen.Server
 		internal RelativeURINotSupportedException(SerializationInfo info, StreamingContext context) : base(info, context) { }
 		internal static Exception Create(int hResult, string message) { return new RelativeURINotSupportedException(null, hResult, message); }
 		RelativeURINotSupportedException(Exception innerException, int hResult, string message) : base(message, innerException) { HResult = hResult; HelpLink = Server.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName); }
+		public RelativeURINotSupportedException(object value) : this(value, null) { }
 		public RelativeURINotSupportedException(object value, Exception innerException) : this(innerException, -519962589, Server.ExceptionStrings.SafeFormat(Server.ExceptionStrings.RelativeURINotSupportedException, value)) { WriteEvent(value); }
 		void WriteEvent(object value) { string[] data = new string[1]; data[0] = Server.ExceptionStrings.SafeFormat("{0}", value); Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, EventLogEntryType.Error, 0xC1020023, data, this); }
 
@@ -302,6 +306,7 @@ namespace BelnoRen.Server
 		internal ServerDoesNotExistException(SerializationInfo info, StreamingContext context) : base(info, context) { }
 		internal static Exception Create(int hResult, string message) { return new ServerDoesNotExistException(null, hResult, message); }
 		ServerDoesNotExistException(Exception innerException, int hResult, string message) : base(message, innerException) { HResult = hResult; HelpLink = Server.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName); }
+		public ServerDoesNotExistException(object value) : this(value, null) { }
 		public ServerDoesNotExistException(object value, Exception innerException) : this(innerException, -519962588, Server.ExceptionStrings.SafeFormat(Server.ExceptionStrings.ServerDoesNotExistException, value)) { WriteEvent(value); }
 		void WriteEvent(object value) { string[] data = new string[1]; data[0] = Server.ExceptionStrings.SafeFormat("{0}", value); Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, EventLogEntryType.Error, 0xC1020024, data, this); }
 
@@ -318,6 +323,7 @@ namespace BelnoRen.Server
 		internal UnknownOperationException(SerializationInfo info, StreamingContext context) : base(info, context) { }
 		internal static Exception Create(int hResult, string message) { return new UnknownOperationException(null, hResult, message); }
 		UnknownOperationException(Exception innerException, int hResult, string message) : base(message, innerException) { HResult = hResult; HelpLink = Server.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName); }
+		public UnknownOperationException(object value) : this(value, null) { }
 		public UnknownOperationException(object value, Exception innerException) : this(innerException, -519962587, Server.ExceptionStrings.SafeFormat(Server.ExceptionStrings.UnknownOperationException, value)) { WriteEvent(value); }
 		void WriteEvent(object value) { string[] data = new string[1]; data[0] = Server.ExceptionStrings.SafeFormat("{0}", value); Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, EventLogEntryType.Error, 0xC1020025, data, this); }
 

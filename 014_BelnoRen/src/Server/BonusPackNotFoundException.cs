@@ -5,6 +5,7 @@ namespace BelnoRen.Server
     using System.Runtime.Serialization;
     using System.Diagnostics;    
     using System.CodeDom.Compiler;
+    using static BelnoRen.Server.Server;
 
     /// <summary>
     ///     A bonus pack exception that has occurred in the server application.  This exception

@@ -3,6 +3,7 @@ namespace BelnoRen.Server {
     using System.Runtime.Serialization;
     using System.Diagnostics;
     using System.CodeDom.Compiler;
+    using static BelnoRen.Server.Server;
 
     /// <summary>
     /// Exception class that represents the 0xE1020039 error condition.
@@ -46,7 +47,7 @@ namespace BelnoRen.Server {
         private void WriteEvent()
         {
             string[] insertionStrings = new string[0];
-            WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 0xC1020039, insertionStrings, this);
+            Server.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 0xC1020039, insertionStrings, this);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 
 namespace BelnoRen.Server
 {
-	using Server=BelnoRen.Server.ExceptionStrings;
 
 	/// <summary> System.ApplicationException derrived exception for exception BelnoRen.Server.DataFormatException.</summary>
 	[global::System.Serializable, global::System.Diagnostics.DebuggerNonUserCode, global::System.Diagnostics.DebuggerStepThrough, global::System.CodeDom.Compiler.GeneratedCode("CSharpTest.Net.Generators", "2.0")]
@@ -29,12 +28,13 @@ namespace BelnoRen.Server
 		{
 			// HResult is assigned before HelpLink because the help link is formatted from it.
 			HResult = hResult;
-			HelpLink = Server.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = Server.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 
+		public DataFormatException(object _0, object _1) : this(_0, _1, null) { }
 		/// <summary>Public constructor, with user defined inner-exception.</summary>
 		public DataFormatException(object _0, object _1, System.Exception innerException)
-			: this(innerException, unchecked((int)0xe102000d), Server.SafeFormat(Server.DataFormatException, _0, _1))
+			: this(innerException, unchecked((int)0xe102000d), Server.ExceptionStrings.SafeFormat(Server.ExceptionStrings.DataFormatException, _0, _1))
 		{
 			// Both arguments go to the message and to the event in the same order, so the two stay
 			// aligned.
@@ -45,8 +45,8 @@ namespace BelnoRen.Server
 			// The event argument order must match the message order, with the first argument first
 			// and the second argument second.
 			string[] args = new string[] {
-				Server.SafeFormat("{0}", _0)
-				, Server.SafeFormat("{0}", _1)
+				Server.ExceptionStrings.SafeFormat("{0}", _0)
+				, Server.ExceptionStrings.SafeFormat("{0}", _1)
 			};
 			// Event id 3238133773 is 0xC102000D, matching the low bits of the HResult 0xE102000D.
 			Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, System.Diagnostics.EventLogEntryType.Error, 3238133773, args, this);

@@ -33,6 +33,7 @@ namespace BelnoRen.Server
 			this.HelpLink = Server.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public DatabaseConnectionRequiredException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// {0}
 		/// </summary>

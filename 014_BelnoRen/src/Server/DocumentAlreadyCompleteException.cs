@@ -36,6 +36,7 @@ namespace BelnoRen.Server
 			this.HelpLink = Server.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public DocumentAlreadyCompleteException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// Document {0} is already complete.
 		/// </summary>

@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 
 namespace BelnoRen.Server
 {
-	using Server=BelnoRen.Server.ExceptionStrings;
 
 	/// <summary> System.ApplicationException derrived exception for exception BelnoRen.Server.DownloadFailedException.</summary>
 	[global::System.Serializable, global::System.Diagnostics.DebuggerNonUserCode, global::System.Diagnostics.DebuggerStepThrough, global::System.CodeDom.Compiler.GeneratedCode("CSharpTest.Net.Generators", "2.0")]
@@ -29,12 +28,13 @@ namespace BelnoRen.Server
 		{
 			// HResult is assigned before HelpLink because the help link is formatted from it.
 			HResult = hResult;
-			HelpLink = Server.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = Server.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 
+		public DownloadFailedException(object _0) : this(_0, null) { }
 		/// <summary>Public constructor, with user defined inner-exception.</summary>
 		public DownloadFailedException(object _0, System.Exception innerException)
-			: this(innerException, unchecked((int)0xe1020010), Server.SafeFormat(Server.DownloadFailedException, _0))
+			: this(innerException, unchecked((int)0xe1020010), Server.ExceptionStrings.SafeFormat(Server.ExceptionStrings.DownloadFailedException, _0))
 		{
 			// The same argument fills both the message and the event, so the two always agree.
 			WriteEvent(_0);
@@ -43,7 +43,7 @@ namespace BelnoRen.Server
 		{
 			// The value is formatted as text here, so any object, including null, can be passed.
 			string[] args = new string[] {
-				Server.SafeFormat("{0}", _0)
+				Server.ExceptionStrings.SafeFormat("{0}", _0)
 			};
 			// Event id 3238133776 is 0xC1020010, matching the low bits of the HResult 0xE1020010.
 			Server.WriteEvent(Server.EventLogName, Server.EventSourceName, Server.EventCategoryId, System.Diagnostics.EventLogEntryType.Error, 3238133776, args, this);

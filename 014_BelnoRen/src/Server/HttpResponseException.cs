@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 
 namespace BelnoRen.Server
 {
-	using Server=BelnoRen.Server.ExceptionStrings;
 
 	/// <summary> System.ApplicationException derrived exception for exception BelnoRen.Server.HttpResponseException.</summary>
 	[global::System.Serializable, global::System.Diagnostics.DebuggerNonUserCode, global::System.Diagnostics.DebuggerStepThrough, global::System.CodeDom.Compiler.GeneratedCode("CSharpTest.Net.Generators", "2.0")]
@@ -31,7 +30,7 @@ namespace BelnoRen.Server
 		{
 			// HResult is assigned before HelpLink because the help link is formatted from it.
 			HResult = hResult;
-			HelpLink = Server.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = Server.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 
 		/// <summary>ErrorNumber property.</summary>
@@ -48,9 +47,10 @@ namespace BelnoRen.Server
 			get { return (Data["Description"] is string) ? (string)Data["Description"] : null; }
 		}
 
+		public HttpResponseException(int errorNumber, string description) : this(errorNumber, description, null) { }
 		/// <summary>Public constructor, with user defined inner-exception.</summary>
 		public HttpResponseException(int errorNumber, string description, System.Exception innerException)
-			: this(innerException, unchecked((int)0xe1020001), Server.SafeFormat(Server.HttpResponseException_int_ErrorNumber__string_Description_, errorNumber, description))
+			: this(innerException, unchecked((int)0xe1020001), Server.ExceptionStrings.SafeFormat(Server.ExceptionStrings.HttpResponseException_int_ErrorNumber__string_Description_, errorNumber, description))
 		{
 			// The Data entries are what ErrorNumber and Description read back, so both must be set
 			// before the event is written.
@@ -62,8 +62,8 @@ namespace BelnoRen.Server
 		{
 			// Each argument is formatted separately, so a null description still yields an entry.
 			string[] args = new string[] {
-				Server.SafeFormat("{0}", errorNumber)
-				, Server.SafeFormat("{0}", description)
+				Server.ExceptionStrings.SafeFormat("{0}", errorNumber)
+				, Server.ExceptionStrings.SafeFormat("{0}", description)
 			};
 			// Event id 3238133761 is 0xC1020001, which shares its low bits with the HResult
 			// 0xE1020001.

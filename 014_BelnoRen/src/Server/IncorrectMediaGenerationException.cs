@@ -36,6 +36,7 @@ namespace BelnoRen.Server
 			this.HelpLink = Server.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public IncorrectMediaGenerationException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// Incorrect generation for blob: {0}.
 		/// </summary>

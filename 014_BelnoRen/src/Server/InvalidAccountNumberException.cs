@@ -5,6 +5,7 @@ namespace BelnoRen.Server
     using System.Runtime.Serialization;
     using System.Diagnostics;    
     using System.CodeDom.Compiler;
+    using static BelnoRen.Server.Server;
 
     /// <summary>
     ///     A number format exception has occurred in the server application.  This exception
@@ -31,6 +32,7 @@ namespace BelnoRen.Server
             this.HelpLink = ExceptionStrings.HelpLinkFormat( this.HResult, this.GetType().FullName );
         } 
 
+        public InvalidAccountNumberException(object _0) : this(_0, null) { }
         /// <summary>
         ///     Constructs a InvalidAccountNumberException
         ///     Looks up the string value for InvalidAccountNumberException, 

@@ -33,6 +33,7 @@ namespace BelnoRen.Server
 			this.HelpLink = Server.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public InvalidAuthorizeNetResponseException(object _0) : this(_0, null) { }
 		/// <exclude/>
 		public InvalidAuthorizeNetResponseException(object _0, System.Exception innerException) 
 			: this(innerException, -519962499, Server.ExceptionStrings.SafeFormat(Server.ExceptionStrings.InvalidAuthorizeNetResponseException, _0))

@@ -5,6 +5,7 @@ namespace BelnoRen.Server
     using System.Runtime.Serialization;
     using System.Diagnostics;    
     using System.CodeDom.Compiler;
+    using static BelnoRen.Server.Server;
 
     /// <summary>
     ///     A lock state exception that has occurred in the server application.
@@ -30,6 +31,7 @@ namespace BelnoRen.Server
             this.HelpLink = ExceptionStrings.HelpLinkFormat( this.HResult, this.GetType().FullName );
         } 
 
+        public InvalidLockStateException(object _0) : this(_0, null) { }
         /// <summary>
         ///     Constructs a InvalidLockStateException
         ///     Looks up the string value for InvalidLockStateException, 

@@ -29,6 +29,7 @@ namespace BelnoRen.Server
          this.HelpLink = Server.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
       }
 
+      public InvalidMediaLocationException(object _0, object _1) : this(_0, _1, null) { }
       /// <summary>
       /// Constructs a new instance of the InvalidMediaLocationException class with a specified error message and a reference to the inner exception that is the cause of this exception.
       /// <para>

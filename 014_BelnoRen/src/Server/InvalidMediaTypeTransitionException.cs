@@ -37,6 +37,7 @@ namespace BelnoRen.Server
 			this.HelpLink = Server.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public InvalidMediaTypeTransitionException(object _0, object _1) : this(_0, _1, null) { }
 		/// <summary>
 		/// Media cannot transition from
 		/// {0} to {1}.

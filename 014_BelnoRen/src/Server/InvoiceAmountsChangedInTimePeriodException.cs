@@ -28,6 +28,7 @@ namespace BelnoRen.Server
          this.HelpLink = Server.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
       }
 
+      public InvoiceAmountsChangedInTimePeriodException(object _0) : this(_0, null) { }
       /// <summary>
       /// Constructs a new instance of the InvoiceAmountsChangedInTimePeriodException class with a specified error message and a reference to the inner exception that is the cause of this exception.
       /// <para>

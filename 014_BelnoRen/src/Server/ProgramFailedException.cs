@@ -36,6 +36,7 @@ namespace BelnoRen.Server
 			this.HelpLink = Server.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public ProgramFailedException(object _0, object _1, object _2) : this(_0, _1, _2, null) { }
 		/// <summary>
 		/// The program: {0}, with arguments: {1}, terminated unexpectedly with error code: {2}.
 		/// </summary>

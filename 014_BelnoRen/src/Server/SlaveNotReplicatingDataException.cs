@@ -37,6 +37,7 @@ namespace BelnoRen.Server
 			this.HelpLink = Server.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public SlaveNotReplicatingDataException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// Slave {0} is supposed to be performing continuous replication but appears
 		/// to have stopped. Normal maintenance is blocked until replication is restored.

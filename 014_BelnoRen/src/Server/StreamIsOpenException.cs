@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 
 namespace BelnoRen.Server
 {
-	using Server=BelnoRen.Server.ExceptionStrings;
 
 	/// <summary> System.ApplicationException derrived exception for exception BelnoRen.Server.StreamIsOpenException.</summary>
 	[global::System.Serializable, global::System.Diagnostics.DebuggerNonUserCode, global::System.Diagnostics.DebuggerStepThrough, global::System.CodeDom.Compiler.GeneratedCode("CSharpTest.Net.Generators", "2.0")]
@@ -29,12 +28,12 @@ namespace BelnoRen.Server
 		{
 			// HResult is assigned before HelpLink because the help link is formatted from it.
 			HResult = hResult;
-			HelpLink = Server.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = Server.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 
 		/// <summary>Public constructor, with default inner-exception.</summary>
 		public StreamIsOpenException()
-			: this(null, unchecked((int)0xe1020011), Server.StreamIsOpenException)
+			: this(null, unchecked((int)0xe1020011), Server.ExceptionStrings.StreamIsOpenException)
 		{
 			// Every public constructor writes one event, so each instance created this way leaves
 			// one log entry.
@@ -42,7 +41,7 @@ namespace BelnoRen.Server
 		}
 		/// <summary>Public constructor, with user defined inner-exception.</summary>
 		public StreamIsOpenException(System.Exception innerException)
-			: this(innerException, unchecked((int)0xe1020011), Server.StreamIsOpenException)
+			: this(innerException, unchecked((int)0xe1020011), Server.ExceptionStrings.StreamIsOpenException)
 		{
 			WriteEvent();
 		}

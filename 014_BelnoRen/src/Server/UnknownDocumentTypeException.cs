@@ -3,6 +3,7 @@ namespace BelnoRen.Server {
     using System.Runtime.Serialization;
     using System.Diagnostics;
     using System.CodeDom.Compiler;
+    using static BelnoRen.Server.Server;
 
     /// <summary>
     /// Exception class that represents the 0xE1020048 error condition.
@@ -23,6 +24,7 @@ namespace BelnoRen.Server {
             this.HelpLink = ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
         }
 
+        public UnknownDocumentTypeException(object _0) : this(_0, null) { }
         /// <summary>
         /// Construct an instance of the UnknownDocumentTypeException exception.
         /// </summary>
@@ -36,7 +38,7 @@ namespace BelnoRen.Server {
         private void WriteEvent(object _0)
         {
             string[] insertionStrings = new string[] { ExceptionStrings.SafeFormat("{0}", _0) };
-            WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 0xC1020048, insertionStrings, this);
+            Server.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 0xC1020048, insertionStrings, this);
         }
 
         /// <summary>

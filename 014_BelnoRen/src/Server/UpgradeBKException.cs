@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.CodeDom.Compiler;
 using System.Runtime.Serialization;
+using static BelnoRen.Server.Server;
 
 namespace BelnoRen.Server
 {

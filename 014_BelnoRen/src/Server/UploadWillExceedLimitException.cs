@@ -3,6 +3,7 @@ namespace BelnoRen.Server {
     using System.Runtime.Serialization;
     using System.Diagnostics;
     using System.CodeDom.Compiler;
+    using static BelnoRen.Server.Server;
 
     /// <summary>
     /// Exception class that represents the 0xE1020049 error condition.
@@ -23,6 +24,7 @@ namespace BelnoRen.Server {
             this.HelpLink = ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
         }
 
+        public UploadWillExceedLimitException(object _0, object _1, object _2) : this(_0, _1, _2, null) { }
         /// <summary>
         /// Construct an instance of the UploadWillExceedLimitException exception.
         /// </summary>
@@ -36,7 +38,7 @@ namespace BelnoRen.Server {
         private void WriteEvent(object _0, object _1, object _2)
         {
             string[] insertionStrings = new string[] { ExceptionStrings.SafeFormat("{0}", _0), ExceptionStrings.SafeFormat("{0}", _1), ExceptionStrings.SafeFormat("{0}", _2) };
-            WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 0xC1020049, insertionStrings, this);
+            Server.WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Error, 0xC1020049, insertionStrings, this);
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.CodeDom.Compiler;
 using System.Runtime.Serialization;
+using static BelnoRen.Server.Server;
 
 namespace BelnoRen.Server
 {
@@ -25,6 +26,7 @@ namespace BelnoRen.Server
 			HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 
+		public UserLimitExceededException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// Initializes a new instance of the BelnoRenException with a formatted message and inner exception.
 		/// </summary>

@@ -2,6 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.Runtime.Serialization;
+using static BelnoRen.Server.Server;
 
 namespace BelnoRen.Server;
 
@@ -20,6 +21,7 @@ public sealed partial class UserRequestedActivationLinkButIsExpiredException : B
 		this.HelpLink = ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName!);
 	}
 
+	public UserRequestedActivationLinkButIsExpiredException(object? _0) : this(_0, null) { }
 	/// <summary>Creates a new instance of UserRequestedActivationLinkButIsExpiredException with the default message.</summary>
 	public UserRequestedActivationLinkButIsExpiredException(object? _0, Exception? innerException) : this(innerException, unchecked((int)0xE102008A), ExceptionStrings.SafeFormat(ExceptionStrings.UserRequestedActivationLinkButIsExpiredException, _0))
 		=> WriteEvent(_0);

@@ -38,6 +38,7 @@ namespace BelnoRen.Server
 			this.HelpLink = Server.ExceptionStrings.HelpLinkFormat(this.HResult, this.GetType().FullName);
 		}
 
+		public VersionMismatchException(object _0, object _1) : this(_0, _1, null) { }
 		/// <summary>
 		/// This version of the BelnoRen software does not match the database being
 		/// accessed (Found [{1}] but required [{0}]). Please ensure

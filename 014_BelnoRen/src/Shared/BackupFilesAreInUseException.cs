@@ -1,5 +1,4 @@
 using System;
-using Shared;
 using System.Diagnostics;
 
 namespace BelnoRen.Shared
@@ -12,7 +11,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed class BackupFilesAreInUseException : global::BelnoRen.Shared.BelnoRenException
+	public sealed class BackupFilesAreInUseException : global::BelnoRen.BelnoRenException
 	{
 		/// <summary>
 		/// The deserialization path skips WriteEvent, so only freshly constructed instances are
@@ -39,7 +38,7 @@ namespace BelnoRen.Shared
 			HResult = hResult;
 			// Depends on HResult being assigned on the line before, because the link is formatted
 			// from the current value.
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
 		/// <summary>
@@ -47,14 +46,14 @@ namespace BelnoRen.Shared
 		/// constant conversion does not compile.
 		/// </summary>
 		public BackupFilesAreInUseException()
-			: this(null, unchecked((int)0xE1010010), global::BelnoRen.Shared.ExceptionStrings.BackupFilesAreInUseException)
+			: this(null, unchecked((int)0xE1010010), global::BelnoRen.Shared.Shared.ExceptionStrings.BackupFilesAreInUseException)
 		{
 			// Logging happens in the constructor body, after the message and code are set, so the
 			// event sees the final state.
 			WriteEvent();
 		}
 		public BackupFilesAreInUseException(global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE1010010), global::BelnoRen.Shared.ExceptionStrings.BackupFilesAreInUseException)
+			: this(innerException, unchecked((int)0xE1010010), global::BelnoRen.Shared.Shared.ExceptionStrings.BackupFilesAreInUseException)
 		{
 			WriteEvent();
 		}
@@ -85,7 +84,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed class BackupFilesNotFoundException : global::BelnoRen.Shared.BelnoRenException
+	public sealed class BackupFilesNotFoundException : global::BelnoRen.BelnoRenException
 	{
 		internal BackupFilesNotFoundException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -98,16 +97,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
 		public BackupFilesNotFoundException()
-			: this(null, unchecked((int)0xE1010011), global::BelnoRen.Shared.ExceptionStrings.BackupFilesNotFoundException)
+			: this(null, unchecked((int)0xE1010011), global::BelnoRen.Shared.Shared.ExceptionStrings.BackupFilesNotFoundException)
 		{
 			WriteEvent();
 		}
 		public BackupFilesNotFoundException(global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE1010011), global::BelnoRen.Shared.ExceptionStrings.BackupFilesNotFoundException)
+			: this(innerException, unchecked((int)0xE1010011), global::BelnoRen.Shared.Shared.ExceptionStrings.BackupFilesNotFoundException)
 		{
 			WriteEvent();
 		}
@@ -132,7 +131,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed partial class ControlInvokeException : global::BelnoRen.Shared.BelnoRenException
+	public sealed partial class ControlInvokeException : global::BelnoRen.BelnoRenException
 	{
 		internal ControlInvokeException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -145,15 +144,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
+		public ControlInvokeException(object _0, object _1) : this(_0, _1, null) { }
 		/// <summary>
 		/// This type takes two message arguments, and the template must accept placeholders {0} and
 		/// {1} in that order.
 		/// </summary>
 		public ControlInvokeException(object _0, object _1, global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE1010012), global::BelnoRen.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.ExceptionStrings.ControlInvokeException, _0, _1))
+			: this(innerException, unchecked((int)0xE1010012), global::BelnoRen.Shared.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.Shared.ExceptionStrings.ControlInvokeException, _0, _1))
 		{
 			WriteEvent(_0, _1);
 		}
@@ -180,7 +180,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed partial class CouldNotOpenZipException : global::BelnoRen.Shared.BelnoRenException
+	public sealed partial class CouldNotOpenZipException : global::BelnoRen.BelnoRenException
 	{
 		internal CouldNotOpenZipException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -193,15 +193,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
+		public CouldNotOpenZipException(object _0, object _1) : this(_0, _1, null) { }
 		/// <summary>
 		/// _0 and _1 fill the CouldNotOpenZipException template, and the inner exception is kept as
 		/// the cause.
 		/// </summary>
 		public CouldNotOpenZipException(object _0, object _1, global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE1010013), global::BelnoRen.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.ExceptionStrings.CouldNotOpenZipException, _0, _1))
+			: this(innerException, unchecked((int)0xE1010013), global::BelnoRen.Shared.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.Shared.ExceptionStrings.CouldNotOpenZipException, _0, _1))
 		{
 			WriteEvent(_0, _1);
 		}
@@ -228,7 +229,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed partial class CouldNotUnzipException : global::BelnoRen.Shared.BelnoRenException
+	public sealed partial class CouldNotUnzipException : global::BelnoRen.BelnoRenException
 	{
 		internal CouldNotUnzipException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -241,15 +242,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
+		public CouldNotUnzipException(object _0, object _1) : this(_0, _1, null) { }
 		/// <summary>
 		/// This type takes the same two-argument form as CouldNotOpenZipException but has its own
 		/// code, 0xE1010014.
 		/// </summary>
 		public CouldNotUnzipException(object _0, object _1, global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE1010014), global::BelnoRen.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.ExceptionStrings.CouldNotUnzipException, _0, _1))
+			: this(innerException, unchecked((int)0xE1010014), global::BelnoRen.Shared.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.Shared.ExceptionStrings.CouldNotUnzipException, _0, _1))
 		{
 			WriteEvent(_0, _1);
 		}
@@ -277,7 +279,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed class FileCorruptException : global::BelnoRen.Shared.BelnoRenException
+	public sealed class FileCorruptException : global::BelnoRen.BelnoRenException
 	{
 		internal FileCorruptException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -290,16 +292,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
 		public FileCorruptException()
-			: this(null, unchecked((int)0xE1010015), global::BelnoRen.Shared.ExceptionStrings.FileCorruptException)
+			: this(null, unchecked((int)0xE1010015), global::BelnoRen.Shared.Shared.ExceptionStrings.FileCorruptException)
 		{
 			WriteEvent();
 		}
 		public FileCorruptException(global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE1010015), global::BelnoRen.Shared.ExceptionStrings.FileCorruptException)
+			: this(innerException, unchecked((int)0xE1010015), global::BelnoRen.Shared.Shared.ExceptionStrings.FileCorruptException)
 		{
 			WriteEvent();
 		}
@@ -328,7 +330,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed class FileIsEmtpyException : global::BelnoRen.Shared.BelnoRenException
+	public sealed class FileIsEmtpyException : global::BelnoRen.BelnoRenException
 	{
 		internal FileIsEmtpyException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -341,16 +343,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
 		public FileIsEmtpyException()
-			: this(null, unchecked((int)0xE1010016), global::BelnoRen.Shared.ExceptionStrings.FileIsEmtpyException)
+			: this(null, unchecked((int)0xE1010016), global::BelnoRen.Shared.Shared.ExceptionStrings.FileIsEmtpyException)
 		{
 			WriteEvent();
 		}
 		public FileIsEmtpyException(global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE1010016), global::BelnoRen.Shared.ExceptionStrings.FileIsEmtpyException)
+			: this(innerException, unchecked((int)0xE1010016), global::BelnoRen.Shared.Shared.ExceptionStrings.FileIsEmtpyException)
 		{
 			WriteEvent();
 		}
@@ -375,7 +377,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed partial class InvalidPathException : global::BelnoRen.Shared.BelnoRenException
+	public sealed partial class InvalidPathException : global::BelnoRen.BelnoRenException
 	{
 		internal InvalidPathException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -388,15 +390,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
+		public InvalidPathException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// Code 0xE1010018. _0 fills the message template, and the inner exception is kept as the
 		/// cause.
 		/// </summary>
 		public InvalidPathException(object _0, global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE1010018), global::BelnoRen.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.ExceptionStrings.InvalidPathException, _0))
+			: this(innerException, unchecked((int)0xE1010018), global::BelnoRen.Shared.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.Shared.ExceptionStrings.InvalidPathException, _0))
 		{
 			WriteEvent(_0);
 		}
@@ -422,7 +425,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed partial class InvalidResumableFileException : global::BelnoRen.Shared.BelnoRenException
+	public sealed partial class InvalidResumableFileException : global::BelnoRen.BelnoRenException
 	{
 		internal InvalidResumableFileException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -435,15 +438,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
+		public InvalidResumableFileException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// Code 0xE1010019. The single argument is used both in the message and as the event
 		/// insertion string.
 		/// </summary>
 		public InvalidResumableFileException(object _0, global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE1010019), global::BelnoRen.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.ExceptionStrings.InvalidResumableFileException, _0))
+			: this(innerException, unchecked((int)0xE1010019), global::BelnoRen.Shared.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.Shared.ExceptionStrings.InvalidResumableFileException, _0))
 		{
 			WriteEvent(_0);
 		}
@@ -468,7 +472,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed partial class ManifestDoesNotExistForResumableFileException : global::BelnoRen.Shared.BelnoRenException
+	public sealed partial class ManifestDoesNotExistForResumableFileException : global::BelnoRen.BelnoRenException
 	{
 		internal ManifestDoesNotExistForResumableFileException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -481,15 +485,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
+		public ManifestDoesNotExistForResumableFileException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// Code 0xE101001A. It follows the same one-argument pattern as
 		/// InvalidResumableFileException.
 		/// </summary>
 		public ManifestDoesNotExistForResumableFileException(object _0, global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE101001A), global::BelnoRen.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.ExceptionStrings.ManifestDoesNotExistForResumableFileException, _0))
+			: this(innerException, unchecked((int)0xE101001A), global::BelnoRen.Shared.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.Shared.ExceptionStrings.ManifestDoesNotExistForResumableFileException, _0))
 		{
 			WriteEvent(_0);
 		}

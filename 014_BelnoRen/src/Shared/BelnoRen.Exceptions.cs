@@ -1,5 +1,4 @@
 using System;
-using Shared;
 using System.Diagnostics;
 
 namespace BelnoRen.Shared
@@ -13,7 +12,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed class FileIndexExceededException : global::BelnoRen.Shared.BelnoRenException
+	public sealed class FileIndexExceededException : global::BelnoRen.BelnoRenException
 	{
 		/// <summary>
 		/// Deserialization restores the exception through the base type only and writes no event,
@@ -40,7 +39,7 @@ namespace BelnoRen.Shared
 			HResult = hResult;
 			// HResult must be assigned first because the help link is formatted from it together
 			// with the full type name.
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
 		/// <summary>
@@ -48,14 +47,14 @@ namespace BelnoRen.Shared
 		/// int.MaxValue and becomes a negative int.
 		/// </summary>
 		public FileIndexExceededException()
-			: this(null, unchecked((int)0xE1010008), global::BelnoRen.Shared.ExceptionStrings.FileIndexExceededException)
+			: this(null, unchecked((int)0xE1010008), global::BelnoRen.Shared.Shared.ExceptionStrings.FileIndexExceededException)
 		{
 			// The chained constructor has already run at this point, so the logged exception
 			// already carries its message, code and help link.
 			WriteEvent();
 		}
 		public FileIndexExceededException(global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE1010008), global::BelnoRen.Shared.ExceptionStrings.FileIndexExceededException)
+			: this(innerException, unchecked((int)0xE1010008), global::BelnoRen.Shared.Shared.ExceptionStrings.FileIndexExceededException)
 		{
 			WriteEvent();
 		}
@@ -89,7 +88,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed class IndexFilesNotFoundException : global::BelnoRen.Shared.BelnoRenException
+	public sealed class IndexFilesNotFoundException : global::BelnoRen.BelnoRenException
 	{
 		internal IndexFilesNotFoundException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -102,16 +101,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
 		public IndexFilesNotFoundException()
-			: this(null, unchecked((int)0xE1010009), global::BelnoRen.Shared.ExceptionStrings.IndexFilesNotFoundException)
+			: this(null, unchecked((int)0xE1010009), global::BelnoRen.Shared.Shared.ExceptionStrings.IndexFilesNotFoundException)
 		{
 			WriteEvent();
 		}
 		public IndexFilesNotFoundException(global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE1010009), global::BelnoRen.Shared.ExceptionStrings.IndexFilesNotFoundException)
+			: this(innerException, unchecked((int)0xE1010009), global::BelnoRen.Shared.Shared.ExceptionStrings.IndexFilesNotFoundException)
 		{
 			WriteEvent();
 		}
@@ -139,7 +138,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed class InvalidFileFormatException : global::BelnoRen.Shared.BelnoRenException
+	public sealed class InvalidFileFormatException : global::BelnoRen.BelnoRenException
 	{
 		internal InvalidFileFormatException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -152,16 +151,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
 		public InvalidFileFormatException()
-			: this(null, unchecked((int)0xE101000A), global::BelnoRen.Shared.ExceptionStrings.InvalidFileFormatException)
+			: this(null, unchecked((int)0xE101000A), global::BelnoRen.Shared.Shared.ExceptionStrings.InvalidFileFormatException)
 		{
 			WriteEvent();
 		}
 		public InvalidFileFormatException(global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE101000A), global::BelnoRen.Shared.ExceptionStrings.InvalidFileFormatException)
+			: this(innerException, unchecked((int)0xE101000A), global::BelnoRen.Shared.Shared.ExceptionStrings.InvalidFileFormatException)
 		{
 			WriteEvent();
 		}
@@ -190,7 +189,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed class MissmatchedBeginEndException : global::BelnoRen.Shared.BelnoRenException
+	public sealed class MissmatchedBeginEndException : global::BelnoRen.BelnoRenException
 	{
 		internal MissmatchedBeginEndException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -203,16 +202,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
 		public MissmatchedBeginEndException()
-			: this(null, unchecked((int)0xE101000B), global::BelnoRen.Shared.ExceptionStrings.MissmatchedBeginEndException)
+			: this(null, unchecked((int)0xE101000B), global::BelnoRen.Shared.Shared.ExceptionStrings.MissmatchedBeginEndException)
 		{
 			WriteEvent();
 		}
 		public MissmatchedBeginEndException(global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE101000B), global::BelnoRen.Shared.ExceptionStrings.MissmatchedBeginEndException)
+			: this(innerException, unchecked((int)0xE101000B), global::BelnoRen.Shared.Shared.ExceptionStrings.MissmatchedBeginEndException)
 		{
 			WriteEvent();
 		}
@@ -241,7 +240,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed class NoFileNameProvidedException : global::BelnoRen.Shared.BelnoRenException
+	public sealed class NoFileNameProvidedException : global::BelnoRen.BelnoRenException
 	{
 		internal NoFileNameProvidedException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -254,16 +253,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
 		public NoFileNameProvidedException()
-			: this(null, unchecked((int)0xE101000C), global::BelnoRen.Shared.ExceptionStrings.NoFileNameProvidedException)
+			: this(null, unchecked((int)0xE101000C), global::BelnoRen.Shared.Shared.ExceptionStrings.NoFileNameProvidedException)
 		{
 			WriteEvent();
 		}
 		public NoFileNameProvidedException(global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE101000C), global::BelnoRen.Shared.ExceptionStrings.NoFileNameProvidedException)
+			: this(innerException, unchecked((int)0xE101000C), global::BelnoRen.Shared.Shared.ExceptionStrings.NoFileNameProvidedException)
 		{
 			WriteEvent();
 		}
@@ -291,7 +290,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed class SearchIndexCorruptedException : global::BelnoRen.Shared.BelnoRenException
+	public sealed class SearchIndexCorruptedException : global::BelnoRen.BelnoRenException
 	{
 		internal SearchIndexCorruptedException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -304,16 +303,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
 		public SearchIndexCorruptedException()
-			: this(null, unchecked((int)0xE101000D), global::BelnoRen.Shared.ExceptionStrings.SearchIndexCorruptedException)
+			: this(null, unchecked((int)0xE101000D), global::BelnoRen.Shared.Shared.ExceptionStrings.SearchIndexCorruptedException)
 		{
 			WriteEvent();
 		}
 		public SearchIndexCorruptedException(global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE101000D), global::BelnoRen.Shared.ExceptionStrings.SearchIndexCorruptedException)
+			: this(innerException, unchecked((int)0xE101000D), global::BelnoRen.Shared.Shared.ExceptionStrings.SearchIndexCorruptedException)
 		{
 			WriteEvent();
 		}
@@ -338,7 +337,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed partial class UnknownPropertyException : global::BelnoRen.Shared.BelnoRenException
+	public sealed partial class UnknownPropertyException : global::BelnoRen.BelnoRenException
 	{
 		internal UnknownPropertyException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -351,15 +350,16 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
+		public UnknownPropertyException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// The message template is filled with _0 through SafeFormat, and the same _0 is also
 		/// passed separately to the event log.
 		/// </summary>
 		public UnknownPropertyException(object _0, global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE101000E), global::BelnoRen.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.ExceptionStrings.UnknownPropertyException, _0))
+			: this(innerException, unchecked((int)0xE101000E), global::BelnoRen.Shared.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.Shared.ExceptionStrings.UnknownPropertyException, _0))
 		{
 			WriteEvent(_0);
 		}
@@ -387,7 +387,7 @@ namespace BelnoRen.Shared
 	[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 	[global::System.Serializable()]
-	public sealed partial class ZipCompressionException : global::BelnoRen.Shared.BelnoRenException
+	public sealed partial class ZipCompressionException : global::BelnoRen.BelnoRenException
 	{
 		internal ZipCompressionException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
 			: base(info, context) { }
@@ -400,14 +400,15 @@ namespace BelnoRen.Shared
 			: base(message, innerException)
 		{
 			HResult = hResult;
-			HelpLink = global::BelnoRen.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
+			HelpLink = global::BelnoRen.Shared.Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 		
+		public ZipCompressionException(object _0) : this(_0, null) { }
 		/// <summary>
 		/// _0 fills the ZipCompressionException template. The inner exception is kept as the cause.
 		/// </summary>
 		public ZipCompressionException(object _0, global::System.Exception innerException)
-			: this(innerException, unchecked((int)0xE101000F), global::BelnoRen.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.ExceptionStrings.ZipCompressionException, _0))
+			: this(innerException, unchecked((int)0xE101000F), global::BelnoRen.Shared.Shared.ExceptionStrings.SafeFormat(global::BelnoRen.Shared.Shared.ExceptionStrings.ZipCompressionException, _0))
 		{
 			WriteEvent(_0);
 		}

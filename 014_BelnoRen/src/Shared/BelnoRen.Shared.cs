@@ -500,6 +500,7 @@ namespace BelnoRen.Shared
 			base.HelpLink = Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 
+		public InvalidIdException(object id) : this(id, null) { }
 		/// <summary>
 		/// The exception that is thrown when a property provided was incorrect.
 		/// 
@@ -755,6 +756,7 @@ namespace BelnoRen.Shared
 			base.HelpLink = Shared.ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
 		}
 
+		public PropNotFoundException(object _0, object _1) : this(_0, _1, null) { }
 		/// <summary>
 		/// The exception that is thrown when a property can't be found on an object.
 		/// 

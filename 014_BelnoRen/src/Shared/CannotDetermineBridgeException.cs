@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
+using static BelnoRen.Shared.Shared;
 
 namespace BelnoRen.Shared
 {
@@ -44,7 +45,7 @@ namespace BelnoRen.Shared
         void WriteEvent()
         {
 		    string[] args = new string[0];
-			WriteEvent(EventLogName, EventSourceName, EventCategoryId, System.Diagnostics.EventLogEntryType.Error, 3238068264L, args, this);
+			Shared.WriteEvent(EventLogName, EventSourceName, EventCategoryId, System.Diagnostics.EventLogEntryType.Error, 3238068264L, args, this);
         }
 #line default
 

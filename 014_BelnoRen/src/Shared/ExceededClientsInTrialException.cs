@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
+using static BelnoRen.Shared.Shared;
 
 namespace BelnoRen.Shared
 {
@@ -28,6 +29,7 @@ namespace BelnoRen.Shared
 
 #line 1 "BelnoRenNet.exceptions.helper"
         
+        public ExceededClientsInTrialException(object _0) : this(_0, null) { }
         /// <param name="innerException">The exception that is the cause of the current exception</param>
         public ExceededClientsInTrialException(object _0, System.Exception innerException)
             : this(innerException, -520028121, ExceptionStrings.SafeFormat(ExceptionStrings.ExceededClientsInTrialException, _0))
@@ -38,7 +40,7 @@ namespace BelnoRen.Shared
         void WriteEvent(object _0)
         {
 		    string[] args = new[] { ExceptionStrings.SafeFormat("{0}", _0) };
-			WriteEvent(EventLogName, EventSourceName, EventCategoryId, System.Diagnostics.EventLogEntryType.Error, 3238068263L, args, this);
+			Shared.WriteEvent(EventLogName, EventSourceName, EventCategoryId, System.Diagnostics.EventLogEntryType.Error, 3238068263L, args, this);
         }
 #line default
 

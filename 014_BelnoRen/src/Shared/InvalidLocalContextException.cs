@@ -5,6 +5,7 @@ using System.Security;
 using System.Security.Permissions;
 using System.Diagnostics;
 using System.CodeDom.Compiler;
+using static BelnoRen.Shared.Shared;
 
 namespace BelnoRen.Shared
 {

@@ -5,6 +5,7 @@ using System.Security;
 using System.Security.Permissions;
 using System.Diagnostics;
 using System.CodeDom.Compiler;
+using static BelnoRen.Shared.Shared;
 
 namespace BelnoRen.Shared
 {
@@ -33,6 +34,7 @@ namespace BelnoRen.Shared
             HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+        public ResumeFileIsCorruptedException(object _0) : this(_0, null) { }
         /// <summary>
         /// _0 fills the message template through SafeFormat and is logged as the single insertion
         /// string. Code -520028131.

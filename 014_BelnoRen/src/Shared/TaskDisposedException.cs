@@ -5,6 +5,7 @@ using System.Security;
 using System.Security.Permissions;
 using System.Diagnostics;
 using System.CodeDom.Compiler;
+using static BelnoRen.Shared.Shared;
 
 namespace BelnoRen.Shared
 {
@@ -32,6 +33,7 @@ namespace BelnoRen.Shared
             HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+        public TaskDisposedException(object _0) : this(_0, null) { }
         /// <summary>
         /// Code -520028129. _0 feeds both the formatted message and the event insertion string.
         /// </summary>

@@ -5,6 +5,7 @@ using System.Security;
 using System.Security.Permissions;
 using System.Diagnostics;
 using System.CodeDom.Compiler;
+using static BelnoRen.Shared.Shared;
 
 namespace BelnoRen.Shared
 {
@@ -32,6 +33,7 @@ namespace BelnoRen.Shared
             HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+        public TaskDisposedWhileRunningException(object _0) : this(_0, null) { }
         /// <summary>
         /// Code -520028128. The argument is formatted into the message and logged after
         /// construction completes.

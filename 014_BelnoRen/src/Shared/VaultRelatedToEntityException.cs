@@ -5,6 +5,7 @@ using System.Security;
 using System.Security.Permissions;
 using System.Diagnostics;
 using System.CodeDom.Compiler;
+using static BelnoRen.Shared.Shared;
 
 namespace BelnoRen.Shared
 {
@@ -32,6 +33,7 @@ namespace BelnoRen.Shared
             HelpLink = ExceptionStrings.HelpLinkFormat(HResult, GetType().FullName);
         }
 
+        public VaultRelatedToEntityException(object _0, object _1) : this(_0, _1, null) { }
         /// <summary>
         /// Code -520028122. The message template takes two arguments, _0 then _1, and the same
         /// order is kept for the event insertion strings.

@@ -186,7 +186,7 @@ namespace PelvaVio.Core.Services {
       // A stored exception stands for a failed load. It is rethrown wrapped in a
       // TypeLoadException.
       if (result is System.Exception) {
-        throw new System.TypeLoadException(Resources.TypeLoadError,result as System.Exception);
+        throw new System.TypeLoadException(PelvaVio.Core.Resources.TypeLoadError,result as System.Exception);
       }
       // The result must be assignable to the requested type. Otherwise, InstanceIsNullException is
       // thrown with the key.

@@ -12,7 +12,7 @@ namespace PelvaVio.Core.Utils
 	/// </summary>
 	public static class Safe64Convert
 	{
-		public static byte[] FromSafe64String( string content )
+		public static byte[] FromSafe64String( this string content )
 		{
 			if ( null == content )
 				throw new ArgumentNullException();
@@ -64,7 +64,7 @@ namespace PelvaVio.Core.Utils
 			return Convert.FromBase64CharArray( chars, 0, chars.Length );
 		}
 
-		public static string ToSafe64String( byte[] bytes )
+		public static string ToSafe64String( this byte[] bytes )
 		{
 			if ( null == bytes )
 				throw new ArgumentNullException();

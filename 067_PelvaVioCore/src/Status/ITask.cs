@@ -66,7 +66,7 @@ namespace PelvaVio.Core.Status
         {
             if (_state != TaskState.Disposed)
             {
-                ExceptionHandling.Instance.OnError(Resources.TaskNotDisposed(this), new InvalidOperationException());
+                ExceptionHandling.Instance.OnError(Core.EventBroker.Resources.TaskNotDisposed(this), new InvalidOperationException());
             }
         }
 

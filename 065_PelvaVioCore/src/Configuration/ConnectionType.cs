@@ -1,0 +1,9 @@
+namespace PelvaVio.Core.Configuration
+{
+	/// <summary>
+	/// The kind of connection a connection string is asked for.
+	/// </summary>
+	public enum ConnectionType
+	{
+	}
+}

@@ -1,0 +1,15 @@
+namespace PelvaVio.Core
+{
+	using System;
+
+	/// <summary>
+	/// Source of the current time.
+	/// </summary>
+	public static class TimeProvider
+	{
+		public static DateTime Now
+		{
+			get { return DateTime.Now; }
+		}
+	}
+}
