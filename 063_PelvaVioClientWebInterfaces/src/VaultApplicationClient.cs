@@ -15,6 +15,7 @@ namespace PelvaVio.Client.Web.Interfaces
     /// method below form the wire contract. They must match the server byte for byte. A mismatch
     /// shows up only at run time, as a SOAP fault or a failed deserialisation.
     /// </summary>
+    [ServiceImplementation(ServiceLocation.InProc, ServiceConfiguration.Singleton, typeof(IVaultApplicationClientProxy))]
     [WebServiceBinding(Name="VaultApplicationClient", Namespace="http://www.pelvavio.com/2008/IVaultApplicationServer")]
     [DebuggerStepThroughAttribute()]
     public class VaultApplicationClient : SoapHttpClientProtocol, IVaultApplicationClientProxy, IVaultApplicationClient {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using PelvaVio.Shared.DataLayer.Schema;
 
 namespace PelvaVio.Shared.DataLayer.Criteria.Interfaces
 {

@@ -14,7 +14,7 @@ namespace PelvaVio.Shared.Lib.ClientAdapter
         public string PDFFile;
         public string MetaFile;
         public Firm Firm;
-        public Client Client;
+        public BelnoRen.Proto.Client Client;
         public Engagement Engagement;
         public string AppSource;
         public string ReturnType;

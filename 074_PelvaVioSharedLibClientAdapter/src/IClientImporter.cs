@@ -9,7 +9,7 @@ namespace PelvaVio.Shared.Lib.ClientAdapter
     public interface IClientImporter
     {
         Firm Firm { get; }
-        IEnumerable<Client> Clients { get; }
+        IEnumerable<BelnoRen.Proto.Client> Clients { get; }
         /// <summary>
         /// Engagements are looked up by the client identity taken from Clients.
         /// </summary>

@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces
+namespace PelvaVio.Client.Web.Interfaces
 {
 	/// <summary>
 	/// XmlSerializer needs the public parameterless constructor and public read-write properties;

@@ -1,7 +1,7 @@
 using System;
 using DataCommonTypes = PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Carries old and new values side by side. The constructor stores each as given, so old and new
   /// MetaData are the same object if the caller passes one instance twice.

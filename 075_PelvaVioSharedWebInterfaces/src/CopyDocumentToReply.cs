@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// IdList stays null unless set, so check it for null even when Success is true.
   /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using DataCommonTypes = PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Describes one upload to create. Fields are stored as given, and Chunks, ChunkSize and Length
   /// are not checked against each other here.

@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Batch of uploads to create. The array is held by reference, and a null Items serializes as a
   /// missing element rather than an empty list.

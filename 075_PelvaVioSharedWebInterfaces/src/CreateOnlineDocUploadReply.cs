@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Unlike CreateDocUploadReply, this class has no constructor that builds it from an exception,
   /// so Success and Error are set directly.

@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Holds only the Id, which is null unless the service sets it.
   /// </summary>

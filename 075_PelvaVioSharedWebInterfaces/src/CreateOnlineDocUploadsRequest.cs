@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Batch of online uploads. The constructor keeps the array as given, so changing that array
   /// afterwards changes the request.

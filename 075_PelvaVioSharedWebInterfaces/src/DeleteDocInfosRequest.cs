@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Batch delete. XmlSerializer calls the parameterless constructor, which leaves Items null and
   /// AllowPartialSuccess false.

@@ -1,7 +1,7 @@
 using System;
 
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces;
-namespace PelvaVio.Shared.Web.Interfaces
+namespace PelvaVio.Client.Web.Interfaces
 {
 	/// <summary>
 	/// Same shape as ChangeItemDetailReply; Success defaults to false, so an unset reply reads as

@@ -2,7 +2,7 @@ using System;
 
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces;
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
-namespace PelvaVio.Shared.Web.Interfaces
+namespace PelvaVio.Client.Web.Interfaces
 {
 	/// <summary>
 	/// Both values are stored as given, without null checks; the parameterless constructor exists

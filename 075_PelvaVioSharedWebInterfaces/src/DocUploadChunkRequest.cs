@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// One chunk, identified by index and Id. Data travels as base64, so a 65536-byte chunk becomes
   /// 87384 characters, which count against request size limits.

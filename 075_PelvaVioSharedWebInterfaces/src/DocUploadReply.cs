@@ -1,7 +1,7 @@
 using System;
 using DataCommonTypes = PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// State of one upload. Every property is a plain store: nothing here ties Chunks to Length and
   /// ChunkSize, or PartsReceivedCount to PartsReceived.

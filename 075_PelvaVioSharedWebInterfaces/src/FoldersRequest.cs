@@ -1,7 +1,7 @@
 using System;
 using DataCriteriaInterfaces = PelvaVio.Shared.DataLayer.Criteria.Interfaces;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Wraps a FolderRequestCriteria by reference. It is null with the parameterless constructor that
   /// XmlSerializer calls.

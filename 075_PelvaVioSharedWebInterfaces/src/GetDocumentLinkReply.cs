@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// LinkToDoc is a plain string, and nothing here checks that it is a well-formed URI. Success
   /// defaults to false.

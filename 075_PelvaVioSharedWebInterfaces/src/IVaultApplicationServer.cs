@@ -1,5 +1,6 @@
 using System.Web.Services;
 using PelvaVio.Shared.Web.Interfaces;
+using PelvaVio.Client.Web.Interfaces;
 using BelnoRen.Exceptions;
 
 namespace PelvaVio.Shared.Web.Interfaces

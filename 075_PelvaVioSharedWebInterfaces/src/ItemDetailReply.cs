@@ -1,7 +1,7 @@
 using System;
 using DataCommonTypes = PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Success defaults to false, and both counts default to 0, so a failed reply reports zero rather
   /// than leaving the counts unset.

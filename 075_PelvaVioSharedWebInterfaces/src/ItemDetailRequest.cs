@@ -1,7 +1,7 @@
 using System;
 using DataCommonTypes = PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Carries LookupId, FolderId, InboxId and MetaData, which are all null unless set. The
   /// constructor stores MetaData by reference, so later changes by the caller show through.

@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Has its own Success and Error alongside those in Info. Nothing here keeps the two pairs in
   /// step.

@@ -1,7 +1,7 @@
 using System;
 using DataCommonTypes = PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Properties map to XML elements by name. Renaming one, such as ParentId, changes the wire
   /// contract for existing clients.

@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces
+namespace PelvaVio.Client.Web.Interfaces
 {
 	/// <summary>
 	/// Also the element type of UpdateNoteInfosRequest.Items, so adding or renaming a property

@@ -1,7 +1,7 @@
 using System;
 
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces;
-namespace PelvaVio.Shared.Web.Interfaces
+namespace PelvaVio.Client.Web.Interfaces
 {
 	[Serializable]
 	public sealed class NoteInfosRequest

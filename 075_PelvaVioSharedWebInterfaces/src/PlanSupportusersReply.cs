@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Unlike the other list replies, this one has its own Success and Error. Items is null unless
   /// set, whatever Success says.

@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Like AccessUserReply, with an added Type that is a free string. Nothing here restricts the
   /// values Type may hold.

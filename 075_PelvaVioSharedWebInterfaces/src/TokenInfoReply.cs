@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces
+namespace PelvaVio.Client.Web.Interfaces
 {
 	[Serializable]
 	public sealed class TokenInfoReply

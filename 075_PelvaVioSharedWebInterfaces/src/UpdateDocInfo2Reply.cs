@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Per-item outcome. Success defaults to false and ErrorCode to 0, so a reply never filled in
   /// reads as a failure with code 0.

@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Holds one UpdateDocInfo2Reply per item. Items stays null until assigned.
   /// </summary>

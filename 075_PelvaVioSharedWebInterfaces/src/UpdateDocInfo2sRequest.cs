@@ -1,6 +1,6 @@
 using System;
 
-namespace PelvaVio.Shared.Web.Interfaces {
+namespace PelvaVio.Client.Web.Interfaces {
   /// <summary>
   /// Batch of DocInfoReply items for update. Items is stored by reference, so changes the caller
   /// makes after construction show through.

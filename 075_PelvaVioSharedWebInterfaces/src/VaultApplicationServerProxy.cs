@@ -4,6 +4,7 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 
 using BelnoRen.WebServices;
+using PelvaVio.Client.Web.Interfaces;
 
 namespace PelvaVio.Shared.Web.Interfaces
 {
@@ -13,7 +14,7 @@ namespace PelvaVio.Shared.Web.Interfaces
     /// changing it breaks existing clients even if no signature changes. C# method names are the
     /// operation names on the wire for the same reason.
     /// </summary>
-    [WebService(Namespace = "http://www.pelvavio.example/2008/IVaultApplicationServer")]
+    [WebService(Namespace = "http://www.pelvavio.com/2008/IVaultApplicationServer")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public class VaultApplicationServerProxy : IVaultApplicationServer, IVaultApplication
     {

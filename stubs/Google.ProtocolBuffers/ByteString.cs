@@ -4,6 +4,7 @@ using System;
 
 namespace Google.ProtocolBuffers
 {
+    [System.Serializable]
     public sealed class ByteString : IEquatable<ByteString>
     {
         private static readonly ByteString empty = new ByteString(new byte[0]);

@@ -8,6 +8,7 @@ using Google.ProtocolBuffers.Serialization;
 
 namespace Google.ProtocolBuffers
 {
+    [System.Serializable]
     public abstract class GeneratedMessage<TMessage, TBuilder> : IMessage<TMessage, TBuilder>
         where TMessage : GeneratedMessage<TMessage, TBuilder>
         where TBuilder : GeneratedBuilder<TMessage, TBuilder>

@@ -6,6 +6,7 @@ using WireType = Google.ProtocolBuffers.WireFormat.WireType;
 
 namespace Google.ProtocolBuffers
 {
+    [System.Serializable]
     public sealed class UnknownFieldSet
     {
         private static readonly UnknownFieldSet defaultInstance = new UnknownFieldSet(new byte[0]);

@@ -11,6 +11,7 @@ namespace Google.ProtocolBuffers.Collections
         void Add(IEnumerable<T> collection);
     }
 
+    [System.Serializable]
     public sealed class PopsicleList<T> : IPopsicleList<T>
     {
         private readonly List<T> items = new List<T>();

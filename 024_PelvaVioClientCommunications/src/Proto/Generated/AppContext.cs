@@ -13,13 +13,13 @@ namespace PelvaVio.Client.Communications.Proto.Generated
   public static partial class AppContext {
     #region Static variables
     internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_CreateAppContextRequest__Descriptor;
-    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.CreateAppContextRequest, global::PelvaVio.Client.Communications.Proto.Generated.CreateAppContextRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_CreateAppContextRequest__FieldAccessorTable;
+    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.CreateAppContextRequest, global::PelvaVio.Client.Communications.Proto.CreateAppContextRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_CreateAppContextRequest__FieldAccessorTable;
     internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_AppContextRequest__Descriptor;
-    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.AppContextRequest, global::PelvaVio.Client.Communications.Proto.Generated.AppContextRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_AppContextRequest__FieldAccessorTable;
+    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.AppContextRequest, global::PelvaVio.Client.Communications.Proto.AppContextRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_AppContextRequest__FieldAccessorTable;
     internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_AppContextReply__Descriptor;
-    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.AppContextReply, global::PelvaVio.Client.Communications.Proto.Generated.AppContextReply.Builder> internal__static_PelvaVio_Client_ProtoBuffers_AppContextReply__FieldAccessorTable;
+    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.AppContextReply, global::PelvaVio.Client.Communications.Proto.AppContextReply.Builder> internal__static_PelvaVio_Client_ProtoBuffers_AppContextReply__FieldAccessorTable;
     internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_ContentAssociation__Descriptor;
-    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.ContentAssociation, global::PelvaVio.Client.Communications.Proto.Generated.ContentAssociation.Builder> internal__static_PelvaVio_Client_ProtoBuffers_ContentAssociation__FieldAccessorTable;
+    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.ContentAssociation, global::PelvaVio.Client.Communications.Proto.ContentAssociation.Builder> internal__static_PelvaVio_Client_ProtoBuffers_ContentAssociation__FieldAccessorTable;
     #endregion
     #region Descriptor
     public static pbd::FileDescriptor Descriptor {
@@ -43,19 +43,19 @@ namespace PelvaVio.Client.Communications.Proto.Generated
         descriptor = root;
         internal__static_PelvaVio_Client_ProtoBuffers_CreateAppContextRequest__Descriptor = Descriptor.MessageTypes[0];
         internal__static_PelvaVio_Client_ProtoBuffers_CreateAppContextRequest__FieldAccessorTable =
-            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.CreateAppContextRequest, global::PelvaVio.Client.Communications.Proto.Generated.CreateAppContextRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_CreateAppContextRequest__Descriptor,
+            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.CreateAppContextRequest, global::PelvaVio.Client.Communications.Proto.CreateAppContextRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_CreateAppContextRequest__Descriptor,
                 new string[] { "ApplicationType", "LookupId", "Name", "ParentId", });
         internal__static_PelvaVio_Client_ProtoBuffers_AppContextRequest__Descriptor = Descriptor.MessageTypes[1];
         internal__static_PelvaVio_Client_ProtoBuffers_AppContextRequest__FieldAccessorTable =
-            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.AppContextRequest, global::PelvaVio.Client.Communications.Proto.Generated.AppContextRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_AppContextRequest__Descriptor,
+            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.AppContextRequest, global::PelvaVio.Client.Communications.Proto.AppContextRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_AppContextRequest__Descriptor,
                 new string[] { "ApplicationType", "LookupId", });
         internal__static_PelvaVio_Client_ProtoBuffers_AppContextReply__Descriptor = Descriptor.MessageTypes[2];
         internal__static_PelvaVio_Client_ProtoBuffers_AppContextReply__FieldAccessorTable =
-            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.AppContextReply, global::PelvaVio.Client.Communications.Proto.Generated.AppContextReply.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_AppContextReply__Descriptor,
+            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.AppContextReply, global::PelvaVio.Client.Communications.Proto.AppContextReply.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_AppContextReply__Descriptor,
                 new string[] { "Id", "ApplicationType", "LookupId", "InboxLocation", "Name", "ParentId", "ParentName", "Associations", });
         internal__static_PelvaVio_Client_ProtoBuffers_ContentAssociation__Descriptor = Descriptor.MessageTypes[3];
         internal__static_PelvaVio_Client_ProtoBuffers_ContentAssociation__FieldAccessorTable =
-            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.ContentAssociation, global::PelvaVio.Client.Communications.Proto.Generated.ContentAssociation.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_ContentAssociation__Descriptor,
+            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.ContentAssociation, global::PelvaVio.Client.Communications.Proto.ContentAssociation.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_ContentAssociation__Descriptor,
                 new string[] { "FromTypeId", "ToLocation", });
         return null;
       };

@@ -18,19 +18,19 @@ namespace PelvaVio.Client.Communications.Proto.Generated {
     /// while the static constructor is still running.
     /// </summary>
     internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_TransferRequest__Descriptor;
-    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.TransferRequest, global::PelvaVio.Client.Communications.Proto.Generated.TransferRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_TransferRequest__FieldAccessorTable;
+    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.TransferRequest, global::PelvaVio.Client.Communications.Proto.TransferRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_TransferRequest__FieldAccessorTable;
     internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_TransferResponse__Descriptor;
-    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.TransferResponse, global::PelvaVio.Client.Communications.Proto.Generated.TransferResponse.Builder> internal__static_PelvaVio_Client_ProtoBuffers_TransferResponse__FieldAccessorTable;
+    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.TransferResponse, global::PelvaVio.Client.Communications.Proto.TransferResponse.Builder> internal__static_PelvaVio_Client_ProtoBuffers_TransferResponse__FieldAccessorTable;
     internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_TransferBytesRequest__Descriptor;
-    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.TransferBytesRequest, global::PelvaVio.Client.Communications.Proto.Generated.TransferBytesRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_TransferBytesRequest__FieldAccessorTable;
+    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.TransferBytesRequest, global::PelvaVio.Client.Communications.Proto.TransferBytesRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_TransferBytesRequest__FieldAccessorTable;
     internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_CompleteTransferRequest__Descriptor;
-    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.CompleteTransferRequest, global::PelvaVio.Client.Communications.Proto.Generated.CompleteTransferRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_CompleteTransferRequest__FieldAccessorTable;
+    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.CompleteTransferRequest, global::PelvaVio.Client.Communications.Proto.CompleteTransferRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_CompleteTransferRequest__FieldAccessorTable;
     internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_CancelTransferRequest__Descriptor;
-    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.CancelTransferRequest, global::PelvaVio.Client.Communications.Proto.Generated.CancelTransferRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_CancelTransferRequest__FieldAccessorTable;
+    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.CancelTransferRequest, global::PelvaVio.Client.Communications.Proto.CancelTransferRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_CancelTransferRequest__FieldAccessorTable;
     internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_DownloadRequest__Descriptor;
-    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.DownloadRequest, global::PelvaVio.Client.Communications.Proto.Generated.DownloadRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_DownloadRequest__FieldAccessorTable;
+    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.DownloadRequest, global::PelvaVio.Client.Communications.Proto.DownloadRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_DownloadRequest__FieldAccessorTable;
     internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_DownloadResponse__Descriptor;
-    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.DownloadResponse, global::PelvaVio.Client.Communications.Proto.Generated.DownloadResponse.Builder> internal__static_PelvaVio_Client_ProtoBuffers_DownloadResponse__FieldAccessorTable;
+    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.DownloadResponse, global::PelvaVio.Client.Communications.Proto.DownloadResponse.Builder> internal__static_PelvaVio_Client_ProtoBuffers_DownloadResponse__FieldAccessorTable;
     #endregion
 
     #region Descriptor
@@ -91,33 +91,33 @@ namespace PelvaVio.Client.Communications.Proto.Generated {
         // name must also match a property on the message and its builder, or building the table
         // fails.
         internal__static_PelvaVio_Client_ProtoBuffers_TransferRequest__FieldAccessorTable =
-            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.TransferRequest, global::PelvaVio.Client.Communications.Proto.Generated.TransferRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_TransferRequest__Descriptor,
+            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.TransferRequest, global::PelvaVio.Client.Communications.Proto.TransferRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_TransferRequest__Descriptor,
                 new string[] { "DocumentId", "Flags", "OriginalLength", "CompressedLength", "Modified", "Md5CheckSum", });
         internal__static_PelvaVio_Client_ProtoBuffers_TransferResponse__Descriptor = Descriptor.MessageTypes[1];
         internal__static_PelvaVio_Client_ProtoBuffers_TransferResponse__FieldAccessorTable =
-            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.TransferResponse, global::PelvaVio.Client.Communications.Proto.Generated.TransferResponse.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_TransferResponse__Descriptor,
+            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.TransferResponse, global::PelvaVio.Client.Communications.Proto.TransferResponse.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_TransferResponse__Descriptor,
                 new string[] { "TransferId", "TransferState", "TransferOffset", });
         internal__static_PelvaVio_Client_ProtoBuffers_TransferBytesRequest__Descriptor = Descriptor.MessageTypes[2];
         internal__static_PelvaVio_Client_ProtoBuffers_TransferBytesRequest__FieldAccessorTable =
-            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.TransferBytesRequest, global::PelvaVio.Client.Communications.Proto.Generated.TransferBytesRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_TransferBytesRequest__Descriptor,
+            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.TransferBytesRequest, global::PelvaVio.Client.Communications.Proto.TransferBytesRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_TransferBytesRequest__Descriptor,
                 new string[] { "TransferId", "TransferOffset", "Md5Bytes", "Bytes", });
         internal__static_PelvaVio_Client_ProtoBuffers_CompleteTransferRequest__Descriptor = Descriptor.MessageTypes[3];
         internal__static_PelvaVio_Client_ProtoBuffers_CompleteTransferRequest__FieldAccessorTable =
-            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.CompleteTransferRequest, global::PelvaVio.Client.Communications.Proto.Generated.CompleteTransferRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_CompleteTransferRequest__Descriptor,
+            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.CompleteTransferRequest, global::PelvaVio.Client.Communications.Proto.CompleteTransferRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_CompleteTransferRequest__Descriptor,
                 new string[] { "TransferId", });
         internal__static_PelvaVio_Client_ProtoBuffers_CancelTransferRequest__Descriptor = Descriptor.MessageTypes[4];
         internal__static_PelvaVio_Client_ProtoBuffers_CancelTransferRequest__FieldAccessorTable =
-            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.CancelTransferRequest, global::PelvaVio.Client.Communications.Proto.Generated.CancelTransferRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_CancelTransferRequest__Descriptor,
+            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.CancelTransferRequest, global::PelvaVio.Client.Communications.Proto.CancelTransferRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_CancelTransferRequest__Descriptor,
                 new string[] { "TransferId", });
         // This list has the same names as TransferRequest's except the first, which is TransferId
         // rather than DocumentId.
         internal__static_PelvaVio_Client_ProtoBuffers_DownloadRequest__Descriptor = Descriptor.MessageTypes[5];
         internal__static_PelvaVio_Client_ProtoBuffers_DownloadRequest__FieldAccessorTable =
-            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.DownloadRequest, global::PelvaVio.Client.Communications.Proto.Generated.DownloadRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_DownloadRequest__Descriptor,
+            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.DownloadRequest, global::PelvaVio.Client.Communications.Proto.DownloadRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_DownloadRequest__Descriptor,
                 new string[] { "TransferId", "Flags", "OriginalLength", "CompressedLength", "Modified", "Md5CheckSum", });
         internal__static_PelvaVio_Client_ProtoBuffers_DownloadResponse__Descriptor = Descriptor.MessageTypes[6];
         internal__static_PelvaVio_Client_ProtoBuffers_DownloadResponse__FieldAccessorTable =
-            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Generated.DownloadResponse, global::PelvaVio.Client.Communications.Proto.Generated.DownloadResponse.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_DownloadResponse__Descriptor,
+            new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.DownloadResponse, global::PelvaVio.Client.Communications.Proto.DownloadResponse.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_DownloadResponse__Descriptor,
                 new string[] { "TransferState", "Next", "Bytes", });
         // Null tells the library that this file needs no extension registry, which agrees with
         // RegisterAllExtensions being empty.
