@@ -1,4 +1,4 @@
-namespace PelvaVio
+namespace PelvaVio.Resources
 {
 	using System.Collections.Generic;
 	using System.Drawing;
@@ -20,6 +20,7 @@ namespace PelvaVio
 		public Resources()
 		{
 		}
+	}
 
 		/// <summary>
 		/// Each property reads its picture from the embedded data on every access. Nothing is
@@ -1726,5 +1727,4 @@ namespace PelvaVio
 		    /// </summary>
 		    private static Dictionary<string, Image> _images = new System.Collections.Generic.Dictionary<string, Image>();
 		}
-	}
 }

@@ -48,7 +48,7 @@ namespace PelvaVio.Client.BusinessObjects
         public DateTime Time
         {
             // CreatedUtc is treated as UTC (zero offset) before it is localized for display.
-            get { return (new DateTimeOffset(_reply.CreatedUtc, TimeSpan.Zero)).LocalizeDateTimeOffset(); }
+            get { return DateTimeOffsetConversion.LocalizeDateTimeOffset(new DateTimeOffset(_reply.CreatedUtc, TimeSpan.Zero)); }
         }
         public string Title
         {

@@ -1,21 +1,15 @@
 using System;
 
 using BelnoRen.Client;
-using BelnoRen.Client.Web;
-using BelnoRen.Client.WebServices;
 using PelvaVio;
-using PelvaVio.Client.Data.XmlClasses;
 using PelvaVio.Client.Web.Interfaces;
 using PelvaVio.Core;
 using PelvaVio.Core.Utils;
-using PelvaVio.Shared.Constants;
 using PelvaVio.Shared.BusinessObjects;
-using PelvaVio.Shared.BusinessObjects.Interfaces;
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces;
 
 using Csla;
 using Csla.Core;
-using PelvaVio.Client.EventArgsClasses;
 using System.IO;
 using Ionic.Zip;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using BelnoRen.Client;
-using BelnoRen.Client.WebServices;
 using PelvaVio;
 using PelvaVio.Client.Web.Interfaces;
 using PelvaVio.Core.Log;

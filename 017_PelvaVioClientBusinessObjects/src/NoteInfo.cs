@@ -1,9 +1,7 @@
 using System;
 using Csla.Validation;
 using BelnoRen.Client;
-using BelnoRen.Client.WebServices;
 using PelvaVio;
-using PelvaVio.Client.Data.XmlClasses;
 using PelvaVio.Client.Web.Interfaces;
 
 using PelvaVio.Core.Utils;

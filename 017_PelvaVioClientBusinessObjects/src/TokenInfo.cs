@@ -4,7 +4,6 @@ using Csla;
 using BelnoRen.Exceptions;
 using BelnoRen.Proto;
 using PelvaVio.Client.BusinessObjects;
-using PelvaVio.Client.Cache;
 using PelvaVio.Client.Web.Interfaces;
 using PelvaVio.Core;
 using PelvaVio.Core.Log;

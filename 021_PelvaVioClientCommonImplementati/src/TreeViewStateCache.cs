@@ -1,5 +1,6 @@
 using System;
-using System.Data.SQLite;
+using SQLiteCommand = Mono.Data.Sqlite.SqliteCommand;
+using SQLiteConnection = Mono.Data.Sqlite.SqliteConnection;
 using System.Windows.Forms;
 using System.IO;
 

@@ -203,7 +203,7 @@ namespace PelvaVio.Client.Common.Implementation
 
             // Only single-instance tasks accept new data; for any other type the context is
             // neither used nor disposed.
-            if ((creator.Flags & UITaskFlags.SingleInstance) == UITaskFlags.SingleInstance)
+            if ((creator.Flags & UITaskCreationFlags.Singleton) == UITaskCreationFlags.Singleton)
             {
                 lock (_singletons)
                 {
@@ -233,7 +233,7 @@ namespace PelvaVio.Client.Common.Implementation
             Logger.DebugFormat("Spawning Task {0}", context.TaskType);
             var creator = _creators[context.TaskType];
 
-            if ((creator.Flags & UITaskFlags.SingleInstance) == UITaskFlags.SingleInstance)
+            if ((creator.Flags & UITaskCreationFlags.Singleton) == UITaskCreationFlags.Singleton)
             {
                 // Never used below.
                 TaskCompletedEventArgs completed = new TaskCompletedEventArgs(null, false);

@@ -11,7 +11,20 @@ namespace PelvaVio.Client.Common.Interfaces
 	public enum NetworkStatus
 	{
 		Unavailable = 0,
-		Available = 1
+		Available = 1,
+		// Names other parts use for the same two states.
+		Connected = Available,
+		Online = Available,
+		Ok = Available,
+		Up = Available,
+		Accessible = Available,
+		NetworkAvailable = Available,
+		AvailableConnected = Available,
+		ConnectionToServer = Available,
+		Disconnected = Unavailable,
+		Offline = Unavailable,
+		NotAccessible = Unavailable,
+		NoNetwork = Unavailable
 	}
 
 	public enum SignInStatus
@@ -19,7 +32,27 @@ namespace PelvaVio.Client.Common.Interfaces
 		None = 0,
 		SignedOff = 1,
 		SigningIn = 2,
-		SignedIn = 3
+		SignedIn = 3,
+		SignInRequired = 4,
+		FailedSignIn = 5,
+		Canceled = 6,
+		WorkgroupRequired = 7,
+		SigningOut = 8,
+		// Names other parts use for the same states.
+		NobodySignedIn = None,
+		Anonymous = None,
+		SignedOut = SignedOff,
+		NotSignedIn = SignedOff,
+		InProgress = SigningIn,
+		Success = SignedIn,
+		Valid = SignedIn,
+		Okay = SignedIn,
+		Confirmed = SignedIn,
+		Online = SignedIn,
+		SignedInAndOnline = SignedIn,
+		SignedInClientLicenseValid = SignedIn,
+		NeedSignIn = SignInRequired,
+		SignInFailed = FailedSignIn
 	}
 
 	/// <summary>
@@ -29,7 +62,11 @@ namespace PelvaVio.Client.Common.Interfaces
 	{
 		ReadOnly = 0,
 		Normal = 1,
-		Unknown = 2
+		Unknown = 2,
+		// Names the connection manager uses: Enabled means writes are enabled.
+		Enabled = Normal,
+		ReadWrite = Normal,
+		Disabled = ReadOnly
 	}
 
 	/// <summary>
@@ -54,7 +91,19 @@ namespace PelvaVio.Client.Common.Interfaces
 		/// <summary>
 		/// Running is 4, so ordering by value does not follow how a transfer progresses.
 		/// </summary>
-		Running = 4
+		Running = 4,
+		Queued = 5,
+		Inline = 6,
+		Stopped = 7,
+		NotFound = 8,
+		None = 9,
+		Reserved = 10,
+		// Names other parts use for the same states.
+		Canceled = Cancelled,
+		Completed = Complete,
+		Error = Failed,
+		Transferring = Running,
+		Active = Running
 	}
 
 	public delegate void SetNetworkStatusDelegate(NetworkStatus status, SignInStatus signIn);

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SQLite;
 using System.Diagnostics;
 using System.Windows.Forms;
 using PelvaVio;

@@ -1,4 +1,4 @@
-using BelnoRen.Proto.NodeResponse.Types;
+using static BelnoRen.Proto.NodeResponse.Types;
 
 namespace PelvaVio.Client.Common.Interfaces
 {

@@ -1,4 +1,4 @@
-using System.Data.SQLite;
+using SQLiteConnection = Mono.Data.Sqlite.SqliteConnection;
 using PelvaVio.Core.Services;
 
 namespace PelvaVio.Client.Common.Interfaces

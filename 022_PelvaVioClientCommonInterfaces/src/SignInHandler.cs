@@ -103,7 +103,7 @@ namespace PelvaVio.Client.Common.Interfaces
         {
             // Calls _signIn.SetNetworkStatus through EventUtils with the Invoke type instead of
             // calling it directly.
-            PelvaVio.Core.Status.EventUtils.BeginInvoke("event://PelvaVio/ConnectionChanged", PelvaVio.Core.Status.EventUtils.ControlInvokeType.Invoke, new SetNetworkStatusDelegate(_signIn.SetNetworkStatus),
+            PelvaVio.Core.Status.EventUtils.BeginInvoke("event://PelvaVio/ConnectionChanged", PelvaVio.Core.Status.EventUtils.ControlInvokeType.SynchronousInvoke, new SetNetworkStatusDelegate(_signIn.SetNetworkStatus),
                                                       new object[] { status, signIn });
         }
     }

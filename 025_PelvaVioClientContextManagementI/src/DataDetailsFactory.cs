@@ -9,7 +9,6 @@ using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Client.Common.Interfaces.Tasks;
 using PelvaVio.Client.Common.Interfaces;
-using PelvaVio.Client.Common.Interfaces.DynamicData;
 
 namespace PelvaVio.Client.ContextManagement.Implementation {
     /// <summary>

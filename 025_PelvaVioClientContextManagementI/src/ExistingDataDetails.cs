@@ -83,7 +83,7 @@ namespace PelvaVio.Client.ContextManagement.Implementation {
             if (null != note && note.IsDirty) {
                 note.ParentId = Folder;
                 note.Description = WindowTitle.Text;
-                note.ApplicationId = string.Format("{0}:{1}", Constants.ObjectTypes.QuickBooksTransactionStickyNoteId.Value, Id.AsId());
+                note.ApplicationId = string.Format("{0}:{1}", ObjectTypes.QuickBooksTransactionStickyNoteId.Value, Id.AsId());
             }
         }
 

@@ -32,7 +32,7 @@ namespace PelvaVio.Client.ContextManagement.Implementation {
             lock (_lock) {
                 // One worker thread, so events are published one at a time in the order they were
                 // enqueued.
-                _pool = new PCThreadPool(_queue, 1, new PCThreadPool.OnUnhandledException(OnUnhandledException));
+                _pool = new PCThreadPool(_queue, 1, new PCThreadPool.OnUnhandledException(OnUnhandledException), null);
                 _pool.Silent = true;
             }
         }

@@ -8,7 +8,6 @@ using PelvaVio.Client.ContextManagement.Interfaces;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Tasks;
-using PelvaVio.Client.Common.Interfaces.DynamicData;
 
 namespace PelvaVio.Client.ContextManagement.Implementation {
     /// <summary>
@@ -86,6 +85,21 @@ namespace PelvaVio.Client.ContextManagement.Implementation {
 
         public void SaveNote(NoteInfo note) {
             QMgr.SaveNote(Queue, note);
+        }
+
+        /// <summary>
+        /// When the item's queue is committed, the queued documents and note are tied to the new
+        /// item: parented to its folder and tagged with its Id.
+        /// </summary>
+        public void OnCommit(List<IDocument> documents, NoteInfo note) {
+            foreach (var doc in documents) {
+                doc.ParentId = Folder;
+                Id.Add(doc.Properties);
+            }
+            if (null != note) {
+                note.ParentId = Folder;
+                note.ApplicationId = string.Format("{0}:{1}", PelvaVio.Core.Constants.ObjectTypes.QuickBooksTransactionStickyNoteId.Value, Id.AsId());
+            }
         }
 
 

@@ -1,6 +1,7 @@
 using System;
 using BelnoRen;
 using PelvaVio.Client.BusinessObjects;
+using AppContext = PelvaVio.Client.BusinessObjects.AppContext;
 using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Core;
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
@@ -48,7 +49,7 @@ namespace PelvaVio.Client.ContextManagement.Interfaces
                 TryGetAssociationFolder(details.Id.ObjectType, out itemFolder) == true)
             {
                 crit.ParentId = itemFolder;
-                lst = DocInfoEnumerator.FromCriteria(crit, DocumentOrdering.NameOnly, SortDirection.Ascending);
+                lst = DocInfoEnumerator.FromCriteria(crit, DocumentOrdering.ByName, SortDirection.Asc);
                 // The note key joins the sticky-note object id and the item id with a colon, so it
                 // is unique per transaction.
                 note = NoteInfo.FetchByApplicationId(itemFolder, string.Format("{0}:{1}", ObjectTypes.QuickBooksTransactionStickyNoteId.Value, details.Id.AsId()));

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using PelvaVio.Client.BusinessObjects;
+using AppContext = PelvaVio.Client.BusinessObjects.AppContext;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Core;

@@ -1,5 +1,6 @@
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Client.BusinessObjects;
+using AppContext = PelvaVio.Client.BusinessObjects.AppContext;
 using System;
 
 

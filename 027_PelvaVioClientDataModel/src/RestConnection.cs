@@ -314,7 +314,7 @@ namespace PelvaVio.Client.DataModel
             return _service.MoveOrCopy(source, target.Append(source.Last), copy, replace);
         }
 
-        internal void ClearCache(string uri)
+        internal void ClearCache(string uri = null)
         {
             // Cache calls apply only when the service is a caching one. Otherwise they do nothing.
             CachedRestService cache = _service as CachedRestService;

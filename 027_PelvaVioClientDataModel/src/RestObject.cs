@@ -13,6 +13,7 @@ using BelnoRen.Core;
 using BelnoRen.Proto;
 using BelnoRen.Rest;
 using BelnoRen.Net.Http;
+using TemplateGroup = PelvaVio.Client.DataModel.Templates.TemplateGroup;
 
 namespace PelvaVio.Client.DataModel
 {
@@ -114,7 +115,7 @@ namespace PelvaVio.Client.DataModel
 
     internal AbsolutePath DavUri => new AbsolutePath(_node.DavUri);
 
-    internal virtual NodeObjectType ObjectType => _node.NodeType;
+    internal virtual NodeType ObjectType => _node.NodeType;
     public virtual string GetTypeName() => "";
 
     public RestConnection Connection => _conn;

@@ -9,5 +9,7 @@ namespace PelvaVio.Client.TaskbarNotify.UI
 		Error,
 		Status,
 		Prompt,
+		Notification,
+		Normal,
     }
 }

@@ -22,7 +22,7 @@ namespace PelvaVio.Client.Web.Implementation
 {
     [ServiceImplementation(ServiceLocation.InProc, ServiceConfiguration.Singleton, typeof(IConnectionManager))]
     [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification = "There really is work to do here")]
-    internal class ConnectionManager : IConnectionManager
+    internal class ConnectionManager : IConnectionManager, IDisposable
     {
         private static readonly ILog Logger = LogManager.GetLogger();
         private static readonly TimeSpan IDLE_TIMESPAN = new TimeSpan(0, 1, 0);

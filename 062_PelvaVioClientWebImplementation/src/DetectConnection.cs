@@ -5,7 +5,6 @@ using PelvaVio.Client.Web.Interfaces;
 using PelvaVio.Core;
 using PelvaVio.Core.Configuration;
 using PelvaVio.Core.Log;
-using PelvaVio.Core.Safe;
 using PelvaVio.Core.Threading.Interfaces;
 
 namespace PelvaVio.Client.Web.Implementation

@@ -6,6 +6,7 @@ namespace PelvaVio.Shared.DataLayer.Criteria.Interfaces
     public enum SortDirection
     {
         Asc,
-        Desc
+        Desc,
+        Ascending = Asc
     }
 }

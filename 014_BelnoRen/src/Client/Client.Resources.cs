@@ -56,6 +56,15 @@ namespace BelnoRen.Client {
 			}
 
 			/// <summary>
+			/// Looks up a localized string similar to The server returned error {0}: {1}.
+			/// </summary>
+			public static string UnexpectedContentException_int_ErrorNumber__string_Description_ {
+				get {
+					return ResourceManager.GetString("UnexpectedContentException(int ErrorNumber, string Description)", resourceCulture);
+				}
+			}
+
+			/// <summary>
 			/// Looks up a localized string similar to The BelnoRen Office Add-In is taking too long to respond to the PIA.
 			/// </summary>
 			public static string BelnoRenNotRespondingException {

@@ -8,7 +8,7 @@ namespace PelvaVio.Client.Common.Implementation.Local
     internal class LocalDataProcessor : ILocalDataProcessor
     {
         #region Public Methods
-        public Client ProcessClient(Client client, string accountName)
+        public BelnoRen.Proto.Client ProcessClient(BelnoRen.Proto.Client client, string accountName)
         {
             //Process aliases on client for identities
             var persons = new List<Person>();

@@ -1,10 +1,9 @@
 using System;
 using System.Collections;
-using System.Data.SQLite;
+using SQLiteCommand = Mono.Data.Sqlite.SqliteCommand;
 using System.Linq;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Events;
-using PelvaVio.Core.Events;
 using PelvaVio.Core.Log;
 
 namespace PelvaVio.Client.Common.Implementation.Local
@@ -72,7 +71,7 @@ namespace PelvaVio.Client.Common.Implementation.Local
                 insertCmd.Parameters.AddWithValue("@restObjId", restObjId);
                 // Closes the shared connection after the insert. The next OpenConnection reopens
                 // it.
-                insertCmd.ExecuteNonQuery(System.Data.CommandBehavior.CloseConnection);
+                insertCmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection).Dispose();
             }
             catch (Exception e)
             {

@@ -383,18 +383,18 @@ namespace PelvaVio.Client.Common.Implementation.Support
 
                     FileInfo tempFileInfo = new FileInfo(tempFile.Path);
 
-                    webReq.Headers[HttpHeaders.ComputerIdHeader.ToString()] = ComputerId.LocalMachineId;
-                    webReq.Headers[HttpHeaders.EmailHeader.ToString()] = this.UserEmail;
-                    webReq.Headers[HttpHeaders.MD5Header.ToString()] = Hash.ComputeMD5(tempFile.Path);
-                    webReq.Headers[HttpHeaders.ContentLengthHeader.ToString()] = tempFileInfo.Length.ToString();
+                    webReq.Headers[HttpHeaders.PelvaVioCompId.ToString()] = ComputerId.LocalMachineId;
+                    webReq.Headers[HttpHeaders.PelvaVioUser.ToString()] = this.UserEmail;
+                    webReq.Headers[HttpHeaders.PelvaVioMD5.ToString()] = Hash.ComputeMD5(tempFile.Path);
+                    webReq.Headers[HttpHeaders.PelvaVioZipSize.ToString()] = tempFileInfo.Length.ToString();
 
                     // First step sends no body, only the archive's hash and length. The server
                     // must answer with a token, no result header and a "ready" root before
                     // anything is uploaded.
                     WebResponse webRes = webReq.GetResponse();
 
-                    var error = webRes.Headers[HttpHeaders.ResultHeader.ToString()];
-                    var token = webRes.Headers[HttpHeaders.TokenHeader.ToString()];
+                    var error = webRes.Headers[HttpHeaders.PelvaVioException.ToString()];
+                    var token = webRes.Headers[HttpHeaders.PelvaVioUploadId.ToString()];
 
                     if (!string.IsNullOrEmpty(error) || string.IsNullOrEmpty(token))
                     {
@@ -420,13 +420,13 @@ namespace PelvaVio.Client.Common.Implementation.Support
                     if (httpWebReq != null)
                         httpWebReq.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; MS Web Services Client Protocol; BelnoRen Client)";
 
-                    webReq.Headers[HttpHeaders.ComputerIdHeader.ToString()] = ComputerId.LocalMachineId;
-                    webReq.Headers[HttpHeaders.EmailHeader.ToString()] = this.UserEmail;
-                    webReq.Headers[HttpHeaders.MD5Header.ToString()] = Hash.ComputeMD5(tempFile.Path);
-                    webReq.Headers[HttpHeaders.ContentLengthHeader.ToString()] = tempFileInfo.Length.ToString();
+                    webReq.Headers[HttpHeaders.PelvaVioCompId.ToString()] = ComputerId.LocalMachineId;
+                    webReq.Headers[HttpHeaders.PelvaVioUser.ToString()] = this.UserEmail;
+                    webReq.Headers[HttpHeaders.PelvaVioMD5.ToString()] = Hash.ComputeMD5(tempFile.Path);
+                    webReq.Headers[HttpHeaders.PelvaVioZipSize.ToString()] = tempFileInfo.Length.ToString();
                     // Second step repeats the same hash and length, adds the token from the first
                     // response, then posts the archive bytes.
-                    webReq.Headers[HttpHeaders.TokenHeader.ToString()] = token;
+                    webReq.Headers[HttpHeaders.PelvaVioUploadId.ToString()] = token;
 
                     webReq.ContentType = "application/binary";
                     webReq.ContentLength = tempFileInfo.Length;
@@ -463,7 +463,7 @@ namespace PelvaVio.Client.Common.Implementation.Support
 
                     webRes = webReq.GetResponse();
 
-                    error = webRes.Headers[HttpHeaders.ResultHeader.ToString()];
+                    error = webRes.Headers[HttpHeaders.PelvaVioException.ToString()];
 
                     if (!string.IsNullOrEmpty(error))
                     {

@@ -15,7 +15,7 @@ namespace PelvaVio.Client.Common.Implementation.Transfers
 	{
 		private readonly IManagedTempFile _tempFile;
 
-		public FileTransferDetails(string filename, long zipThreshold, long chunkThreshold, Predicate<string> abortTestMd5)
+		public FileTransferDetails(string filename, long zipThreshold, long chunkThreshold, Predicate<string> abortTestMd5 = null)
 		{
 			FilePath = filename;
 			_tempFile = null;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Specialized;
 using System.Net;
 using System.Net.Configuration;
-using BelnoRen.Client.Validation;
 using PelvaVio.Client.BusinessObjects;
 using System.IO;
 

@@ -57,7 +57,7 @@ namespace PelvaVio.Client.Common.Implementation.Transfers
 
         public string DocumentMd5 => _status.Md5Checksum;
 
-        public StorageLocation StorageLocation => _docNode.FileExProperties.StorageLocation;
+        public StorageLocation StorageLocation => (StorageLocation)_docNode.FileExProperties.StorageLocation;
 
         public string Path => null;
 

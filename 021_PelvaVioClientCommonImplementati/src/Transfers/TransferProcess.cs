@@ -867,7 +867,7 @@ namespace PelvaVio.Client.Common.Implementation.Transfers
 			return DoWithRetry(_user, action, absolutePath, options, tmp);
 		}
 
-		internal static NodeResponse DoWithRetry(CurrentUserInfo user, HttpMethods action, AbsolutePath absolutePath, NodeOptions options, IBuilder tmp)
+		internal static NodeResponse DoWithRetry(CurrentUserInfo user, HttpMethods action, AbsolutePath absolutePath, NodeOptions options, IBuilder tmp = null)
 		{
 			int retry = 0;
 			while (true)

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Core.EventBroker;
-using PelvaVio.ServiceManager;
+using static PelvaVio.ServiceManager;
 
 namespace PelvaVio.Client.Common.Interfaces.Events
 {

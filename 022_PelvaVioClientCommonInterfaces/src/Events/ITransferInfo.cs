@@ -10,15 +10,6 @@ namespace PelvaVio.Client.Common.Interfaces.Events
 		Update=2
 	}
 
-	/// <summary>
-	/// Values are explicit; Enabled is 0 and so is the default.
-	/// </summary>
-	public enum InboxState
-	{
-		Enabled=0,
-		Disabled=1
-	}
-
 	public enum ReasonForCancel
 	{
 		User=0,
@@ -26,7 +17,15 @@ namespace PelvaVio.Client.Common.Interfaces.Events
 		/// <summary>
 		/// None is 2, not 0, so an unset field reads as User.
 		/// </summary>
-		None=2
+		None=2,
+		// Names the sign-in dialogs and the connection manager use.
+		UserSpecified=None,
+		UserReject=User,
+		SignInCanceled=User,
+		SystemSpecified=User,
+		WantExit=Shutdown,
+		AdministratorReject=Shutdown,
+		OperationCanceled=Shutdown
 	}
 
 	public interface ITransferInfo

@@ -1,6 +1,6 @@
 using System;
 using PelvaVio.Core.EventBroker;
-using PelvaVio.ServiceManager;
+using static PelvaVio.ServiceManager;
 
 namespace PelvaVio.Client.Common.Interfaces.Events
 {   

@@ -1,5 +1,5 @@
 using PelvaVio.Core.EventBroker;
-using PelvaVio.ServiceManager;
+using static PelvaVio.ServiceManager;
 
 namespace PelvaVio.Client.Common.Interfaces.Events
 {

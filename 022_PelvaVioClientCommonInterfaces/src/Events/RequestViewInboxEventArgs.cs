@@ -8,7 +8,16 @@ namespace PelvaVio.Client.Common.Interfaces.Events
 	{
 		Enabled,
 		Disabled,
-		Popup
+		Popup,
+		/// <summary>Any inbox may be the target.</summary>
+		All,
+		/// <summary>No sticky note: the upload is redirected, not moved to the inbox.</summary>
+		Redirect,
+		// Names other parts use for the same states.
+		Allow = Enabled,
+		NoAccess = Disabled,
+		FullAccess = All,
+		AllowAllInbox = All
 	}
 
 	public class InboxDetails

@@ -1,6 +1,5 @@
 using System;
 using PelvaVio.Client.Common.Interfaces;
-using PelvaVio.Client.Threading;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Threading.Interfaces;
 using PelvaVio.Core.Status;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
-using BelnoRen.Proto.NodeResponse.Types;
+using static BelnoRen.Proto.NodeResponse.Types;
 using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Core.Crypto;
 using BelnoRen;

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using PelvaVio.Client.Properties;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.BusinessObjects.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Events;
@@ -65,7 +64,7 @@ namespace PelvaVio.Client.Common.Interfaces.Tasks
         {
             get
             {
-                if (InboxDataDetails.AllowInbox)
+                if (InboxDataDetails.AllowInbox != InboxState.Disabled)
                     return new AccessString(false, false, false, false);
                 else
                     return new AccessString(true, true, true, true);

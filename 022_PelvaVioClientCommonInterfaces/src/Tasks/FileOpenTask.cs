@@ -1,4 +1,3 @@
-using PelvaVio.Client.Properties;
 using PelvaVio.Core.Status;
 using System.Windows.Forms;
 using BelnoRen;

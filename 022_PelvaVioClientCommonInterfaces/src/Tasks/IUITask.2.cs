@@ -5,8 +5,6 @@ using PelvaVio.Core.Threading.Interfaces;
 
 namespace PelvaVio.Client.Common.Interfaces.Tasks
 {
-	public delegate IUITask TaskCreationDelegate(IUITaskContext context);
-
 	/// <summary>
 	/// Flags, so values can be combined; Singleton is one bit.
 	/// </summary>
@@ -14,7 +12,8 @@ namespace PelvaVio.Client.Common.Interfaces.Tasks
 	public enum UITaskCreationFlags
 	{
 		None = 0x00,
-		Singleton = 0x01
+		Singleton = 0x01,
+		ShowProgress = 0x02
 	}
 
 	public interface IUITaskFactory

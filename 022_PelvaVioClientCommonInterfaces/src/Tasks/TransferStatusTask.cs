@@ -1,7 +1,6 @@
 using System;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Core.EventBroker;
-using PelvaVio.Client.Common.Interfaces.TransferStatus;
 using System.Windows.Forms;
 using BelnoRen;
 

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 
 using PelvaVio.Client;
+using PelvaVio.Client.Artwork;
 
 namespace PelvaVio.Client.Common.UI.Controls
 {

@@ -13,6 +13,7 @@ using PelvaVio.Client.Common.UI.Menus;
 using PelvaVio.Client.Common.UI.Utilities;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Log;
+using PelvaVio.Client.Artwork;
 
 namespace PelvaVio.Client.Common.UI.Taskpad
 {

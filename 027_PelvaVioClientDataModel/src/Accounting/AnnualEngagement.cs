@@ -1,8 +1,6 @@
 using System;
 using BelnoRen.Core;
 using BelnoRen.Proto;
-using PelvaVio.Client.DataModel.ClientRelated.Annual;
-using PelvaVio.Client.RestClient.BelnoRenRestClient;
 using PelvaVio.Client.DataModel.Objects;
 
 namespace PelvaVio.Client.DataModel.Accounting

@@ -15,7 +15,6 @@ using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.DataModel.Navigation;
 using PelvaVio.Client.DataModel.Objects;
 using PelvaVio.Client.DataModel.Protos;
-using PelvaVio.Client.RestClient.BelnoRenRestClient;
 using Identity = BelnoRen.Proto.Identity;
 using Version = System.Version;
 

@@ -25,8 +25,8 @@ namespace PelvaVio.Client.DataModel.Accounting
 		internal override AbsolutePath Uri
 		{ get { return new AbsolutePath(Node.Uri); } }
 
-		internal override NodeObjectType ObjectType
-		{ get { return NodeObjectType.EntityNode; } }
+		internal override NodeType ObjectType
+		{ get { return NodeType.EntityNode; } }
 
 
 		/// <summary>

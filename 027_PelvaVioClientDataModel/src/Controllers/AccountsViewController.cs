@@ -11,7 +11,6 @@ using PelvaVio.Client.DataModel.Navigation;
 using PelvaVio.Core;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Log;
-using PelvaVio.Rest.Client;
 
 #endregion
 

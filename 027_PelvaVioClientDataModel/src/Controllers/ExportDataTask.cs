@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using PelvaVio.Client.DataModel.Accounting;
 using System.IO;
 using System.Linq;
 using System.Threading;

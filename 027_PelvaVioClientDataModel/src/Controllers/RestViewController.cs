@@ -19,7 +19,7 @@ namespace PelvaVio.Client.DataModel.Controllers
 		public RestViewController (RestViewObjectFactory factory)
 		{
 			// Falls back to a connection without the HTTP service when none is registered.
-			try { _conn = new RestConnection (ServiceManager.Get<BelnoRen.Network.IHttpRestService>()); } catch { _conn = new RestConnection(); }
+			try { _conn = new RestConnection (ServiceManager.Get<IHttpRestService>()); } catch { _conn = new RestConnection(); }
             _viewObject = factory (_conn);
 			// Schema is fetched in the constructor, so building the controller makes a server call
 			// and can throw.

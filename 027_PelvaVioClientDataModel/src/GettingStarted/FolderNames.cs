@@ -2,7 +2,6 @@ using System;
 using System.Reflection.Emit;
 using BelnoRen.Proto;
 using PelvaVio.Client.DataModel.Protos;
-using Version = PelvaVio.Client.DataModel.Protos.Version;
 
 namespace PelvaVio.Client.DataModel.GettingStarted
 {

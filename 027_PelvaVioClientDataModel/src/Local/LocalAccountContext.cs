@@ -47,9 +47,9 @@ namespace PelvaVio.Client.DataModel.Local
         public string GetAccountName(NodeResponse.Types.Message msgIHaveAccountName)
         {
             // Only folder and file nodes carry an account name; any other node type throws.
-            if (msgIHaveAccountName.NodeType == NodeType.Folder)
+            if (msgIHaveAccountName.NodeType == NodeType.FolderNode)
                 return new FolderNode(Connection, msgIHaveAccountName).AccountName;
-            if (msgIHaveAccountName.NodeType == NodeType.File)
+            if (msgIHaveAccountName.NodeType == NodeType.FileNode)
                 return new FileNode(Connection, msgIHaveAccountName).AccountName;
             throw new InvalidOperationException();
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Local;
-using PelvaVio.Client.DataModel.Navigation.Tools;
 using PelvaVio.Client.DataModel.Objects;
 using BelnoRen.Core;
 using BelnoRen.Proto;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CSharpTest.Net.Bases;
-using PelvaVio.Client.DataModel.Navigation.Tools;
 using BelnoRen.Core;
 using BelnoRen.Proto;
 

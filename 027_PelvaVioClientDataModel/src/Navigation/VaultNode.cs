@@ -16,5 +16,14 @@ namespace PelvaVio.Client.DataModel.Navigation
         /// Alias for Uri, kept so vault callers can ask for a folder URI.
         /// </summary>
         public AbsolutePath FolderUri { get { return this.Uri; } }
+
+        /// <summary>How many levels below the vault a fetch includes (GetVault's depth).</summary>
+        public static class Levels
+        {
+            /// <summary>The vault alone.</summary>
+            public const int Self = 0;
+            /// <summary>The vault and its direct children.</summary>
+            public const int Children = 1;
+        }
     }
 }

@@ -9,13 +9,13 @@ using PelvaVio.Client.DataModel.Templates;
 using BelnoRen.Core;
 using BelnoRen.Proto;
 using BelnoRen.Rest;
-using BelnoRen.Rest.Extensions;
 using ChangeTemplateRequest = BelnoRen.Proto.ChangeTemplateRequest;
 using TemplateFolder = BelnoRen.Proto.TemplateFolder;
 using TemplateVault = BelnoRen.Proto.TemplateVault;
 using UpdateACE = BelnoRen.Proto.UpdateACE;
 using UpdateACL = BelnoRen.Proto.UpdateACL;
 using UpdateNodeRequest = BelnoRen.Proto.UpdateNodeRequest;
+using TemplateGroup = BelnoRen.Proto.TemplateGroup;
 
 #endregion
 

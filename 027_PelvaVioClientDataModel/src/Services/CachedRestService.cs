@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using BelnoRen.Core;
 using BelnoRen.Net.Http;
+using Google.ProtocolBuffers;
 using BelnoRen.Proto;
 using BelnoRen.Rest;
 using PelvaVio.Client.Common.Interfaces;
@@ -15,7 +16,6 @@ using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Log;
 using CSharpTest.Net.Serialization;
 using CSharpTest.Net.Synchronization;
-using CSharpTest.Net.Utils;
 using CSharpTest.Net.Collections;
 using System.Security.Cryptography;
 using System.Text;
@@ -887,7 +887,7 @@ namespace PelvaVio.Client.DataModel.Services
             return result;
         }
 
-        public NodeResponse.Types.Message UpdateClientEntity(AbsolutePath uri, Client clientInfo, Verb verb = null) 
+        public NodeResponse.Types.Message UpdateClientEntity(AbsolutePath uri, BelnoRen.Proto.Client clientInfo, Verb verb = null) 
         {
             NodeResponse.Types.Message result = _service.UpdateClientEntity(uri, clientInfo, verb);
             result = EnsureUUID(result);

@@ -227,8 +227,8 @@ namespace PelvaVio.Client.DataModel.Services
                         // Times are read back from the file system so the saved record matches
                         // what later checks will read from disk.
                         cached = doc.ToBuilder()
-                            .SetCreatedOn(PelvaVio.Client.BusinessObjects.Extensions.ToW3CTimeString(new DateTimeOffset(fi.CreationTimeUtc, TimeSpan.Zero)))
-                            .SetModifiedOn(PelvaVio.Client.BusinessObjects.Extensions.ToW3CTimeString(new DateTimeOffset(fi.LastWriteTimeUtc, TimeSpan.Zero)))
+                            .SetCreatedOn(PelvaVio.Client.DataModel.Extensions.ToW3CTimeString(new DateTimeOffset(fi.CreationTimeUtc, TimeSpan.Zero)))
+                            .SetModifiedOn(PelvaVio.Client.DataModel.Extensions.ToW3CTimeString(new DateTimeOffset(fi.LastWriteTimeUtc, TimeSpan.Zero)))
                             .Build();
 
                         _files[doc.VersionExProperties.Uuid] = cached;
@@ -484,7 +484,7 @@ namespace PelvaVio.Client.DataModel.Services
                                     }
                                     else // Local version has different modified date but matching MD5 so just update the reference
                                         _files[doc.VersionExProperties.Uuid] =
-                                            doc.ToBuilder().SetModifiedOn(PelvaVio.Client.BusinessObjects.Extensions.ToW3CTimeString(new DateTimeOffset(fi.LastWriteTimeUtc, TimeSpan.Zero))).Build();
+                                            doc.ToBuilder().SetModifiedOn(PelvaVio.Client.DataModel.Extensions.ToW3CTimeString(new DateTimeOffset(fi.LastWriteTimeUtc, TimeSpan.Zero))).Build();
                                     
                                     dirty = true;
                                 }

@@ -1,5 +1,4 @@
 using System;
-using PelvaVio.Core.Exceptions;
 using PelvaVio.Core.Threading.Interfaces;
 
 namespace PelvaVio.Client.Web.Implementation.Commands

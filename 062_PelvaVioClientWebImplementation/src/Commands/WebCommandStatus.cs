@@ -1,6 +1,5 @@
 using System.Threading;
 using System.Windows.Forms;
-using PelvaVio.Core.Exceptions;
 using PelvaVio.Core.Threading.Interfaces;
 
 namespace PelvaVio.Client.Web.Implementation.Commands

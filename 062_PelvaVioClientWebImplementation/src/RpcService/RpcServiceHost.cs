@@ -109,7 +109,7 @@ namespace PelvaVio.Client.Web.Implementation.RpcService
                 // The host's SID is captured once and every request is compared against it.
                 using (var me = WindowsIdentity.GetCurrent())
                 {
-                    _hostSid = me == null ? null : me.User.Value;
+                    _hostSid = me == null ? null : new ServiceUserIdentity(me).ToString();
                 }
             }
 
@@ -125,7 +125,7 @@ namespace PelvaVio.Client.Web.Implementation.RpcService
                 {
                     // Only a caller running as the same Windows user as the host may execute a
                     // call, and any other caller gets AccessDenied.
-                    if (_hostSid != clientUser.User.Value)
+                    if (_hostSid != new ServiceUserIdentity(clientUser).ToString())
                     {
                         throw new AccessDenied();
                     }

@@ -11,6 +11,7 @@ using PelvaVio.Core.EventBroker;
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces;
 using BelnoRen;
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
+using AppContextReply = PelvaVio.Client.Communications.Proto.AppContextReply;
 using ServerInfoReply = PelvaVio.Client.Communications.Proto.ServerInfoReply;
 using CreateAppContextRequest = PelvaVio.Client.Communications.Proto.CreateAppContextRequest;
 using Void = PelvaVio.Client.Communications.Proto.Void;

@@ -5,7 +5,6 @@ using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Client.Web.Implementation.Commands;
 using PelvaVio.Client.Web.Interfaces;
-using PelvaVio.Core.Extensions;
 using PelvaVio.Core.Log;
 
 namespace PelvaVio.Client.Web.Implementation.StateManagement

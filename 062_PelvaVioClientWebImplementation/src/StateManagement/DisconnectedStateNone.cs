@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Net;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Events;
-using PelvaVio.Client.EventBroker.Implementation;
 using PelvaVio.Client.Web.Implementation;
 using PelvaVio.Client.Web.Interfaces;
 using PelvaVio.Core;

@@ -1,8 +1,6 @@
 using System;
 using BelnoRen;
 using PelvaVio.Core;
-using PelvaVio.Core.Configuration.Interfaces;
-using PelvaVio.Client.EventBroker.Implementation;
 using PelvaVio.Core.Services;
 using PelvaVio.Client.Web.Interfaces;
 using PelvaVio.Core.Threading.Implementation;

@@ -71,6 +71,16 @@ namespace PelvaVio {
     {
       _registrationType = registrationType;
     }
+    /// <summary>Registers <paramref name="registrationType"/> for every location and configuration.</summary>
+    public ServiceImplementationAttribute(System.Type registrationType)
+      : this(ServiceLocation.All, ServiceConfiguration.All, registrationType)
+    {
+    }
+    /// <summary>Registers <paramref name="registrationType"/> for <paramref name="location"/>, in every configuration.</summary>
+    public ServiceImplementationAttribute(System.Type registrationType, ServiceLocation location)
+      : this(location, ServiceConfiguration.All, registrationType)
+    {
+    }
     public Type RegistrationType
     {
       get {

@@ -11,6 +11,7 @@ namespace PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes
         /// <summary>
         /// Both is Title | Description, so 0x01 | 0x02 = 0x03.
         /// </summary>
-        Both = 0x03
+        Both = 0x03,
+        Name = Title
     }
 }

@@ -7,6 +7,9 @@ namespace PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes
     {
         ByName,
         BySize,
-        ByCreatedDate
+        ByCreatedDate,
+        Name = ByName,
+        Size = BySize,
+        CreatedOn = ByCreatedDate
     }
 }

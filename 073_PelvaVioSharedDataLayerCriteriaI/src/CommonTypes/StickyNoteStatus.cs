@@ -7,6 +7,7 @@ namespace PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes
         /// </summary>
         None,
         Normal,
-        Urgent
+        Urgent,
+        NotUrgent = Normal
     }
 }

@@ -1,0 +1,10 @@
+namespace PelvaVio.Client.DataModel.Events
+{
+    /// <summary>What happened to a client entity (ClientEntityChangedEventArgs).</summary>
+    public enum ClientEntityChangeType
+    {
+        Create,
+        Modify,
+        Delete,
+    }
+}
