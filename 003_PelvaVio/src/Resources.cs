@@ -20,6 +20,24 @@ namespace PelvaVio.Resources
 		public Resources()
 		{
 		}
+
+		/// <summary>The instruction above a document's link.</summary>
+		public static string GetLinkInstruction
+		{
+			get { return "Copy this link and paste it into an email or a web page:"; }
+		}
+
+		/// <summary>The note about who can open a document's link.</summary>
+		public static string GetLinkInfo
+		{
+			get { return "Only these users can open the document with this link:"; }
+		}
+
+		/// <summary>The message shown when an item (of the kind type, e.g. "folder") is gone.</summary>
+		public static string ObjectNotFoundMessage(string type, string name)
+		{
+			return string.Format("The {0} '{1}' could not be found. It may have been moved or deleted.", type, name);
+		}
 	}
 
 		/// <summary>

@@ -105,7 +105,7 @@ namespace Intuit.Applications.PTDesktopSDK
         {
             this.ClientID = pclient.ClientID;
             this.DisplayName = pclient.DisplayName;
-            this.TaxType = pclient.TaxType;
+            this.TaxType = (PTTaxType)pclient.TaxType;
             this.Email = pclient.Email;
             this.PhoneNumber = pclient.PhoneNumber;
             this.FaxNumber = pclient.FaxNumber;

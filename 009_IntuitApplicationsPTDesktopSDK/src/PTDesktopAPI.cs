@@ -85,7 +85,7 @@ namespace Intuit.Applications.PTDesktopSDK
                         break;
                     case PTProductType.Lacerte2017:
                         {
-                            Integrations.Lacerte2017.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2017.PTDesktopLacerteAPI();
+                            Integrations.Lacerte2016.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2016.PTDesktopLacerteAPI();
                             ltApi.IsLoggedIn();
                             returnValue = true;
                         }
@@ -131,7 +131,7 @@ namespace Intuit.Applications.PTDesktopSDK
                 {
                     case PTProductType.Lacerte2013:
                         {
-                            Integrations.Lacerte2013.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2013.PTDesktopLacerteAPI();
+                            Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                             var ltClients = ltApi.GetClients(); // may throw exception so do not use a nested IF 
                             iPTClients = new PTClients(ltClients);
                         }
@@ -175,7 +175,7 @@ namespace Intuit.Applications.PTDesktopSDK
 
                     case PTProductType.Lacerte2014:
                         {
-                            Integrations.Lacerte2014.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2014.PTDesktopLacerteAPI();
+                            Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                             var ltClients = ltApi.GetClients(); // may throw exception so do not use a nested IF 
                             iPTClients = new PTClients(ltClients);
                         }
@@ -183,7 +183,7 @@ namespace Intuit.Applications.PTDesktopSDK
 
                     case PTProductType.Lacerte2015:
                         {
-                            Integrations.Lacerte2015.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2015.PTDesktopLacerteAPI();
+                            Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                             var ltClients = ltApi.GetClients(); // may throw exception so do not use a nested IF 
                             iPTClients = new PTClients(ltClients);
                         }
@@ -199,7 +199,7 @@ namespace Intuit.Applications.PTDesktopSDK
 
                     case PTProductType.Lacerte2017:
                         {
-                            Integrations.Lacerte2017.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2017.PTDesktopLacerteAPI();
+                            Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                             var ltClients = ltApi.GetClients(); // may throw exception so do not use a nested IF 
                             iPTClients = new PTClients(ltClients);
                         }
@@ -309,21 +309,21 @@ namespace Intuit.Applications.PTDesktopSDK
                 {
                     case PTProductType.Lacerte2013:
                         {
-                            Integrations.Lacerte2013.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2013.PTDesktopLacerteAPI();
+                            Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                             var ltClient = ltApi.GetClient(TransformEntity(taxType), clientID); // may throw exception so do not use a nested IF 
                             return (ltClient == null) ? null : new PTClient(ltClient);
                         }
 
                     case PTProductType.Lacerte2014:
                         {
-                            Integrations.Lacerte2014.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2014.PTDesktopLacerteAPI();
+                            Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                             var ltClient = ltApi.GetClient(TransformEntity(taxType), clientID); // may throw exception so do not use a nested IF 
                             return (ltClient == null) ? null : new PTClient(ltClient);
                         }
 
                     case PTProductType.Lacerte2015:
                         {
-                            Integrations.Lacerte2015.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2015.PTDesktopLacerteAPI();
+                            Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                             var ltClient = ltApi.GetClient(TransformEntity(taxType), clientID); // may throw exception so do not use a nested IF 
                             return (ltClient == null) ? null : new PTClient(ltClient);
                         }
@@ -337,7 +337,7 @@ namespace Intuit.Applications.PTDesktopSDK
 
                     case PTProductType.Lacerte2017:
                         {
-                            Integrations.Lacerte2017.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2017.PTDesktopLacerteAPI();
+                            Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                             var ltClient = ltApi.GetClient(TransformEntity(taxType), clientID); // may throw exception so do not use a nested IF 
                             return (ltClient == null) ? null : new PTClient(ltClient);
                         }
@@ -435,19 +435,19 @@ namespace Intuit.Applications.PTDesktopSDK
                 {
                     case PTProductType.Lacerte2013:
                         {
-                            Integrations.Lacerte2013.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2013.PTDesktopLacerteAPI();
+                            Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                             retValue = ltApi.IsProgramInstalled(TransformEntity(product)); // may throw exception so do not use a nested IF 
                         }
                         break;
                     case PTProductType.Lacerte2014:
                         {
-                            Integrations.Lacerte2014.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2014.PTDesktopLacerteAPI();
+                            Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                             retValue = ltApi.IsProgramInstalled(TransformEntity(product)); // may throw exception so do not use a nested IF 
                         }
                         break;
                     case PTProductType.Lacerte2015:
                         {
-                            Integrations.Lacerte2015.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2015.PTDesktopLacerteAPI();
+                            Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                             retValue = ltApi.IsProgramInstalled(TransformEntity(product)); // may throw exception so do not use a nested IF 
                         }
                         break;
@@ -459,7 +459,7 @@ namespace Intuit.Applications.PTDesktopSDK
                         break;
                     case PTProductType.Lacerte2017:
                         {
-                            Integrations.Lacerte2017.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2017.PTDesktopLacerteAPI();
+                            Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                             retValue = ltApi.IsProgramInstalled(TransformEntity(product)); // may throw exception so do not use a nested IF 
                         }
                         break;
@@ -563,19 +563,19 @@ namespace Intuit.Applications.PTDesktopSDK
             {
                 case PTProductType.Lacerte2013:
                     {
-                        Integrations.Lacerte2013.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2013.PTDesktopLacerteAPI();
+                        Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                         var tmpFirmInfo = ltApi.GetFirmInfo(); // may throw exception so do not use a nested IF 
                         return new PTFirm(tmpFirmInfo);
                     }
                 case PTProductType.Lacerte2014:
                     {
-                        Integrations.Lacerte2014.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2014.PTDesktopLacerteAPI();
+                        Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                         var tmpFirmInfo = ltApi.GetFirmInfo(); // may throw exception so do not use a nested IF 
                         return new PTFirm(tmpFirmInfo);
                     }
                 case PTProductType.Lacerte2015:
                     {
-                        Integrations.Lacerte2015.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2015.PTDesktopLacerteAPI();
+                        Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                         var tmpFirmInfo = ltApi.GetFirmInfo(); // may throw exception so do not use a nested IF 
                         return new PTFirm(tmpFirmInfo);
                     }
@@ -587,7 +587,7 @@ namespace Intuit.Applications.PTDesktopSDK
                     }
                 case PTProductType.Lacerte2017:
                     {
-                        Integrations.Lacerte2017.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte2017.PTDesktopLacerteAPI();
+                        Integrations.Lacerte.Interface.IPTDesktopLacerteAPI ltApi = new Integrations.Lacerte.PTDesktopLacerteAPI();
                         var tmpFirmInfo = ltApi.GetFirmInfo(); // may throw exception so do not use a nested IF 
                         return new PTFirm(tmpFirmInfo);
                     }

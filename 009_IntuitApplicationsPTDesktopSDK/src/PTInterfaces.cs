@@ -5,10 +5,12 @@ namespace Intuit.Applications.PTDesktopSDK
     using System.Runtime.InteropServices;
     using System.ComponentModel;
     
+#if PTCLIENTDATAACCESS_REPEAT // repeat of PTClientDataAccess.cs, built from there
     public class PTClientDataAccess : Interface.IPTClientDataAccess
     {
         public bool ClientAccessGranted { get; set; }
     }
+#endif
 
     [ComVisible(true)]
     [Guid("F859B1C1-61B1-44F8-A04A-474D2D0DACA8")]
@@ -44,6 +46,7 @@ namespace Intuit.Applications.PTDesktopSDK
     {
         [Description("Unknown")]
         Undefined = 0,
+        None = Undefined,
         /// <summary>
         /// Lacerte 2013 Tax Year, Form year 2012
         /// </summary>

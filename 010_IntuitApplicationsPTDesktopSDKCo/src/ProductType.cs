@@ -25,6 +25,13 @@ namespace Intuit.Applications.PTDesktopSDK.Core
         ProSeries2016,
         Lacerte2016,
         Lacerte2017,
-        ProSeries2017
+        ProSeries2017,
+        // Other names the ProSeries integration uses for the ProSeries products.
+        FIEF = ProSeries2013,
+        FPART = ProSeriesBasic2013,
+        FCORP = ProSeries2014,
+        FFID = ProSeries2015,
+        FPYMT = ProSeries2016,
+        FNP = ProSeries2017
     }
 }

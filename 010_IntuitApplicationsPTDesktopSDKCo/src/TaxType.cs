@@ -54,7 +54,18 @@ namespace Intuit.Applications.PTDesktopSDK.Core
         /// <summary>
         /// Organizer.
         /// </summary>
-        Organizer
+        Organizer,
+        // Other names the ProSeries integration uses for the same members, in the same order.
+        F709 = Individual,
+        F706 = Partnership,
+        F7213 = Corporate,
+        F7216 = SCorporate,
+        F990 = Fiduciary,
+        F990PF = Exempt,
+        F990T = Estate,
+        F1041 = Gift,
+        F1041QFT = NonResident,
+        F1120 = Organizer
     }
 
 }

@@ -7,7 +7,6 @@ using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Tasks;
 using PelvaVio.Core;
 using PelvaVio.Core.Utils;
-using PelvaVio.Core.Utils.Services;
 using PelvaVio.Resources;
 using PelvaVio.Client.BusinessObjects;
 

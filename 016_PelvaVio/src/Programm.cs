@@ -17,7 +17,6 @@ using PelvaVio.Core.Configuration;
 using PelvaVio.Core.Log;
 using PelvaVio.Core.Utilities;
 using PelvaVio.Core.Win32;
-using PelvaVio.Utilities;
 using BelnoRen;
 
 namespace PelvaVio
@@ -152,7 +151,7 @@ namespace PelvaVio
 						return -1;	//bad version
 
 					var ssubHost = new ApplicationExecution(EntryPoint,
-						ServiceLocation.Client, ServiceConfiguration.Client,
+						ServiceLocation.Client, ServiceConfiguration.Production,
 						ApplicationExecution.Options.UpgradeSettingsAndRestart);
 					return ssubHost.Execute(args);
 				}
@@ -420,6 +419,246 @@ namespace PelvaVio
 			}
 		}
 
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string AdministratorToInstallUpdate {
+			get {
+				return ResourceManager.GetString("AdministratorToInstallUpdate", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string BallonTipTitle {
+			get {
+				return ResourceManager.GetString("BallonTipTitle", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string BallonTipTitleError {
+			get {
+				return ResourceManager.GetString("BallonTipTitleError", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string BallonTipTitleWarning {
+			get {
+				return ResourceManager.GetString("BallonTipTitleWarning", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string BelnoRenClientUpdaterSubText {
+			get {
+				return ResourceManager.GetString("BelnoRenClientUpdaterSubText", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string BelnoRenClientUpdaterText {
+			get {
+				return ResourceManager.GetString("BelnoRenClientUpdaterText", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string CheckingLocalUpdate {
+			get {
+				return ResourceManager.GetString("CheckingLocalUpdate", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string DownloadStatusTitle {
+			get {
+				return ResourceManager.GetString("DownloadStatusTitle", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string ErrorTitle {
+			get {
+				return ResourceManager.GetString("ErrorTitle", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string LocalPackageDeleted {
+			get {
+				return ResourceManager.GetString("LocalPackageDeleted", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string NetworkStatusAvailable {
+			get {
+				return ResourceManager.GetString("NetworkStatusAvailable", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string NetworkStatusTitle {
+			get {
+				return ResourceManager.GetString("NetworkStatusTitle", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string NetworkStatusUnavailable {
+			get {
+				return ResourceManager.GetString("NetworkStatusUnavailable", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string NotConnected {
+			get {
+				return ResourceManager.GetString("NotConnected", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string NotSignedIn {
+			get {
+				return ResourceManager.GetString("NotSignedIn", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string OptionsSubTitle {
+			get {
+				return ResourceManager.GetString("OptionsSubTitle", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string OptionsTitle {
+			get {
+				return ResourceManager.GetString("OptionsTitle", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string PackageVerified {
+			get {
+				return ResourceManager.GetString("PackageVerified", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string QueryingUpdateInformation {
+			get {
+				return ResourceManager.GetString("QueryingUpdateInformation", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string SignedIn {
+			get {
+				return ResourceManager.GetString("SignedIn", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string StartingDownload {
+			get {
+				return ResourceManager.GetString("StartingDownload", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string StatusTitle {
+			get {
+				return ResourceManager.GetString("StatusTitle", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string VerifiedNoUpdateRequired {
+			get {
+				return ResourceManager.GetString("VerifiedNoUpdateRequired", resourceCulture);
+			}
+		}
+
+		/// <summary>
+		///   Looks up a localized resource of type System.String.
+		/// </summary>
+		[global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+		internal static string WhatsNewLink {
+			get {
+				return ResourceManager.GetString("WhatsNewLink", resourceCulture);
+			}
+		}
+
 		public static string MissingFrameworkServicePackMessage(int splevel, double framework)
 		{
 			return string.Format(resourceCulture, ResourceStrings.FormatStrings.MissingFrameworkServicePackMessage_int_splevel__double_framework_, new object[] {
@@ -427,11 +666,22 @@ namespace PelvaVio
 							framework});
 		}
 
+		public static string FileDownloadedFormat(string fileName)
+		{
+			return string.Format(resourceCulture, ResourceStrings.FormatStrings.FileDownloadedFormat_string_fileName_, new object[] {
+							fileName});
+		}
+
 		[System.CodeDom.Compiler.GeneratedCodeAttribute("CSharpTest.Net.Generators", "2.0")]
 		[global::System.Diagnostics.DebuggerStepThroughAttribute()]
 		[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
 		public static class FormatStrings
 		{
+			public static string FileDownloadedFormat_string_fileName_ {
+				get {
+					return ResourceManager.GetString("FileDownloadedFormat(string fileName)", resourceCulture);
+				}
+			}
 			public static string MissingFrameworkServicePackMessage_int_splevel__double_framework_ {
 				get {
 					return ResourceManager.GetString("MissingFrameworkServicePackMessage(int splevel, double framework)", resourceCulture);

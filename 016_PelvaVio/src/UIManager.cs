@@ -38,7 +38,7 @@ namespace PelvaVio
 		class Task : IUITask
 		{
 			public Task()
-				: base("Notifier", null)
+				: base("Notifier", null, null)
 			{
 			}
 

@@ -65,6 +65,16 @@ namespace PelvaVio
         private ProgressPanel _progress = null;
         private StatusComplete _status = new StatusComplete();
         private Panel _body;
+        /// <summary>
+        /// Set when the dialog was opened by an automatic (scheduled) check rather than by the user.
+        /// </summary>
+        private readonly bool _automaticUpdate;
+
+        public UpdateForm(bool automaticUpdate)
+            : this()
+        {
+            _automaticUpdate = automaticUpdate;
+        }
 
         public UpdateForm()
             : base(DialogHeaderStyle.Description, DialogFooterStyle.AcceptCancel)
@@ -183,6 +193,12 @@ namespace PelvaVio
             {
                 case CompleteStatus.Success:
                     {
+                        // An automatic check that finds nothing to install closes without showing.
+                        if (_automaticUpdate && (_details == null || !_details.UpdateRequired))
+                        {
+                            CancelButton.PerformClick();
+                            break;
+                        }
                         _available.SetPackage(_details);
                     }
                     break;

@@ -148,6 +148,124 @@ namespace PelvaVio.Client.BusinessObjects
             return _children;
         }
 
+        #region Browser Display
+
+        private static System.Windows.Forms.ImageList _imageList;
+
+        /// <summary>
+        /// The images of the folder tree for tool strips and trees: index 0 a folder, 1 an inbox.
+        /// </summary>
+        public static System.Windows.Forms.ImageList ImageList
+        {
+            get
+            {
+                if (_imageList == null)
+                {
+                    System.Windows.Forms.ImageList images = new System.Windows.Forms.ImageList();
+                    images.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+                    images.Images.Add("folder", global::PelvaVio.Resources.Artwork.folder_16);
+                    images.Images.Add("inbox", global::PelvaVio.Resources.Artwork.inbox_16);
+                    _imageList = images;
+                }
+                return _imageList;
+            }
+        }
+
+        /// <summary>
+        /// The index of this node's image in ImageList.
+        /// </summary>
+        public int ImageIndex
+        {
+            get { return _reply.Inbox ? 1 : 0; }
+        }
+
+        /// <summary>
+        /// What the node is, for messages: "inbox" or "folder".
+        /// </summary>
+        public string DisplayType
+        {
+            get { return _reply.Inbox ? "inbox" : "folder"; }
+        }
+
+        /// <summary>
+        /// The path of the node for display.
+        /// </summary>
+        public string FullName
+        {
+            get { return FullPath; }
+        }
+
+        public bool HasFolders
+        {
+            get { return _children.Count > 0; }
+        }
+
+        #endregion
+
+        #region Rights
+
+        // The tree the service gives lists only the folders the user may open and fill, and
+        // carries no rights of its own; the service checks each operation again.
+
+        public bool CanRead
+        {
+            get { return true; }
+        }
+
+        public bool CanCreateFiles
+        {
+            get { return true; }
+        }
+
+        public bool CanContainFiles
+        {
+            get { return true; }
+        }
+
+        #endregion
+
+        #region Documents
+
+        /// <summary>
+        /// The documents stored in this folder, by name.
+        /// </summary>
+        public IDocInfoEnumerator GetDocuments()
+        {
+            PelvaVio.Shared.DataLayer.Criteria.Interfaces.DocInfoRequestCriteria criteria = new PelvaVio.Shared.DataLayer.Criteria.Interfaces.DocInfoRequestCriteria();
+            criteria.ParentId = Id;
+            return DocInfoEnumerator.FromCriteria(criteria, PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes.DocumentOrdering.Name, PelvaVio.Shared.DataLayer.Criteria.Interfaces.SortDirection.Ascending);
+        }
+
+        /// <summary>
+        /// A new upload into this folder, named automatically.
+        /// </summary>
+        public DocUpload CreateUpload()
+        {
+            DocUpload upload = DocUpload.New();
+            upload.ParentId = Id;
+            upload.Name = AutoName;
+            upload.Description = AutoDescription;
+            return upload;
+        }
+
+        /// <summary>
+        /// The name an upload into this folder gets automatically.
+        /// </summary>
+        public string AutoName
+        {
+            get { return DocUpload.UseAutomaticNaming; }
+        }
+
+        /// <summary>
+        /// The description an upload into this folder gets automatically.
+        /// </summary>
+        public string AutoDescription
+        {
+            get { return "Attached to " + Name; }
+        }
+
+        #endregion
+
         protected override object GetIdValue()
         {
             return Id;

@@ -63,6 +63,47 @@ namespace PelvaVio.Client.BusinessObjects
             }
         }
 
+        /// <summary>
+        /// The link to the document that the service gives out, or null when it gives none.
+        /// </summary>
+        public string SimpleLinkView
+        {
+            get
+            {
+                GetDocumentLinkReply reply = Proxy.GetDocumentLink(new GetDocumentLinkRequest(Id));
+                return reply.Success ? reply.LinkToDoc : null;
+            }
+        }
+
+        /// <summary>
+        /// The users who can open the document, display name to user id.
+        /// </summary>
+        public Dictionary<string, string> UserWithAccess
+        {
+            get
+            {
+                Dictionary<string, string> users = new Dictionary<string, string>();
+                AccessUsersReply reply = Proxy.GetUsersWithAcess(new AccessUsersRequest(Id));
+                if (reply.Items != null)
+                {
+                    foreach (AccessUserReply item in reply.Items)
+                    {
+                        users[item.DisplayName] = item.UserId;
+                    }
+                }
+                return users;
+            }
+        }
+
+        /// <summary>
+        /// Emails the document's link to the users (ids) with the message.
+        /// </summary>
+        public void SendLink(string[] users, string message)
+        {
+            SendLinkReply reply = Proxy.SendLink(new SendLinkRequest(Id, users, message));
+            ServerErrorException.Assert(reply.Success, reply.Error);
+        }
+
         protected override object GetIdValue()
         {
             return Id;

@@ -129,6 +129,35 @@ namespace PelvaVio.Client.BusinessObjects
             get { return _reply; }
         }
 
+        /// <summary>
+        /// The extension without its leading dot ("pdf").
+        /// </summary>
+        public string FileExtensionNoDot
+        {
+            get { return (FileExtension ?? string.Empty).TrimStart('.'); }
+        }
+
+        /// <summary>
+        /// False while the document is still being uploaded, or when its upload never finished:
+        /// the service gives the checksum only of stored bytes.
+        /// </summary>
+        public bool HasCompleted
+        {
+            get { return !string.IsNullOrEmpty(MD5CheckSum); }
+        }
+
+        // The service sends no rights with a document; it checks them on each change.
+
+        public bool CanWrite
+        {
+            get { return true; }
+        }
+
+        public bool CanDelete
+        {
+            get { return true; }
+        }
+
         protected override object GetIdValue()
         {
             return Id;

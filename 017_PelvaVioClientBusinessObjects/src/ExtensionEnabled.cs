@@ -4,6 +4,12 @@ namespace PelvaVio.Client.BusinessObjects
   {
     False,
     True,
-    Unknown
+    Unknown,
+    // names the import adapters (028, 037) use: NotSet is the default (never chosen)
+    NotSet = Unknown,
+    Enabled = True,
+    Disabled = False,
+    Good = 3,
+    Quick = 4
   }
 }

@@ -28,6 +28,7 @@ namespace PelvaVio.Client.BusinessObjects
         private string _description;
         private string _parentId;
         private string _fileExtension;
+        private long _originalLength;
         private PropertyBag _propertyBag;
         [NonSerialized]
         private DocAttachmentList _docAttachments;
@@ -62,6 +63,14 @@ namespace PelvaVio.Client.BusinessObjects
         public string Id
         {
             get { return _id; }
+            set
+            {
+                if (_id != value)
+                {
+                    _id = value;
+                    PropertyHasChanged("Id");
+                }
+            }
         }
 
         public string Name
@@ -106,6 +115,16 @@ namespace PelvaVio.Client.BusinessObjects
         public string FileExtension
         {
             get { return _fileExtension; }
+            set { _fileExtension = value; }
+        }
+
+        /// <summary>
+        /// The size of the document moved.
+        /// </summary>
+        public long OriginalLength
+        {
+            get { return _originalLength; }
+            set { _originalLength = value; }
         }
 
         public PropertyBag Properties

@@ -117,6 +117,36 @@ namespace PelvaVio.Client.BusinessObjects
             }
         }
 
+        /// <summary>
+        /// The Lacerte/ProSeries extension switches (keys EnableLacerte/EnableProSeries) as check
+        /// states for the options page: True is Checked, False Unchecked, Unknown Indeterminate.
+        /// </summary>
+        public System.Windows.Forms.CheckState EnableLacerte
+        {
+            get { return ToCheckState(GetExtensionEnabled("lacerte2013")); }
+            set { SetExtensionEnabled("lacerte2013", ToExtensionEnabled(value)); }
+        }
+
+        public System.Windows.Forms.CheckState EnableProSeries
+        {
+            get { return ToCheckState(GetExtensionEnabled("proseries2013")); }
+            set { SetExtensionEnabled("proseries2013", ToExtensionEnabled(value)); }
+        }
+
+        private static System.Windows.Forms.CheckState ToCheckState(ExtensionEnabled value)
+        {
+            return value == ExtensionEnabled.True ? System.Windows.Forms.CheckState.Checked
+                : value == ExtensionEnabled.False ? System.Windows.Forms.CheckState.Unchecked
+                : System.Windows.Forms.CheckState.Indeterminate;
+        }
+
+        private static ExtensionEnabled ToExtensionEnabled(System.Windows.Forms.CheckState value)
+        {
+            return value == System.Windows.Forms.CheckState.Checked ? ExtensionEnabled.True
+                : value == System.Windows.Forms.CheckState.Unchecked ? ExtensionEnabled.False
+                : ExtensionEnabled.Unknown;
+        }
+
         public ExtensionEnabled GetExtensionEnabled(string name)
         {
             return this.Get<ExtensionEnabled>(this.ExtensionName(name), ExtensionEnabled.Unknown);

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.Data;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common.UI.Controls;
 using PelvaVio.Client.DataModel;

@@ -1,6 +1,5 @@
 using System;
 using PelvaVio.Client.Common.Interfaces;
-using PelvaVio.Client.Artwork.Properties;
 
 namespace PelvaVio.Client.FileBackup.UI
 {

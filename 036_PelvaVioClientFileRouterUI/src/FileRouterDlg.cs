@@ -2,14 +2,8 @@ using System;
 using System.Windows.Forms;
 
 using PelvaVio.Client.Artwork;
-using PelvaVio.Client.Common.Interfaces.FileRouter;
 using PelvaVio.Client.Common.Interfaces.Tasks;
 using PelvaVio.Client.Common.UI;
-using PelvaVio.Client.DataModel.Folders;
-using PelvaVio.Client.DataModel.Searching;
-using PelvaVio.Client.FeatureAccounting.UI.Dialogs;
-using PelvaVio.Client.FileRouter.UI.Controls;
-using PelvaVio.Client.Resources;
 
 using LogOutcome = PelvaVio.Core.Log.LogController.Outcome;
 

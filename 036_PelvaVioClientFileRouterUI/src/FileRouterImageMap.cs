@@ -2,6 +2,7 @@ namespace PelvaVio.Client.FileRouter.UI
 {
     using System.Collections.Generic;
     using System.Drawing;
+    using PelvaVio.Client.Artwork;
 
     /// <summary>
     /// Maps icon keys to artwork. Only inbox_48 and attach_48 are registered, and any other key

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using PelvaVio.Client.Artwork;
-using PelvaVio.Client.Common.Interfaces.FileRouter;
 using PelvaVio.Client.Common.Interfaces.Tasks;
 using PelvaVio.Client.Common.UI;
 

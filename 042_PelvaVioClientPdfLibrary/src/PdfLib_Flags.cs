@@ -67,6 +67,7 @@ namespace PelvaVio.Client.PdfLibrary
         TIMES_I = 11,
         SYMBOL = 12,
         ZAPFDINGBATS = 13,
+        TimesRoman = TIMES,
     }
 
     /// <summary>
@@ -81,5 +82,89 @@ namespace PelvaVio.Client.PdfLibrary
         Image,
         Shading,
         FormXObject
+    }
+    /// <summary>
+    /// Annotation subtypes. Member names are the PDF /Subtype names: they are parsed from and sent to
+    /// the engine as strings. Unknown (0) is what an unrecognised subtype reads as.
+    /// </summary>
+    public enum PdfAnnotationType
+    {
+        Unknown = 0,
+        Text,
+        Link,
+        FreeText,
+        Line,
+        Square,
+        Circle,
+        Polygon,
+        PolyLine,
+        Highlight,
+        Underline,
+        Squiggly,
+        StrikeOut,
+        Stamp,
+        Caret,
+        Ink,
+        Popup,
+        FileAttachment,
+        Sound,
+        Movie,
+        Widget,
+        Screen,
+        PrinterMark,
+        TrapNet,
+        Watermark,
+        Redact,
+    }
+
+    /// <summary>
+    /// Line ending styles; member names are the PDF line ending names passed to the engine.
+    /// </summary>
+    public enum LineEndingStyles
+    {
+        None,
+        Square,
+        Circle,
+        Diamond,
+        OpenArrow,
+        ClosedArrow,
+        Butt,
+        ROpenArrow,
+        RClosedArrow,
+        Slash,
+    }
+
+    /// <summary>
+    /// Annotation flags (PDF /F entry bits).
+    /// </summary>
+    [FlagsAttribute]
+    public enum PdfAnnotationFlag
+    {
+        None = 0,
+        Invisible = 1,
+        Hidden = 2,
+        Print = 4,
+        NoZoom = 8,
+        NoRotate = 16,
+        NoView = 32,
+        ReadOnly = 64,
+        Locked = 128,
+        ToggleNoView = 256,
+        LockedContents = 512,
+    }
+
+    /// <summary>
+    /// Text rendering mode (PDF Tr operator, 0 to 7).
+    /// </summary>
+    public enum TextMode
+    {
+        Fill = 0,
+        Stroke = 1,
+        FillStroke = 2,
+        Invisible = 3,
+        FillClip = 4,
+        StrokeClip = 5,
+        FillStrokeClip = 6,
+        Clip = 7,
     }
 }

@@ -6,8 +6,6 @@ using System.Threading;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common.UI.Controls;
 using PelvaVio.Core;
-using PelvaVio.Core.Exceptions;
-using PelvaVio.Core.Properties;
 using PelvaVio.Core.Threading.Implementation;
 using PelvaVio.Core.Threading.Interfaces;
 using PelvaVio.Core.Utils;

@@ -5,6 +5,7 @@ using System.Security.Principal;
 using System.Text;
 using System.Windows.Forms;
 using PelvaVio.Client;
+using PelvaVio.Client.Artwork;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Client.Common.Interfaces.Tasks;

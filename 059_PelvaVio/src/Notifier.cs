@@ -12,7 +12,6 @@ namespace PelvaVio
     using PelvaVio.Client.Common.UI;    
     using PelvaVio.Client.SignUp.Dialogs;    
     using PelvaVio.Client.TaskbarNotify.UI;
-    using PelvaVio.Client.Threading;    
     using PelvaVio.Core.EventBroker;
     using PelvaVio.Core.Log;
     
@@ -248,7 +247,7 @@ namespace PelvaVio
                         // Cancelling sign-up skips sign-in and cancels the login.
                         if (s.ShowSignUp)
                         {
-                            SignUp sup = new SignUp(s);
+                            PelvaVio.Client.SignUp.Dialogs.SignUp sup = new PelvaVio.Client.SignUp.Dialogs.SignUp(s);
 
                             // bring up the signup dialog
                             w = sup.ShowDialog();

@@ -7,12 +7,8 @@ using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Client.Common.UI.Dialogs;
 using PelvaVio.Client.Web.Interfaces;
 using System.Drawing;
-using Shell32;
 using PelvaVioService = PelvaVio.Client.Web.Interfaces.VaultApplicationClient;
-using PelvaVio.Client.Common.UI.Sorting;
-using PelvaVio.Client.Common.UI.Windows.Dialogs;
 using PelvaVio.Client.Artwork;
-using PelvaVio.Client.Common.UI.ToolbarItems;
 
 
 namespace PelvaVio.Client.WebDrive.UI.Dialog

@@ -10,19 +10,12 @@ using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Core.Log;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.UI;
-using PelvaVio.Client.Win32;
+using static PelvaVio.Client.Win32;
 using System.ComponentModel;
-using PelvaVio.Client.Common.UI.Sorting;
 using PelvaVio.Client.Web.Interfaces;
 using PelvaVioClient = PelvaVio.Client.Web.Interfaces.VaultApplicationClient;
 using PelvaVioService = PelvaVio.Client.Web.Interfaces.VaultApplicationClient;
-using PelvaVio.Client.Common.UI.ArchivedVaultSorting;
-using PelvaVio.Client.Common.UI.SharedVaultSorting;
-using PelvaVio.Client.Common.UI.MemberSorting;
-using PelvaVio.Client.Common.UI.WebObjectbases;
-using PelvaVio.Client.Web.Interfaces.AuthenticationService;
 using System.Runtime.Remoting.Messaging;
-using PelvaVio.Client.WebDavFix.UI;
 
 namespace PelvaVio.Client.WebDrive.UI.Dialog
 {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Intuit.Applications.PTDesktopSDK.Core;
 using Intuit.Applications.PTDesktopSDK.Properties;
 using NLog;
+using IntegrationCache = Intuit.Applications.PTDesktopSDK.Core.IntegrationCache;
 
 namespace Intuit.Applications.PTDesktopSDK.Views
 {
@@ -39,43 +40,43 @@ namespace Intuit.Applications.PTDesktopSDK.Views
         internal void loadIcon(ProductType internalApp)
         {
             try{
-                if (internalApp == ProductType.LacerteTax2013)
+                if (internalApp == ProductType.Lacerte2013)
                 {
                     Icon = Resources.Lacerte13_icon;
                 }
-                else if (internalApp == ProductType.ProSeriesTax2013 || internalApp == ProductType.ProSeriesBasicTax2013)
+                else if (internalApp == ProductType.ProSeries2013 || internalApp == ProductType.ProSeriesBasic2013)
                 {
                     Icon = Resources.ProSeries13_icon;
                 }
-                else if (internalApp == ProductType.ProSeriesTax2014)
+                else if (internalApp == ProductType.ProSeries2014)
                 {
                     Icon = Resources.ProSeries14_icon;
                 }
-                else if (internalApp == ProductType.LacerteTax2014)
+                else if (internalApp == ProductType.Lacerte2014)
                 {
                     Icon = Resources.Lacerte14_icon;
                 }
-                else if (internalApp == ProductType.ProSeriesTax2015)
+                else if (internalApp == ProductType.ProSeries2015)
                 {
                     Icon = Resources.ProSeries15_icon;
                 }
-                else if (internalApp == ProductType.LacerteTax2015)
+                else if (internalApp == ProductType.Lacerte2015)
                 {
                     Icon = Resources.Lacerte15_icon;
                 }
-                else if (internalApp == ProductType.LacerteTax2016)
+                else if (internalApp == ProductType.Lacerte2016)
                 {
                     Icon = Resources.Lacerte16_icon;
                 }
-                else if (internalApp == ProductType.ProSeriesTax2016)
+                else if (internalApp == ProductType.ProSeries2016)
                 {
                     Icon = Resources.ProSeries16_icon;
                 }
-                else if (internalApp == ProductType.LacerteTax2017)
+                else if (internalApp == ProductType.Lacerte2017)
                 {
                     Icon = Resources.Lacerte17_icon;
                 }
-                else if (internalApp == ProductType.ProSeriesTax2017)
+                else if (internalApp == ProductType.ProSeries2017)
                 {
                     Icon = Resources.ProSeries17_icon;
                 }
@@ -138,27 +139,27 @@ namespace Intuit.Applications.PTDesktopSDK.Views
         {
             switch(product)
             {
-                case ProductType.LacerteTax2013:
+                case ProductType.Lacerte2013:
                     return "2013 Lacerte Tax";
-                case ProductType.ProSeriesTax2013:
+                case ProductType.ProSeries2013:
                     return "2013 ProSeries";
-                case ProductType.ProSeriesBasicTax2013:
+                case ProductType.ProSeriesBasic2013:
                     return "2013 ProSeriesBasic";
-                case ProductType.ProSeriesTax2014:
+                case ProductType.ProSeries2014:
                     return "2014 ProSeries";
-                case ProductType.ProSeriesTax2015:
+                case ProductType.ProSeries2015:
                     return "2015 ProSeries";
-                case ProductType.LacerteTax2014:
+                case ProductType.Lacerte2014:
                     return "2014 Lacerte Tax";
-                case ProductType.LacerteTax2015:
+                case ProductType.Lacerte2015:
                     return "2015 Lacerte Tax";
-                case ProductType.LacerteTax2016:
+                case ProductType.Lacerte2016:
                     return "2016 Lacerte Tax";
-                case ProductType.ProSeriesTax2016:
+                case ProductType.ProSeries2016:
                     return "2016 ProSeries";
-                case ProductType.LacerteTax2017:
+                case ProductType.Lacerte2017:
                     return "2017 Lacerte Tax";
-                case ProductType.ProSeriesTax2017:
+                case ProductType.ProSeries2017:
                     return "2017 ProSeries";
                 default:
                     throw new ArgumentOutOfRangeException("Invalid Product Type: " + product);

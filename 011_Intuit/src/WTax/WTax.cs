@@ -33,6 +33,17 @@ namespace WTax
         string FirmName { [DispId(0x10)] [return: MarshalAs(UnmanagedType.BStr)] get; }
     }
 
+    /// <summary>
+    /// The coclass interfaces objects created by CLSID are cast to.
+    /// </summary>
+    public interface TaxApplication : ITaxApplication
+    {
+    }
+
+    public interface OBIRTaxApp : IOBIRTaxApp
+    {
+    }
+
     [ComImport, TypeIdentifier, Guid("C239E57B-AC9C-4F64-BFAF-2A0100F325A9")]
     public interface ITaxApplication
     {
@@ -51,7 +62,8 @@ namespace WTax
         /// </summary>
         cdtDMS = 100,
         cdtDMSExtended = 0x65,
-        cdtLacerteSDK = 0x66
+        cdtLacerteSDK = 0x66,
+        DataType_Client = cdtLacerteSDK
     }
 
     [Guid("61122FE1-EC6B-4AEB-A5BA-48D4BD3F065D"), TypeIdentifier("1D035EB3-A8A7-444F-8E3E-780C28109A84", "WTax.TTaxType")]

@@ -58,6 +58,12 @@ namespace PelvaVio.Client.Common.UI.Controls
             get { return _value; }
         }
 
+        /// <summary>Ends an edit: the value is shown read-only again.</summary>
+        public void CancelEdit()
+        {
+            _value.ReadOnly = true;
+        }
+
         public void SetMaxLen(int length)
         {
             _value.MaxLength = length;

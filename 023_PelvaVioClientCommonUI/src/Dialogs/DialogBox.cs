@@ -168,7 +168,7 @@ namespace PelvaVio.Client.Common.UI.Dialogs
             }
         }
 
-        public string SubTitleText
+        public virtual string SubTitleText
         {
             get { return _subTitle.Text; }
             set { _subTitle.Text = value; }
@@ -178,6 +178,18 @@ namespace PelvaVio.Client.Common.UI.Dialogs
         {
             get { return _image.Image; }
             set { _image.Image = value; }
+        }
+
+        private ToolTip _toolTip;
+
+        /// <summary>
+        /// Shows text as the tool tip of control.
+        /// </summary>
+        public void SetToolTip(Control control, string text)
+        {
+            if (_toolTip == null)
+                _toolTip = new ToolTip();
+            _toolTip.SetToolTip(control, text);
         }
 
         public void SetWindowTitle(string title)

@@ -6,6 +6,8 @@ namespace PelvaVio.Client.Common.UI.Dialogs
     public enum InboxTab
     {
         AllFolder,
-        QuickbookInbox
+        QuickbookInbox,
+        CustomerInboxesTab = QuickbookInbox,
+        AllFolders = AllFolder
     }
 }

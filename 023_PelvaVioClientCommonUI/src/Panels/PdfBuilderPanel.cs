@@ -11,9 +11,9 @@ using PelvaVio.Client.Common.UI.PageInfo;
 using PelvaVio.Client.Common.UI.Utilities;
 using PelvaVio.Client.Common.UI.VirtualDragDrop;
 using PelvaVio.Client.PdfLibrary;
-using PelvaVio.Client.Win32;
-using PelvaVio.Client.Win32.Attributes;
-using PelvaVio.Core.Serialization;
+using static PelvaVio.Client.Win32;
+using CSharpTest.Net.IO;
+using PelvaVio.Client.Artwork;
 using PelvaVio.Core.Services;
 using PdfAnnotationType = PelvaVio.Client.PdfLibrary.PdfAnnotationType;
 
@@ -1592,7 +1592,7 @@ namespace PelvaVio.Client.Common.UI.Panels {
 			_selectedAnnot = ret;
 
 			var stampImage = (useGreenCheck) ? ClientArtwork.success_16 : ClientArtwork.trash_16;
-			using (var bitmap = new PdfLibrary.PdfBitmap(stampImage))
+			using (var bitmap = new PdfLibrary.PdfBitmap((Bitmap)stampImage))
 				ret.PdfAnnotation.SetStampImage(bitmap);
 
 			_contextPage.Unload();

@@ -26,6 +26,11 @@ namespace PelvaVio.Client.DataModel.Objects
             Value = value ?? String.Empty;
         }
 
+        public NamedValue(string key, string value)
+            : this(null, key, value)
+        {
+        }
+
         public NamedValue(Identity identity)
             : this(identity.Domain, identity.Type, identity.Value)
         {

@@ -9,13 +9,13 @@ using PelvaVio.Resources;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.UI.Dialogs;
-using PelvaVio.Client.Common.UI.Controls.Grid;
 using PelvaVio.Client.DocManager.UI.Panels;
 using PelvaVio.Core.EventBroker;
 using BelnoRen;
 
 namespace PelvaVio.Client.DocManager.UI.Dialogs
 {
+    using Artwork = PelvaVio.Resources.Artwork;
   /// <summary>
   /// Allow user to browse or select a FolderBrowser to upload a file.
   /// </summary>
@@ -177,7 +177,7 @@ namespace PelvaVio.Client.DocManager.UI.Dialogs
         _selected = data;
       base.SubTitleText = Resources.AttachToFolderSubTitle(data == null ? string.Empty : data.FullName);
       _panel.SelectItem(_selected);
-      _upload.ParentId = null == _selected ? (Guid?)null : _selected.Id;
+      _upload.ParentId = null == _selected ? (string)null : _selected.Id;
       AcceptButton.Enabled = null != _selected && _upload.IsValid;
     }
 

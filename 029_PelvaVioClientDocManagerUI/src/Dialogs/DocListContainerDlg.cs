@@ -23,6 +23,7 @@ using BelnoRen.Exceptions;
 
 namespace PelvaVio.Client.DocManager.UI.Dialogs
 {
+    using FeatureTracking = PelvaVio.Client.Common.Interfaces.FeatureTracking;
 	/// <summary>
 	/// Base dialog used for browsing documentw.  This provides the basics for browsing.
 	/// </summary>
@@ -186,7 +187,7 @@ namespace PelvaVio.Client.DocManager.UI.Dialogs
 			var docs = _listPanel.CurrentDocuments;
 			if (docs.Length > 0)
 			{
-				IDataObject dataObject = new FileBeingDragged(_queueName.MakeSilent(), docs);
+				System.Windows.Forms.IDataObject dataObject = new FileBeingDragged(_queueName.MakeSilent(), docs);
 				DoDragDrop(dataObject, DragDropEffects.Copy);
 			}
 		}

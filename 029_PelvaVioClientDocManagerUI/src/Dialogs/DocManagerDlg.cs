@@ -15,6 +15,7 @@ using PelvaVio.Core.EventBroker;
 
 namespace PelvaVio.Client.DocManager.UI.Dialogs
 {
+    using Artwork = PelvaVio.Resources.Artwork;
   /// <summary>
   /// Document Manager dialog supporting attaching and removing files from documents.
   /// </summary>

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common;
 using PelvaVio.Client.Common.Interfaces;
-using PelvaVio.Client.Common.Interfaces.Factories;
 using PelvaVio.Client.Common.Interfaces.Tasks;
 using PelvaVio.Client.Common.UI;
 using PelvaVio.Client.Common.UI.Controls;

@@ -6,6 +6,7 @@ using PelvaVio.Client.DocManager.UI.Panels;
 
 namespace PelvaVio.Client.DocManager.UI.Dialogs
 {
+    using Artwork = PelvaVio.Resources.Artwork;
   /// <summary>
   /// Container dialog for managing links to documents.
   /// </summary>

@@ -13,6 +13,8 @@ using PelvaVio.Core.EventBroker;
 
 namespace PelvaVio.Client.DocManager.UI.Dialogs
 {
+    using FeatureTracking = PelvaVio.Client.Common.Interfaces.FeatureTracking;
+    using Artwork = PelvaVio.Resources.Artwork;
   /// <summary>
   /// Allow user to browse or select a FolderBrowser to upload a file.
   /// </summary>
@@ -92,7 +94,7 @@ namespace PelvaVio.Client.DocManager.UI.Dialogs
       _selected = document;
       // With no selection, Id, extension and length are cleared so a stale document is never
       // moved.
-      _upload.Id = _selected == null ? (Guid?)null : _selected.Id;
+      _upload.Id = _selected == null ? (string)null : _selected.Id;
       _upload.FileExtension = _selected == null ? (string)null : _selected.FileExtension;
       _upload.OriginalLength = _selected == null ? 0 : _selected.OriginalLength;
       if (_selected != null)

@@ -13,6 +13,7 @@ using PelvaVio.Core.EventBroker;
 
 namespace PelvaVio.Client.DocManager.UI.Dialogs
 {
+    using Artwork = PelvaVio.Resources.Artwork;
   public class SendLinkDlg : DialogBox
   {
     #region Member data

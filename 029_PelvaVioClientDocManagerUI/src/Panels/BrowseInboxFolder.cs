@@ -11,6 +11,7 @@ using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Core.Log;
 
 namespace PelvaVio.Client.DocManager.UI.Panels {
+    using Artwork = PelvaVio.Resources.Artwork;
     internal class BrowseInboxFolder : UserControl {
         private static readonly ILog Logger = LogManager.GetLogger();
 

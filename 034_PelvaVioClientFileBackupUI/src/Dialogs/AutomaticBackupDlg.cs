@@ -7,11 +7,10 @@ using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Client.Common.Interfaces.Tasks;
 using PelvaVio.Client.Common.UI.Controls;
 using PelvaVio.Client.Common.UI.Dialogs;
-using PelvaVio.Client.Common.Interfaces.Utils;
-using PelvaVio.Client.FileBackup.UI.Properties;
 using PelvaVio.Core;
 using PelvaVio.Core.Threading;
 using PelvaVio.Core.Threading.Interfaces;
+using PelvaVio.Core.Threading.Implementation;
 using PelvaVio.Core.Utils;
 using PelvaVio.Core.Log;
 

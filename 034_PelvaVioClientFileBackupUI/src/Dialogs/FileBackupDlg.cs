@@ -8,10 +8,12 @@ using PelvaVio.Client.Common.Interfaces.Tasks;
 using PelvaVio.Client.Common.UI;
 using PelvaVio.Client.Common.UI.Controls;
 using PelvaVio.Client.Common.UI.Dialogs;
+using PelvaVio.Client.Artwork;
 using PelvaVio.Client.FileBackup.UI.Panels;
 using PelvaVio.Core;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Threading.Interfaces;
+using PelvaVio.Core.Threading.Implementation;
 using ErrorEventArgs = PelvaVio.Core.Threading.Interfaces.ErrorEventArgs;
 using PelvaVio.Core.Threading;
 

@@ -19,6 +19,7 @@ namespace PelvaVio.Client.FileRouter.UI.Dialogs
     using DataModel.Objects;
     using FeatureAccounting.UI.Events;
     using Panels;
+    using Resources = PelvaVio.Client.FileRouter.UI.Resources;
 
     /// <summary>
     /// Dialog for tagging the routed attachment and uploading it to the document vault. Whether the

@@ -16,6 +16,7 @@ namespace PelvaVio.Client.FileRouter.UI.Panels
     using DataModel.FileRouter;
     using DataModel.Navigation;
     using Dialogs;
+    using Resources = PelvaVio.Client.FileRouter.UI.Resources;
     using Views;
 
     public sealed partial class FileRouterOptionsPanel : Panel 

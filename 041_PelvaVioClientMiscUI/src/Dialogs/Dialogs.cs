@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using PelvaVio.Client.Common.UI;
 using PelvaVio.Client.Common.UI.Panels;
 using PelvaVio.Client.Common.UI.Dialogs;
+using PelvaVio.Client.Artwork;
 
 namespace PelvaVio.Client.Misc.UI.Dialogs
 {

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common.Interfaces;
-using PelvaVio.Client.Common.Interfaces.Logging;
-using PelvaVio.Client.Common.Interfaces.Upload;
 using PelvaVio.Client.Common.UI.Controls;
 using PelvaVio.Core;
 using PelvaVio.Core.Log;
@@ -43,6 +41,7 @@ namespace PelvaVio.Client.Misc.UI.Panels
         /// Adds a fresh section for every options item request after it subscribes in its
         /// constructor.
         /// </summary>
+        [ServiceImplementation(ServiceLocation.Client, ServiceConfiguration.Singleton, typeof(ConfirmOptionsSectionSubScription))]
         private class ConfirmOptionsSectionSubScription
         {
             private ConfirmOptionsSectionSubScription()

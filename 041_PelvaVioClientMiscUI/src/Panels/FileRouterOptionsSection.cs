@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
 using PelvaVio.Core;
-using PelvaVio.Core.Assets;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Client;
 using PelvaVio.Client.BusinessObjects;
-using PelvaVio.Client.Common.Misc;
 using PelvaVio.Client.Common.Interfaces;
 
 namespace PelvaVio.Client.Misc.UI.Panels

@@ -6,6 +6,7 @@ namespace PelvaVio.Client.Misc.UI.Panels
     using PelvaVio.Client.Common.Interfaces;
     using PelvaVio.Core.EventBroker;
     using PelvaVio.Core.Services;
+    using Resources = PelvaVio.Client.Misc.UI.Resources;
 
     /// <summary>
     /// Implements the Lacerte - ProSeries options.

@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
 using PelvaVio.Core;
-using PelvaVio.Core.Assets;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Client;
 using PelvaVio.Client.BusinessObjects;
-using PelvaVio.Client.Common.Misc;
 using PelvaVio.Client.Common.Interfaces;
 
 namespace PelvaVio.Client.Misc.UI.Panels
@@ -25,6 +23,7 @@ namespace PelvaVio.Client.Misc.UI.Panels
 		/// Unlike the file router subscriber, this class has no service attribute, so nothing shown
 		/// here creates it or registers it.
 		/// </summary>
+		[ServiceImplementation(ServiceLocation.Client, ServiceConfiguration.Singleton, typeof(ToolbarOptionsSectionSubScription))]
 		private class ToolbarOptionsSectionSubScription
 		{
 			private ToolbarOptionsSectionSubScription()

@@ -61,7 +61,7 @@ namespace Intuit.Applications.PTDesktopSDK.Integrations.Lacerte {
 			string clientMetaData;
 			// exportValues[0] holds a status text and exportValues[3] the encrypted metadata;
 			// matching on the exact status strings means any other wording goes on to decryption.
-			object[] exportValues = (object[])lacerteApp.Clients.Export(irsInt.TClientDataType.DataType_Client, client.ClientID, client.TaxType);
+			object[] exportValues = (object[])lacerteApp.Clients.Export(irsInt.TClientDataType.DataType_Client, client.ClientID, (irsInt.TTaxType)client.TaxType);
 			if(exportValues[0].ToString().Equals("Client(s) no longer exist:") ||
 				exportValues[0].ToString().Equals("Unable to open table for client(s):")) {
 				return false;
