@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PelvaVio.Client.DataModel.Objects;
-using PelvaVio.Client.DataModel.Payloads;
 using PelvaVio.Client.Import.Interfaces;
 using PelvaVio.Client.Import.Interfaces.Visitor;
 

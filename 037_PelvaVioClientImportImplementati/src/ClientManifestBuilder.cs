@@ -8,7 +8,6 @@ using System.Text.RegularExpressions;
 using PelvaVio.Client.DataModel.Objects;
 using PelvaVio.Client.Import.Interfaces;
 using PelvaVio.Client.Import.Interfaces.Visitor;
-using PelvaVio.Client.DataModel.Payloads;
 using PelvaVio.Core.Log;
 using BelnoRen.Proto;
 

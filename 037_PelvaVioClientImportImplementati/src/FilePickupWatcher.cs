@@ -13,6 +13,7 @@ using PelvaVio.Core;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Log;
 using PelvaVio.Core.Threading;
+using PelvaVio.Core.Threading.Implementation;
 
 namespace PelvaVio.Client.Import.Implementation
 {

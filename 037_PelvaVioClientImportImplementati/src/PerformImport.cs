@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using BelnoRen.Core;
 using PelvaVio.Client.DataModel;
 using PelvaVio.Client.DataModel.Accounting;
 using PelvaVio.Client.DataModel.Navigation;
@@ -230,7 +231,7 @@ namespace PelvaVio.Client.Import.Implementation {
             try {
                 // Disposed before "Done." is reported, so saveZip has to use the file before the
                 // using block ends.
-                using (var zip = new ClientZipBuilder(_context.ImportType, importer.Firm, compress: false, saveTxtCopy: false)) {
+                using (var zip = new ClientZipBuilder(_context.ImportType, importer.Firm, filterNonClients: true, filterProtected: true)) {
                     zip.ProgressStatus += (desc, progress) => {
                         if (!String.IsNullOrEmpty(desc) && onStatus != null) {
                             status.SetProgress(new ProgressChangedEventArgs(progress, desc));

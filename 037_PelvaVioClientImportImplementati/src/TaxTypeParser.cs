@@ -24,8 +24,8 @@ namespace PelvaVio.Client.Import.Implementation
             { "NonResident", TaxType.NonResident },
             { "Organizer", TaxType.Organizer },
             { "Partnership", TaxType.Partnership },
-            { "SCorporate", TaxType.SCorporation },
-            { "S-Corporation", TaxType.SCorporation },
+            { "SCorporate", TaxType.SCorporate },
+            { "S-Corporation", TaxType.SCorporate },
         };
 
         public static bool TryParseTaxType(string value, out TaxType taxType)

@@ -1,6 +1,5 @@
 using System;
 
-using BelnoRen.Accounting;
 using PelvaVio.Core.EventBroker;
 
 namespace PelvaVio.Client.Import.Interfaces.Events {

@@ -32,9 +32,9 @@ namespace PelvaVio.Client.Import.Implementation.CsvImport.BelnoRenImport
             }
         }
 
-        private IEnumerable<Client> GetClients()
+        private IEnumerable<BelnoRen.Proto.Client> GetClients()
         {
-            IDictionary<string, Client.Builder> clients = new Dictionary<string, Client.Builder>();
+            IDictionary<string, BelnoRen.Proto.Client.Builder> clients = new Dictionary<string, BelnoRen.Proto.Client.Builder>();
 
             while (Context.Next())
             {
@@ -68,7 +68,7 @@ namespace PelvaVio.Client.Import.Implementation.CsvImport.BelnoRenImport
 
                     var info = exists 
 						? clients[idValue]
-						: new Client.Builder
+						: new BelnoRen.Proto.Client.Builder
 						{
 							Identity = identities[0]
 						};

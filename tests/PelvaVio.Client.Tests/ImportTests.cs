@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using PelvaVio.Client.DataModel;
+using PelvaVio.Client.DataModel.Accounting;
+using PelvaVio.Client.DataModel.Navigation;
+using PelvaVio.Client.DataModel.Objects;
+using PelvaVio.Client.Import.Implementation;
+using PelvaVio.Client.Import.Implementation.CsvImport.BelnoRenImport;
+using PelvaVio.Client.Import.Interfaces;
+using PelvaVio.Core;
+using Xunit;
+
+namespace PelvaVio.Client.Tests
+{
+    /// <summary>
+    /// 037's client import as the import wizard drives it: a CSV source read through its importer
+    /// type (with the LumenWorks CSV reader stand-in), the clients discovered, then imported through
+    /// PerformImport into the firm of the signed-in account on the stand-in vault server (REST service from Load.Profile.ClientOnly.Test,
+    /// the adapter registry and the CSV adapter from Load.Profile.Firm.Test).
+    /// </summary>
+    [Collection("Services")]
+    public class ImportTests : IDisposable
+    {
+        private readonly SignedInClient _client = new SignedInClient(ServiceLocation.ClientOnly | ServiceLocation.Firm);
+
+        public void Dispose()
+        {
+            _client.Dispose();
+        }
+
+        private static RestConnection Connect()
+        {
+            return new RestConnection(ServiceManager.Get<IHttpRestService>());
+        }
+
+        private AccountNode Account()
+        {
+            AccountNode account = null;
+            Exception last = null;
+            // The REST service takes the new connection from the (asynchronous) sign-in event.
+            Assert.True(SpinWait.SpinUntil(() =>
+            {
+                try { using (RestConnection conn = Connect()) account = conn.PathRoot.GetAccounts(false).Single(); return true; }
+                catch (BelnoRen.Client.NetworkUnavailableException e) { last = e; return false; }
+            }, SignedInClient.Timeout), "waiting for the REST service: " + last);
+            return account;
+        }
+
+        private string WriteCsv(params string[] lines)
+        {
+            string path = Path.Combine(_client.Home, "clients.csv");
+            File.WriteAllLines(path, lines);
+            return path;
+        }
+
+        private static List<ClientInfo> Discover(PerformImport import)
+        {
+            var found = new List<ClientInfo>();
+            import.CreateDiscoverClients(found.Add).PerformOperation(p => { });
+            return found;
+        }
+
+        [Fact]
+        public void ImportsTheClientsOfABelnoRenCsvFileIntoTheFirm()
+        {
+            string csv = WriteCsv(
+                "Client ID,FEIN/SSN,Client Type,First Name,Last Name,Company Name,Email,Tags",
+                "A1,111-11-1111,Individual,Ann,Smith,,ann@smith.example,VIP;vip",
+                "B2,22-2222222,Partnership,,,\"Bolt, Nut & Sons\",office@bolt.example,",
+                "A1,,Individual,Bob,Smith,,,");
+            AccountNode account = Account();
+            // The source as the wizard offers it: the CSV adapter registered by Load.Profile.Firm.Test.
+            IClientImporterTypes type = ServiceManager.Get<IClientImporterFactory>().Enumerate.Single(t => t.Name == "belnoren");
+            type.DataFile = csv;
+            var context = new ImportContext(type) { Account = account.Id };
+            var import = new PerformImport(context);
+
+            List<ClientInfo> clients = Discover(import);
+            // The second A1 row is the spouse of the first: one client of two persons.
+            Assert.Equal(new[] { "Smith, Ann and Bob", "Bolt, Nut & Sons" }, clients.Select(c => c.DisplayName).ToArray());
+
+            // Each client is upserted into the firm of the account (the stand-in server has no
+            // migration batches, which CreateImportClients opens around the same upsert).
+            using (IClientInfoImporter importer = import.CreateImporter())
+                foreach (ClientInfo client in clients)
+                    import.ImportClient(null, importer, client);
+
+            using (RestConnection conn = Connect())
+            {
+                var names = conn.AccountingRoot.GetFirm(account.Id).GetClients(false).Select(c => c.Name).OrderBy(n => n).ToArray();
+                Assert.Equal(new[] { "Bolt, Nut & Sons", "Smith, Ann and Bob" }, names);
+            }
+        }
+
+        [Fact]
+        public void AMalformedRowIsSkippedAndTheRowAfterItMarkedInvalid()
+        {
+            string csv = WriteCsv(
+                "Client ID,FEIN/SSN,Client Type,First Name,Last Name,Company Name",
+                "A1,,Individual,Ann,Smith,",
+                "B2,,Individual,\"Bea\"x,Bad,",
+                "C3,,Individual,Cy,Low,",
+                "D4,,Martian,Dan,Odd,");
+            var import = new PerformImport(new ImportContext(new BelnoRenType { DataFile = csv }));
+            var state = new ImportState(Path.Combine(_client.Home, "job.svimport"));
+
+            List<ClientInfo> clients = Discover(import);
+            Assert.Equal(new[] { "Smith, Ann", "Low, Cy", "Odd, Dan" }, clients.Select(c => c.DisplayName).ToArray());
+            // the row read after the skipped one, and the row of an unknown client type
+            Assert.Equal(new[] { false, true, true }, clients.Select(state.IsInvalid).ToArray());
+        }
+
+        [Theory]
+        [InlineData("2015_C0001_Smith John_1040_Individual.pdf", null, "1040.taxreturn.tags.accounting.belnoren.com")]
+        [InlineData("Complete Return for C0001.pdf", null, "complete.taxreturn.tags.accounting.belnoren.com")]
+        [InlineData("E-file Acceptance Letter C0001.pdf", "Final", "acceptanceletter.efile.tags.accounting.belnoren.com")]
+        [InlineData("Complete Return for C0001.pdf", "Organizer", "organizer.tags.accounting.belnoren.com")]
+        [InlineData("scan 17.pdf", null, "misc.tags.core.belnoren.com")]
+        public void APickedUpTaxFileIsTaggedByWhatItsNameTells(string name, string returnType, string tag)
+        {
+            var file = new FilePickupInfo { PDFFile = Path.Combine(_client.Home, name), ReturnType = returnType, AppSource = "lacerte" };
+            Assert.Equal(new[] { tag }, file.GetDocProperties().Tags.ToArray());
+        }
+
+        [Fact]
+        public void AnImportJobKeepsItsSelectionAndClientStatusAcrossRuns()
+        {
+            string file = Path.Combine(_client.Home, "job.svimport");
+            var clients = new[]
+            {
+                new ClientInfo(new NamedValue("belnorencsv.com", "client", "A1"), false, "Ann Smith"),
+                new ClientInfo(new NamedValue("belnorencsv.com", "client", "B2"), true, "Bolt"),
+            };
+            var state = new ImportState(file);
+            string job = state.ImportJobId;
+            state.SelectedClients = clients;
+            var failed = new ClientUploadStatus(clients[1]);
+            failed.SetFailure(new InvalidOperationException("no vault"));
+            state.UpdateClientStatus(failed);
+
+            var again = new ImportState(file);
+            foreach (ClientInfo c in clients)
+                again.AddClientInfo(c);
+            Assert.Equal(job, again.ImportJobId);
+            Assert.Equal(new[] { "Ann Smith" }, again.SelectedClients.Select(c => c.DisplayName).ToArray());
+            ImportStatus status;
+            DateTime when;
+            string message;
+            Assert.True(again.GetClientStatus(clients[1], out status, out when, out message));
+            Assert.Equal(ImportStatus.STATUS_FAILED, status);
+            Assert.Equal("no vault", message);
+        }
+    }
+}
