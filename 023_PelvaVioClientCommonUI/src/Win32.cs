@@ -31,6 +31,29 @@ namespace PelvaVio.Client
             return FindWindow(null, windowName);
         }
 
+        /// <summary>Called by EnumWindows for each top-level window; return false to stop.</summary>
+        public delegate bool MsgrCallBack(int hwnd, int lParam);
+
+        [DllImport("user32.dll")]
+        public static extern bool EnumWindows(MsgrCallBack callback, int lParam);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode, EntryPoint = "GetClassNameW")]
+        public static extern int GetClassName(int hWnd, System.Text.StringBuilder className, int maxCount);
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode, EntryPoint = "GetWindowTextW")]
+        private static extern int GetWindowText(IntPtr hWnd, System.Text.StringBuilder text, int maxCount);
+
+        /// <summary>The title of the window.</summary>
+        public static string GetWindowText(IntPtr hWnd)
+        {
+            var text = new System.Text.StringBuilder(256);
+            GetWindowText(hWnd, text, text.Capacity);
+            return text.ToString();
+        }
+
+        [DllImport("user32.dll", EntryPoint = "PostMessageW")]
+        public static extern bool PostMessage(IntPtr hWnd, int msg, int wParam, int lParam);
+
         [DllImport("user32.dll", SetLastError = true)]
         public static extern uint GetWindowThreadProcessId(IntPtr hWnd, ref IntPtr processId);
 

@@ -231,7 +231,7 @@ namespace PelvaVio.Client.QuickbookReport.UI.Panels
         }
         private void SelectTransactionTypesButton_Click(object sender, EventArgs e)
         {
-            using (QBTypePickerForm transactionTypePickerForm = new QBTypePickerForm(SelectedQBTransactionTypesList, QBObjectClass.Txn))
+            using (QBTypePickerForm transactionTypePickerForm = new QBTypePickerForm(SelectedQBTransactionTypesList, QBObjectClass.Transaction))
             {
                 // The selection is rebuilt as a ", "-joined list that GetListFromConcatedString
                 // splits back into items. An empty selection leaves the box empty.

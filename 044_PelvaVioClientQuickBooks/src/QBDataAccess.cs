@@ -3,7 +3,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Interop.QBFC7;
-using PelvaVio.Client.EventBroker;
 using PelvaVio.Client.QuickBooks.Interfaces;
 using PelvaVio.Core;
 using PelvaVio.Core.Configuration;

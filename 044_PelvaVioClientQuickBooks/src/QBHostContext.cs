@@ -5,7 +5,10 @@ using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Client.ContextManagement.Interfaces;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Log;
-using PelvaVio.Client.Common.Interfaces.FeatureTracking;
+using PelvaVio.Core;
+using PelvaVio.Client.BusinessObjects;
+using AppContext = PelvaVio.Client.BusinessObjects.AppContext;
+using PelvaVio.Client.Common.Interfaces;
 
 namespace PelvaVio.Client.QuickBooks
 {
@@ -110,7 +113,7 @@ namespace PelvaVio.Client.QuickBooks
                      
             // The work runs inside the tracking delegate, so ctx stays null on return if that
             // delegate is never run.
-            FeatureTracking.CreateAddCompany(delegate
+            Common.Interfaces.FeatureTracking.CreateAddCompany(delegate
             {
                 lock (_lock)
                 {

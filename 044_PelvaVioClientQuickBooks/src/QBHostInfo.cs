@@ -4,7 +4,6 @@ using System.Text;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Client.ContextManagement.Interfaces;
 using PelvaVio.Core;
-using PelvaVio.Client.ProductIntegration;
 using PelvaVio.Client.Common.UI;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using PelvaVio.Client.BusinessObjects;
-using PelvaVio.Client.Common.Interfaces.BackupRestore;
+using AppContext = PelvaVio.Client.BusinessObjects.AppContext;
 using PelvaVio.Client.ContextManagement.Interfaces;
 using PelvaVio.Core.Configuration;
 
@@ -80,6 +80,23 @@ namespace PelvaVio.Client.QuickBooks
 
       }
 
+      /// <summary>
+      /// The form its callers use (a connection type where this version keeps the backup count):
+      /// QuickBooks is always reached through the default local connection, so the type is not
+      /// kept, and the backup count starts at zero as for a new database.
+      /// </summary>
+      public QuickBooksDatabase
+         (string filePath,
+          string name,
+          string id,
+          Interop.QBFC7.ENConnectionType connectionType,
+          bool backupsOn,
+          string vaultId,
+          string vaultName)
+         : this(filePath, name, id, 0, backupsOn, vaultId, vaultName)
+      {
+      }
+
       public IPropertyContainer AsPropertyContainer()
       {
          var  properties = new IPropertyItem[]
@@ -93,7 +110,7 @@ namespace PelvaVio.Client.QuickBooks
                new PropertyItem("VaultId", _vaultId),
                new PropertyItem("VaultName", _vaultName),
             };
-         return new PropertyContainer(Id, properties);
+         return new PropertyContainer(Id, properties, new IPropertyContainer[0]);
       }
       
       /// <summary>

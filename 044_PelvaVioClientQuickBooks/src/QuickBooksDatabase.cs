@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using PelvaVio.Client.ContextManagement.Interfaces;
 using PelvaVio.Client.BusinessObjects;
+using AppContext = PelvaVio.Client.BusinessObjects.AppContext;
 using PelvaVio.Client;
 using System.Security;
 using PelvaVio.Core.Configuration;

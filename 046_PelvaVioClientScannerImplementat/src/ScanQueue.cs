@@ -10,7 +10,7 @@ namespace PelvaVio.Client.Scanner.Implementation
     /// Singleton queue that runs the OutOfProcScan commands queued by TwainScanner. Get it through
     /// Instance, because the constructor is private.
     /// </summary>
-    [ServiceImplementation(ServiceConfiguration.Singleton, typeof(ScanQueue))]
+    [ServiceImplementation(ServiceLocation.All, ServiceConfiguration.Singleton, typeof(ScanQueue))]
     class ScanQueue : PCQueueBase
     {
         private ScanQueue() : base( 1, 1 ) {}

@@ -8,7 +8,6 @@ using PelvaVio.Client.Scanner.Interfaces;
 using PelvaVio.Core.Log;
 using PelvaVio.Core.Services;
 using Vintasoft.Twain;
-using Resources = BelnoRen.Client.Resources;
 using PelvaVio.Core.Threading.Interfaces;
 
 namespace PelvaVio.Client.Scanner.Implementation

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using PelvaVio.Client.Scanner.Interfaces;
 using Vintasoft.Twain;
-using PelvaVio.Client.Threading;
+using PixelType = Vintasoft.Twain.PixelType;
 using PelvaVio.Core.Configuration;
 using PelvaVio.Core.Log;
 using System.Xml;

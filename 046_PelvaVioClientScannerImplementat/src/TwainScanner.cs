@@ -7,7 +7,6 @@ using BelnoRen;
 using BelnoRen.Client;
 using PelvaVio.Client.Scanner.Interfaces;
 using Vintasoft.Twain;
-using Resources=BelnoRen.Client.Resources;
 using PelvaVio.Core.Threading.Interfaces;    
 
 namespace PelvaVio.Client.Scanner.Implementation

@@ -2,6 +2,7 @@ namespace PelvaVio.Client.Scanner.Implementation
 {
     using PelvaVio.Client.Scanner.Interfaces;
     using Vintasoft.Twain;
+    using PixelType = Vintasoft.Twain.PixelType;
 
     /// <summary>
     /// Contains TWAIN scanner settings.

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing.Imaging;
 
 namespace PelvaVio.Client.Scanner.Interfaces
@@ -5,7 +6,7 @@ namespace PelvaVio.Client.Scanner.Interfaces
     /// <summary>
     /// A scanned page that can be written to a file.
     /// </summary>
-    public interface IScannedImage
+    public interface IScannedImage : IDisposable
     {
         /// <summary>
         /// Writes the image in the requested format.

@@ -120,7 +120,14 @@ namespace StandIn.Vault
 
         public ClientMessagesReply GetClientMessages()
         {
-            return new ClientMessagesReply { Items = new ClientMessageReply[0] };
+            return new ClientMessagesReply
+            {
+                Items = Store.Messages.Select(m => new ClientMessageReply
+                {
+                    Id = m.Id, Title = m.Title, Message = m.Message, AccountOrUserSpecific = m.AccountOrUserSpecific,
+                    CreatedUtc = m.CreatedUtc, Created = m.CreatedUtc.ToLocalTime()
+                }).ToArray()
+            };
         }
 
         public MarketplacesReply GetMarketplaces()

@@ -103,6 +103,14 @@ namespace StandIn.Vault
         public DateTime LastModifiedUtc;
     }
 
+    /// <summary>A notice the server shows every client (GetClientMessages).</summary>
+    public sealed class StoreMessage
+    {
+        public string Id, Title, Message;
+        public bool AccountOrUserSpecific;
+        public DateTime CreatedUtc;
+    }
+
     public sealed class StoreAppContext
     {
         public string FolderId, Type, LookupId;
@@ -117,6 +125,7 @@ namespace StandIn.Vault
         private readonly Dictionary<string, StoreUpload> _uploads = new Dictionary<string, StoreUpload>();
         private readonly Dictionary<string, StoreNote> _notes = new Dictionary<string, StoreNote>();
         private readonly List<StoreAppContext> _contexts = new List<StoreAppContext>();
+        private readonly List<StoreMessage> _messages = new List<StoreMessage>();
         private readonly List<StoreUser> _users = new List<StoreUser>();
         private readonly List<StoreRole> _roles = new List<StoreRole>();
 
@@ -590,6 +599,20 @@ namespace StandIn.Vault
         public void DeleteNote(string id)
         {
             lock (_lock) _notes.Remove(id);
+        }
+        #endregion
+
+        #region Client messages
+        public IList<StoreMessage> Messages { get { lock (_lock) return _messages.ToList(); } }
+
+        public StoreMessage AddMessage(string title, string message, bool accountOrUserSpecific = false)
+        {
+            lock (_lock)
+            {
+                var item = new StoreMessage { Id = NewId(), Title = title, Message = message, AccountOrUserSpecific = accountOrUserSpecific, CreatedUtc = DateTime.UtcNow };
+                _messages.Add(item);
+                return item;
+            }
         }
         #endregion
 

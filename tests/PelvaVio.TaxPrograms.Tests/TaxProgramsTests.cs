@@ -56,6 +56,8 @@ namespace PelvaVio.TaxPrograms.Tests
             Assert.Contains("not been activated", e.Message);
             Assert.Throws<ApplicationException>(() => api.GetFirmInfo(PTProductType.Lacerte2016, "app-1"));
             Assert.Throws<ApplicationException>(() => api.ActivatePrintIntegration(PTProductType.Lacerte2016, "app-1", "dms", "evt"));
+            // The access-confirmation dialog is never reached without activation.
+            Assert.Throws<ApplicationException>(() => api.RequestClientAccess(PTProductType.ProSeries2016, "app-1", "Some DMS"));
         }
 
         [Fact]

@@ -275,8 +275,10 @@ namespace PelvaVio.Client.Common.UI.Taskpad {
 
             // The card is hidden when no link is visible and disabled when none is enabled; with
             // no links at all it ends hidden and disabled.
-            Enabled = hasEnabledChildren;
-            Visible = hasVisibleChildren;
+            // Set only on a change: Mono raises the children's events again on every change of
+            // the card's own flag, even under a disabled or hidden form, and would recurse forever.
+            if (Enabled != hasEnabledChildren) Enabled = hasEnabledChildren;
+            if (Visible != hasVisibleChildren) Visible = hasVisibleChildren;
         }
 
         void FixHeight() {

@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using PelvaVio.Client.QuickBooks.Interfaces;
-using PelvaVio.Client.QuickBooks.Resources;
+using static PelvaVio.Client.QuickBooks.Resources;
 using Interop.QBFC7;
 
 namespace PelvaVio.Client.QuickBooks.QBQueries

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using PelvaVio.Client.QuickBooks.Interfaces;
 using Interop.QBFC7;
-using PelvaVio.Client.QuickBooks.Resources;
+using static PelvaVio.Client.QuickBooks.Resources;
 using System.Windows.Forms;
 
 namespace PelvaVio.Client.QuickBooks.QBQueries

@@ -1,6 +1,6 @@
 using PelvaVio.Client.QuickBooks.Interfaces;
 using Interop.QBFC7;
-using PelvaVio.Client.QuickBooks.Resources;
+using static PelvaVio.Client.QuickBooks.Resources;
 
 namespace PelvaVio.Client.QuickBooks.QBQueries
 {

@@ -11,7 +11,6 @@ using PelvaVio.Client.Scanner.Interfaces;
 using PelvaVio.Core;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Log;
-using PelvaVio.Core.Overrides;
 using PelvaVio.Core.Queues;
 using PelvaVio.Core.Services;
 
@@ -20,7 +19,7 @@ namespace PelvaVio.Client.Scanner.Implementation.FileWatch
     /// <summary>
     /// Registered as a singleton, so one listener loop runs per process.
     /// </summary>
-    [ServiceImplementation(ServiceConfiguration.Singleton, typeof (FileListener))]
+    [ServiceImplementation(ServiceLocation.All, ServiceConfiguration.Singleton, typeof (FileListener))]
     internal class FileListener : BasePCQueue
     {
         private static ILog Logger = LogManager.GetLogger();
