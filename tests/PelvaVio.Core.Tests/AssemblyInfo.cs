@@ -1,3 +1,3 @@
-// The core's tests run one at a time: under Mono the test host has crashed natively while several of them
-// started at once (logging, serialization, queues and the event broker initialising together).
+// The tests run one at a time: under Mono the test host has crashed natively (in its assembly loader) while
+// several tests started at once and loaded assemblies together.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
