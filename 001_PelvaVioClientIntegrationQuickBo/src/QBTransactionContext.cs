@@ -9,6 +9,7 @@ using PelvaVio.Client.QuickBooks.Interfaces;
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
 using Interop.QBFC7;
 using PelvaVio.Core.Log;
+using AccessContext = PelvaVio.Client.Integration.BusinessObjects.AccessContext;
 
 namespace PelvaVio.Client.Integration.QuickBooks.Implementation
 {

@@ -26,6 +26,8 @@ namespace StandIn.Vault
                 Console.WriteLine("  <add key=\"WebServicesUrl\" value=\"" + server.WebServicesUrl + "\" />");
                 Console.WriteLine("  <add key=\"WebXferServiceUrl\" value=\"" + server.XferUrlFormat.Replace("&", "&amp;") + "\" />");
                 Console.WriteLine("  <add key=\"PelvaVioDomainPrefix\" value=\"\" />");
+                if (server.CertificateFile != null)
+                    Console.WriteLine("Update site on https://127.0.0.1:" + settings.HttpsPort + "/updates/ (certificate " + server.CertificateFile + ")");
                 Console.WriteLine("Sign in as " + settings.UserName + ". Press Enter or Ctrl-C to stop.");
                 var stop = new ManualResetEvent(false);
                 Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };

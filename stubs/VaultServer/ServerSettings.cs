@@ -12,6 +12,8 @@ namespace StandIn.Vault
     {
         /// <summary>Loopback port; 0 picks a free one at start.</summary>
         public int Port = 8642;
+        /// <summary>Loopback https port of the update site (UpdateSite.cs); 0: none.</summary>
+        public int HttpsPort = 0;
         /// <summary>Folder for document bytes; empty keeps everything in memory.</summary>
         public string DataDir = "";
 

@@ -44,6 +44,8 @@ namespace StandIn.Vault
         public int Port { get; private set; }
         public string BaseUrl { get { return "http://127.0.0.1:" + Port + "/"; } }
         public string WebServicesUrl { get { return BaseUrl + "WebService.asmx"; } }
+        /// <summary>The update site's certificate (with HttpsPort set), for the client to trust.</summary>
+        public string CertificateFile { get; private set; }
         public string XferUrlFormat { get { return BaseUrl + "xfer/{0}?chunk={1}&id={2}"; } }
         /// <summary>The support requests received (SupportRequests.cs), oldest first.</summary>
         public List<ReceivedSupportRequest> SupportRequests { get; } = new List<ReceivedSupportRequest>();
@@ -110,6 +112,11 @@ namespace StandIn.Vault
                 ((IRouteModule)Activator.CreateInstance(type)).Register(this);
 
             _listener.Prefixes.Add(BaseUrl);
+            if (settings.HttpsPort > 0)
+            {
+                CertificateFile = UpdateSite.Certify(settings.HttpsPort);
+                _listener.Prefixes.Add("https://127.0.0.1:" + settings.HttpsPort + "/");
+            }
             _listener.Start();
             _thread = new Thread(Serve) { IsBackground = true, Name = "VaultServer:" + Port };
             _thread.Start();

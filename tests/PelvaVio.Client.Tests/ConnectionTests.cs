@@ -2,10 +2,13 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using BelnoRen;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Events;
+using Update = PelvaVio.Client.BusinessObjects.Update;
 using PelvaVio.Client.Communications.Proto;
 using PelvaVio.Client.Web.Interfaces;
 using PelvaVio.Core;
@@ -46,7 +49,9 @@ namespace PelvaVio.Client.Tests
             ConfigManager.Instance.SetTransientAppProperty("WebServicesUrl", "http://127.0.0.1:" + port + "/WebService.asmx");
             ConfigManager.Instance.SetTransientAppProperty("DetectNetwork", "false");
             Loader.Instance.LoadProfile(ServiceLocation.InProc, ServiceConfiguration.Test);
-            _server = VaultServer.Start(new ServerSettings { Port = port, UserName = User, Password = Password, UpdateMajorVersion = 7, UpdateMinorVersion = 2 });
+            int httpsPort = VaultServer.FreePort();
+            _server = VaultServer.Start(new ServerSettings { Port = port, UserName = User, Password = Password, UpdateMajorVersion = 7, UpdateMinorVersion = 2,
+                HttpsPort = httpsPort, UpdateLocation = "https://127.0.0.1:" + httpsPort + "/updates/clients.xml" });
             ServiceManager.Get<IEventBroker>().RegisterSubscriber(_events);
         }
 
@@ -136,7 +141,7 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
-        public void QueuedFacadeAsksTheServerForUpdateInfo()
+        public void UpdateCheckAsksTheServerAndReportsWhetherAnUpdateExists()
         {
             SignIn(Password);
 
@@ -144,6 +149,24 @@ namespace PelvaVio.Client.Tests
 
             Assert.Equal(7, update.MajorVersion);
             Assert.Equal(2, update.MinorVersion);
+
+            // 017's Update reads the manifest from the https location GetUpdateUrl hands out; this
+            // process trusts the stand-in's self-signed certificate alone.
+            string thumbprint = new X509Certificate2(_server.CertificateFile).Thumbprint;
+            ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => new X509Certificate2(certificate).Thumbprint == thumbprint;
+            try
+            {
+                Update offered = Update.Get();
+                Assert.Equal(7, offered.MajorVersion);
+                Assert.True(offered.UpdateRequired);
+
+                _server.Settings.UpdateMajorVersion = _server.Settings.UpdateMinorVersion = 0;
+                Assert.False(Update.Get().UpdateRequired);
+            }
+            finally
+            {
+                ServicePointManager.ServerCertificateValidationCallback = null;
+            }
         }
 
         [Fact]

@@ -72,7 +72,7 @@ namespace PelvaVio.Client.Common.UI.Controls
             {
                 try
                 {
-                    task(status);
+                    task(new UiStatus(this, status));
                 }
                 catch (Exception ex)
                 {
@@ -134,6 +134,31 @@ namespace PelvaVio.Client.Common.UI.Controls
         {
             _bar.Visible = false;
             _cancel.Visible = false;
+        }
+
+        /// <summary>
+        /// Hands what the task reports to the dialog's status on this panel's thread, in order, so
+        /// the dialog's handlers of that status may touch its controls.
+        /// </summary>
+        private sealed class UiStatus : IStatusComplete
+        {
+            private readonly ProgressPanel _panel;
+            private readonly StatusComplete _status;
+
+            public UiStatus(ProgressPanel panel, StatusComplete status)
+            {
+                _panel = panel;
+                _status = status;
+            }
+
+            public WaitHandle CancelHandle { get { return _status.CancelHandle; } }
+            public CancelReason CancelReason { get { return _status.CancelReason; } }
+            public void ReportComplete(CompleteDetail details) { _panel.OnUi(() => _status.ReportComplete(details)); }
+            public void ReportStatus(StatusDetail status) { _panel.OnUi(() => _status.ReportStatus(status)); }
+            public void ReportProgress(ProgressDetail progress) { _panel.OnUi(() => _status.ReportProgress(progress)); }
+            public void ClearStatus() { _panel.OnUi(() => _status.ClearStatus()); }
+            public void ReportError(ErrorDetail error) { _panel.OnUi(() => _status.ReportError(error)); }
+            public void ReportData(object data) { _panel.OnUi(() => _status.ReportData(data)); }
         }
 
         private void OnUi(MethodInvoker action)

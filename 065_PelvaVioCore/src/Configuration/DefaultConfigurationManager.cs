@@ -490,7 +490,15 @@ namespace PelvaVio.Core.Configuration
 				if (loadingConfig != null)
 				{
 					XmlDocument? loadingDoc = new XmlDocument();
-					loadingDoc.LoadXml(loadingConfig.SectionInformation.GetRawXml());
+					string rawXml = loadingConfig.SectionInformation.GetRawXml();
+					if (rawXml == null)
+					{
+						// Mono keeps no raw XML for the sections of a mapped file: read it from the file.
+						XmlDocument file = new XmlDocument();
+						file.Load(_mappedConfiguration.FilePath);
+						rawXml = file.DocumentElement["loading"].OuterXml;
+					}
+					loadingDoc.LoadXml(rawXml);
 					return new LoaderConfigSection(loadingDoc.FirstChild);
 				}
 			}
