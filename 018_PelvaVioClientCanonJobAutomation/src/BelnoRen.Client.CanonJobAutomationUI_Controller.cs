@@ -4,8 +4,6 @@ using PelvaVio.Core.Log;
 using Microsoft.Win32;
 using JOBUTILITYLib;
 using PelvaVio.Client.Common.Interfaces.Tasks;
-using BelnoRen.Exceptions.Client.Common.UI;
-using PelvaVio.Resources.ScanReceived.UI;
 namespace PelvaVio.Client.CanonJobAutomation.UI
 {
     /// <summary>

@@ -3,7 +3,6 @@ using System.IO;
 using System.Reflection;
 using System.Collections.Generic;
 using Microsoft.Win32;
-using PelvaVio.Resources.ScanReceived.UI;
 using PelvaVio.Core.Log;
 using PelvaVio.Client.Common;
 

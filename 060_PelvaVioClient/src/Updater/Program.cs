@@ -8,7 +8,7 @@ using PelvaVio.Client.Web.Interfaces;
 
 namespace PelvaVio.Client.Updater
 {
-	static class Program
+	static partial class Program
 	{
 		private static readonly ILog Logger = LogManager.GetLogger();
 
