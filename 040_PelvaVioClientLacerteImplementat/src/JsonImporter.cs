@@ -11,7 +11,7 @@ namespace PelvaVio.Client.Lacerte.Implementation
         private readonly IClientImporterTypes _types;
 
         private readonly FirmTransport _import;
-        private readonly Dictionary<Identity, Client> _clients;
+        private readonly Dictionary<Identity, BelnoRen.Proto.Client> _clients;
         private readonly string _path = @"d:\working\lacerte\test.json";
 
 
@@ -25,7 +25,7 @@ namespace PelvaVio.Client.Lacerte.Implementation
                 throw new ArgumentException("File");
             }
 
-            _clients = new Dictionary<Identity, Client>();
+            _clients = new Dictionary<Identity, BelnoRen.Proto.Client>();
 
             _path = connection.File;
 
@@ -35,7 +35,7 @@ namespace PelvaVio.Client.Lacerte.Implementation
 
             _import = ProtoSerializer.TransformJsonStringToMessage<FirmTransport>(protoJson);
 
-            foreach (Client client in _import.ClientList)
+            foreach (BelnoRen.Proto.Client client in _import.ClientList)
             {
                 // Add throws on a duplicate identity, so a file with two clients sharing one
                 // identity cannot be imported.
@@ -43,7 +43,7 @@ namespace PelvaVio.Client.Lacerte.Implementation
             }
         }
 
-        public IEnumerable<Client> Clients
+        public IEnumerable<BelnoRen.Proto.Client> Clients
         {
             // Returns clients in file order, straight from the parsed message rather than the
             // lookup dictionary.
@@ -55,9 +55,9 @@ namespace PelvaVio.Client.Lacerte.Implementation
             get { return _import.Firm; }
         }
 
-        public Client GetClient(Identity id)
+        public BelnoRen.Proto.Client GetClient(Identity id)
         {
-            Client client;
+            BelnoRen.Proto.Client client;
             // The null check is needed because Dictionary throws on a null key; both a null id and
             // an unknown id return null.
             if (id != null && _clients.TryGetValue(id, out client))
