@@ -51,6 +51,22 @@ namespace PelvaVio.Client
             return text.ToString();
         }
 
+        /// <summary>Indexes of GetWindowLong.</summary>
+        public enum GWL
+        {
+            STYLE = -16
+        }
+
+        /// <summary>Window styles.</summary>
+        [Flags]
+        public enum WS : uint
+        {
+            DISABLED = 0x08000000
+        }
+
+        [DllImport("user32.dll", EntryPoint = "GetWindowLongW")]
+        public static extern int GetWindowLong(IntPtr hWnd, GWL index);
+
         [DllImport("user32.dll", EntryPoint = "PostMessageW")]
         public static extern bool PostMessage(IntPtr hWnd, int msg, int wParam, int lParam);
 
@@ -88,6 +104,24 @@ namespace PelvaVio.Client
             SHFILEINFO info = new SHFILEINFO();
             uint flags = SHGFI_ICON | SHGFI_USEFILEATTRIBUTES | (small ? SHGFI_SMALLICON : 0);
             SHGetFileInfo(extension, FILE_ATTRIBUTE_NORMAL, ref info, (uint)Marshal.SizeOf(info), flags);
+            if (info.hIcon == IntPtr.Zero)
+                return null;
+            System.Drawing.Icon icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(info.hIcon).Clone();
+            DestroyIcon(info.hIcon);
+            return icon;
+        }
+
+        /// <summary>
+        /// The shell's large icon, display name and type name ("PDF Document") of a file or, with
+        /// only an extension, of that file type.
+        /// </summary>
+        public static System.Drawing.Icon GetFileInfo(string path, out string displayName, out string typeName)
+        {
+            const uint FILE_ATTRIBUTE_NORMAL = 0x80, SHGFI_ICON = 0x100, SHGFI_DISPLAYNAME = 0x200, SHGFI_TYPENAME = 0x400, SHGFI_USEFILEATTRIBUTES = 0x10;
+            SHFILEINFO info = new SHFILEINFO();
+            SHGetFileInfo(path, FILE_ATTRIBUTE_NORMAL, ref info, (uint)Marshal.SizeOf(info), SHGFI_ICON | SHGFI_DISPLAYNAME | SHGFI_TYPENAME | SHGFI_USEFILEATTRIBUTES);
+            displayName = info.szDisplayName;
+            typeName = info.szTypeName;
             if (info.hIcon == IntPtr.Zero)
                 return null;
             System.Drawing.Icon icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(info.hIcon).Clone();

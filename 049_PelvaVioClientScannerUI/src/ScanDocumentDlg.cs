@@ -22,7 +22,7 @@ namespace PelvaVio.Client.Scanner.UI
             return new ScanToPDFWindow(ctx);
         }
 
-        [Singleton]
+        [Singleton(ServiceLocation.Client, ServiceConfiguration.Production)]
         internal class UIManager : UIManager<ScanDocumentTaskContext>
         {
             public UIManager()

@@ -24,7 +24,7 @@ namespace PelvaVio.Client.Scanner.UI
         /// Registered once under the Attach task, so the dialog is created through CreateDialog and
         /// context updates arrive on the ScannerDlg update event.
         /// </summary>
-        [Singleton]
+        [Singleton(ServiceLocation.Client, ServiceConfiguration.Production)]
         internal class UIManager : UIManager<DocUploadTaskContext>
         {
             public UIManager()

@@ -53,7 +53,11 @@ namespace PelvaVio.Client.Common.Interfaces.Tasks
             /// <summary>
             /// A filter that contains many known image formats is available.
             /// </summary>
-            ImageFiles
+            ImageFiles,
+            /// <summary>
+            /// No filter: the dialog lists every file.
+            /// </summary>
+            None
         }
 
         string _title;
@@ -108,6 +112,7 @@ namespace PelvaVio.Client.Common.Interfaces.Tasks
                 new string[]{
                     "Image Files|*.png;*.bmp;*.tif;*.tiff;*.jpg;*.jpeg;*.gif",
                     "All Files|*.*"},
+                new string[0],
             };
 
 		/// <summary>

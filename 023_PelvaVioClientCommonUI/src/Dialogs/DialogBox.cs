@@ -251,13 +251,69 @@ namespace PelvaVio.Client.Common.UI.Dialogs
             CloseOnOwnThread(this);
         }
 
+        /// <summary>
+        /// With SavePosition the dialog opens at the place and size it had when last closed; with
+        /// AutoSaveOnClose too, closing it stores them (in the user configuration, per dialog type).
+        /// </summary>
+        protected bool SavePosition;
+        protected bool AutoSaveOnClose;
+
         protected override void OnLoad(EventArgs e)
         {
             RecalcMinSize();
             AdjustTo4x3Aspect();
             _body.Dock = DockStyle.Fill;
             _body.BringToFront();
+            if (SavePosition && !DesignMode)
+                RestorePosition();
             base.OnLoad(e);
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (!e.Cancel && SavePosition && AutoSaveOnClose && !DesignMode && WindowState == FormWindowState.Normal)
+            {
+                try
+                {
+                    var cfg = ServiceManager.Get<PelvaVio.Core.Configuration.IConfigurationManager>();
+                    Rectangle b = Bounds;
+                    cfg.SetUserProperty(PositionPath(cfg), new PelvaVio.Core.Configuration.PropertyItem(GetType().FullName,
+                        string.Format("{0},{1},{2},{3}", b.X, b.Y, b.Width, b.Height)));
+                }
+                catch (Exception ex)
+                {
+                    Logger.Warn(ex);
+                }
+            }
+        }
+
+        private void RestorePosition()
+        {
+            try
+            {
+                var cfg = ServiceManager.Get<PelvaVio.Core.Configuration.IConfigurationManager>();
+                var prop = cfg.GetUserProperty(PositionPath(cfg), GetType().FullName);
+                if (prop == null || string.IsNullOrEmpty(prop.Value))
+                    return;
+                string[] v = prop.Value.Split(',');
+                Rectangle b = new Rectangle(int.Parse(v[0]), int.Parse(v[1]), int.Parse(v[2]), int.Parse(v[3]));
+                // only a place that is still on a screen is taken back
+                if (Screen.FromRectangle(b).WorkingArea.IntersectsWith(b))
+                {
+                    StartPosition = FormStartPosition.Manual;
+                    Bounds = b;
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.Warn(ex);
+            }
+        }
+
+        private static string PositionPath(PelvaVio.Core.Configuration.IConfigurationManager cfg)
+        {
+            return "Dialogs" + cfg.PathChar;
         }
 
         protected override void Dispose(bool disposing)

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using PelvaVio.Client.Common.UI.Dialogs;
 using PelvaVio.Client.Scanner.Interfaces;
+using PelvaVio.Client.Artwork;
 using System;
 
 namespace PelvaVio.Client.Scanner.UI.Dialogs

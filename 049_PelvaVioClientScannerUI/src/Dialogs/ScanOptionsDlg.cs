@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using PelvaVio.Client.Common.UI.Dialogs;
 using PelvaVio.Client.Scanner.Interfaces;
+using PelvaVio.Client.Artwork;
 
 namespace PelvaVio.Client.Scanner.UI.Dialogs
 {

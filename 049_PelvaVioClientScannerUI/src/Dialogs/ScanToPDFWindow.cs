@@ -14,6 +14,7 @@ using PelvaVio.Core.Log;
 using PelvaVio.Core.Services;
 using PelvaVio.Core.Threading;
 using PelvaVio.Shared.BusinessObjects;
+using PelvaVio.Client.Artwork;
 
 namespace PelvaVio.Client.Scanner.UI.Dialogs
 {

@@ -19,9 +19,12 @@ using PelvaVio.Core.Log;
 using PelvaVio.Core.Services;
 using PelvaVio.Core.Threading.Interfaces;
 using PelvaVio.Core.Threading.Implementation;
+using PelvaVio.Client.Artwork;
 
 namespace PelvaVio.Client.Scanner.UI.Dialogs
 {
+    using FeatureTracking = PelvaVio.Client.Common.Interfaces.FeatureTracking;
+
     public class ScannerDlg : DialogBox, IHaveUserContext
     {
         enum FileSource

@@ -3,6 +3,7 @@ using PelvaVio.Client.Scanner.Interfaces;
 using PelvaVio.Core.Status;
 using PelvaVio.Core.Threading;
 using PelvaVio.Core.Threading.Interfaces;
+using PelvaVio.Core.Threading.Implementation;
 
 namespace PelvaVio.Client.Scanner.UI.Events
 {

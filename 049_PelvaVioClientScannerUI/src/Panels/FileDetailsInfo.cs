@@ -4,6 +4,7 @@ namespace PelvaVio.Client.Scanner.UI.Panels
     using System.IO;
     using System.Drawing;
     using PelvaVio.Client.Common.UI;
+    using Resources = PelvaVio.Client.Scanner.UI.Resources;
 
     internal partial class FileDetailsInfo : UserControl
     {

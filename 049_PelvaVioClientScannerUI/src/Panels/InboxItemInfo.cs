@@ -7,6 +7,8 @@ namespace PelvaVio.Client.Scanner.UI.Panels
     using System.IO;
     using PelvaVio.Core.Services;
     using PelvaVio.Client.Common.UI;
+    using PelvaVio.Client.Artwork;
+    using Resources = PelvaVio.Client.Scanner.UI.Resources;
     
     /// <summary>
     /// A <see cref="UserControl"/> used to display basic information about a file
@@ -40,7 +42,7 @@ namespace PelvaVio.Client.Scanner.UI.Panels
             _headerLabel.Text = Resources.FileInfoTitle;
             
             string type;
-            Icon icon = Common.UI.Win32.GetFileInfo( filePath, out name, out type );
+            Icon icon = Win32.GetFileInfo( filePath, out name, out type );
             _picture.Image = icon.ToBitmap();
             // Fits the picture box to the icon plus vertical padding. A 32px icon with 10px
             // padding top and bottom gives 72.

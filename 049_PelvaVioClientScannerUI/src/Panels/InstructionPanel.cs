@@ -5,8 +5,9 @@ namespace PelvaVio.Client.Scanner.UI.Panels
     using PelvaVio.Client.Common.UI;
     using PelvaVio.Client.BusinessObjects;
     using PelvaVio.Core;
-    using PelvaVio.Client.Common.Interfaces.Events.Model;
     using PelvaVio.Client.Common.Interfaces.Events;
+    using PelvaVio.Client.Artwork;
+    using Resources = PelvaVio.Client.Scanner.UI.Resources;
     
     [CLSCompliant(false)]
     public partial class InstructionPanel : UserControl

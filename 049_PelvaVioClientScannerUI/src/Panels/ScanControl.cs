@@ -11,12 +11,10 @@ namespace PelvaVio.Client.Scanner.UI.Panels
 	using System.Windows.Forms;
 	using Common.Interfaces.Events;
 	using Core;
-	using Core.Interfaces.Services;
 	using Core.Services;
 	using Core.Threading.Interfaces;
 	using Csla;
 	using Events;
-	using Interfaces.Events;
 	using Scanner;
 	using Scanner.Interfaces;
 	using Common.Interfaces.Tasks;
@@ -28,6 +26,8 @@ namespace PelvaVio.Client.Scanner.UI.Panels
 	using BusinessObjects;
 	using System.IO;
 	using Client.Common;
+	using PelvaVio.Client.Artwork;
+	using Resources = PelvaVio.Client.Scanner.UI.Resources;
 	using Client.Common.Interfaces.Events;
 	#endregion Using Directives
 

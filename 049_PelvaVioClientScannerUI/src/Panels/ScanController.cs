@@ -15,6 +15,8 @@ namespace PelvaVio.Client.Scanner.UI.Panels
     using PelvaVio.Client.Common.UI.Dialogs;
     using PelvaVio.Core.Threading.Interfaces;
     using PelvaVio.Core.Log;
+    using PelvaVio.Client.Artwork;
+    using Resources = PelvaVio.Client.Scanner.UI.Resources;
     
     /// <summary>
     /// A user control used to initiate a scan

@@ -390,7 +390,7 @@ namespace PelvaVio.Client.Scanner.UI.Panels
       this._zoomin = new System.Windows.Forms.Button();
       this._prev = new System.Windows.Forms.Button();
       this._headerLbl = new PelvaVio.Client.Common.UI.Controls.HeaderLabel();
-      this._details = new PelvaVio.Client.Scanner.UI.FileDetailsInfo();
+      this._details = new PelvaVio.Client.Scanner.UI.Panels.FileDetailsInfo();
       System.Windows.Forms.Label hspacer = new System.Windows.Forms.Label();
       ( (System.ComponentModel.ISupportInitialize)( this._viewer ) ).BeginInit();
       this.navigationPanel.SuspendLayout();

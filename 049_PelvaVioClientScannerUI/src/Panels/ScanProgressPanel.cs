@@ -14,6 +14,7 @@ using PelvaVio.Client.Scanner.Interfaces;
 
 using PelvaVio.Core.Threading;
 using PelvaVio.Core.Threading.Interfaces;
+using PelvaVio.Core.Threading.Implementation;
 
 using PelvaVio.Client.Artwork;
 
