@@ -195,12 +195,11 @@ namespace StandIn.Vault
         {
             StoreFolder folder = Store.GetFolder(context.FolderId);
             StoreFolder parent = Store.GetFolder(folder.ParentId);
-            StoreFolder inbox = Store.InboxOf(folder.Id);
             return new AppContextReply
             {
                 Id = folder.Id, Name = folder.Name, Type = context.Type, LookupId = context.LookupId, ParentId = folder.ParentId,
                 ParentName = parent == null ? null : parent.Name,
-                Associations = inbox == null ? new FolderAssociation[0] : new[] { new FolderAssociation("Inbox", inbox.Id) }
+                Associations = context.Associations.Where(a => Store.GetFolder(a.Value) != null).Select(a => new FolderAssociation(a.Key, a.Value)).ToArray()
             };
         }
 
@@ -563,7 +562,15 @@ namespace StandIn.Vault
         {
             try
             {
-                var ids = (request.Parents ?? new TransactionAssociation[0]).Select(p => Store.CopyDocument(request.Id, p.Id).Id).ToArray();
+                // Into each transaction's folder, under the association's name and description
+                // (when it has them), tagged with its transaction.
+                var ids = (request.Parents ?? new TransactionAssociation[0]).Select(p =>
+                {
+                    StoreDocument copy = Store.CopyDocument(request.Id, p.Parent);
+                    Store.RenameDocument(copy.Id, String.IsNullOrEmpty(p.Name) ? null : p.Name, p.Description);
+                    copy.MetaData = p.MetaData;
+                    return copy.Id;
+                }).ToArray();
                 return new CopyDocumentToReply { Success = true, IdList = ids };
             }
             catch (Exception ex)

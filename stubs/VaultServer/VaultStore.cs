@@ -114,6 +114,8 @@ namespace StandIn.Vault
     public sealed class StoreAppContext
     {
         public string FolderId, Type, LookupId;
+        /// <summary>The context's folders by association type ("PelvaVio-Inbox", and for QuickBooks "Invoice", "Bill", "Item", ...).</summary>
+        public readonly Dictionary<string, string> Associations = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
     }
 
     public sealed class VaultStore
@@ -548,6 +550,34 @@ namespace StandIn.Vault
             }
         }
 
+        /// <summary>
+        /// Completes an upload with its whole content received another way (the REST upload
+        /// path): stored as received, not compressed.
+        /// </summary>
+        public void CompleteUpload(string uploadId, byte[] bytes)
+        {
+            lock (_lock)
+            {
+                StoreUpload upload = GetUpload(uploadId);
+                if (upload == null)
+                    throw new BelnoRen.Server.InvalidUploadIdException();
+                if (upload.Completed)
+                    return;
+                upload.Compressed = false;
+                upload.Length = upload.OriginalLength = bytes.LongLength;
+                upload.Chunks = 1;
+                upload.Parts = new[] { bytes };
+                Complete(upload);
+            }
+        }
+
+        /// <summary>Drops an upload (a cancelled transfer); its parts are gone.</summary>
+        public void DeleteUpload(string uploadId)
+        {
+            lock (_lock)
+                _uploads.Remove(uploadId);
+        }
+
         private void Complete(StoreUpload upload)
         {
             byte[] all = upload.Parts.SelectMany(p => p).ToArray();
@@ -619,7 +649,9 @@ namespace StandIn.Vault
         #region App contexts
         /// <summary>
         /// A client's folder for one application (e.g. a tax program's client): a folder of type
-        /// Client with an Inbox subfolder.
+        /// Client with an Inbox subfolder, associated as "PelvaVio-Inbox" (005 Mappings). A
+        /// QuickBooks company also gets a folder for each kind of list and transaction the client
+        /// files documents under (QuickBooksFolders), associated by the type it looks them up by.
         /// </summary>
         public StoreAppContext CreateAppContext(string parentId, string name, string type, string lookupId)
         {
@@ -627,11 +659,46 @@ namespace StandIn.Vault
             {
                 BelnoRen.ObjectAlreadyExists.Assert(!_contexts.Any(c => c.Type == type && c.LookupId == lookupId && lookupId != null));
                 StoreFolder folder = CreateFolder(parentId ?? Account.RootFolderId, name, FolderKind.Client);
-                NewFolder(folder.Id, "Inbox", FolderKind.Inbox);
-                var context = new StoreAppContext { FolderId = folder.Id, Type = type, LookupId = lookupId };
+                // Without a lookup id of its own the context is looked up by its id (044 keeps the
+                // id in the QuickBooks company file and fetches the context by it as lookup id).
+                var context = new StoreAppContext { FolderId = folder.Id, Type = type, LookupId = String.IsNullOrEmpty(lookupId) ? folder.Id : lookupId };
+                context.Associations[PelvaVio.Core.Constants.Mappings.InboxAssociationType] = NewFolder(folder.Id, "Inbox", FolderKind.Inbox).Id;
+                if (type == PelvaVio.Core.Constants.Mappings.QuickbooksApplicationType)
+                {
+                    var made = new Dictionary<string, string>();
+                    foreach (KeyValuePair<string, string> kind in QuickBooksFolders)
+                    {
+                        string folderId;
+                        if (!made.TryGetValue(kind.Value, out folderId))
+                            made[kind.Value] = folderId = NewFolder(folder.Id, kind.Value, FolderKind.Folder).Id;
+                        context.Associations[kind.Key] = folderId;
+                    }
+                }
                 _contexts.Add(context);
                 return context;
             }
+        }
+
+        /// <summary>
+        /// A QuickBooks company's folders: association type (the type the client looks a
+        /// document's folder up by: 044 QuickBooksDatabase.MapTypeToFolder of the list and
+        /// transaction types of 044's SVSupport) and the folder's name (SVSupport's folder names).
+        /// </summary>
+        public static readonly KeyValuePair<string, string>[] QuickBooksFolders =
+        {
+            Kind("Account", "Accounts"), Kind("Customer", "Customers"), Kind("Employee", "Employees"), Kind("Item", "Items"),
+            Kind("ToDo", "ToDos"), Kind("Vendor", "Vendors"),
+            Kind("ARRefundCreditCard", "Credit Card Refunds"), Kind("Bill", "Bills and Credits"), Kind("BillPaymentCheck", "Bill Payments"),
+            Kind("BillPaymentCreditCard", "Bill Payments"), Kind("Check", "Checks"), Kind("CreditCardCharge", "Credit Card Charges and Credits"),
+            Kind("CreditCardCredit", "Credit Card Refunds"), Kind("CreditMemo", "Credit Memos"), Kind("Deposit", "Deposits"),
+            Kind("Estimate", "Estimates"), Kind("InventoryAdjustment", "Inventory Adjustments"), Kind("Invoice", "Invoices"),
+            Kind("JournalEntry", "Journal Entries"), Kind("PurchaseOrder", "Purchase Orders"), Kind("ReceivePayment", "Received Payments"),
+            Kind("SalesOrder", "Sales Orders"), Kind("SalesReceipt", "Sales Receipts"), Kind("SalesTaxPaymentCheck", "Sales Tax Payments"),
+        };
+
+        private static KeyValuePair<string, string> Kind(string associationType, string folderName)
+        {
+            return new KeyValuePair<string, string>(associationType, folderName);
         }
 
         public IList<StoreAppContext> FindAppContexts(string id, string parentId, string name, string type, string lookupId)

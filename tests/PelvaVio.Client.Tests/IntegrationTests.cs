@@ -92,7 +92,8 @@ namespace PelvaVio.Client.Tests
             AccessContext access = new AccessContext("assoc-1", context.Token as PelvaVio.Client.Web.Interfaces.AuthenticationToken);
             Assert.Equal("Rock Castle", access.AppContextInfo.Name);
             string id;
-            Assert.False(access.TryGetAssociationFolder("Estimate", out id));
+            Assert.True(access.TryGetAssociationFolder("Estimate", out id));
+            Assert.Equal("Estimates", Store.GetFolder(id).Name);
 
             Assert.Throws<ObjectNotFound>(() => new AccessContext("assoc-2", context.Token as PelvaVio.Client.Web.Interfaces.AuthenticationToken));
         }

@@ -1,10 +1,17 @@
 using System;
+using System.Collections.Concurrent;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using PelvaVio.Client.BusinessObjects;
+using PelvaVio.Client.Common.Interfaces;
+using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Client.Web.Interfaces;
 using PelvaVio.Core;
 using PelvaVio.Core.Crypto;
+using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Services;
+using PelvaVio.Core.Threading.Interfaces;
 using StandIn.Vault;
 using Xunit;
 using Assert = Xunit.Assert;
@@ -14,13 +21,15 @@ namespace PelvaVio.Client.Tests
     /// <summary>
     /// Chunked transfers through the signed-in client's upload and download queues (062's
     /// WorkQueueUpload / WorkQueueDownload, selected by the WebXferServiceUrl setting, posting to
-    /// the stand-in server's /xfer/ endpoint), driven by 017's DocUpload and DocChunk.
+    /// the stand-in server's /xfer/ endpoint), driven by 017's DocUpload and DocChunk; and 021's
+    /// TransferManager (Load.Profile.Service.Test), which the program's immediate queue hands
+    /// an upload to, sending it over the server's REST upload path.
     /// </summary>
     [Collection("Services")]
     public class TransferTests : IDisposable
     {
         private const int ChunkSize = 4096;
-        private readonly SignedInClient _client = new SignedInClient(ServiceLocation.LocalFileSystem);
+        private readonly SignedInClient _client = new SignedInClient(ServiceLocation.LocalFileSystem | ServiceLocation.ClientOnly | ServiceLocation.Service);
         private readonly byte[] _content = new byte[2 * ChunkSize + 1000];
 
         public TransferTests()
@@ -81,6 +90,82 @@ namespace PelvaVio.Client.Tests
                 }
             }).ToArray();
             Assert.Equal(_content, back);
+        }
+
+        /// <summary>As the inbox attach does: the file as a managed temp file attached to a new DocUpload, run by the transfer manager's upload task.</summary>
+        private CompleteDetail UploadThroughTheTransferManager(string name, byte[] content)
+        {
+            string file = Path.Combine(_client.Home, name);
+            File.WriteAllBytes(file, content);
+            DocUpload upload = DocUpload.New();
+            upload.Name = name;
+            upload.FileExtension = Path.GetExtension(name);
+            upload.ParentId = _client.Server.Store.Account.RootFolderId;
+            upload.DocAttachments.Add(DocAttachment.New(ServiceManager.Get<IManagedTempFileService>().CreateFrom(file, true)));
+            var status = new Completion();
+            ServiceManager.Get<ITransferManager>().CreateUploadTask(new[] { upload }, true)(status);
+            CompleteDetail done;
+            Assert.True(status.Done.TryTake(out done, SignedInClient.Timeout), "waiting for the transfer");
+            return done;
+        }
+
+        [Fact]
+        public void TheTransferManagerUploadsTheFileAndACancelRequestStopsALongerOne()
+        {
+            Assert.Equal(CompleteStatus.Success, UploadThroughTheTransferManager("scan.pdf", _content).Success);
+            StoreDocument doc = _client.Server.Store.DocumentsIn(_client.Server.Store.Account.RootFolderId).Single();
+            Assert.Equal("scan.pdf", doc.Name);
+            Assert.Equal(_content, _client.Server.Store.ReadBytes(doc.Id));
+
+            // Above one PUT of 10 MB: cancelled at its first status report, it stops after the first
+            // part; the server drops the upload, and the data is kept in the Canceled folder.
+            var large = new byte[10 * 1024 * 1024 + 1000];
+            new Random(8).NextBytes(large);
+            string name = "large-" + Guid.NewGuid().ToString("N") + ".bin";
+            var canceller = new Canceller();
+            ServiceManager.Get<IEventBroker>().RegisterSubscriber(canceller);
+            try
+            {
+                Assert.Equal(CompleteStatus.Cancel, UploadThroughTheTransferManager(name, large).Success);
+            }
+            finally
+            {
+                ServiceManager.Get<IEventBroker>().UnregisterSubscriber(canceller);
+            }
+            Assert.Equal(new[] { "scan.pdf" }, _client.Server.Store.DocumentsIn(_client.Server.Store.Account.RootFolderId).Select(d => d.Name));
+            // (the transfer reports its end before it drops the upload on the server)
+            Assert.True(SpinWait.SpinUntil(() => !_client.Server.Store.FindUploads(null, null, null).Any(u => !u.Completed), SignedInClient.Timeout));
+            string kept = Path.Combine(UploadToBelnoRen.GetBelnoRenCanceledFolder(), name);
+            Assert.True(File.Exists(kept));
+            File.Delete(kept);
+        }
+
+        private sealed class Completion : IStatusComplete
+        {
+            public readonly BlockingCollection<CompleteDetail> Done = new BlockingCollection<CompleteDetail>();
+            private readonly ManualResetEvent _cancel = new ManualResetEvent(false);
+
+            public void ReportComplete(CompleteDetail details) { Done.Add(details); }
+            public WaitHandle CancelHandle { get { return _cancel; } }
+            public CancelReason CancelReason { get { return CancelReason.None; } }
+            public void ReportStatus(StatusDetail status) { }
+            public void ReportProgress(ProgressDetail progress) { }
+            public void ClearStatus() { }
+            public void ReportError(ErrorDetail error) { }
+            public void ReportData(object data) { }
+        }
+
+        /// <summary>Asks, as the transfers window's Cancel does, to cancel the first transfer that reports running.</summary>
+        private sealed class Canceller
+        {
+            private int _asked;
+
+            [EventSubscription("event://PelvaVio/TransferStatus")]
+            public void OnTransferStatus(object sender, TransferStatusEventArgs args)
+            {
+                if (args.Data.State == TransferStatusStates.Running && Interlocked.Exchange(ref _asked, 1) == 0)
+                    args.Data.Cancel();
+            }
         }
 
         [Fact]

@@ -86,7 +86,7 @@ namespace PelvaVio.Client.Tests
             }
             Assert.Equal(bytes, downloaded.ToArray());
 
-            string inbox = made.Info.Associations.Single(a => a.Type == "Inbox").Id;
+            string inbox = made.Info.Associations.Single(a => a.Type == "PelvaVio-Inbox").Id;
             Assert.True(client.MoveDocuments(new MoveDocumentsRequest(new[] { new MoveDocumentRequest { Id = id, ParentId = inbox } }, false)).Items.Single().Success);
             Assert.Equal(0u, client.GetItemDetailInfo(new ItemDetailRequest(null, folder, null, null)).DocCount);
             Assert.Equal(1u, client.GetItemDetailInfo(new ItemDetailRequest(null, folder, null, null)).InboxCount);

@@ -813,7 +813,8 @@ namespace PelvaVio.Client.Common.Implementation.Transfers
 			{
 				Logger.Debug("File is complete, but server is waiting for data?");
 			}
-			var uri = new Uri(new Uri("https://rest.vault.example"), _upload.Uri + "?eprop=1&vprop=1");
+			// The REST root the settings name (BelnoRenRestUri), as for every REST call, else the vault's.
+			var uri = new Uri(new ServerCfgBase(new Uri("https://rest.vault.example")).RootUri, _upload.Uri + "?eprop=1&vprop=1");
 			// The stream is positioned at the server's offset so HttpRaw sends exactly count bytes
 			// from there.
 			_sourceStream.Position = srcNextOffset;

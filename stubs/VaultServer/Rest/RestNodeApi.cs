@@ -372,7 +372,25 @@ namespace StandIn.Vault.Rest
                     else
                         _state.WriteRange(Store, node, _context.Request.Headers["Content-Range"], body, _user);
                 }
+                if (uploadPath && Method == "DELETE")
+                {
+                    _state.CancelUpload(Store, node);
+                    return NodeResponse.CreateBuilder().Build();
+                }
                 NodeResponse.Types.Message.Builder b = Message(node, 0).ToBuilder();
+                if (uploadPath)
+                {
+                    // On the upload path the file is addressed by it (its DavUri stays its place
+                    // in the tree); its children are its uploads in progress.
+                    b.SetUri(RestState.UploadPath(node));
+                    if (IntParam("children", 0) > 0)
+                    {
+                        NodeResponse.Types.Message upload = _state.UploadInProgress(Store, node, Flag("eprop"), Flag("vprop"), Flag("lprop"));
+                        if (upload != null)
+                            b.AddChildren(upload);
+                        b.SetTotalChildren(upload == null ? 0 : 1);
+                    }
+                }
                 return NodeResponse.CreateBuilder().SetMessage(b).Build();
             }
             #endregion

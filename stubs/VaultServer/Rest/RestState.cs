@@ -176,9 +176,58 @@ namespace StandIn.Vault.Rest
             if (store.GetFolder(id) != null)
                 return new RestNode(NodeKind.Folder, id);
             lock (_sync)
+            {
+                AdoptUpload(store, id);
                 if (store.GetDocument(id) != null || Pending.ContainsKey(id))
                     return new RestNode(NodeKind.File, id);
+            }
             return null;
+        }
+
+        /// <summary>
+        /// An upload begun on the SOAP side (CreateDocUploads) and not complete yet is a file here
+        /// too: a pending file (unless it adds a version to a document) whose upload is in progress
+        /// with the length, checksum and compression it was begun with.
+        /// </summary>
+        private void AdoptUpload(VaultStore store, string id)
+        {
+            StoreUpload begun = store.GetUpload(id);
+            if (begun == null || begun.Completed || Uploads.ContainsKey(id))
+                return;
+            if (begun.DocumentId == null && store.GetDocument(id) == null && !Pending.ContainsKey(id))
+                Pending[id] = new PendingFile { Id = id, ParentFolderId = begun.ParentId, Name = begun.Name, Description = begun.Description };
+            Uploads[id] = new PendingUpload { Length = begun.Length, Md5 = begun.MD5, Compressed = begun.Compressed };
+        }
+
+        /// <summary>
+        /// The file's upload in progress as a node of the upload path, or null when none is in
+        /// progress (the children of /nodes/upload/&lt;file&gt;).
+        /// </summary>
+        public NodeResponse.Types.Message UploadInProgress(VaultStore store, RestNode node, bool eprop, bool vprop, bool lprop)
+        {
+            lock (_sync)
+                if (!Uploads.ContainsKey(node.Id))
+                    return null;
+            return Describe(store, node, eprop, vprop, lprop).SetUri(UploadPath(node)).Build();
+        }
+
+        public static string UploadPath(RestNode node)
+        {
+            return "/nodes/upload/" + RestNodeApi.Uuid(node.Id);
+        }
+
+        /// <summary>Drops the file's upload in progress (a cancelled transfer) with the file it was to make.</summary>
+        public void CancelUpload(VaultStore store, RestNode node)
+        {
+            lock (_sync)
+            {
+                Uploads.Remove(node.Id);
+                if (store.GetDocument(node.Id) == null)
+                    Pending.Remove(node.Id);
+                StoreUpload begun = store.GetUpload(node.Id);
+                if (begun != null && !begun.Completed)
+                    store.DeleteUpload(node.Id);
+            }
         }
 
         public List<RestNode> Children(VaultStore store, RestNode node)
@@ -304,6 +353,19 @@ namespace StandIn.Vault.Rest
                 first = long.Parse(parts[0], CultureInfo.InvariantCulture);
                 length = long.Parse(parts[2], CultureInfo.InvariantCulture);
             }
+            lock (_sync)
+            {
+                PendingUpload upload;
+                if (Uploads.TryGetValue(node.Id, out upload))
+                {
+                    // An upload in progress keeps what it was begun with (checksum, compression);
+                    // a range from 0 sends its bytes again.
+                    if (first == 0)
+                        upload.Data.SetLength(0);
+                    Write(store, node, new UploadVersionData.Builder { WriteOffset = first, WriteBytes = ByteString.CopyFrom(body) }.Build(), user);
+                    return;
+                }
+            }
             Write(store, node, new UploadVersionData.Builder
             {
                 WriteOffset = first,
@@ -326,7 +388,15 @@ namespace StandIn.Vault.Rest
                 throw new RestNodeApi.RestFailure(409, unchecked((int)0xE1000010), "The content does not match its MD5 checksum.");
             }
             PendingFile pending;
-            if (Pending.TryGetValue(node.Id, out pending) && store.GetDocument(node.Id) == null)
+            StoreUpload begun = store.GetUpload(node.Id);
+            if (begun != null && !begun.Completed)
+            {
+                // Begun by CreateDocUploads: it makes its document (or version) with the name,
+                // metadata and type it was begun with.
+                store.CompleteUpload(node.Id, bytes);
+                Pending.Remove(node.Id);
+            }
+            else if (Pending.TryGetValue(node.Id, out pending) && store.GetDocument(node.Id) == null)
             {
                 StoreDocument doc = store.AddDocument(pending.ParentFolderId, pending.Name, bytes, user.Email, pending.Id);
                 if (!String.IsNullOrEmpty(pending.Description))
