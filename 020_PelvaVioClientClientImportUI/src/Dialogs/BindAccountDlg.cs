@@ -7,6 +7,7 @@ using PelvaVio.Client.Import.Implementation;
 using PelvaVio.Core;
 
 using System;
+using PelvaVio.Client.Artwork;
 
 namespace PelvaVio.Client.ClientImport.UI.Dialogs
 {

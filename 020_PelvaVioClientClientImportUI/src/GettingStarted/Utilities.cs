@@ -27,6 +27,14 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted
 			}
 		}
 
+		/// <summary>
+		/// Every node of the tree, each before its children (GetTreeNodes of the root nodes).
+		/// </summary>
+		public static IEnumerable<TreeNode> FlattenTree(this TreeView treeView)
+		{
+			return GetTreeNodes(treeView.Nodes);
+		}
+
 		// Set the location of the picture box to the center of the parent
 		public static void CenterPictureBox(PictureBox picBox)
 		{

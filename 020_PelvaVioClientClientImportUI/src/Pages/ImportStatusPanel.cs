@@ -1,4 +1,5 @@
 using System;
+using PelvaVio.Client.Artwork;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -19,9 +20,7 @@ using PelvaVio.Client.DataModel.Objects;
 using PelvaVio.Client.Import.Implementation;
 using PelvaVio.Client.Import.Interfaces;
 using PelvaVio.Core;
-using PelvaVio.Core.ComponentModel;
 using PelvaVio.Core.Log;
-using PelvaVio.Core.Tasks;
 using System.Threading;
 using System.IO;
 
@@ -143,11 +142,11 @@ namespace PelvaVio.Client.ClientImport.UI.Pages
 			DateTime update;
 			string message;
 			_state.GetClientStatus(client, out status, out update, out message);
-			var statusText = status == ImportStatus.Completed ? "Completed" :
-				(status == ImportStatus.Failed ? "Failed" : "");
+			var statusText = status == ImportStatus.STATUS_SUCCESS ? "Completed" :
+				(status == ImportStatus.STATUS_FAILED ? "Failed" : "");
 			var li = GetListItem(client, statusText, message);
-			li.ImageIndex = status == ImportStatus.Completed ? 1 :
-				(status == ImportStatus.Failed ? 2 : -1);
+			li.ImageIndex = status == ImportStatus.STATUS_SUCCESS ? 1 :
+				(status == ImportStatus.STATUS_FAILED ? 2 : -1);
 		}
 
 		public void OnShown() {

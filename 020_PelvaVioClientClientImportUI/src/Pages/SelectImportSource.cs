@@ -1,4 +1,5 @@
 using System;
+using PelvaVio.Client.Artwork;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -12,7 +13,6 @@ using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Import.Interfaces;
 using PelvaVio.Client.Import.Implementation;
 using PelvaVio.Client.DataModel.Navigation;
-using PelvaVio.Client.ClientImport.UI.Taskpages;
 
 namespace PelvaVio.Client.ClientImport.UI.Pages
 {

@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using PelvaVio.Client.ClientImport.UI.Properties;
+using PelvaVio.Client.Artwork;
 using PelvaVio.Client.Common.UI;
 
 namespace PelvaVio.Client.ClientImport.UI.Panels

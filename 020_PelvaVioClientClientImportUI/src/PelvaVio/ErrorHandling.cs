@@ -9,6 +9,8 @@ using PelvaVio.Core.Utils;
 using System.Drawing;
 using BelnoRen;
 using BelnoRen.Core;
+using PelvaVio.Client.Common.Interfaces;
+using PelvaVio.Client.Common.Interfaces.Tasks;
 
 namespace PelvaVio
 {
@@ -69,6 +71,11 @@ namespace PelvaVio
             _exception = null;
         }
 
+        public ErrorHandling(string title, string message, bool allowSendToSupport)
+            : this(title, message) {
+            _support.Visible = allowSendToSupport;
+        }
+
         public ErrorHandling(ExceptionEventArgs args)
             : this(null, String.IsNullOrEmpty(args.Message) ? args.Exception != null ? args.Exception.Message : String.Empty : args.Message) {
 
@@ -116,6 +123,36 @@ namespace PelvaVio
         }
 
  
+        private void _support_Click(object sender, EventArgs e) {
+            // Declared here: the request can't be had once the dialog has been closed.
+            ISupportRequest request = null;
+            try {
+                request = RequestSupportDetailsEventArgs.Publish();
+            }
+            catch {
+                // Without a request object nothing can be sent, so the dialog stays open.
+                return;
+            }
+
+            try {
+                if (!String.IsNullOrEmpty(_exception))
+                    request.ExceptionDetails = _exception;
+                else
+                    request.ExceptionDetails = _message;
+
+                request.Description = _message;
+            }
+            catch {
+            }
+
+            // Spawned even if filling the request failed, so the report still opens with what was
+            // set.
+            IUITaskContext task = new ErrorReportDlgTask(null, request);
+            task.Spawn();
+
+            Close();
+        }
+
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>
@@ -127,6 +164,7 @@ namespace PelvaVio
         }
 
         LinkLabel _details;
+        Button _support;
  
         #region Windows Form Designer generated code
 
@@ -137,12 +175,14 @@ namespace PelvaVio
         private void InitializeComponent()
         {
 			this._details = new System.Windows.Forms.LinkLabel();
+			this._support = new System.Windows.Forms.Button();
 			this.DialogBody.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// DialogBody
 			// 
 			this.DialogBody.Controls.Add(this._details);
+			this.DialogBody.Controls.Add(this._support);
 			this.DialogBody.MinimumSize = new System.Drawing.Size(250, 200);
 			this.DialogBody.Size = new System.Drawing.Size(464, 220);
 			// 
@@ -156,6 +196,18 @@ namespace PelvaVio
 			this._details.Name = "_details";
 			this._details.Size = new System.Drawing.Size(444, 168);
 			this._details.TabIndex = 1;
+			// 
+			// _support
+			// 
+			this._support.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+			this._support.Location = new System.Drawing.Point(346, 184);
+			this._support.Name = "_support";
+			this._support.Size = new System.Drawing.Size(108, 23);
+			this._support.TabIndex = 26;
+			this._support.TabStop = false;
+			this._support.Text = "Send to Support";
+			this._support.UseVisualStyleBackColor = true;
+			this._support.Click += new System.EventHandler(this._support_Click);
 			// 
 			// ErrorHandling
 			// 

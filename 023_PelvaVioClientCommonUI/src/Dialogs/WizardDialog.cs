@@ -48,6 +48,15 @@ namespace PelvaVio.Client.Common.UI.Dialogs
             }
         }
 
+        /// <summary>The wizard's own Cancel button (the footer of DialogBox has none here).</summary>
+        public new Button CancelButton
+        {
+            get
+            {
+                return CancelBtn;
+            }
+        }
+
         public WizardDialog()
             : base(DialogHeaderStyle.Default, DialogFooterStyle.Empty)
         {
@@ -60,6 +69,9 @@ namespace PelvaVio.Client.Common.UI.Dialogs
 
             // Buttons get consecutive tab indexes from 20 in the order Cancel, Next, Previous.
             int tabIndex = 20;
+            // The locations below are laid out for a 640-pixel footer; the right anchor keeps them
+            // at the right edge when the footer takes the dialog's width (it is narrower until then).
+            this.DialogButtonPanel.Width = 640;
             this.DialogButtonPanel.Controls.AddRange(new Control[] 
             { 
                 this.CancelBtn = new Button

@@ -23,7 +23,30 @@ namespace PelvaVio.Client.DataModel.GettingStarted
 			PreviewAndSaveTemplate,
 			ViewAndCompare,
 			ImportClients,
-			ContactSupport
+			ContactSupport,
+
+			// The wizard pages name the steps by their place in the sequence (Step0 = Welcome ...
+			// Step12 = ContactSupport) and by older names: the three step groups of the step list
+			// (WelcomeScreen, CreateLocalDocuments, RunningProcess) and the pages' own names.
+			Step0 = Welcome,
+			Step1 = BuildYourTemplate,
+			Step2 = PreviewSourceTemplate,
+			Step3 = IdentifyTaxEngagementsFolders,
+			Step4 = CreateBelnoRenTaxEngagementsFolder,
+			Step5 = IdentifyTaxReturnsFolder,
+			Step6 = ConfigureClientSharing,
+			Step7 = CreateClientSharingFolders,
+			Step8 = SelectSharedTaxReturnsFolder,
+			Step9 = PreviewAndSaveTemplate,
+			Step10 = ViewAndCompare,
+			Step11 = ImportClients,
+			Step12 = ContactSupport,
+			GettingStarted = Welcome,
+			SourceTemplate = PreviewSourceTemplate,
+			CreateTaxEngagementsFolder = CreateBelnoRenTaxEngagementsFolder,
+			WelcomeScreen = BuildYourTemplate,
+			CreateLocalDocuments = ConfigureClientSharing,
+			RunningProcess = PreviewAndSaveTemplate
 		}
 		#endregion
 

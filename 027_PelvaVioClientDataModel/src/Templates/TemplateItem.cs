@@ -25,7 +25,18 @@ namespace PelvaVio.Client.DataModel.Templates
             ClientTaxReturns = 3,
             ClientSourceDocs = 4,
             ClientOrganizer = 5,
-            TaxEngagement = 6
+            TaxEngagement = 6,
+
+            // the names the Getting Started wizard uses (the permanent file is the
+            // miscellaneous folder: id permanent_files)
+            Standard = Unknown,
+            PermanentFileFolder = Miscellaneous,
+            TaxReturn = TaxReturns,
+            TaxEngagementFolder = TaxEngagement,
+            ClientTaxReturnFolder = ClientTaxReturns,
+            ClientSourceDocumentsFolder = ClientSourceDocs,
+            ClientOrganizerFolder = ClientOrganizer,
+            Permanent = Miscellaneous
         }
 
         /// <summary>

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using PelvaVio.Client.Common.UI;
 using PelvaVio.Client.DataModel.GettingStarted;
 using PelvaVio.Client.DataModel.Templates;
-using PelvaVio.Client.EventBroker;
 using PelvaVio.Core.Log;
 
 namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Controls
@@ -200,14 +199,15 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Controls
         {
             // Name is set so RemoveNode can find the node by Find, which matches on Name.
             TreeNode newNode = new TreeNode { Text = text, Name = text, ImageIndex = imageListIndex };
-            parentNode.Nodes.Insert(position, newNode);
+            // .NET puts a position past the end at the end; Mono's Insert throws instead.
+            parentNode.Nodes.Insert(Math.Min(position, parentNode.Nodes.Count), newNode);
             return newNode;
         }
 
         public TreeNode AddNodeAt(TreeNode parentNode, string text, int position)
         {
             TreeNode newNode = new TreeNode { Text = text, Name = text };
-            parentNode.Nodes.Insert(position, newNode);
+            parentNode.Nodes.Insert(Math.Min(position, parentNode.Nodes.Count), newNode);
             return newNode;
         }
 

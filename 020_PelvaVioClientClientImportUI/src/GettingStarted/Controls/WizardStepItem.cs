@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using PelvaVio.Client.ClientImport.UI.Properties;
+using PelvaVio.Client.Artwork;
 using PelvaVio.Client.DataModel.GettingStarted;
 
 namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Controls
@@ -61,7 +61,7 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Controls
 		/// Besides choosing the icon, this hides the item when its own step is GettingStarted.
 		/// Groups other than the three listed get a null icon.
 		/// </summary>
-		private Bitmap GetGroupIcon()
+		private Image GetGroupIcon()
 		{
 			//hide the "Getting Started" step (it's not a real step)
 			if (_wizardStep.StepName == WizardStep.Step.GettingStarted)
@@ -110,7 +110,7 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Controls
 		/// groupItem's icon and text colour follow this step's active and complete state, not its
 		/// own. Each Invoke needs the control's handle and blocks until the UI thread runs it.
 		/// </summary>
-		public void SetStepState(WizardStepItem groupItem)
+		public void SetStepState(WizardStepItem groupItem = null)
 		{
 			SuspendLayout();
 

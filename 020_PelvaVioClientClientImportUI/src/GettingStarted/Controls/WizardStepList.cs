@@ -1,5 +1,6 @@
 namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Controls {
 	using System;
+	using PelvaVio.Client.Artwork;
 	using System.Collections.Generic;
 	using System.ComponentModel;
 	using System.Drawing;

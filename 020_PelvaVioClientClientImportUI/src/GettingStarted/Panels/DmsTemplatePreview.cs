@@ -1,4 +1,5 @@
 using System;
+using PelvaVio.Client.Artwork;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -8,7 +9,6 @@ using PelvaVio.Client.ClientImport.UI.GettingStarted.Dialogs;
 using PelvaVio.Client.ClientImport.UI.GettingStarted.Controls;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.UI.Dialogs;
-using PelvaVio.Client.Controllers;
 using PelvaVio.Client.DataModel.GettingStarted;
 using PelvaVio.Client.Import.Implementation;
 using PelvaVio.Client.Import.Interfaces;

@@ -10,7 +10,6 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Panels {
 	using PelvaVio.Client.ClientImport.UI.GettingStarted.Controls;
 	using PelvaVio.Client.ClientImport.UI.GettingStarted.Dialogs;
 	using PelvaVio.Client.Common.UI.Dialogs;
-	using PelvaVio.Client.Common.UI.Renderers;
 	using PelvaVio.Client.DataModel.Controllers;
 	using PelvaVio.Client.DataModel.GettingStarted;
 	using PelvaVio.Client.DataModel.Templates;

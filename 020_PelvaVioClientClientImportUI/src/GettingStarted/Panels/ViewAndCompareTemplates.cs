@@ -1,4 +1,5 @@
 using System;
+using PelvaVio.Client.Artwork;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;

@@ -1,4 +1,5 @@
 using System;
+using PelvaVio.Client.Artwork;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -6,7 +7,6 @@ using PelvaVio.Client.ClientImport.UI.GettingStarted.Dialogs;
 using PelvaVio.Client.Common.UI.Dialogs;
 using PelvaVio.Client.DataModel.GettingStarted;
 using PelvaVio.Client.Import.Interfaces;
-using BelnoRen.Proto.Folder;
 
 namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Panels
 {
