@@ -22,5 +22,24 @@ namespace PelvaVio.Client.BusinessObjects
             }
             IsReadOnly = true;
         }
+
+        private DocInfoList(IEnumerable<DocInfoInfo> documents)
+        {
+            IsReadOnly = false;
+            foreach (DocInfoInfo item in documents)
+            {
+                Add(item);
+            }
+            IsReadOnly = true;
+        }
+
+        /// <summary>
+        /// The documents stored in the vault folder parentId, read from the server.
+        /// </summary>
+        public static DocInfoList GetChildDocuments(string parentId)
+        {
+            return new DocInfoList(DocInfoEnumerator.FromCriteria(new PelvaVio.Shared.DataLayer.Criteria.Interfaces.DocInfoRequestCriteria { ParentId = parentId },
+                PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes.DocumentOrdering.CreatedOn, PelvaVio.Shared.DataLayer.Criteria.Interfaces.SortDirection.Desc));
+        }
     }
 }

@@ -93,7 +93,7 @@ namespace PelvaVio.Client.Common.Interfaces
 		/// </summary>
 		Running = 4,
 		Queued = 5,
-		Inline = 6,
+		Inline = Running,
 		Stopped = 7,
 		NotFound = 8,
 		None = 9,

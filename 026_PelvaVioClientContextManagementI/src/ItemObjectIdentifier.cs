@@ -244,5 +244,15 @@ namespace PelvaVio.Client.ContextManagement.Interfaces
         /// Actual QuickBooks object
         /// </summary>
         Existing,
+
+        /// <summary>
+        /// The object's record is open in the host
+        /// </summary>
+        Open,
+
+        /// <summary>
+        /// The object's record has been closed in the host
+        /// </summary>
+        Closed,
     }
 }

@@ -7,7 +7,6 @@ using PelvaVio.Client.Common.UI.Menus;
 using PelvaVio.Client.ContextManagement.Interfaces;
 using PelvaVio.Client.Toolbar.UI.State;
 using PelvaVio.Core;
-using PelvaVio.Client.EventBroker;
 using PelvaVio.Core.EventBroker;
 
 namespace PelvaVio.Client.Toolbar.UI

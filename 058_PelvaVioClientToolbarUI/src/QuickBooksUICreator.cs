@@ -10,7 +10,6 @@ using PelvaVio.Core;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Log;
 using PelvaVio.Core.Services;
-using PelvaVio.Core.ServiceSupport;
 
 namespace PelvaVio.Client.Toolbar.UI
 {
@@ -20,6 +19,15 @@ namespace PelvaVio.Client.Toolbar.UI
   [ServiceImplementation(ServiceLocation.Global, ServiceConfiguration.Singleton, typeof(IContextUIProvider))]
   class QuickBooksUICreator : IContextUIProvider
   {
+    /// <summary>
+    /// The QuickBooks integration starts here: QuickBooks hosts get their host context manager, so
+    /// a company file QuickBooks opens becomes a context whose UI this provider creates.
+    /// </summary>
+    private QuickBooksUICreator()
+    {
+      PelvaVio.Client.QuickBooks.QBHostContextManager.Register();
+    }
+
     #region IContextUIProvider Members
 
     /// <summary>

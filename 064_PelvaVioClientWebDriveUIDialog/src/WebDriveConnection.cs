@@ -17,7 +17,7 @@ namespace PelvaVio.Client.WebDrive.UI
     /// disconnects it. HideFeature is set by the account features tracker when no account has the
     /// mapped-drive feature; requests are then ignored.
     /// </summary>
-    [Singleton(ServiceLocation.Client, ServiceConfiguration.Production)]
+    [ServiceImplementation(ServiceLocation.Client, ServiceConfiguration.Production, typeof(WebDriveConnection))]
     public class WebDriveConnection
     {
         private static readonly ILog Logger = LogManager.GetLogger();

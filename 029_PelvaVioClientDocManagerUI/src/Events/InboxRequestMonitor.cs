@@ -152,10 +152,11 @@ namespace PelvaVio.Client.DocManager.UI.Events
       // The file is wrapped in a managed temp file before upload.
       IManagedTempFile tempFile =
        ServiceManager.Get<IManagedTempFileService>().CreateFrom(args.FilePath, true);
-      AttachToInbox(tempFile);
+      args.Canceled = !AttachToInbox(tempFile);
     }
 
-    void AttachToInbox(IManagedTempFile tempFile)
+    /// <summary>True when the file was handed to the upload queue.</summary>
+    bool AttachToInbox(IManagedTempFile tempFile)
     {
       // We will need to sign in prior to completing genreation of this request.
       if (ServiceManager.Get<IConnectionManager>().ConnectionDetails.SignInStatus != SignInStatus.SignedIn)
@@ -163,6 +164,7 @@ namespace PelvaVio.Client.DocManager.UI.Events
         // Retries after sign-in, re-checking the status at that time.
         OnSigninComplete += delegate { AttachToInbox(tempFile); };
         RequestSignInEventArgs.Publish();
+        return false;
       }
       else
       {
@@ -177,7 +179,11 @@ namespace PelvaVio.Client.DocManager.UI.Events
         {
           // A cancelled dialog disposes the upload; on OK it has been handed to the queue manager.
           if (DialogResult.OK != dlg.ShowDialog())
+          {
             upload.Dispose();
+            return false;
+          }
+          return true;
         }
       }
     }

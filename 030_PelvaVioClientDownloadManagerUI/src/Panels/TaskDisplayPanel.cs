@@ -133,9 +133,9 @@ namespace PelvaVio.Client.DownloadManager.UI.Panels
                     _pause.Visible = false;
 
                 if (t.State == PelvaVio.Client.Common.Interfaces.TransferStatusStates.Paused)
-                    _pause.Text = Resources.Pause;
-                else if (t.State != PelvaVio.Client.Common.Interfaces.TransferStatusStates.Failed)
                     _pause.Text = Resources.Resume;
+                else if (t.State != PelvaVio.Client.Common.Interfaces.TransferStatusStates.Failed)
+                    _pause.Text = Resources.Pause;
                 statusDesc = String.Format("{0} ({1}%)", statusDesc, progress);
                 _progress.Minimum = 0;
                 _progress.Maximum = 100;

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using System.IO;
 using PelvaVio.Client.ContextManagement.Interfaces;
@@ -6,7 +7,6 @@ using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Core.Configuration;
 using PelvaVio.Client.Common.Interfaces.Tasks;
 using PelvaVio.Core;
-using PelvaVio.Core.Diagnostics;
 using PelvaVio.Core.Threading;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Core.Threading.Interfaces;
@@ -47,6 +47,20 @@ namespace PelvaVio.Client.Toolbar.UI.Backup
       }
     }
 
+    /// <summary>
+    /// This item only backs up; restore members throw NotSupportedException, as RestoreItem's
+    /// backup members do.
+    /// </summary>
+    public bool CanRestoreNow
+    {
+      get { throw new NotSupportedException(); }
+    }
+
+    public ExecuteTaskDelegate CreateRestoreTask( IBackupImage backupImage )
+    {
+      throw new NotSupportedException();
+    }
+
     public void RetryBackupRestoreLock()
     {
       CreateCollection();
@@ -54,7 +68,7 @@ namespace PelvaVio.Client.Toolbar.UI.Backup
 
     protected override IAcquiredCollection CreateCollectionInternal()
     {
-      return ServiceManager.Instance.Get<IManagedTempFileService>().CreateCollectionFrom( Directory, Pattern, "*.nd" );
+      return ServiceManager.Instance.Get<IManagedTempFileService>().CreateCollectionFrom( Directory, Pattern, new string[] { "*.nd" } );
     }
 
     public ExecuteTaskDelegate CreateBackupTask( string name, bool keepforever, bool automatic )

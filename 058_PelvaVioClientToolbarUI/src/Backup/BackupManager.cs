@@ -1,5 +1,4 @@
 using System;
-using PelvaVio.ServiceLoading;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Configuration;
 using System.Windows.Forms;

@@ -3,9 +3,7 @@ using System.IO;
 using System.Text;
 using System.Collections.Generic;
 using PelvaVio.Client.ContextManagement.Interfaces;
-using PelvaVio.Client.QuickBooksIntegration;
 using PelvaVio.Core.Threading.Interfaces;
-using PelvaVio.Core.Diagnostics;
 using PelvaVio;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Core.Configuration;
@@ -16,6 +14,7 @@ using PelvaVio.Core.Services;
 
 namespace PelvaVio.Client.Toolbar.UI.Backup
 {
+  using FeatureTracking = PelvaVio.Client.Common.Interfaces.FeatureTracking;
   /// <summary>
   /// Restores one vault backup over a company's files. It downloads the zip, keeps a local safety
   /// copy of the current files, then unpacks the zip into place.

@@ -5,10 +5,8 @@ using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Client.Common.Interfaces.Tasks;
-using PelvaVio.Client.Common.UI.Config;
 using PelvaVio.Client.ContextManagement.Interfaces;
 using PelvaVio.Client.Toolbar.UI.Context;
-using PelvaVio.Client.Toolbar.UI.Toolbar;
 using PelvaVio.Client.Toolbar.UI.State.ToolbarStates;
 using PelvaVio.Core;
 using PelvaVio.Core.Constants;
@@ -88,7 +86,7 @@ namespace PelvaVio.Client.Toolbar.UI.State
                     return ForwardDetails (new NoneItemState (Toolbar, Database));
                 }
 
-                SetDocumentCount(Details.Documents.Count);
+                SetDocumentCount((int)Details.Documents.Count);
 
                 // Two states to start with, don't disable this at this time
                 NoteInfo note = Details.Note;
@@ -99,7 +97,7 @@ namespace PelvaVio.Client.Toolbar.UI.State
                 }
                 else
                 {
-                    SetNoteState (note.Urgent ? NoteState.Urgent : NoteState.NonUrgent);
+                    SetNoteState (note.Urgent ? NoteState.Urgent : NoteState.Normal);
                 }
 
                 // Don't let them create documents if they can't write it

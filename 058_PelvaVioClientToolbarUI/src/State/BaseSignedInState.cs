@@ -3,16 +3,13 @@ using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Client.Common.Interfaces.Tasks;
-using PelvaVio.Client.Common.UI.Config;
 using PelvaVio.Client.ContextManagement.Interfaces;
 using PelvaVio.Client.Toolbar.UI.Context;
-using PelvaVio.Client.Toolbar.UI.Toolbar;
 using PelvaVio.Core.Constants;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Threading.Implementation;
 using PelvaVio.Client.Toolbar.UI.State.ToolbarStates;
 using PelvaVio.Core.Threading.Interfaces;
-using PelvaVio.Core.Queues.Messaging;
 using PelvaVio.Core.Queues;
 using PelvaVio.Client.Artwork;
 

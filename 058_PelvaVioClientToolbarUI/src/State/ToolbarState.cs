@@ -7,16 +7,13 @@ using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Client.Common.Interfaces.Tasks;
-using PelvaVio.Client.Common.UI.Config;
 using PelvaVio.Client.ContextManagement.Interfaces;
 using PelvaVio.Client.Toolbar.UI.Context;
-using PelvaVio.Client.Toolbar.UI.Toolbar;
 using PelvaVio.Client.Toolbar.UI.State.ToolbarStates;
 using PelvaVio.Core;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Log;
 using PelvaVio.Core.Queues;
-using PelvaVio.Core.Queues.Messaging;
 using PelvaVio.Core.Services;
 using PelvaVio.Core.Threading.Implementation;
 using PelvaVio.Client.ContextManagement.Implementation;
@@ -228,7 +225,7 @@ namespace PelvaVio.Client.Toolbar.UI.State
             /// the item id. A note, when present, is also parented and gets an application id of
             /// the form "&lt;sticky note type&gt;:&lt;item id&gt;".
             /// </summary>
-            public void FixUp(List<DocUpload> documents, NoteInfo note)
+            public void FixUp(List<IDocument> documents, NoteInfo note)
             {
                 foreach (var document in documents)
                 {

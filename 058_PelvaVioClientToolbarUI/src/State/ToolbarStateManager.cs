@@ -13,6 +13,7 @@ using PelvaVio.Core.Status;
 
 namespace PelvaVio.Client.Toolbar.UI.State
 {
+    using FeatureTracking = PelvaVio.Client.Common.Interfaces.FeatureTracking;
     /// <summary>
     /// Owns the current toolbar state and replaces it with whatever each state method returns;
     /// every UI action and broker event is routed through _state, so handlers must assign the
@@ -349,7 +350,7 @@ namespace PelvaVio.Client.Toolbar.UI.State
                 // RetryTimeout is passed as the invoke type, and the delegate runs via the
                 // toolbar's RunOnMyThread; failures go to the async error handler instead of the
                 // caller.
-                EventUtils.BeginInvoke("ToolbarStateManager.Dispatch", EventUtils.ControlInvokeType.RetryTimeout, new RunDelegate(_state.Toolbar.RunOnMyThread), handler);
+                EventUtils.BeginInvoke("ToolbarStateManager.Dispatch", EventUtils.ControlInvokeType.SynchronousInvoke, new RunDelegate(_state.Toolbar.RunOnMyThread), handler);
             }
             catch (Exception ex)
             {

@@ -1,3 +1,4 @@
+using PelvaVio.Client.Artwork;
 using System.Windows.Forms;
 using BelnoRen.Client;
 using PelvaVio.Client.ContextManagement.Interfaces;
@@ -10,7 +11,7 @@ namespace PelvaVio.Client.Toolbar.UI.State.ToolbarStates
 	/// </summary>
 	internal sealed class ExistingItemState : ActiveItemState
 	{
-		internal ExistingItemState(IToolbarWindow toolbar, IApplicationContext database) : base(toolbar, database, DataState.Exists)
+		internal ExistingItemState(IToolbarWindow toolbar, IApplicationContext database) : base(toolbar, database, DataState.Existing)
 		{
 			EnableToolbar();
 		}

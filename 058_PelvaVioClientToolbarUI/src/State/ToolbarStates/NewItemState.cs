@@ -1,3 +1,4 @@
+using PelvaVio.Client.Artwork;
 using System.Windows.Forms;
 using BelnoRen.Client;
 using PelvaVio.Client.ContextManagement.Interfaces;

@@ -1,3 +1,4 @@
+using PelvaVio.Client.Artwork;
 using System;
 using System.Windows.Forms;
 using Csla.Validation;

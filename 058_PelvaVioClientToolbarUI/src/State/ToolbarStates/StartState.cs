@@ -3,8 +3,6 @@ using PelvaVio.Client.Artwork;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.ContextManagement.Interfaces;
-using PelvaVio.Client.Threading;
-using PelvaVio.Client.Toolbar.UI.SyncEngine;
 using PelvaVio.Core;
 using PelvaVio.Core.Constants;
 using PelvaVio.Core.EventBroker;
