@@ -112,10 +112,14 @@ namespace StandIn.Vault
             };
         }
 
+        /// <summary>
+        /// The account's one vault, its root folder: the vault's Id is that folder's id (the client
+        /// files a new company's folder under VaultInfo.Id; VaultInfo.RootFolder it marks invalid).
+        /// </summary>
         public VaultsReply GetVaults(VaultsRequest request)
         {
             StoreAccount account = Store.Account;
-            return new VaultsReply { Items = new[] { new VaultReply { Id = account.Id, OwnerId = account.OwnerId, Name = account.Name, DisplayName = account.Name, RootFolder = account.RootFolderId } } };
+            return new VaultsReply { Items = new[] { new VaultReply { Id = account.RootFolderId, OwnerId = account.OwnerId, Name = account.Name, DisplayName = account.Name, RootFolder = account.RootFolderId } } };
         }
 
         public ClientMessagesReply GetClientMessages()
@@ -344,9 +348,13 @@ namespace StandIn.Vault
         #region Item details (the documents of one record in a folder)
         private static bool Matches(StoreDocument doc, MetaData metaData)
         {
+            return Matches(doc.MetaData, metaData);
+        }
+
+        private static bool Matches(MetaData m, MetaData metaData)
+        {
             if (metaData == null)
                 return true;
-            MetaData m = doc.MetaData;
             return (metaData.RecordType == null || m != null && m.RecordType == metaData.RecordType)
                 && (metaData.RecordId == null || m != null && m.RecordId == metaData.RecordId);
         }
@@ -363,10 +371,10 @@ namespace StandIn.Vault
             return new ItemDetailReply
             {
                 Success = true, FolderId = folderId, FolderAccess = AccessString.FullAccess,
-                DocCount = (uint)Store.DocumentsIn(folderId).Count(d => Matches(d, request.MetaData)),
+                DocCount = (uint)(Store.DocumentsIn(folderId).Count(d => Matches(d, request.MetaData)) + Uploading(null, folderId, request.MetaData).Count()),
                 NoteStatus = notes.Any(n => n.Urgent) ? StickyNoteStatus.Urgent : notes.Count > 0 ? StickyNoteStatus.Normal : StickyNoteStatus.None,
                 InboxId = inbox == null ? null : inbox.Id, InboxAccess = inbox == null ? AccessString.NoAccess : AccessString.FullAccess,
-                InboxCount = inbox == null ? 0u : (uint)Store.DocumentsIn(inbox.Id).Count
+                InboxCount = inbox == null ? 0u : (uint)(Store.DocumentsIn(inbox.Id).Count + Uploading(null, inbox.Id, null).Count())
             };
         }
 
@@ -444,46 +452,62 @@ namespace StandIn.Vault
         public DocInfoCountReply GetDocInfosCount(DocInfoCountRequest request) { return new DocInfoCountReply(); }
         public UpdateDocInfosReply UpdateDocInfos(UpdateDocInfosRequest request) { return new UpdateDocInfosReply(); }
 
+        /// <summary>
+        /// The documents asked for (by id, or in a folder), with the uploads still in progress among
+        /// them: an upload is the document it makes, listed without the checksum of stored bytes
+        /// until all its bytes are in (017 DocInfoInfo.HasCompleted; 029 shows it as uploading, 052
+        /// reports it as pending).
+        /// </summary>
         public PagedDocInfoReply GetPagedDocInfos(PagedDocInfoRequest request)
         {
             var c = request.Criteria ?? new PelvaVio.Shared.DataLayer.Criteria.Interfaces.DocInfoRequestCriteria();
             IEnumerable<StoreDocument> found;
             if (c.Id != null)
             {
-                StoreDocument doc = Store.GetDocument(DocumentId(c.Id));
+                StoreDocument doc = Store.GetDocument(c.Id);
                 found = doc == null ? new StoreDocument[0] : new[] { doc };
             }
             else
                 found = Store.DocumentsIn(c.ParentId);
-            List<StoreDocument> docs = Sorted(found.Where(d => d.Current != null && Matches(d, c.MetaData)), request.Ordering, request.Direction).ToList();
+            List<DocInfoReply> docs = Sorted(found.Where(d => d.Current != null && Matches(d.MetaData, c.MetaData)).Select(DocInfo)
+                .Concat(Uploading(c.Id, c.Id == null ? c.ParentId : null, c.MetaData).Select(UploadingDocInfo)), request.Ordering, request.Direction).ToList();
             // A page size of 0 asks only for the full count.
             int size = (int)request.PageSize;
             return new PagedDocInfoReply
             {
                 FullCount = (uint)docs.Count,
-                Items = docs.Skip((int)request.PageIndex * size).Take(size).Select(DocInfo).ToArray()
+                Items = docs.Skip((int)request.PageIndex * size).Take(size).ToArray()
             };
         }
 
-        private static IEnumerable<StoreDocument> Sorted(IEnumerable<StoreDocument> docs, DocumentOrdering ordering, PelvaVio.Shared.DataLayer.Criteria.Interfaces.SortDirection direction)
+        private static IEnumerable<DocInfoReply> Sorted(IEnumerable<DocInfoReply> docs, DocumentOrdering ordering, PelvaVio.Shared.DataLayer.Criteria.Interfaces.SortDirection direction)
         {
             bool down = direction == PelvaVio.Shared.DataLayer.Criteria.Interfaces.SortDirection.Desc;
             switch (ordering)
             {
                 case DocumentOrdering.BySize:
-                    return down ? docs.OrderByDescending(d => d.Current.OriginalLength) : docs.OrderBy(d => d.Current.OriginalLength);
+                    return down ? docs.OrderByDescending(d => d.OriginalLength) : docs.OrderBy(d => d.OriginalLength);
                 case DocumentOrdering.ByCreatedDate:
-                    return down ? docs.OrderByDescending(d => d.Created) : docs.OrderBy(d => d.Created);
+                    return down ? docs.OrderByDescending(d => d.CreatedOn) : docs.OrderBy(d => d.CreatedOn);
                 default:
                     return down ? docs.OrderByDescending(d => d.Name, StringComparer.OrdinalIgnoreCase) : docs.OrderBy(d => d.Name, StringComparer.OrdinalIgnoreCase);
             }
         }
 
-        /// <summary>A store id, or the "Document:&lt;uuid&gt;" form the client builds from a REST node.</summary>
-        private static string DocumentId(string id)
+        /// <summary>The uploads in progress that make new documents (by id, or in a folder).</summary>
+        private static IEnumerable<StoreUpload> Uploading(string id, string folderId, MetaData metaData)
         {
-            const string prefix = "Document:";
-            return id != null && id.StartsWith(prefix, StringComparison.Ordinal) ? Rest.RestNodeApi.StoreId(id.Substring(prefix.Length)) : id;
+            return Store.FindUploads(id, null, null).Where(u => !u.Completed && u.DocumentId == null && (id != null || u.ParentId == folderId) && Matches(u.MetaData, metaData));
+        }
+
+        private static DocInfoReply UploadingDocInfo(StoreUpload u)
+        {
+            return new DocInfoReply
+            {
+                Id = u.Id, ParentId = u.ParentId, Name = u.Name, Description = u.Description, FileExtension = Path.GetExtension(u.LocalPath ?? u.Name),
+                MimeType = u.MimeType, Length = u.Length, OriginalLength = u.OriginalLength, Compressed = u.Compressed, ChunkSize = u.ChunkSize,
+                Chunks = u.Chunks, CreatedOn = u.Created
+            };
         }
 
         private static DocInfoReply DocInfo(StoreDocument d)
@@ -506,7 +530,7 @@ namespace StandIn.Vault
             {
                 try
                 {
-                    string id = DocumentId(i.Id);
+                    string id = i.Id;
                     Store.RenameDocument(id, i.Name, i.Description);
                     items.Add(new UpdateDocInfo2Reply { Success = true, Info = DocInfo(Store.GetDocument(id)) });
                 }
@@ -680,7 +704,7 @@ namespace StandIn.Vault
         {
             try
             {
-                byte[] data = Store.ReadChunk(DocumentId(request.Id), request.Chunk);
+                byte[] data = Store.ReadChunk(request.Id, request.Chunk);
                 if (data == null)
                     return new DocDownloadChunkReply { Success = false, Error = "The document has no chunk " + request.Chunk + "." };
                 return new DocDownloadChunkReply { Success = true, Data = data, MD5CheckSum = VaultStore.ComputeMD5(data) };

@@ -76,6 +76,7 @@ namespace StandIn.Vault
         public long Length, OriginalLength;
         public bool Compressed, KeepForever;
         public int Chunks, ChunkSize;
+        public DateTime Created;
         public byte[] DocumentProperties;
         /// <summary>Set when the upload adds a version to an existing document.</summary>
         public string DocumentId;
@@ -154,6 +155,22 @@ namespace StandIn.Vault
             return Guid.NewGuid().ToString("N");
         }
 
+        /// <summary>
+        /// An id of the form the client parses ("Type:uuid", 069 ManagedTempFileService): users'
+        /// ids ("User:...") and documents' and uploads' ids ("Document:..."; an upload's id is the
+        /// id of the document it makes).
+        /// </summary>
+        public static string NewId(PelvaVio.Core.Constants.ObjectTypes type)
+        {
+            return IdOf(type, PelvaVio.Core.Utils.UniqueId.Encode(Guid.NewGuid()));
+        }
+
+        /// <summary>The id of the given type with the given uuid (e.g. a REST node's uuid).</summary>
+        public static string IdOf(PelvaVio.Core.Constants.ObjectTypes type, string uuid)
+        {
+            return string.Format("{0}:{1}", type, uuid);
+        }
+
         public static string ComputeMD5(byte[] bytes)
         {
             using (var md5 = MD5.Create())
@@ -179,7 +196,7 @@ namespace StandIn.Vault
             lock (_lock)
             {
                 BelnoRen.ObjectAlreadyExists.Assert(FindUserByEmail(email) == null);
-                var user = new StoreUser { Id = NewId(), Email = email, FirstName = firstName, LastName = lastName };
+                var user = new StoreUser { Id = NewId(PelvaVio.Core.Constants.ObjectTypes.User), Email = email, FirstName = firstName, LastName = lastName };
                 user.RoleIds.AddRange(roleIds);
                 _users.Add(user);
                 return user;
@@ -347,7 +364,7 @@ namespace StandIn.Vault
                 FolderOrThrow(parentId);
                 var doc = new StoreDocument
                 {
-                    Id = id ?? NewId(), ParentId = parentId, Name = name, Extension = Path.GetExtension(name),
+                    Id = id ?? NewId(PelvaVio.Core.Constants.ObjectTypes.DocInfo), ParentId = parentId, Name = name, Extension = Path.GetExtension(name),
                     Created = DateTime.UtcNow, Modified = DateTime.UtcNow
                 };
                 _documents.Add(doc.Id, doc);
@@ -445,7 +462,7 @@ namespace StandIn.Vault
         {
             var copy = new StoreDocument
             {
-                Id = NewId(), ParentId = folderId, Name = source.Name, Description = source.Description, Extension = source.Extension,
+                Id = NewId(PelvaVio.Core.Constants.ObjectTypes.DocInfo), ParentId = folderId, Name = source.Name, Description = source.Description, Extension = source.Extension,
                 MimeType = source.MimeType, Uri = source.Uri, MetaData = source.MetaData, Created = DateTime.UtcNow, Modified = DateTime.UtcNow
             };
             _documents.Add(copy.Id, copy);
@@ -479,7 +496,7 @@ namespace StandIn.Vault
                 FolderOrThrow(parentId);
                 var doc = new StoreDocument
                 {
-                    Id = NewId(), ParentId = parentId, Name = name, Uri = uri, Description = description, MetaData = metaData,
+                    Id = NewId(PelvaVio.Core.Constants.ObjectTypes.DocInfo), ParentId = parentId, Name = name, Uri = uri, Description = description, MetaData = metaData,
                     Created = DateTime.UtcNow, Modified = DateTime.UtcNow
                 };
                 _documents.Add(doc.Id, doc);
@@ -502,7 +519,8 @@ namespace StandIn.Vault
                     DocumentOrThrow(upload.DocumentId);
                 if (upload.Chunks < 0 || upload.Chunks > 0 && upload.ChunkSize <= 0)
                     throw new ArgumentException("Chunks and ChunkSize do not describe the upload.");
-                upload.Id = upload.DocumentId ?? NewId();
+                upload.Id = upload.DocumentId ?? NewId(PelvaVio.Core.Constants.ObjectTypes.DocInfo);
+                upload.Created = DateTime.UtcNow;
                 upload.Parts = new byte[upload.Chunks][];
                 _uploads[upload.Id] = upload;
                 if (upload.Chunks == 0)
@@ -682,7 +700,8 @@ namespace StandIn.Vault
         /// <summary>
         /// A QuickBooks company's folders: association type (the type the client looks a
         /// document's folder up by: 044 QuickBooksDatabase.MapTypeToFolder of the list and
-        /// transaction types of 044's SVSupport) and the folder's name (SVSupport's folder names).
+        /// transaction types of 044's SVSupport, and 058's company backups) and the folder's name
+        /// (SVSupport's folder names).
         /// </summary>
         public static readonly KeyValuePair<string, string>[] QuickBooksFolders =
         {
@@ -694,6 +713,7 @@ namespace StandIn.Vault
             Kind("Estimate", "Estimates"), Kind("InventoryAdjustment", "Inventory Adjustments"), Kind("Invoice", "Invoices"),
             Kind("JournalEntry", "Journal Entries"), Kind("PurchaseOrder", "Purchase Orders"), Kind("ReceivePayment", "Received Payments"),
             Kind("SalesOrder", "Sales Orders"), Kind("SalesReceipt", "Sales Receipts"), Kind("SalesTaxPaymentCheck", "Sales Tax Payments"),
+            Kind(PelvaVio.Core.Constants.Mappings.BackupAssociationType, "Backups"),
         };
 
         private static KeyValuePair<string, string> Kind(string associationType, string folderName)

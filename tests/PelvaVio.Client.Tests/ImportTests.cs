@@ -5,8 +5,11 @@ using System.Linq;
 using System.Threading;
 using PelvaVio.Client.DataModel;
 using PelvaVio.Client.DataModel.Accounting;
+using PelvaVio.Client.DataModel.Controllers;
+using PelvaVio.Client.DataModel.GettingStarted;
 using PelvaVio.Client.DataModel.Navigation;
 using PelvaVio.Client.DataModel.Objects;
+using PelvaVio.Client.DataModel.Templates;
 using PelvaVio.Client.Import.Implementation;
 using PelvaVio.Client.Import.Implementation.CsvImport.BelnoRenImport;
 using PelvaVio.Client.Import.Interfaces;
@@ -82,16 +85,56 @@ namespace PelvaVio.Client.Tests
             // The second A1 row is the spouse of the first: one client of two persons.
             Assert.Equal(new[] { "Smith, Ann and Bob", "Bolt, Nut & Sons" }, clients.Select(c => c.DisplayName).ToArray());
 
-            // Each client is upserted into the firm of the account (the stand-in server has no
-            // migration batches, which CreateImportClients opens around the same upsert).
-            using (IClientInfoImporter importer = import.CreateImporter())
-                foreach (ClientInfo client in clients)
-                    import.ImportClient(null, importer, client);
+            // Imported as the wizard starts it: in a migration batch of the account, each client
+            // upserted into the firm of the account; the batch is closed at the end.
+            var done = new List<ClientUploadStatus>();
+            import.CreateImportClients(2, "job-1", clients.Count, clients, s => { if (s.IsComplete) lock (done) done.Add(s); }).PerformOperation(p => { });
+            Assert.True(done.All(s => s.IsSuccess), String.Join("; ", done.Select(s => s.FailureMessage)));
+            Assert.Equal(2, done.Count);
 
             using (RestConnection conn = Connect())
             {
                 var names = conn.AccountingRoot.GetFirm(account.Id).GetClients(false).Select(c => c.Name).OrderBy(n => n).ToArray();
                 Assert.Equal(new[] { "Bolt, Nut & Sons", "Smith, Ann and Bob" }, names);
+                // each client has its vault
+                Assert.Equal(names, conn.PathRoot.GetAccountById(account.Id).GetVaults(false).Select(v => v.Name).Where(names.Contains).OrderBy(n => n).ToArray());
+            }
+            Assert.Null(import.GetExistingBatch("job-1"));
+        }
+
+        [Fact]
+        public void GettingStartedReplacesTheAccountsTemplatesWithTheClientAndTaxYearTemplates()
+        {
+            AccountNode account = Account();
+            // The final template of the wizard: a permanent file folder and a tax engagement
+            // folder per year holding the tax returns and the client's copies.
+            var final = new TemplateInfo();
+            final.Template.AddFolder("Permanent").FolderType = TemplateItem.FolderTypes.Miscellaneous;
+            TemplateItem year = final.Template.AddFolder("replace:%YEAR% Tax");
+            year.FolderType = TemplateItem.FolderTypes.TaxEngagement;
+            year.AddFolder("Returns").FolderType = TemplateItem.FolderTypes.TaxReturns;
+            year.AddFolder("Client Tax Returns").FolderType = TemplateItem.FolderTypes.ClientTaxReturns;
+            var controller = new GettingStartedController(account.Id) { FinalTemplate = final };
+
+            controller.Save();
+
+            TemplateList templates = account.GetTemplates();
+            ITemplateInfo client = templates.GetTemplatesFor("BelnoRen.Accounting.Client").Single();
+            Assert.Equal("Intuit.Accounting.DMS.ClientTemplate2", client.Id);
+            Assert.Equal(new[] { "replace:%DISPLAYNAME%" }, client.Folders.Select(f => f.Name).ToArray());
+            Assert.Equal(new[] { "Permanent" }, client.Folders[0].Folders.Select(f => f.Name).ToArray());
+            ITemplateInfo tax = templates.GetTemplatesFor("BelnoRen.Accounting.TaxEngagement").Single();
+            Assert.Equal(new[] { "replace:%YEAR% Tax" }, tax.Folders.Select(f => f.Name).ToArray());
+            // the import's folder mapping for DMS sources and the engagement names' pattern
+            Assert.Equal(2, account.GetMigrationSettings("dms.intuit.com").MigrationControl.EntitiesCount);
+            Assert.Equal(@"^(?<Year>\d\d\d\d)\ Tax$", account.GetProperty("dms.migration.belnoren.com", "tax_engagement_expression", false));
+
+            // A client created now gets its vault laid out by the client template.
+            using (RestConnection conn = Connect())
+            {
+                conn.AccountingRoot.GetFirm(account.Id).UpsertClient(new ClientInfo(new NamedValue("belnorencsv.com", "client", "E5"), false, "Eve Park"));
+                VaultNode vault = conn.PathRoot.GetAccountById(account.Id).GetVaults(false).Single(v => v.Name == "Eve Park");
+                Assert.Equal(new[] { "Permanent" }, vault.GetFolders(false).Select(f => f.Name).ToArray());
             }
         }
 

@@ -205,6 +205,7 @@ namespace StandIn.Vault.Rest
                 {
                     string name = a.Client.HasDisplayName && a.Client.DisplayName.Length > 0 ? a.Client.DisplayName : request.Entity.MetaData.Name;
                     item.FolderId = store.CreateFolder(store.Account.RootFolderId, FreeName(store, store.Account.RootFolderId, name), FolderKind.Client).Id;
+                    _state.ApplyTemplate(store, request.Entity.MetaData.EntityDefinition, item.FolderId);
                     if (!a.Client.HasIdentity)
                         item.Carrier = Merge(item.Carrier, ClientIdentity(item, a.Client));
                 }
@@ -213,6 +214,8 @@ namespace StandIn.Vault.Rest
                     string name = request.Entity.MetaData.Name.Length > 0 ? request.Entity.MetaData.Name : id;
                     StoreFolder folder = store.ChildFolders(owner.FolderId).FirstOrDefault(f => StringComparer.OrdinalIgnoreCase.Equals(f.Name, name));
                     item.FolderId = (folder ?? store.CreateFolder(owner.FolderId, name)).Id;
+                    if (folder == null)
+                        _state.ApplyTemplate(store, request.Entity.MetaData.EntityDefinition, item.FolderId);
                 }
                 list.Add(item);
                 return item;

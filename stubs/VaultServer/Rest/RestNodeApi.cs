@@ -24,7 +24,7 @@ using PelvaVio.Core.Utils;
 
 namespace StandIn.Vault.Rest
 {
-    public sealed class RestNodeApi : IRouteModule
+    public sealed partial class RestNodeApi : IRouteModule
     {
         private const int AllPermissions = 0x1 | 0x2 | 0x4 | 0x8 | 0x20 | 0x40 | 0x8000 | 0x400000 | 0x800000;
         private const int ObjectNotFound = unchecked((int)0xE100000C);
@@ -53,9 +53,11 @@ namespace StandIn.Vault.Rest
             }
         }
 
+        /// <summary>The uuid of a store id: a folder's 32 hex digits encoded, or the part after "Type:" (users, documents).</summary>
         internal static string Uuid(string storeId)
         {
-            return UniqueId.Encode(new Guid(storeId));
+            int colon = storeId.IndexOf(':');
+            return colon >= 0 ? storeId.Substring(colon + 1) : UniqueId.Encode(new Guid(storeId));
         }
 
         internal static string StoreId(string uuid)
@@ -70,7 +72,7 @@ namespace StandIn.Vault.Rest
         }
 
         /// <summary>One request: who asks, the path's segments, the options, the body.</summary>
-        private sealed class RestRequest
+        private sealed partial class RestRequest
         {
             private readonly HttpListenerContext _context;
             private readonly VaultServer _server;
@@ -171,6 +173,8 @@ namespace StandIn.Vault.Rest
                     case "user-property": return UserProperty();
                     case "account-property": return AccountProperty();
                     case "entity": return new EntityRoutes(this).Answer();
+                    case "template": return Templates();
+                    case "migration-batch": return MigrationBatches();
                 }
                 return Vault();
             }
@@ -199,7 +203,7 @@ namespace StandIn.Vault.Rest
                     case "DELETE":
                         Delete(node);
                         return NodeResponse.CreateBuilder().Build();
-                    case "POST": return Respond(Operate(node));
+                    case "POST": return Param("op") == null && BodyType != null ? Change(node) : Respond(Operate(node));
                     case "PUT": return Change(node);
                 }
                 throw new RestFailure(405, BadRequest, "Method not allowed.");
@@ -340,6 +344,12 @@ namespace StandIn.Vault.Rest
                         _state.Lock(Store, node, _user, change.Lock);
                     if (change.HasUnlock)
                         _state.Unlock(node, _user, change.Unlock.IsAdministrative);
+                    if (change.HasUpdate)
+                    {
+                        if (node.Kind != NodeKind.Account)
+                            throw new RestFailure(400, BadRequest, "Only the account takes this update.");
+                        _state.UpdateAccount(change.Update);
+                    }
                     return Respond(node);
                 }
                 if (type == "BelnoRen.Proto.UploadVersionData")

@@ -68,7 +68,7 @@ namespace StandIn.Vault.Rest
         public int Version;
     }
 
-    internal sealed class RestState
+    internal sealed partial class RestState
     {
         private const int AllPermissions = 0x1 | 0x2 | 0x4 | 0x8 | 0x20 | 0x40 | 0x8000 | 0x400000 | 0x800000;
 
@@ -146,7 +146,7 @@ namespace StandIn.Vault.Rest
             }
             else if (segments.Length >= 4 && segments[0] == "nodes" && segments[1] == "id")
             {
-                node = ById(store, RestNodeApi.StoreId(segments[3]));
+                node = ById(store, RestNodeApi.StoreId(segments[3])) ?? ById(store, VaultStore.IdOf(PelvaVio.Core.Constants.ObjectTypes.DocInfo, segments[3]));
                 if (node == null)
                     throw RestNodeApi.NotFound("The item " + segments[3]);
                 i = 4;
@@ -304,7 +304,7 @@ namespace StandIn.Vault.Rest
                         Properties[existing.Id] = props;
                 return existing;
             }
-            PendingFile file = new PendingFile { Id = VaultStore.NewId(), ParentFolderId = folderId, Name = name, Description = description };
+            PendingFile file = new PendingFile { Id = VaultStore.NewId(PelvaVio.Core.Constants.ObjectTypes.DocInfo), ParentFolderId = folderId, Name = name, Description = description };
             lock (_sync)
             {
                 Pending[file.Id] = file;
@@ -464,6 +464,7 @@ namespace StandIn.Vault.Rest
             foreach (string feature in new[] { "FeatureFilesView", "FeatureAutoRefresh", "FeatureEsignature", "FeatureDmsMigration",
                                                "FeatureAccountingPackage", "FeatureLacerteProseriesIntegration" })
                 b.AddFeatures(AccountExtendedProperties.Types.Feature.CreateBuilder().SetKey(feature).SetValue(true));
+            AddAccountSettings(b);
             return b.Build();
         }
 
