@@ -104,6 +104,24 @@ namespace PelvaVio.Client.BusinessObjects
             ServerErrorException.Assert(reply.Success, reply.Error);
         }
 
+        /// <summary>
+        /// Copies the stored document into the folders of the given associations (each with its
+        /// name and description); the first refusal of the service throws with its error.
+        /// </summary>
+        public void CopyTo(PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes.TransactionAssociation[] associations)
+        {
+            CopyDocumentToReply reply = Proxy.CopyDocumentTo(new CopyDocumentToRequest(Id, associations));
+            ServerErrorException.Assert(reply.Success, reply.Error);
+        }
+
+        /// <summary>
+        /// A read-only view of this document's current values.
+        /// </summary>
+        public DocInfoInfo GetReadOnly()
+        {
+            return new DocInfoInfo(Copy(_reply));
+        }
+
         protected override object GetIdValue()
         {
             return Id;

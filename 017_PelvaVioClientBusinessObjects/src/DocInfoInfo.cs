@@ -158,6 +158,38 @@ namespace PelvaVio.Client.BusinessObjects
             get { return true; }
         }
 
+        public bool CanRead
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// The service keeps no mark of a generated name or description with a stored document,
+        /// so a listed document reports both as given by its user.
+        /// </summary>
+        public bool HasAutoName
+        {
+            get { return false; }
+        }
+
+        public bool HasAutoDescription
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// The link the service gives out for downloading the current version, or null when it
+        /// gives none.
+        /// </summary>
+        public string DownloadContentUri
+        {
+            get
+            {
+                GetDocumentLinkReply reply = Proxy.GetDocumentLink(new GetDocumentLinkRequest(Id));
+                return reply.Success ? reply.LinkToDoc : null;
+            }
+        }
+
         protected override object GetIdValue()
         {
             return Id;

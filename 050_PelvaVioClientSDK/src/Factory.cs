@@ -4,7 +4,6 @@ using System.Threading;
 using System.Configuration;
 
 using PelvaVio.Core;
-using PelvaVio.Core.Diagnostics;
 using PelvaVio.Client.SDK.UI.Panels;
 using PelvaVio.Client.SDK.UI.Implementation;
 using PelvaVio.Client.SDK.QuickBooks;
@@ -57,7 +56,7 @@ namespace PelvaVio.Client.SDK
 				if (1 == Interlocked.Increment(ref _usageCounter))
 				{
 					if (!Loader.Instance.IsLoaded)
-						Loader.Instance.LoadProfile(ServiceLocation.Client, ServiceConfiguration.Local);
+						Loader.Instance.LoadProfile(ServiceLocation.Client, ServiceConfiguration.Production);
 				}
 			}
 		}

@@ -6,7 +6,6 @@ using PelvaVio.Client.SDK.UI;
 using PelvaVio.Client.SDK.UI.Implementation;
 using PelvaVio.Client.SDK.UI.Panels;
 using PelvaVio.Core.Configuration;
-using PelvaVio.Core.Diagnostics;
 
 namespace PelvaVio.Client.SDK
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Interop.PelvaVio.Client.SDK;
 
 using PelvaVio.Client.SDK;
-using PelvaVio.Core.Diagnostics;
 
 namespace PelvaVio.Client.SDK
 {

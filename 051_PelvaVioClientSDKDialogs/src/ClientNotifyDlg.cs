@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using PelvaVio.Client.Artwork;
 using PelvaVio.Client.SDK.Dialogs.Bases;
 using PelvaVio.Client.SDK.Dialogs.Panels.Misc;
 using Interop.PelvaVio.Client.SDK;

@@ -1,7 +1,6 @@
 using System;
 using Interop.PelvaVio.Client.SDK;
 using PelvaVio.Client.SDK.Dialogs.IO;
-using PelvaVio.Client.SDK.Dialogs.Properties;
 using BelnoRen.Client;
 using System.Collections;
 using System.Collections.Generic;

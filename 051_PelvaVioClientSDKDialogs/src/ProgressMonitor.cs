@@ -19,7 +19,7 @@ namespace PelvaVio.Client.SDK.Dialogs
         /// </summary>
         public void Complete(OperationStatus status, string errorMessage)
         {
-            _wasSuccessful = status == OperationStatus.Success;
+            _wasSuccessful = status == OperationStatus.OperationComplete;
             _messages.AppendLine(errorMessage);
         }
 

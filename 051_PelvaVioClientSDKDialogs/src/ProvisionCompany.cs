@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using PelvaVio.Client.SDK.Dialogs.Bases;
 using PelvaVio.Client.SDK.Dialogs.Controls;
 using PelvaVio.Client.SDK.Dialogs.Objects;
-using PelvaVio.Client.SDK.Dialogs.Properties;
 
 namespace PelvaVio.Client.SDK.Dialogs
 {

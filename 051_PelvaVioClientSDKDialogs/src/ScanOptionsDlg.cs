@@ -33,7 +33,7 @@ namespace PelvaVio.Client.SDK.Dialogs
 		{
 			SubTitleText = scanner.Name;
 			// scanner must not be null; its name becomes the subtitle.
-			DialogBody.Controls.Add(new ScannerSettings(scanner.Options));
+			DialogBody.Controls.Add(new Panels.Scanning.ScannerSettings(scanner.Options));
 		}
 
 		protected override string SpecificHelpTopic

@@ -4,7 +4,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 using Interop.PelvaVio.Client.SDK;
-using Interop.PelvaVio.Constants;
 using sharpPDF;
 using sharpPDF.Enumerators;
 using BelnoRen.Client;

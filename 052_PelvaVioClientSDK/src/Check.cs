@@ -24,4 +24,15 @@ static class Check
             throw new ArgumentNullException();
         return value;
     }
+
+    /// <summary>
+    /// Returns the string unchanged, and throws ArgumentNullException when it is null and
+    /// ArgumentException when it is empty.
+    /// </summary>
+    public static string NotEmpty(string value)
+    {
+        if (NotNull(value).Length == 0)
+            throw new ArgumentException();
+        return value;
+    }
 }

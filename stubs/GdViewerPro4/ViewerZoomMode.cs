@@ -6,5 +6,7 @@ namespace GdViewerPro4
         ZoomModeCustom = 0,
         ZoomMode100 = 1,
         ZoomModeFitToControl = 2,
+        // the whole page in the control (051's scan preview); shown like ZoomModeFitToControl
+        ZoomModeBestfit = 3,
     }
 }

@@ -1,3 +1,6 @@
+using PelvaVio.Client.Artwork;
+using PelvaVio.Client.Common.UI.Controls;
+
 namespace PelvaVio.Client.SDK.Dialogs.Controls
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using PelvaVio.Client.Common.UI.Controls;
 
 namespace PelvaVio.Client.SDK.Dialogs.Controls
 {

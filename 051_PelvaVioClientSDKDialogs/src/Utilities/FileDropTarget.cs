@@ -1,3 +1,4 @@
+using OutlookDropObject = PelvaVio.Client.Common.UI.Controls.OutlookDropObject;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using Interop.PelvaVio.Client.SDK;
+using PelvaVio.Client.SDK.Implementation.ObjectModel;
 
 namespace PelvaVio.Client.SDK.Implementation
 {

@@ -2,10 +2,12 @@ using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using PelvaVio.Client.BusinessObjects;
+using AppContext = PelvaVio.Client.BusinessObjects.AppContext;
 using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Client.SDK.Dialogs;
 using PelvaVio.Client.SDK.Dialogs.Bases;
 using PelvaVio.Client.SDK.Dialogs.Utilities;
+using PelvaVio.Client.SDK.Implementation;
 using PelvaVio.Client.SDK.Implementation.ObjectModel;
 using PelvaVio.Client.SDK.UI.Panels;
 using PelvaVio.Client.SDK.UI.States;
@@ -301,7 +303,7 @@ namespace PelvaVio.Client.SDK.UI.Implementation
 
             // Only a temporary association that has a loaded AppContext is re-keyed. In any other
             // state the call does nothing.
-            if ( AssociationState == Interop.PelvaVio.Client.SDK.ContextAssociationState.ContextAssociationState_Temporary && AppContext != null )
+            if ( AssociationState == Interop.PelvaVio.Client.SDK.ContextAssociationState.Associated && AppContext != null )
             {
                 var details = oldDetails.GetDetails(AppContext, false);
                 details.ChangeIdentity(newDetails.CreateMetaData(), newDetails.ObjectName, newDetails.ObjectDesc);
@@ -326,7 +328,7 @@ namespace PelvaVio.Client.SDK.UI.Implementation
 
             // Temporary documents are deleted only while the association is temporary. The current
             // item is cleared only if it is the abandoned one.
-            if ( AssociationState == Interop.PelvaVio.Client.SDK.ContextAssociationState.ContextAssociationState_Temporary && AppContext != null )
+            if ( AssociationState == Interop.PelvaVio.Client.SDK.ContextAssociationState.Associated && AppContext != null )
             {
                 var details = oldDetails.GetDetails(AppContext, false);
                 details.DeleteAll();
@@ -536,12 +538,12 @@ namespace PelvaVio.Client.SDK.UI.Implementation
         {
             // This only runs for an unassociated context that has no AppContext yet. The sibling
             // context is created to read the already provisioned application's parent.
-            if ( _appContext == null && ContextState.AssociationState == Interop.PelvaVio.Client.SDK.ContextAssociationState.ContextAssociationState_Unassociated )
+            if ( _appContext == null && ContextState.AssociationState == Interop.PelvaVio.Client.SDK.ContextAssociationState.Unassociated )
             {
                 var sibling = new ApplicationContext(otherApplicationType, otherApplicationId, Title);
                 // The new AppContext is saved under the sibling's ParentId. Reopening the state
                 // manager then picks up the new association.
-                if ( sibling.ContextState.AssociationState == Interop.PelvaVio.Client.SDK.ContextAssociationState.ContextAssociationState_Temporary )
+                if ( sibling.ContextState.AssociationState == Interop.PelvaVio.Client.SDK.ContextAssociationState.Associated )
                 {
                     var appContext = AppContext.New();
                     appContext.LookupId = ApplicationId;
@@ -601,6 +603,62 @@ namespace PelvaVio.Client.SDK.UI.Implementation
             {
                 _dialog = null;
             }
+        }
+
+        /// <summary>
+        /// Attach a document to the current item: scan it, browse for a file or take it from the
+        /// inbox (toolbar's Attach button)
+        /// </summary>
+        public void Attach()
+        {
+            ShowDialog<Interop.PelvaVio.Client.SDK.IContextDocumentList>(
+                (out Interop.PelvaVio.Client.SDK.IContextDocumentList documents) =>
+                    ContextState.TryGetDocuments(out documents) && ContextState.CanAttach,
+                documents =>
+                {
+                    Interop.PelvaVio.Client.SDK.IContextDocumentList inbox;
+                    return new ScannerDlg(documents, ContextState.TryGetInbox(out inbox) ? inbox : null);
+                });
+        }
+
+        /// <summary>
+        /// Show the documents of the current item (toolbar's Documents button)
+        /// </summary>
+        public void ViewDocuments()
+        {
+            ShowDialog<Interop.PelvaVio.Client.SDK.IContextDocumentList>(
+                ContextState.TryGetDocuments,
+                documents => new DocumentListDlg(documents));
+        }
+
+        /// <summary>
+        /// Show or edit the note of the current item (toolbar's Note button)
+        /// </summary>
+        public void ViewNote()
+        {
+            ShowDialog<Interop.PelvaVio.Client.SDK.IContextNoteList>(
+                ContextState.TryGetNotes,
+                notes => new NoteEditDlg(notes));
+        }
+
+        /// <summary>
+        /// Show the inbox, to move one of its documents to the current item (toolbar's Inbox button)
+        /// </summary>
+        public void ViewInbox()
+        {
+            ShowDialog<Interop.PelvaVio.Client.SDK.IContextDocumentList>(
+                ContextState.TryGetInbox,
+                inbox => new MoveDocumentDlg(inbox, ContextState.GetDocuments()));
+        }
+
+        /// <summary>
+        /// Show the user's notifications (toolbar's Messages button)
+        /// </summary>
+        public void ViewMessages()
+        {
+            ShowDialog<Interop.PelvaVio.Client.SDK.IContextNoteList>(
+                ContextState.TryGetMessages,
+                messages => new ClientNotifyDlg(messages));
         }
 
 #endregion

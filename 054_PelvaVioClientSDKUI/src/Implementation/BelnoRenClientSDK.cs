@@ -2,6 +2,7 @@ using System.Threading;
 using System.Runtime.InteropServices;
 using Interop.PelvaVio.Client.SDK;
 using PelvaVio.Client.Common.Interfaces;
+using PelvaVio.Client.SDK.Implementation;
 using PelvaVio.Client.SDK.Implementation.Communications;
 using PelvaVio.Client.SDK.Implementation.ObjectModel;
 using IApplicationContext = Interop.PelvaVio.Client.SDK.IApplicationContext;

@@ -3,6 +3,8 @@ using System.Runtime.InteropServices;
 using PelvaVio.Client.SDK.Implementation.ObjectModel;
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces;
 using PelvaVio.Core;
+using CommonTypes = PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
+using PelvaVio.Client.Common.Interfaces.Events;
 
 namespace PelvaVio.Client.SDK.UI.Implementation
 {
@@ -28,7 +30,7 @@ namespace PelvaVio.Client.SDK.UI.Implementation
 
         internal ContextMessage( IContextDispatch context )
 		{
-            _autoNaming  = CommonTypes.AutoNamingStyle.PreferAutoNaming;
+            _autoNaming  = CommonTypes.AutoNamingStyle.Both;
             _objectState = SDKItemState.None;
             _context     = Check.NotNull(context);
 		}
@@ -119,7 +121,7 @@ namespace PelvaVio.Client.SDK.UI.Implementation
             _objectName  = Check.NotEmpty(contentAutoTitle);
             _objectDesc  = Check.NotNull(contentAutoDescription);
             // Supplying names switches from automatic naming to the given names only.
-            _autoNaming  = CommonTypes.AutoNamingStyle.UseGivenNamesOnly;
+            _autoNaming  = CommonTypes.AutoNamingStyle.None;
         }
 
         /// <summary>

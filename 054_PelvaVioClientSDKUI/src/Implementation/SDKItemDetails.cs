@@ -1,5 +1,6 @@
 using System;
 using PelvaVio.Client.BusinessObjects;
+using AppContext = PelvaVio.Client.BusinessObjects.AppContext;
 using PelvaVio.Client.SDK.UI.Bases;
 using PelvaVio.Client.SDK.UI.States;
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
@@ -29,7 +30,7 @@ namespace PelvaVio.Client.SDK.UI.Implementation
         public SDKItemDetails(SDKItemState state)
         {
             _state = state;
-            _autoNaming = AutoNamingStyle.New;
+            _autoNaming = AutoNamingStyle.Both;
         }
 
         public SDKItemDetails(SDKItemState state, string objectType, string objectId, AutoNamingStyle autoNaming, string objectName, string objectDesc)

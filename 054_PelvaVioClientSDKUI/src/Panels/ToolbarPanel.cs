@@ -11,6 +11,7 @@ using PelvaVio.Client.SDK.Dialogs.Utilities;
 using PelvaVio.Client.SDK.Implementation.Communications;
 using PelvaVio.Client.SDK.UI.Cotrols;
 using PelvaVio.Client.SDK.UI.Implementation;
+using ApplicationContext = PelvaVio.Client.SDK.UI.Implementation.ApplicationContext;
 using PelvaVio.Core;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Log;
@@ -169,6 +170,8 @@ namespace PelvaVio.Client.SDK.UI.Panels
       get { return _useGradient; }
       set
       {
+        _useGradient = value;
+        Invalidate();
       }
     }
 
@@ -177,6 +180,8 @@ namespace PelvaVio.Client.SDK.UI.Panels
       get { return BackColor.ToArgb(); }
       set
       {
+        BackColor = Color.FromArgb(value);
+        Invalidate();
       }
     }
 
@@ -185,6 +190,8 @@ namespace PelvaVio.Client.SDK.UI.Panels
       get { return _gradientColor.ToArgb(); }
       set
       {
+        _gradientColor = Color.FromArgb(value);
+        Invalidate();
       }
     }
 

@@ -1,6 +1,7 @@
 using System;
 using Interop.PelvaVio.Client.SDK;
 using PelvaVio.Client.BusinessObjects;
+using AppContext = PelvaVio.Client.BusinessObjects.AppContext;
 using PelvaVio.Client.SDK.UI.Implementation;
 using PelvaVio.Core.EventBroker;
 
@@ -54,12 +55,12 @@ namespace PelvaVio.Client.SDK.UI.States
 
     public sealed override ClientConnectionState ConnectionState
     {
-      get { return ClientConnectionState.On; }
+      get { return ClientConnectionState.Connected; }
     }
 
     public sealed override ContextAssociationState AssociationState
     {
-      get { return ContextAssociationState.OK; }
+      get { return ContextAssociationState.Associated; }
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ namespace PelvaVio.Client.SDK.UI.States
     /// </summary>
     public override ClientConnectionState ConnectionState
     {
-      get { return ClientConnectionState.Off; }
+      get { return ClientConnectionState.NetworkDown; }
     }
 
     public override BaseState OnNetworkDown()

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Interop.PelvaVio.Client.SDK;
-using Interop.PelvaVio.Client.SDK.VaultState;
 using PelvaVio.Client.SDK.UI.Implementation;
 using PelvaVio.Client.BusinessObjects;
+using AppContext = PelvaVio.Client.BusinessObjects.AppContext;
 using PelvaVio.Client.SDK.Dialogs;
 using System.Windows.Forms;
 using BelnoRen;
@@ -81,7 +81,7 @@ namespace PelvaVio.Client.SDK.UI.States
 
         public override Interop.PelvaVio.Client.SDK.ClientConnectionState ConnectionState
         {
-            get { return ClientConnectionState.pelvaVioConnectionState_CONNECTED; }
+            get { return ClientConnectionState.Connected; }
         }
 
         public override Interop.PelvaVio.Client.SDK.ContextAssociationState AssociationState
@@ -90,9 +90,9 @@ namespace PelvaVio.Client.SDK.UI.States
             {
                 // Reports waiting for user until a folder is linked or created.
                 if (!_completed)
-                    return ContextAssociationState.pelvaVioAssociationState_WAITING_FOR_USER;
+                    return ContextAssociationState.Unassociated;
                 else
-                    return ContextAssociationState.pelvaVioAssociationState_NONE;
+                    return ContextAssociationState.Associated;
             }
         }
 

@@ -1,5 +1,4 @@
 using Interop.PelvaVio.Client.SDK;
-using Interop.PelvaVio.Client.SDK.VaultState;
 
 namespace PelvaVio.Client.SDK.UI.States
 {
@@ -25,7 +24,7 @@ namespace PelvaVio.Client.SDK.UI.States
         {
             get
             {
-                return ClientConnectionState.pelvaVioConnectionState_DISCONNECTED;
+                return ClientConnectionState.SignedOut;
             }
         }
     }

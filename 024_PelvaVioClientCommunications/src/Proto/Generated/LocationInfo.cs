@@ -11,11 +11,11 @@ namespace PelvaVio.Client.Communications.Proto.Generated {
     public static pbd::FileDescriptor Descriptor { get { return descriptor; } }
     private static pbd::FileDescriptor descriptor;
     static LocationInfo() {
-      byte[] descriptorData = global::System.Convert.FromBase64String("ChJMb2NhdGlvbkluZm8ucHJvdG8SGlNWYXVsdC5DbGllbnQuUHJvdG9CdWZmZXJzIhEKD0NvbnRlbnRMb2NhdGlvbg==");
+      byte[] descriptorData = global::System.Convert.FromBase64String("ChJMb2NhdGlvbkluZm8ucHJvdG8SGlNWYXVsdC5DbGllbnQuUHJvdG9CdWZmZXJzIlAKD0NvbnRlbnRMb2NhdGlvbhIKCgJpZBgBIAEoCRIMCgRuYW1lGAIgASgJEhEKCXBhcmVudF9pZBgDIAEoCRIQCghpc19pbmJveBgEIAEoCA==");
       pbd::FileDescriptor.InternalDescriptorAssigner assigner = delegate(pbd::FileDescriptor root) {
         descriptor = root;
         internal__static_PelvaVio_Client_ProtoBuffers_ContentLocation__Descriptor = Descriptor.MessageTypes[0];
-        internal__static_PelvaVio_Client_ProtoBuffers_ContentLocation__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.ContentLocation, global::PelvaVio.Client.Communications.Proto.ContentLocation.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_ContentLocation__Descriptor, new string[] {  });
+        internal__static_PelvaVio_Client_ProtoBuffers_ContentLocation__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.ContentLocation, global::PelvaVio.Client.Communications.Proto.ContentLocation.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_ContentLocation__Descriptor, new string[] { "Id", "Name", "ParentId", "IsInbox" });
         return null;
       };
       pbd::FileDescriptor.InternalBuildGeneratedFileFrom(descriptorData, new pbd::FileDescriptor[] {  }, assigner);
@@ -27,18 +27,42 @@ namespace PelvaVio.Client.Communications.Proto {
   public sealed partial class ContentLocation : pb::GeneratedMessage<ContentLocation, ContentLocation.Builder> {
     private ContentLocation() { }
     private static readonly ContentLocation defaultInstance = new ContentLocation().MakeReadOnly();
-    private static readonly string[] _contentLocationFieldNames = new string[] {  };
-    private static readonly uint[] _contentLocationFieldTags = new uint[] {  };
+    private static readonly string[] _contentLocationFieldNames = new string[] { "id", "is_inbox", "name", "parent_id" };
+    private static readonly uint[] _contentLocationFieldTags = new uint[] { 10, 32, 18, 26 };
     public static ContentLocation DefaultInstance { get { return defaultInstance; } }
     public override ContentLocation DefaultInstanceForType { get { return DefaultInstance; } }
     protected override ContentLocation ThisMessage { get { return this; } }
     public static pbd::MessageDescriptor Descriptor { get { return global::PelvaVio.Client.Communications.Proto.Generated.LocationInfo.internal__static_PelvaVio_Client_ProtoBuffers_ContentLocation__Descriptor; } }
     protected override pb::FieldAccess.FieldAccessorTable<ContentLocation, ContentLocation.Builder> InternalFieldAccessors { get { return global::PelvaVio.Client.Communications.Proto.Generated.LocationInfo.internal__static_PelvaVio_Client_ProtoBuffers_ContentLocation__FieldAccessorTable; } }
+    public const int IdFieldNumber = 1;
+    private bool hasId;
+    private string id_ = "";
+    public bool HasId { get { return hasId; } }
+    public string Id { get { return id_; } }
+    public const int NameFieldNumber = 2;
+    private bool hasName;
+    private string name_ = "";
+    public bool HasName { get { return hasName; } }
+    public string Name { get { return name_; } }
+    public const int ParentIdFieldNumber = 3;
+    private bool hasParentId;
+    private string parentId_ = "";
+    public bool HasParentId { get { return hasParentId; } }
+    public string ParentId { get { return parentId_; } }
+    public const int IsInboxFieldNumber = 4;
+    private bool hasIsInbox;
+    private bool isInbox_ = false;
+    public bool HasIsInbox { get { return hasIsInbox; } }
+    public bool IsInbox { get { return isInbox_; } }
     public override bool IsInitialized { get {
       return true; } }
     public override void WriteTo(pb::ICodedOutputStream output) {
       int size = SerializedSize;
       string[] field_names = _contentLocationFieldNames;
+      if (hasId) { output.WriteString(1, field_names[0], Id); }
+      if (hasName) { output.WriteString(2, field_names[2], Name); }
+      if (hasParentId) { output.WriteString(3, field_names[3], ParentId); }
+      if (hasIsInbox) { output.WriteBool(4, field_names[1], IsInbox); }
       UnknownFields.WriteTo(output);
     }
     private int memoizedSerializedSize = -1;
@@ -46,6 +70,10 @@ namespace PelvaVio.Client.Communications.Proto {
       int size = memoizedSerializedSize;
       if (size != -1) return size;
       size = 0;
+      if (hasId) { size += pb::CodedOutputStream.ComputeStringSize(1, Id); }
+      if (hasName) { size += pb::CodedOutputStream.ComputeStringSize(2, Name); }
+      if (hasParentId) { size += pb::CodedOutputStream.ComputeStringSize(3, ParentId); }
+      if (hasIsInbox) { size += pb::CodedOutputStream.ComputeBoolSize(4, IsInbox); }
       size += UnknownFields.SerializedSize;
       memoizedSerializedSize = size;
       return size; } }
@@ -85,6 +113,10 @@ namespace PelvaVio.Client.Communications.Proto {
       public override Builder MergeFrom(ContentLocation other) {
         if (other == global::PelvaVio.Client.Communications.Proto.ContentLocation.DefaultInstance) return this;
         PrepareBuilder();
+        if (other.HasId) { Id = other.Id; }
+        if (other.HasName) { Name = other.Name; }
+        if (other.HasParentId) { ParentId = other.ParentId; }
+        if (other.HasIsInbox) { IsInbox = other.IsInbox; }
         this.MergeUnknownFields(other.UnknownFields);
         return this; }
       public override Builder MergeFrom(pb::ICodedInputStream input) { return MergeFrom(input, pb::ExtensionRegistry.Empty); }
@@ -110,10 +142,30 @@ namespace PelvaVio.Client.Communications.Proto {
               if (unknownFields == null) { unknownFields = pb::UnknownFieldSet.CreateBuilder(this.UnknownFields); }
               ParseUnknownField(input, unknownFields, extensionRegistry, tag, field_name);
               break; }
+            case 10: { result.hasId = input.ReadString(ref result.id_); break; }
+            case 18: { result.hasName = input.ReadString(ref result.name_); break; }
+            case 26: { result.hasParentId = input.ReadString(ref result.parentId_); break; }
+            case 32: { result.hasIsInbox = input.ReadBool(ref result.isInbox_); break; }
           }
         }
         if (unknownFields != null) { this.UnknownFields = unknownFields.Build(); }
         return this; }
+      public bool HasId { get { return result.hasId; } }
+      public string Id { get { return result.Id; } set { SetId(value); } }
+      public Builder SetId(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasId = true; result.id_ = value; return this; }
+      public Builder ClearId() { PrepareBuilder(); result.hasId = false; result.id_ = ""; return this; }
+      public bool HasName { get { return result.hasName; } }
+      public string Name { get { return result.Name; } set { SetName(value); } }
+      public Builder SetName(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasName = true; result.name_ = value; return this; }
+      public Builder ClearName() { PrepareBuilder(); result.hasName = false; result.name_ = ""; return this; }
+      public bool HasParentId { get { return result.hasParentId; } }
+      public string ParentId { get { return result.ParentId; } set { SetParentId(value); } }
+      public Builder SetParentId(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasParentId = true; result.parentId_ = value; return this; }
+      public Builder ClearParentId() { PrepareBuilder(); result.hasParentId = false; result.parentId_ = ""; return this; }
+      public bool HasIsInbox { get { return result.hasIsInbox; } }
+      public bool IsInbox { get { return result.IsInbox; } set { SetIsInbox(value); } }
+      public Builder SetIsInbox(bool value) { PrepareBuilder(); result.hasIsInbox = true; result.isInbox_ = value; return this; }
+      public Builder ClearIsInbox() { PrepareBuilder(); result.hasIsInbox = false; result.isInbox_ = false; return this; }
     }
     static ContentLocation() { object.ReferenceEquals(global::PelvaVio.Client.Communications.Proto.Generated.LocationInfo.Descriptor, null); }
   }

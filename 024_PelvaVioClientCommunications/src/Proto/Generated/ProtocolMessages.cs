@@ -29,6 +29,8 @@ namespace PelvaVio.Client.Communications.Proto.Generated {
     internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.BrowserRequest, global::PelvaVio.Client.Communications.Proto.BrowserRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_BrowserRequest__FieldAccessorTable;
     internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_BrowserInfoReply__Descriptor;
     internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.BrowserInfoReply, global::PelvaVio.Client.Communications.Proto.BrowserInfoReply.Builder> internal__static_PelvaVio_Client_ProtoBuffers_BrowserInfoReply__FieldAccessorTable;
+    internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfo__Descriptor;
+    internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.DocumentInfo, global::PelvaVio.Client.Communications.Proto.DocumentInfo.Builder> internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfo__FieldAccessorTable;
     internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_CreateDocumentsRequest__Descriptor;
     internal static pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.CreateDocumentsRequest, global::PelvaVio.Client.Communications.Proto.CreateDocumentsRequest.Builder> internal__static_PelvaVio_Client_ProtoBuffers_CreateDocumentsRequest__FieldAccessorTable;
     internal static pbd::MessageDescriptor internal__static_PelvaVio_Client_ProtoBuffers_UpdateDocumentsRequest__Descriptor;
@@ -50,7 +52,7 @@ namespace PelvaVio.Client.Communications.Proto.Generated {
     public static pbd::FileDescriptor Descriptor { get { return descriptor; } }
     private static pbd::FileDescriptor descriptor;
     static Protocol() {
-      byte[] descriptorData = global::System.Convert.FromBase64String("Cg5Qcm90b2NvbC5wcm90bxIaU1ZhdWx0LkNsaWVudC5Qcm90b0J1ZmZlcnMiJgoRUmVnaXN0ZXJTZGtDbGllbnQSEQoJY2xpZW50X2lkGAEgASgJIncKFE5ldHdvcmtTdGF0dXNSZXF1ZXN0EhcKD3JlcXVlc3Rfc2lnbl9pbhgBIAEoCBIYChB3YWl0X2Zvcl9zaWduX2luGAIgASgIEhAKCHNpZ25fb2ZmGAMgASgIEhoKEmludmFsaWRhdGVfc2Vzc2lvbhgEIAEoCCKIAQoSTmV0d29ya1N0YXR1c1JlcGx5EhwKFGlzX25ldHdvcmtfYXZhaWxhYmxlGAEgASgIEhwKFGlzX3NlcnZpY2VfYXZhaWxhYmxlGAIgASgIEhsKE2lzX3NlcnZpY2VfcmVhZG9ubHkYAyABKAgSGQoRaXNfdXNlcl9zaWduZWRfaW4YBCABKAUiQQoKTG9nb25Ub2tlbhINCgVlbWFpbBgBIAEoCRINCgV0b2tlbhgCIAEoCRIVCg1kb21haW5fcHJlZml4GAMgASgJIhMKEVNlcnZlckluZm9SZXF1ZXN0IpwBCg9TZXJ2ZXJJbmZvUmVwbHkSFQoNbWF4X2ZpbGVfc2l6ZRgBIAEoAxIhChlyZWNvbW1lbmRlZF9maWxlX2NodW5raW5nGAIgASgFEhYKDnNlcnZlcl92ZXJzaW9uGAMgASgJEjcKCXVzZXJfaW5mbxgEIAEoCzIkLlNWYXVsdC5DbGllbnQuUHJvdG9CdWZmZXJzLlVzZXJJbmZvIkAKCFVzZXJJbmZvEg8KB3VzZXJfaWQYASABKAkSDQoFZW1haWwYAiABKAkSFAoMZGlzcGxheV9uYW1lGAMgASgJIjoKFVJlc3VtZVRyYW5zZmVyUmVxdWVzdBIRCgl1cGxvYWRfaWQYASABKAkSDgoGc2lsZW50GAIgASgIIgYKBFZvaWQiEAoOQnJvd3NlclJlcXVlc3QiEgoQQnJvd3NlckluZm9SZXBseSIYChZDcmVhdGVEb2N1bWVudHNSZXF1ZXN0IhgKFlVwZGF0ZURvY3VtZW50c1JlcXVlc3QiGAoWRGVsZXRlRG9jdW1lbnRzUmVxdWVzdCIVChNEb2N1bWVudExpc3RSZXF1ZXN0IhQKEkRvY3VtZW50SW5mb3NSZXBseSIRCg9Mb2NhdGlvblJlcXVlc3QiGQoXTG9jYXRpb25TdW1tYXJ5UmVzcG9uc2UiFwoVQ2hhbmdlTG9jYXRpb25SZXF1ZXN0IhwKGlVwZGF0ZUxvY2F0aW9uTm90ZXNSZXF1ZXN0");
+      byte[] descriptorData = global::System.Convert.FromBase64String("Cg5Qcm90b2NvbC5wcm90bxIaU1ZhdWx0LkNsaWVudC5Qcm90b0J1ZmZlcnMaEkxvY2F0aW9uSW5mby5wcm90byImChFSZWdpc3RlclNka0NsaWVudBIRCgljbGllbnRfaWQYASABKAkidwoUTmV0d29ya1N0YXR1c1JlcXVlc3QSFwoPcmVxdWVzdF9zaWduX2luGAEgASgIEhgKEHdhaXRfZm9yX3NpZ25faW4YAiABKAgSEAoIc2lnbl9vZmYYAyABKAgSGgoSaW52YWxpZGF0ZV9zZXNzaW9uGAQgASgIIogBChJOZXR3b3JrU3RhdHVzUmVwbHkSHAoUaXNfbmV0d29ya19hdmFpbGFibGUYASABKAgSHAoUaXNfc2VydmljZV9hdmFpbGFibGUYAiABKAgSGwoTaXNfc2VydmljZV9yZWFkb25seRgDIAEoCBIZChFpc191c2VyX3NpZ25lZF9pbhgEIAEoBSJBCgpMb2dvblRva2VuEg0KBWVtYWlsGAEgASgJEg0KBXRva2VuGAIgASgJEhUKDWRvbWFpbl9wcmVmaXgYAyABKAkiEwoRU2VydmVySW5mb1JlcXVlc3QinAEKD1NlcnZlckluZm9SZXBseRIVCg1tYXhfZmlsZV9zaXplGAEgASgDEiEKGXJlY29tbWVuZGVkX2ZpbGVfY2h1bmtpbmcYAiABKAUSFgoOc2VydmVyX3ZlcnNpb24YAyABKAkSNwoJdXNlcl9pbmZvGAQgASgLMiQuU1ZhdWx0LkNsaWVudC5Qcm90b0J1ZmZlcnMuVXNlckluZm8iQAoIVXNlckluZm8SDwoHdXNlcl9pZBgBIAEoCRINCgVlbWFpbBgCIAEoCRIUCgxkaXNwbGF5X25hbWUYAyABKAkiOgoVUmVzdW1lVHJhbnNmZXJSZXF1ZXN0EhEKCXVwbG9hZF9pZBgBIAEoCRIOCgZzaWxlbnQYAiABKAgiBgoEVm9pZCIjCg5Ccm93c2VyUmVxdWVzdBIRCglwYXJlbnRfaWQYASABKAkikAEKEEJyb3dzZXJJbmZvUmVwbHkSPQoIbG9jYXRpb24YASABKAsyKy5TVmF1bHQuQ2xpZW50LlByb3RvQnVmZmVycy5Db250ZW50TG9jYXRpb24SPQoIY2hpbGRyZW4YAiADKAsyKy5TVmF1bHQuQ2xpZW50LlByb3RvQnVmZmVycy5Db250ZW50TG9jYXRpb24ikQEKDERvY3VtZW50SW5mbxIKCgJpZBgBIAEoCRITCgtsb2NhdGlvbl9pZBgCIAEoCRIMCgRuYW1lGAMgASgJEhMKC2Rlc2NyaXB0aW9uGAQgASgJEhYKDmZpbGVfZXh0ZW5zaW9uGAUgASgJEg4KBmxlbmd0aBgGIAEoAxIVCg1tZDVfY2hlY2tfc3VtGAcgASgJImoKFkNyZWF0ZURvY3VtZW50c1JlcXVlc3QSEwoLbG9jYXRpb25faWQYASABKAkSOwoJZG9jdW1lbnRzGAIgAygLMiguU1ZhdWx0LkNsaWVudC5Qcm90b0J1ZmZlcnMuRG9jdW1lbnRJbmZvIlUKFlVwZGF0ZURvY3VtZW50c1JlcXVlc3QSOwoJZG9jdW1lbnRzGAEgAygLMiguU1ZhdWx0LkNsaWVudC5Qcm90b0J1ZmZlcnMuRG9jdW1lbnRJbmZvIi0KFkRlbGV0ZURvY3VtZW50c1JlcXVlc3QSEwoLZG9jdW1lbnRfaWQYASADKAkiKgoTRG9jdW1lbnRMaXN0UmVxdWVzdBITCgtsb2NhdGlvbl9pZBgBIAEoCSJRChJEb2N1bWVudEluZm9zUmVwbHkSOwoJZG9jdW1lbnRzGAEgAygLMiguU1ZhdWx0LkNsaWVudC5Qcm90b0J1ZmZlcnMuRG9jdW1lbnRJbmZvIiYKD0xvY2F0aW9uUmVxdWVzdBITCgtsb2NhdGlvbl9pZBgBIAEoCSKsAQoXTG9jYXRpb25TdW1tYXJ5UmVzcG9uc2USPQoIbG9jYXRpb24YASABKAsyKy5TVmF1bHQuQ2xpZW50LlByb3RvQnVmZmVycy5Db250ZW50TG9jYXRpb24SFgoOZG9jdW1lbnRfY291bnQYAiABKAUSEwoLbm90ZV91cmdlbnQYAyABKAgSEgoKbm90ZV90aXRsZRgEIAEoCRIRCglub3RlX2JvZHkYBSABKAkiTQoVQ2hhbmdlTG9jYXRpb25SZXF1ZXN0EhMKC2xvY2F0aW9uX2lkGAEgASgJEgwKBG5hbWUYAiABKAkSEQoJcGFyZW50X2lkGAMgASgJIl4KGlVwZGF0ZUxvY2F0aW9uTm90ZXNSZXF1ZXN0EhMKC2xvY2F0aW9uX2lkGAEgASgJEg4KBnVyZ2VudBgCIAEoCBINCgV0aXRsZRgDIAEoCRIMCgRib2R5GAQgASgJ");
       pbd::FileDescriptor.InternalDescriptorAssigner assigner = delegate(pbd::FileDescriptor root) {
         descriptor = root;
         internal__static_PelvaVio_Client_ProtoBuffers_RegisterSdkClient__Descriptor = Descriptor.MessageTypes[0];
@@ -72,30 +74,32 @@ namespace PelvaVio.Client.Communications.Proto.Generated {
         internal__static_PelvaVio_Client_ProtoBuffers_Void__Descriptor = Descriptor.MessageTypes[8];
         internal__static_PelvaVio_Client_ProtoBuffers_Void__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.Void, global::PelvaVio.Client.Communications.Proto.Void.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_Void__Descriptor, new string[] {  });
         internal__static_PelvaVio_Client_ProtoBuffers_BrowserRequest__Descriptor = Descriptor.MessageTypes[9];
-        internal__static_PelvaVio_Client_ProtoBuffers_BrowserRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.BrowserRequest, global::PelvaVio.Client.Communications.Proto.BrowserRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_BrowserRequest__Descriptor, new string[] {  });
+        internal__static_PelvaVio_Client_ProtoBuffers_BrowserRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.BrowserRequest, global::PelvaVio.Client.Communications.Proto.BrowserRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_BrowserRequest__Descriptor, new string[] { "ParentId" });
         internal__static_PelvaVio_Client_ProtoBuffers_BrowserInfoReply__Descriptor = Descriptor.MessageTypes[10];
-        internal__static_PelvaVio_Client_ProtoBuffers_BrowserInfoReply__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.BrowserInfoReply, global::PelvaVio.Client.Communications.Proto.BrowserInfoReply.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_BrowserInfoReply__Descriptor, new string[] {  });
-        internal__static_PelvaVio_Client_ProtoBuffers_CreateDocumentsRequest__Descriptor = Descriptor.MessageTypes[11];
-        internal__static_PelvaVio_Client_ProtoBuffers_CreateDocumentsRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.CreateDocumentsRequest, global::PelvaVio.Client.Communications.Proto.CreateDocumentsRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_CreateDocumentsRequest__Descriptor, new string[] {  });
-        internal__static_PelvaVio_Client_ProtoBuffers_UpdateDocumentsRequest__Descriptor = Descriptor.MessageTypes[12];
-        internal__static_PelvaVio_Client_ProtoBuffers_UpdateDocumentsRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.UpdateDocumentsRequest, global::PelvaVio.Client.Communications.Proto.UpdateDocumentsRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_UpdateDocumentsRequest__Descriptor, new string[] {  });
-        internal__static_PelvaVio_Client_ProtoBuffers_DeleteDocumentsRequest__Descriptor = Descriptor.MessageTypes[13];
-        internal__static_PelvaVio_Client_ProtoBuffers_DeleteDocumentsRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.DeleteDocumentsRequest, global::PelvaVio.Client.Communications.Proto.DeleteDocumentsRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_DeleteDocumentsRequest__Descriptor, new string[] {  });
-        internal__static_PelvaVio_Client_ProtoBuffers_DocumentListRequest__Descriptor = Descriptor.MessageTypes[14];
-        internal__static_PelvaVio_Client_ProtoBuffers_DocumentListRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.DocumentListRequest, global::PelvaVio.Client.Communications.Proto.DocumentListRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_DocumentListRequest__Descriptor, new string[] {  });
-        internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfosReply__Descriptor = Descriptor.MessageTypes[15];
-        internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfosReply__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.DocumentInfosReply, global::PelvaVio.Client.Communications.Proto.DocumentInfosReply.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfosReply__Descriptor, new string[] {  });
-        internal__static_PelvaVio_Client_ProtoBuffers_LocationRequest__Descriptor = Descriptor.MessageTypes[16];
-        internal__static_PelvaVio_Client_ProtoBuffers_LocationRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.LocationRequest, global::PelvaVio.Client.Communications.Proto.LocationRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_LocationRequest__Descriptor, new string[] {  });
-        internal__static_PelvaVio_Client_ProtoBuffers_LocationSummaryResponse__Descriptor = Descriptor.MessageTypes[17];
-        internal__static_PelvaVio_Client_ProtoBuffers_LocationSummaryResponse__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.LocationSummaryResponse, global::PelvaVio.Client.Communications.Proto.LocationSummaryResponse.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_LocationSummaryResponse__Descriptor, new string[] {  });
-        internal__static_PelvaVio_Client_ProtoBuffers_ChangeLocationRequest__Descriptor = Descriptor.MessageTypes[18];
-        internal__static_PelvaVio_Client_ProtoBuffers_ChangeLocationRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.ChangeLocationRequest, global::PelvaVio.Client.Communications.Proto.ChangeLocationRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_ChangeLocationRequest__Descriptor, new string[] {  });
-        internal__static_PelvaVio_Client_ProtoBuffers_UpdateLocationNotesRequest__Descriptor = Descriptor.MessageTypes[19];
-        internal__static_PelvaVio_Client_ProtoBuffers_UpdateLocationNotesRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.UpdateLocationNotesRequest, global::PelvaVio.Client.Communications.Proto.UpdateLocationNotesRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_UpdateLocationNotesRequest__Descriptor, new string[] {  });
+        internal__static_PelvaVio_Client_ProtoBuffers_BrowserInfoReply__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.BrowserInfoReply, global::PelvaVio.Client.Communications.Proto.BrowserInfoReply.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_BrowserInfoReply__Descriptor, new string[] { "Location", "Children" });
+        internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfo__Descriptor = Descriptor.MessageTypes[11];
+        internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfo__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.DocumentInfo, global::PelvaVio.Client.Communications.Proto.DocumentInfo.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfo__Descriptor, new string[] { "Id", "LocationId", "Name", "Description", "FileExtension", "Length", "Md5CheckSum" });
+        internal__static_PelvaVio_Client_ProtoBuffers_CreateDocumentsRequest__Descriptor = Descriptor.MessageTypes[12];
+        internal__static_PelvaVio_Client_ProtoBuffers_CreateDocumentsRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.CreateDocumentsRequest, global::PelvaVio.Client.Communications.Proto.CreateDocumentsRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_CreateDocumentsRequest__Descriptor, new string[] { "LocationId", "Documents" });
+        internal__static_PelvaVio_Client_ProtoBuffers_UpdateDocumentsRequest__Descriptor = Descriptor.MessageTypes[13];
+        internal__static_PelvaVio_Client_ProtoBuffers_UpdateDocumentsRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.UpdateDocumentsRequest, global::PelvaVio.Client.Communications.Proto.UpdateDocumentsRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_UpdateDocumentsRequest__Descriptor, new string[] { "Documents" });
+        internal__static_PelvaVio_Client_ProtoBuffers_DeleteDocumentsRequest__Descriptor = Descriptor.MessageTypes[14];
+        internal__static_PelvaVio_Client_ProtoBuffers_DeleteDocumentsRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.DeleteDocumentsRequest, global::PelvaVio.Client.Communications.Proto.DeleteDocumentsRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_DeleteDocumentsRequest__Descriptor, new string[] { "DocumentId" });
+        internal__static_PelvaVio_Client_ProtoBuffers_DocumentListRequest__Descriptor = Descriptor.MessageTypes[15];
+        internal__static_PelvaVio_Client_ProtoBuffers_DocumentListRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.DocumentListRequest, global::PelvaVio.Client.Communications.Proto.DocumentListRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_DocumentListRequest__Descriptor, new string[] { "LocationId" });
+        internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfosReply__Descriptor = Descriptor.MessageTypes[16];
+        internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfosReply__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.DocumentInfosReply, global::PelvaVio.Client.Communications.Proto.DocumentInfosReply.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfosReply__Descriptor, new string[] { "Documents" });
+        internal__static_PelvaVio_Client_ProtoBuffers_LocationRequest__Descriptor = Descriptor.MessageTypes[17];
+        internal__static_PelvaVio_Client_ProtoBuffers_LocationRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.LocationRequest, global::PelvaVio.Client.Communications.Proto.LocationRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_LocationRequest__Descriptor, new string[] { "LocationId" });
+        internal__static_PelvaVio_Client_ProtoBuffers_LocationSummaryResponse__Descriptor = Descriptor.MessageTypes[18];
+        internal__static_PelvaVio_Client_ProtoBuffers_LocationSummaryResponse__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.LocationSummaryResponse, global::PelvaVio.Client.Communications.Proto.LocationSummaryResponse.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_LocationSummaryResponse__Descriptor, new string[] { "Location", "DocumentCount", "NoteUrgent", "NoteTitle", "NoteBody" });
+        internal__static_PelvaVio_Client_ProtoBuffers_ChangeLocationRequest__Descriptor = Descriptor.MessageTypes[19];
+        internal__static_PelvaVio_Client_ProtoBuffers_ChangeLocationRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.ChangeLocationRequest, global::PelvaVio.Client.Communications.Proto.ChangeLocationRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_ChangeLocationRequest__Descriptor, new string[] { "LocationId", "Name", "ParentId" });
+        internal__static_PelvaVio_Client_ProtoBuffers_UpdateLocationNotesRequest__Descriptor = Descriptor.MessageTypes[20];
+        internal__static_PelvaVio_Client_ProtoBuffers_UpdateLocationNotesRequest__FieldAccessorTable = new pb::FieldAccess.FieldAccessorTable<global::PelvaVio.Client.Communications.Proto.UpdateLocationNotesRequest, global::PelvaVio.Client.Communications.Proto.UpdateLocationNotesRequest.Builder>(internal__static_PelvaVio_Client_ProtoBuffers_UpdateLocationNotesRequest__Descriptor, new string[] { "LocationId", "Urgent", "Title", "Body" });
         return null;
       };
-      pbd::FileDescriptor.InternalBuildGeneratedFileFrom(descriptorData, new pbd::FileDescriptor[] {  }, assigner);
+      pbd::FileDescriptor.InternalBuildGeneratedFileFrom(descriptorData, new pbd::FileDescriptor[] { global::PelvaVio.Client.Communications.Proto.Generated.LocationInfo.Descriptor }, assigner);
     }
     public static void RegisterAllExtensions(pb::ExtensionRegistry registry) { }
   }
@@ -1217,18 +1221,24 @@ namespace PelvaVio.Client.Communications.Proto {
   public sealed partial class BrowserRequest : pb::GeneratedMessage<BrowserRequest, BrowserRequest.Builder> {
     private BrowserRequest() { }
     private static readonly BrowserRequest defaultInstance = new BrowserRequest().MakeReadOnly();
-    private static readonly string[] _browserRequestFieldNames = new string[] {  };
-    private static readonly uint[] _browserRequestFieldTags = new uint[] {  };
+    private static readonly string[] _browserRequestFieldNames = new string[] { "parent_id" };
+    private static readonly uint[] _browserRequestFieldTags = new uint[] { 10 };
     public static BrowserRequest DefaultInstance { get { return defaultInstance; } }
     public override BrowserRequest DefaultInstanceForType { get { return DefaultInstance; } }
     protected override BrowserRequest ThisMessage { get { return this; } }
     public static pbd::MessageDescriptor Descriptor { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_BrowserRequest__Descriptor; } }
     protected override pb::FieldAccess.FieldAccessorTable<BrowserRequest, BrowserRequest.Builder> InternalFieldAccessors { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_BrowserRequest__FieldAccessorTable; } }
+    public const int ParentIdFieldNumber = 1;
+    private bool hasParentId;
+    private string parentId_ = "";
+    public bool HasParentId { get { return hasParentId; } }
+    public string ParentId { get { return parentId_; } }
     public override bool IsInitialized { get {
       return true; } }
     public override void WriteTo(pb::ICodedOutputStream output) {
       int size = SerializedSize;
       string[] field_names = _browserRequestFieldNames;
+      if (hasParentId) { output.WriteString(1, field_names[0], ParentId); }
       UnknownFields.WriteTo(output);
     }
     private int memoizedSerializedSize = -1;
@@ -1236,6 +1246,7 @@ namespace PelvaVio.Client.Communications.Proto {
       int size = memoizedSerializedSize;
       if (size != -1) return size;
       size = 0;
+      if (hasParentId) { size += pb::CodedOutputStream.ComputeStringSize(1, ParentId); }
       size += UnknownFields.SerializedSize;
       memoizedSerializedSize = size;
       return size; } }
@@ -1275,6 +1286,7 @@ namespace PelvaVio.Client.Communications.Proto {
       public override Builder MergeFrom(BrowserRequest other) {
         if (other == global::PelvaVio.Client.Communications.Proto.BrowserRequest.DefaultInstance) return this;
         PrepareBuilder();
+        if (other.HasParentId) { ParentId = other.ParentId; }
         this.MergeUnknownFields(other.UnknownFields);
         return this; }
       public override Builder MergeFrom(pb::ICodedInputStream input) { return MergeFrom(input, pb::ExtensionRegistry.Empty); }
@@ -1300,28 +1312,47 @@ namespace PelvaVio.Client.Communications.Proto {
               if (unknownFields == null) { unknownFields = pb::UnknownFieldSet.CreateBuilder(this.UnknownFields); }
               ParseUnknownField(input, unknownFields, extensionRegistry, tag, field_name);
               break; }
+            case 10: { result.hasParentId = input.ReadString(ref result.parentId_); break; }
           }
         }
         if (unknownFields != null) { this.UnknownFields = unknownFields.Build(); }
         return this; }
+      public bool HasParentId { get { return result.hasParentId; } }
+      public string ParentId { get { return result.ParentId; } set { SetParentId(value); } }
+      public Builder SetParentId(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasParentId = true; result.parentId_ = value; return this; }
+      public Builder ClearParentId() { PrepareBuilder(); result.hasParentId = false; result.parentId_ = ""; return this; }
     }
     static BrowserRequest() { object.ReferenceEquals(global::PelvaVio.Client.Communications.Proto.Generated.Protocol.Descriptor, null); }
   }
   public sealed partial class BrowserInfoReply : pb::GeneratedMessage<BrowserInfoReply, BrowserInfoReply.Builder> {
     private BrowserInfoReply() { }
     private static readonly BrowserInfoReply defaultInstance = new BrowserInfoReply().MakeReadOnly();
-    private static readonly string[] _browserInfoReplyFieldNames = new string[] {  };
-    private static readonly uint[] _browserInfoReplyFieldTags = new uint[] {  };
+    private static readonly string[] _browserInfoReplyFieldNames = new string[] { "children", "location" };
+    private static readonly uint[] _browserInfoReplyFieldTags = new uint[] { 18, 10 };
     public static BrowserInfoReply DefaultInstance { get { return defaultInstance; } }
     public override BrowserInfoReply DefaultInstanceForType { get { return DefaultInstance; } }
     protected override BrowserInfoReply ThisMessage { get { return this; } }
     public static pbd::MessageDescriptor Descriptor { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_BrowserInfoReply__Descriptor; } }
     protected override pb::FieldAccess.FieldAccessorTable<BrowserInfoReply, BrowserInfoReply.Builder> InternalFieldAccessors { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_BrowserInfoReply__FieldAccessorTable; } }
+    public const int LocationFieldNumber = 1;
+    private bool hasLocation;
+    private global::PelvaVio.Client.Communications.Proto.ContentLocation location_;
+    public bool HasLocation { get { return hasLocation; } }
+    public global::PelvaVio.Client.Communications.Proto.ContentLocation Location { get { return location_ ?? global::PelvaVio.Client.Communications.Proto.ContentLocation.DefaultInstance; } }
+    public const int ChildrenFieldNumber = 2;
+    private pbc::PopsicleList<global::PelvaVio.Client.Communications.Proto.ContentLocation> children_ = new pbc::PopsicleList<global::PelvaVio.Client.Communications.Proto.ContentLocation>();
+    public scg::IList<global::PelvaVio.Client.Communications.Proto.ContentLocation> ChildrenList { get { return pbc::Lists.AsReadOnly(children_); } }
+    public int ChildrenCount { get { return children_.Count; } }
+    public global::PelvaVio.Client.Communications.Proto.ContentLocation GetChildren(int index) { return children_[index]; }
     public override bool IsInitialized { get {
+      if (HasLocation) { if (!Location.IsInitialized) return false; }
+      foreach (global::PelvaVio.Client.Communications.Proto.ContentLocation element in ChildrenList) { if (!element.IsInitialized) return false; }
       return true; } }
     public override void WriteTo(pb::ICodedOutputStream output) {
       int size = SerializedSize;
       string[] field_names = _browserInfoReplyFieldNames;
+      if (hasLocation) { output.WriteMessage(1, field_names[1], Location); }
+      if (children_.Count > 0) { output.WriteMessageArray(2, field_names[0], children_); }
       UnknownFields.WriteTo(output);
     }
     private int memoizedSerializedSize = -1;
@@ -1329,6 +1360,8 @@ namespace PelvaVio.Client.Communications.Proto {
       int size = memoizedSerializedSize;
       if (size != -1) return size;
       size = 0;
+      if (hasLocation) { size += pb::CodedOutputStream.ComputeMessageSize(1, Location); }
+      foreach (global::PelvaVio.Client.Communications.Proto.ContentLocation element in ChildrenList) { size += pb::CodedOutputStream.ComputeMessageSize(2, element); }
       size += UnknownFields.SerializedSize;
       memoizedSerializedSize = size;
       return size; } }
@@ -1343,6 +1376,7 @@ namespace PelvaVio.Client.Communications.Proto {
     public static BrowserInfoReply ParseDelimitedFrom(global::System.IO.Stream input) { return CreateBuilder().MergeDelimitedFrom(input).BuildParsed(); }
     public static BrowserInfoReply ParseDelimitedFrom(global::System.IO.Stream input, pb::ExtensionRegistry extensionRegistry) { return CreateBuilder().MergeDelimitedFrom(input, extensionRegistry).BuildParsed(); }
     private BrowserInfoReply MakeReadOnly() {
+      children_.MakeReadOnly();
       return this; }
     public static Builder CreateBuilder() { return new Builder(); }
     public override Builder ToBuilder() { return CreateBuilder(this); }
@@ -1368,6 +1402,8 @@ namespace PelvaVio.Client.Communications.Proto {
       public override Builder MergeFrom(BrowserInfoReply other) {
         if (other == global::PelvaVio.Client.Communications.Proto.BrowserInfoReply.DefaultInstance) return this;
         PrepareBuilder();
+        if (other.HasLocation) { MergeLocation(other.Location); }
+        if (other.children_.Count != 0) { result.children_.Add(other.children_); }
         this.MergeUnknownFields(other.UnknownFields);
         return this; }
       public override Builder MergeFrom(pb::ICodedInputStream input) { return MergeFrom(input, pb::ExtensionRegistry.Empty); }
@@ -1393,28 +1429,87 @@ namespace PelvaVio.Client.Communications.Proto {
               if (unknownFields == null) { unknownFields = pb::UnknownFieldSet.CreateBuilder(this.UnknownFields); }
               ParseUnknownField(input, unknownFields, extensionRegistry, tag, field_name);
               break; }
+            case 10: { global::PelvaVio.Client.Communications.Proto.ContentLocation.Builder subBuilder = global::PelvaVio.Client.Communications.Proto.ContentLocation.CreateBuilder(); if (result.hasLocation) { subBuilder.MergeFrom(Location); } input.ReadMessage(subBuilder, extensionRegistry); Location = subBuilder.BuildPartial(); break; }
+            case 18: { input.ReadMessageArray(tag, field_name, result.children_, global::PelvaVio.Client.Communications.Proto.ContentLocation.DefaultInstance, extensionRegistry); break; }
           }
         }
         if (unknownFields != null) { this.UnknownFields = unknownFields.Build(); }
         return this; }
+      public bool HasLocation { get { return result.hasLocation; } }
+      public global::PelvaVio.Client.Communications.Proto.ContentLocation Location { get { return result.Location; } set { SetLocation(value); } }
+      public Builder SetLocation(global::PelvaVio.Client.Communications.Proto.ContentLocation value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasLocation = true; result.location_ = value; return this; }
+      public Builder SetLocation(global::PelvaVio.Client.Communications.Proto.ContentLocation.Builder builderForValue) { pb::ThrowHelper.ThrowIfNull(builderForValue, "builderForValue"); PrepareBuilder(); result.hasLocation = true; result.location_ = builderForValue.Build(); return this; }
+      public Builder MergeLocation(global::PelvaVio.Client.Communications.Proto.ContentLocation value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); if (result.hasLocation && result.location_ != global::PelvaVio.Client.Communications.Proto.ContentLocation.DefaultInstance) { result.location_ = global::PelvaVio.Client.Communications.Proto.ContentLocation.CreateBuilder(result.location_).MergeFrom(value).BuildPartial(); } else { result.location_ = value; } result.hasLocation = true; return this; }
+      public Builder ClearLocation() { PrepareBuilder(); result.hasLocation = false; result.location_ = null; return this; }
+      public pbc::IPopsicleList<global::PelvaVio.Client.Communications.Proto.ContentLocation> ChildrenList { get { return PrepareBuilder().children_; } }
+      public int ChildrenCount { get { return result.ChildrenCount; } }
+      public global::PelvaVio.Client.Communications.Proto.ContentLocation GetChildren(int index) { return result.GetChildren(index); }
+      public Builder SetChildren(int index, global::PelvaVio.Client.Communications.Proto.ContentLocation value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.children_[index] = value; return this; }
+      public Builder AddChildren(global::PelvaVio.Client.Communications.Proto.ContentLocation value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.children_.Add(value); return this; }
+      public Builder SetChildren(int index, global::PelvaVio.Client.Communications.Proto.ContentLocation.Builder builderForValue) { pb::ThrowHelper.ThrowIfNull(builderForValue, "builderForValue"); PrepareBuilder(); result.children_[index] = builderForValue.Build(); return this; }
+      public Builder AddChildren(global::PelvaVio.Client.Communications.Proto.ContentLocation.Builder builderForValue) { pb::ThrowHelper.ThrowIfNull(builderForValue, "builderForValue"); PrepareBuilder(); result.children_.Add(builderForValue.Build()); return this; }
+      public Builder AddRangeChildren(scg::IEnumerable<global::PelvaVio.Client.Communications.Proto.ContentLocation> values) { PrepareBuilder(); result.children_.Add(values); return this; }
+      public Builder ClearChildren() { PrepareBuilder(); result.children_.Clear(); return this; }
     }
     static BrowserInfoReply() { object.ReferenceEquals(global::PelvaVio.Client.Communications.Proto.Generated.Protocol.Descriptor, null); }
   }
-  public sealed partial class CreateDocumentsRequest : pb::GeneratedMessage<CreateDocumentsRequest, CreateDocumentsRequest.Builder> {
-    private CreateDocumentsRequest() { }
-    private static readonly CreateDocumentsRequest defaultInstance = new CreateDocumentsRequest().MakeReadOnly();
-    private static readonly string[] _createDocumentsRequestFieldNames = new string[] {  };
-    private static readonly uint[] _createDocumentsRequestFieldTags = new uint[] {  };
-    public static CreateDocumentsRequest DefaultInstance { get { return defaultInstance; } }
-    public override CreateDocumentsRequest DefaultInstanceForType { get { return DefaultInstance; } }
-    protected override CreateDocumentsRequest ThisMessage { get { return this; } }
-    public static pbd::MessageDescriptor Descriptor { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_CreateDocumentsRequest__Descriptor; } }
-    protected override pb::FieldAccess.FieldAccessorTable<CreateDocumentsRequest, CreateDocumentsRequest.Builder> InternalFieldAccessors { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_CreateDocumentsRequest__FieldAccessorTable; } }
+  public sealed partial class DocumentInfo : pb::GeneratedMessage<DocumentInfo, DocumentInfo.Builder> {
+    private DocumentInfo() { }
+    private static readonly DocumentInfo defaultInstance = new DocumentInfo().MakeReadOnly();
+    private static readonly string[] _documentInfoFieldNames = new string[] { "description", "file_extension", "id", "length", "location_id", "md5_check_sum", "name" };
+    private static readonly uint[] _documentInfoFieldTags = new uint[] { 34, 42, 10, 48, 18, 58, 26 };
+    public static DocumentInfo DefaultInstance { get { return defaultInstance; } }
+    public override DocumentInfo DefaultInstanceForType { get { return DefaultInstance; } }
+    protected override DocumentInfo ThisMessage { get { return this; } }
+    public static pbd::MessageDescriptor Descriptor { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfo__Descriptor; } }
+    protected override pb::FieldAccess.FieldAccessorTable<DocumentInfo, DocumentInfo.Builder> InternalFieldAccessors { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfo__FieldAccessorTable; } }
+    public const int IdFieldNumber = 1;
+    private bool hasId;
+    private string id_ = "";
+    public bool HasId { get { return hasId; } }
+    public string Id { get { return id_; } }
+    public const int LocationIdFieldNumber = 2;
+    private bool hasLocationId;
+    private string locationId_ = "";
+    public bool HasLocationId { get { return hasLocationId; } }
+    public string LocationId { get { return locationId_; } }
+    public const int NameFieldNumber = 3;
+    private bool hasName;
+    private string name_ = "";
+    public bool HasName { get { return hasName; } }
+    public string Name { get { return name_; } }
+    public const int DescriptionFieldNumber = 4;
+    private bool hasDescription;
+    private string description_ = "";
+    public bool HasDescription { get { return hasDescription; } }
+    public string Description { get { return description_; } }
+    public const int FileExtensionFieldNumber = 5;
+    private bool hasFileExtension;
+    private string fileExtension_ = "";
+    public bool HasFileExtension { get { return hasFileExtension; } }
+    public string FileExtension { get { return fileExtension_; } }
+    public const int LengthFieldNumber = 6;
+    private bool hasLength;
+    private long length_ = 0L;
+    public bool HasLength { get { return hasLength; } }
+    public long Length { get { return length_; } }
+    public const int Md5CheckSumFieldNumber = 7;
+    private bool hasMd5CheckSum;
+    private string md5CheckSum_ = "";
+    public bool HasMd5CheckSum { get { return hasMd5CheckSum; } }
+    public string Md5CheckSum { get { return md5CheckSum_; } }
     public override bool IsInitialized { get {
       return true; } }
     public override void WriteTo(pb::ICodedOutputStream output) {
       int size = SerializedSize;
-      string[] field_names = _createDocumentsRequestFieldNames;
+      string[] field_names = _documentInfoFieldNames;
+      if (hasId) { output.WriteString(1, field_names[2], Id); }
+      if (hasLocationId) { output.WriteString(2, field_names[4], LocationId); }
+      if (hasName) { output.WriteString(3, field_names[6], Name); }
+      if (hasDescription) { output.WriteString(4, field_names[0], Description); }
+      if (hasFileExtension) { output.WriteString(5, field_names[1], FileExtension); }
+      if (hasLength) { output.WriteInt64(6, field_names[3], Length); }
+      if (hasMd5CheckSum) { output.WriteString(7, field_names[5], Md5CheckSum); }
       UnknownFields.WriteTo(output);
     }
     private int memoizedSerializedSize = -1;
@@ -1422,6 +1517,163 @@ namespace PelvaVio.Client.Communications.Proto {
       int size = memoizedSerializedSize;
       if (size != -1) return size;
       size = 0;
+      if (hasId) { size += pb::CodedOutputStream.ComputeStringSize(1, Id); }
+      if (hasLocationId) { size += pb::CodedOutputStream.ComputeStringSize(2, LocationId); }
+      if (hasName) { size += pb::CodedOutputStream.ComputeStringSize(3, Name); }
+      if (hasDescription) { size += pb::CodedOutputStream.ComputeStringSize(4, Description); }
+      if (hasFileExtension) { size += pb::CodedOutputStream.ComputeStringSize(5, FileExtension); }
+      if (hasLength) { size += pb::CodedOutputStream.ComputeInt64Size(6, Length); }
+      if (hasMd5CheckSum) { size += pb::CodedOutputStream.ComputeStringSize(7, Md5CheckSum); }
+      size += UnknownFields.SerializedSize;
+      memoizedSerializedSize = size;
+      return size; } }
+    public static DocumentInfo ParseFrom(pb::ByteString data) { return ((Builder) CreateBuilder().MergeFrom(data)).BuildParsed(); }
+    public static DocumentInfo ParseFrom(pb::ByteString data, pb::ExtensionRegistry extensionRegistry) { return ((Builder) CreateBuilder().MergeFrom(data, extensionRegistry)).BuildParsed(); }
+    public static DocumentInfo ParseFrom(byte[] data) { return ((Builder) CreateBuilder().MergeFrom(data)).BuildParsed(); }
+    public static DocumentInfo ParseFrom(byte[] data, pb::ExtensionRegistry extensionRegistry) { return ((Builder) CreateBuilder().MergeFrom(data, extensionRegistry)).BuildParsed(); }
+    public static DocumentInfo ParseFrom(global::System.IO.Stream input) { return ((Builder) CreateBuilder().MergeFrom(input)).BuildParsed(); }
+    public static DocumentInfo ParseFrom(global::System.IO.Stream input, pb::ExtensionRegistry extensionRegistry) { return ((Builder) CreateBuilder().MergeFrom(input, extensionRegistry)).BuildParsed(); }
+    public static DocumentInfo ParseFrom(pb::ICodedInputStream input) { return ((Builder) CreateBuilder().MergeFrom(input)).BuildParsed(); }
+    public static DocumentInfo ParseFrom(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) { return ((Builder) CreateBuilder().MergeFrom(input, extensionRegistry)).BuildParsed(); }
+    public static DocumentInfo ParseDelimitedFrom(global::System.IO.Stream input) { return CreateBuilder().MergeDelimitedFrom(input).BuildParsed(); }
+    public static DocumentInfo ParseDelimitedFrom(global::System.IO.Stream input, pb::ExtensionRegistry extensionRegistry) { return CreateBuilder().MergeDelimitedFrom(input, extensionRegistry).BuildParsed(); }
+    private DocumentInfo MakeReadOnly() {
+      return this; }
+    public static Builder CreateBuilder() { return new Builder(); }
+    public override Builder ToBuilder() { return CreateBuilder(this); }
+    public override Builder CreateBuilderForType() { return new Builder(); }
+    public static Builder CreateBuilder(DocumentInfo prototype) { return new Builder(prototype); }
+    public sealed partial class Builder : pb::GeneratedBuilder<DocumentInfo, Builder> {
+      protected override Builder ThisBuilder { get { return this; } }
+      public Builder() { result = DefaultInstance; resultIsReadOnly = true; }
+      internal Builder(DocumentInfo cloneFrom) { result = cloneFrom; resultIsReadOnly = true; }
+      private bool resultIsReadOnly;
+      private DocumentInfo result;
+      private DocumentInfo PrepareBuilder() {
+        if (resultIsReadOnly) { DocumentInfo original = result; result = new DocumentInfo(); resultIsReadOnly = false; MergeFrom(original); }
+        return result; }
+      public override bool IsInitialized { get { return result.IsInitialized; } }
+      protected override DocumentInfo MessageBeingBuilt { get { return PrepareBuilder(); } }
+      public override Builder Clear() { result = DefaultInstance; resultIsReadOnly = true; return this; }
+      public override Builder Clone() { if (resultIsReadOnly) { return new Builder(result); } else { return new Builder().MergeFrom(result); } }
+      public override pbd::MessageDescriptor DescriptorForType { get { return global::PelvaVio.Client.Communications.Proto.DocumentInfo.Descriptor; } }
+      public override DocumentInfo DefaultInstanceForType { get { return global::PelvaVio.Client.Communications.Proto.DocumentInfo.DefaultInstance; } }
+      public override DocumentInfo BuildPartial() { if (resultIsReadOnly) { return result; } resultIsReadOnly = true; return result.MakeReadOnly(); }
+      public override Builder MergeFrom(pb::IMessage other) { if (other is DocumentInfo) { return MergeFrom((DocumentInfo) other); } else { base.MergeFrom(other); return this; } }
+      public override Builder MergeFrom(DocumentInfo other) {
+        if (other == global::PelvaVio.Client.Communications.Proto.DocumentInfo.DefaultInstance) return this;
+        PrepareBuilder();
+        if (other.HasId) { Id = other.Id; }
+        if (other.HasLocationId) { LocationId = other.LocationId; }
+        if (other.HasName) { Name = other.Name; }
+        if (other.HasDescription) { Description = other.Description; }
+        if (other.HasFileExtension) { FileExtension = other.FileExtension; }
+        if (other.HasLength) { Length = other.Length; }
+        if (other.HasMd5CheckSum) { Md5CheckSum = other.Md5CheckSum; }
+        this.MergeUnknownFields(other.UnknownFields);
+        return this; }
+      public override Builder MergeFrom(pb::ICodedInputStream input) { return MergeFrom(input, pb::ExtensionRegistry.Empty); }
+      public override Builder MergeFrom(pb::ICodedInputStream input, pb::ExtensionRegistry extensionRegistry) {
+        PrepareBuilder();
+        pb::UnknownFieldSet.Builder unknownFields = null;
+        uint tag;
+        string field_name;
+        while (input.ReadTag(out tag, out field_name)) {
+          if(tag == 0 && field_name != null) {
+            int field_ordinal = global::System.Array.BinarySearch(_documentInfoFieldNames, field_name, global::System.StringComparer.Ordinal);
+            if(field_ordinal >= 0) tag = _documentInfoFieldTags[field_ordinal];
+            else {
+              if (unknownFields == null) { unknownFields = pb::UnknownFieldSet.CreateBuilder(this.UnknownFields); }
+              ParseUnknownField(input, unknownFields, extensionRegistry, tag, field_name);
+              continue;
+            }
+          }
+          switch (tag) {
+            case 0: { throw pb::InvalidProtocolBufferException.InvalidTag(); }
+            default: {
+              if (pb::WireFormat.IsEndGroupTag(tag)) { if (unknownFields != null) { this.UnknownFields = unknownFields.Build(); } return this; }
+              if (unknownFields == null) { unknownFields = pb::UnknownFieldSet.CreateBuilder(this.UnknownFields); }
+              ParseUnknownField(input, unknownFields, extensionRegistry, tag, field_name);
+              break; }
+            case 10: { result.hasId = input.ReadString(ref result.id_); break; }
+            case 18: { result.hasLocationId = input.ReadString(ref result.locationId_); break; }
+            case 26: { result.hasName = input.ReadString(ref result.name_); break; }
+            case 34: { result.hasDescription = input.ReadString(ref result.description_); break; }
+            case 42: { result.hasFileExtension = input.ReadString(ref result.fileExtension_); break; }
+            case 48: { result.hasLength = input.ReadInt64(ref result.length_); break; }
+            case 58: { result.hasMd5CheckSum = input.ReadString(ref result.md5CheckSum_); break; }
+          }
+        }
+        if (unknownFields != null) { this.UnknownFields = unknownFields.Build(); }
+        return this; }
+      public bool HasId { get { return result.hasId; } }
+      public string Id { get { return result.Id; } set { SetId(value); } }
+      public Builder SetId(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasId = true; result.id_ = value; return this; }
+      public Builder ClearId() { PrepareBuilder(); result.hasId = false; result.id_ = ""; return this; }
+      public bool HasLocationId { get { return result.hasLocationId; } }
+      public string LocationId { get { return result.LocationId; } set { SetLocationId(value); } }
+      public Builder SetLocationId(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasLocationId = true; result.locationId_ = value; return this; }
+      public Builder ClearLocationId() { PrepareBuilder(); result.hasLocationId = false; result.locationId_ = ""; return this; }
+      public bool HasName { get { return result.hasName; } }
+      public string Name { get { return result.Name; } set { SetName(value); } }
+      public Builder SetName(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasName = true; result.name_ = value; return this; }
+      public Builder ClearName() { PrepareBuilder(); result.hasName = false; result.name_ = ""; return this; }
+      public bool HasDescription { get { return result.hasDescription; } }
+      public string Description { get { return result.Description; } set { SetDescription(value); } }
+      public Builder SetDescription(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasDescription = true; result.description_ = value; return this; }
+      public Builder ClearDescription() { PrepareBuilder(); result.hasDescription = false; result.description_ = ""; return this; }
+      public bool HasFileExtension { get { return result.hasFileExtension; } }
+      public string FileExtension { get { return result.FileExtension; } set { SetFileExtension(value); } }
+      public Builder SetFileExtension(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasFileExtension = true; result.fileExtension_ = value; return this; }
+      public Builder ClearFileExtension() { PrepareBuilder(); result.hasFileExtension = false; result.fileExtension_ = ""; return this; }
+      public bool HasLength { get { return result.hasLength; } }
+      public long Length { get { return result.Length; } set { SetLength(value); } }
+      public Builder SetLength(long value) { PrepareBuilder(); result.hasLength = true; result.length_ = value; return this; }
+      public Builder ClearLength() { PrepareBuilder(); result.hasLength = false; result.length_ = 0L; return this; }
+      public bool HasMd5CheckSum { get { return result.hasMd5CheckSum; } }
+      public string Md5CheckSum { get { return result.Md5CheckSum; } set { SetMd5CheckSum(value); } }
+      public Builder SetMd5CheckSum(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasMd5CheckSum = true; result.md5CheckSum_ = value; return this; }
+      public Builder ClearMd5CheckSum() { PrepareBuilder(); result.hasMd5CheckSum = false; result.md5CheckSum_ = ""; return this; }
+    }
+    static DocumentInfo() { object.ReferenceEquals(global::PelvaVio.Client.Communications.Proto.Generated.Protocol.Descriptor, null); }
+  }
+  public sealed partial class CreateDocumentsRequest : pb::GeneratedMessage<CreateDocumentsRequest, CreateDocumentsRequest.Builder> {
+    private CreateDocumentsRequest() { }
+    private static readonly CreateDocumentsRequest defaultInstance = new CreateDocumentsRequest().MakeReadOnly();
+    private static readonly string[] _createDocumentsRequestFieldNames = new string[] { "documents", "location_id" };
+    private static readonly uint[] _createDocumentsRequestFieldTags = new uint[] { 18, 10 };
+    public static CreateDocumentsRequest DefaultInstance { get { return defaultInstance; } }
+    public override CreateDocumentsRequest DefaultInstanceForType { get { return DefaultInstance; } }
+    protected override CreateDocumentsRequest ThisMessage { get { return this; } }
+    public static pbd::MessageDescriptor Descriptor { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_CreateDocumentsRequest__Descriptor; } }
+    protected override pb::FieldAccess.FieldAccessorTable<CreateDocumentsRequest, CreateDocumentsRequest.Builder> InternalFieldAccessors { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_CreateDocumentsRequest__FieldAccessorTable; } }
+    public const int LocationIdFieldNumber = 1;
+    private bool hasLocationId;
+    private string locationId_ = "";
+    public bool HasLocationId { get { return hasLocationId; } }
+    public string LocationId { get { return locationId_; } }
+    public const int DocumentsFieldNumber = 2;
+    private pbc::PopsicleList<global::PelvaVio.Client.Communications.Proto.DocumentInfo> documents_ = new pbc::PopsicleList<global::PelvaVio.Client.Communications.Proto.DocumentInfo>();
+    public scg::IList<global::PelvaVio.Client.Communications.Proto.DocumentInfo> DocumentsList { get { return pbc::Lists.AsReadOnly(documents_); } }
+    public int DocumentsCount { get { return documents_.Count; } }
+    public global::PelvaVio.Client.Communications.Proto.DocumentInfo GetDocuments(int index) { return documents_[index]; }
+    public override bool IsInitialized { get {
+      foreach (global::PelvaVio.Client.Communications.Proto.DocumentInfo element in DocumentsList) { if (!element.IsInitialized) return false; }
+      return true; } }
+    public override void WriteTo(pb::ICodedOutputStream output) {
+      int size = SerializedSize;
+      string[] field_names = _createDocumentsRequestFieldNames;
+      if (hasLocationId) { output.WriteString(1, field_names[1], LocationId); }
+      if (documents_.Count > 0) { output.WriteMessageArray(2, field_names[0], documents_); }
+      UnknownFields.WriteTo(output);
+    }
+    private int memoizedSerializedSize = -1;
+    public override int SerializedSize { get {
+      int size = memoizedSerializedSize;
+      if (size != -1) return size;
+      size = 0;
+      if (hasLocationId) { size += pb::CodedOutputStream.ComputeStringSize(1, LocationId); }
+      foreach (global::PelvaVio.Client.Communications.Proto.DocumentInfo element in DocumentsList) { size += pb::CodedOutputStream.ComputeMessageSize(2, element); }
       size += UnknownFields.SerializedSize;
       memoizedSerializedSize = size;
       return size; } }
@@ -1436,6 +1688,7 @@ namespace PelvaVio.Client.Communications.Proto {
     public static CreateDocumentsRequest ParseDelimitedFrom(global::System.IO.Stream input) { return CreateBuilder().MergeDelimitedFrom(input).BuildParsed(); }
     public static CreateDocumentsRequest ParseDelimitedFrom(global::System.IO.Stream input, pb::ExtensionRegistry extensionRegistry) { return CreateBuilder().MergeDelimitedFrom(input, extensionRegistry).BuildParsed(); }
     private CreateDocumentsRequest MakeReadOnly() {
+      documents_.MakeReadOnly();
       return this; }
     public static Builder CreateBuilder() { return new Builder(); }
     public override Builder ToBuilder() { return CreateBuilder(this); }
@@ -1461,6 +1714,8 @@ namespace PelvaVio.Client.Communications.Proto {
       public override Builder MergeFrom(CreateDocumentsRequest other) {
         if (other == global::PelvaVio.Client.Communications.Proto.CreateDocumentsRequest.DefaultInstance) return this;
         PrepareBuilder();
+        if (other.HasLocationId) { LocationId = other.LocationId; }
+        if (other.documents_.Count != 0) { result.documents_.Add(other.documents_); }
         this.MergeUnknownFields(other.UnknownFields);
         return this; }
       public override Builder MergeFrom(pb::ICodedInputStream input) { return MergeFrom(input, pb::ExtensionRegistry.Empty); }
@@ -1486,28 +1741,50 @@ namespace PelvaVio.Client.Communications.Proto {
               if (unknownFields == null) { unknownFields = pb::UnknownFieldSet.CreateBuilder(this.UnknownFields); }
               ParseUnknownField(input, unknownFields, extensionRegistry, tag, field_name);
               break; }
+            case 10: { result.hasLocationId = input.ReadString(ref result.locationId_); break; }
+            case 18: { input.ReadMessageArray(tag, field_name, result.documents_, global::PelvaVio.Client.Communications.Proto.DocumentInfo.DefaultInstance, extensionRegistry); break; }
           }
         }
         if (unknownFields != null) { this.UnknownFields = unknownFields.Build(); }
         return this; }
+      public bool HasLocationId { get { return result.hasLocationId; } }
+      public string LocationId { get { return result.LocationId; } set { SetLocationId(value); } }
+      public Builder SetLocationId(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasLocationId = true; result.locationId_ = value; return this; }
+      public Builder ClearLocationId() { PrepareBuilder(); result.hasLocationId = false; result.locationId_ = ""; return this; }
+      public pbc::IPopsicleList<global::PelvaVio.Client.Communications.Proto.DocumentInfo> DocumentsList { get { return PrepareBuilder().documents_; } }
+      public int DocumentsCount { get { return result.DocumentsCount; } }
+      public global::PelvaVio.Client.Communications.Proto.DocumentInfo GetDocuments(int index) { return result.GetDocuments(index); }
+      public Builder SetDocuments(int index, global::PelvaVio.Client.Communications.Proto.DocumentInfo value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.documents_[index] = value; return this; }
+      public Builder AddDocuments(global::PelvaVio.Client.Communications.Proto.DocumentInfo value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.documents_.Add(value); return this; }
+      public Builder SetDocuments(int index, global::PelvaVio.Client.Communications.Proto.DocumentInfo.Builder builderForValue) { pb::ThrowHelper.ThrowIfNull(builderForValue, "builderForValue"); PrepareBuilder(); result.documents_[index] = builderForValue.Build(); return this; }
+      public Builder AddDocuments(global::PelvaVio.Client.Communications.Proto.DocumentInfo.Builder builderForValue) { pb::ThrowHelper.ThrowIfNull(builderForValue, "builderForValue"); PrepareBuilder(); result.documents_.Add(builderForValue.Build()); return this; }
+      public Builder AddRangeDocuments(scg::IEnumerable<global::PelvaVio.Client.Communications.Proto.DocumentInfo> values) { PrepareBuilder(); result.documents_.Add(values); return this; }
+      public Builder ClearDocuments() { PrepareBuilder(); result.documents_.Clear(); return this; }
     }
     static CreateDocumentsRequest() { object.ReferenceEquals(global::PelvaVio.Client.Communications.Proto.Generated.Protocol.Descriptor, null); }
   }
   public sealed partial class UpdateDocumentsRequest : pb::GeneratedMessage<UpdateDocumentsRequest, UpdateDocumentsRequest.Builder> {
     private UpdateDocumentsRequest() { }
     private static readonly UpdateDocumentsRequest defaultInstance = new UpdateDocumentsRequest().MakeReadOnly();
-    private static readonly string[] _updateDocumentsRequestFieldNames = new string[] {  };
-    private static readonly uint[] _updateDocumentsRequestFieldTags = new uint[] {  };
+    private static readonly string[] _updateDocumentsRequestFieldNames = new string[] { "documents" };
+    private static readonly uint[] _updateDocumentsRequestFieldTags = new uint[] { 10 };
     public static UpdateDocumentsRequest DefaultInstance { get { return defaultInstance; } }
     public override UpdateDocumentsRequest DefaultInstanceForType { get { return DefaultInstance; } }
     protected override UpdateDocumentsRequest ThisMessage { get { return this; } }
     public static pbd::MessageDescriptor Descriptor { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_UpdateDocumentsRequest__Descriptor; } }
     protected override pb::FieldAccess.FieldAccessorTable<UpdateDocumentsRequest, UpdateDocumentsRequest.Builder> InternalFieldAccessors { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_UpdateDocumentsRequest__FieldAccessorTable; } }
+    public const int DocumentsFieldNumber = 1;
+    private pbc::PopsicleList<global::PelvaVio.Client.Communications.Proto.DocumentInfo> documents_ = new pbc::PopsicleList<global::PelvaVio.Client.Communications.Proto.DocumentInfo>();
+    public scg::IList<global::PelvaVio.Client.Communications.Proto.DocumentInfo> DocumentsList { get { return pbc::Lists.AsReadOnly(documents_); } }
+    public int DocumentsCount { get { return documents_.Count; } }
+    public global::PelvaVio.Client.Communications.Proto.DocumentInfo GetDocuments(int index) { return documents_[index]; }
     public override bool IsInitialized { get {
+      foreach (global::PelvaVio.Client.Communications.Proto.DocumentInfo element in DocumentsList) { if (!element.IsInitialized) return false; }
       return true; } }
     public override void WriteTo(pb::ICodedOutputStream output) {
       int size = SerializedSize;
       string[] field_names = _updateDocumentsRequestFieldNames;
+      if (documents_.Count > 0) { output.WriteMessageArray(1, field_names[0], documents_); }
       UnknownFields.WriteTo(output);
     }
     private int memoizedSerializedSize = -1;
@@ -1515,6 +1792,7 @@ namespace PelvaVio.Client.Communications.Proto {
       int size = memoizedSerializedSize;
       if (size != -1) return size;
       size = 0;
+      foreach (global::PelvaVio.Client.Communications.Proto.DocumentInfo element in DocumentsList) { size += pb::CodedOutputStream.ComputeMessageSize(1, element); }
       size += UnknownFields.SerializedSize;
       memoizedSerializedSize = size;
       return size; } }
@@ -1529,6 +1807,7 @@ namespace PelvaVio.Client.Communications.Proto {
     public static UpdateDocumentsRequest ParseDelimitedFrom(global::System.IO.Stream input) { return CreateBuilder().MergeDelimitedFrom(input).BuildParsed(); }
     public static UpdateDocumentsRequest ParseDelimitedFrom(global::System.IO.Stream input, pb::ExtensionRegistry extensionRegistry) { return CreateBuilder().MergeDelimitedFrom(input, extensionRegistry).BuildParsed(); }
     private UpdateDocumentsRequest MakeReadOnly() {
+      documents_.MakeReadOnly();
       return this; }
     public static Builder CreateBuilder() { return new Builder(); }
     public override Builder ToBuilder() { return CreateBuilder(this); }
@@ -1554,6 +1833,7 @@ namespace PelvaVio.Client.Communications.Proto {
       public override Builder MergeFrom(UpdateDocumentsRequest other) {
         if (other == global::PelvaVio.Client.Communications.Proto.UpdateDocumentsRequest.DefaultInstance) return this;
         PrepareBuilder();
+        if (other.documents_.Count != 0) { result.documents_.Add(other.documents_); }
         this.MergeUnknownFields(other.UnknownFields);
         return this; }
       public override Builder MergeFrom(pb::ICodedInputStream input) { return MergeFrom(input, pb::ExtensionRegistry.Empty); }
@@ -1579,28 +1859,44 @@ namespace PelvaVio.Client.Communications.Proto {
               if (unknownFields == null) { unknownFields = pb::UnknownFieldSet.CreateBuilder(this.UnknownFields); }
               ParseUnknownField(input, unknownFields, extensionRegistry, tag, field_name);
               break; }
+            case 10: { input.ReadMessageArray(tag, field_name, result.documents_, global::PelvaVio.Client.Communications.Proto.DocumentInfo.DefaultInstance, extensionRegistry); break; }
           }
         }
         if (unknownFields != null) { this.UnknownFields = unknownFields.Build(); }
         return this; }
+      public pbc::IPopsicleList<global::PelvaVio.Client.Communications.Proto.DocumentInfo> DocumentsList { get { return PrepareBuilder().documents_; } }
+      public int DocumentsCount { get { return result.DocumentsCount; } }
+      public global::PelvaVio.Client.Communications.Proto.DocumentInfo GetDocuments(int index) { return result.GetDocuments(index); }
+      public Builder SetDocuments(int index, global::PelvaVio.Client.Communications.Proto.DocumentInfo value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.documents_[index] = value; return this; }
+      public Builder AddDocuments(global::PelvaVio.Client.Communications.Proto.DocumentInfo value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.documents_.Add(value); return this; }
+      public Builder SetDocuments(int index, global::PelvaVio.Client.Communications.Proto.DocumentInfo.Builder builderForValue) { pb::ThrowHelper.ThrowIfNull(builderForValue, "builderForValue"); PrepareBuilder(); result.documents_[index] = builderForValue.Build(); return this; }
+      public Builder AddDocuments(global::PelvaVio.Client.Communications.Proto.DocumentInfo.Builder builderForValue) { pb::ThrowHelper.ThrowIfNull(builderForValue, "builderForValue"); PrepareBuilder(); result.documents_.Add(builderForValue.Build()); return this; }
+      public Builder AddRangeDocuments(scg::IEnumerable<global::PelvaVio.Client.Communications.Proto.DocumentInfo> values) { PrepareBuilder(); result.documents_.Add(values); return this; }
+      public Builder ClearDocuments() { PrepareBuilder(); result.documents_.Clear(); return this; }
     }
     static UpdateDocumentsRequest() { object.ReferenceEquals(global::PelvaVio.Client.Communications.Proto.Generated.Protocol.Descriptor, null); }
   }
   public sealed partial class DeleteDocumentsRequest : pb::GeneratedMessage<DeleteDocumentsRequest, DeleteDocumentsRequest.Builder> {
     private DeleteDocumentsRequest() { }
     private static readonly DeleteDocumentsRequest defaultInstance = new DeleteDocumentsRequest().MakeReadOnly();
-    private static readonly string[] _deleteDocumentsRequestFieldNames = new string[] {  };
-    private static readonly uint[] _deleteDocumentsRequestFieldTags = new uint[] {  };
+    private static readonly string[] _deleteDocumentsRequestFieldNames = new string[] { "document_id" };
+    private static readonly uint[] _deleteDocumentsRequestFieldTags = new uint[] { 10 };
     public static DeleteDocumentsRequest DefaultInstance { get { return defaultInstance; } }
     public override DeleteDocumentsRequest DefaultInstanceForType { get { return DefaultInstance; } }
     protected override DeleteDocumentsRequest ThisMessage { get { return this; } }
     public static pbd::MessageDescriptor Descriptor { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_DeleteDocumentsRequest__Descriptor; } }
     protected override pb::FieldAccess.FieldAccessorTable<DeleteDocumentsRequest, DeleteDocumentsRequest.Builder> InternalFieldAccessors { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_DeleteDocumentsRequest__FieldAccessorTable; } }
+    public const int DocumentIdFieldNumber = 1;
+    private pbc::PopsicleList<string> documentId_ = new pbc::PopsicleList<string>();
+    public scg::IList<string> DocumentIdList { get { return pbc::Lists.AsReadOnly(documentId_); } }
+    public int DocumentIdCount { get { return documentId_.Count; } }
+    public string GetDocumentId(int index) { return documentId_[index]; }
     public override bool IsInitialized { get {
       return true; } }
     public override void WriteTo(pb::ICodedOutputStream output) {
       int size = SerializedSize;
       string[] field_names = _deleteDocumentsRequestFieldNames;
+      if (documentId_.Count > 0) { output.WriteStringArray(1, field_names[0], documentId_); }
       UnknownFields.WriteTo(output);
     }
     private int memoizedSerializedSize = -1;
@@ -1608,6 +1904,9 @@ namespace PelvaVio.Client.Communications.Proto {
       int size = memoizedSerializedSize;
       if (size != -1) return size;
       size = 0;
+      { int dataSize = 0;
+        foreach (string element in DocumentIdList) { dataSize += pb::CodedOutputStream.ComputeStringSizeNoTag(element); }
+        size += dataSize; size += 1 * documentId_.Count; }
       size += UnknownFields.SerializedSize;
       memoizedSerializedSize = size;
       return size; } }
@@ -1622,6 +1921,7 @@ namespace PelvaVio.Client.Communications.Proto {
     public static DeleteDocumentsRequest ParseDelimitedFrom(global::System.IO.Stream input) { return CreateBuilder().MergeDelimitedFrom(input).BuildParsed(); }
     public static DeleteDocumentsRequest ParseDelimitedFrom(global::System.IO.Stream input, pb::ExtensionRegistry extensionRegistry) { return CreateBuilder().MergeDelimitedFrom(input, extensionRegistry).BuildParsed(); }
     private DeleteDocumentsRequest MakeReadOnly() {
+      documentId_.MakeReadOnly();
       return this; }
     public static Builder CreateBuilder() { return new Builder(); }
     public override Builder ToBuilder() { return CreateBuilder(this); }
@@ -1647,6 +1947,7 @@ namespace PelvaVio.Client.Communications.Proto {
       public override Builder MergeFrom(DeleteDocumentsRequest other) {
         if (other == global::PelvaVio.Client.Communications.Proto.DeleteDocumentsRequest.DefaultInstance) return this;
         PrepareBuilder();
+        if (other.documentId_.Count != 0) { result.documentId_.Add(other.documentId_); }
         this.MergeUnknownFields(other.UnknownFields);
         return this; }
       public override Builder MergeFrom(pb::ICodedInputStream input) { return MergeFrom(input, pb::ExtensionRegistry.Empty); }
@@ -1672,28 +1973,42 @@ namespace PelvaVio.Client.Communications.Proto {
               if (unknownFields == null) { unknownFields = pb::UnknownFieldSet.CreateBuilder(this.UnknownFields); }
               ParseUnknownField(input, unknownFields, extensionRegistry, tag, field_name);
               break; }
+            case 10: { input.ReadStringArray(tag, field_name, result.documentId_); break; }
           }
         }
         if (unknownFields != null) { this.UnknownFields = unknownFields.Build(); }
         return this; }
+      public pbc::IPopsicleList<string> DocumentIdList { get { return PrepareBuilder().documentId_; } }
+      public int DocumentIdCount { get { return result.DocumentIdCount; } }
+      public string GetDocumentId(int index) { return result.GetDocumentId(index); }
+      public Builder SetDocumentId(int index, string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.documentId_[index] = value; return this; }
+      public Builder AddDocumentId(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.documentId_.Add(value); return this; }
+      public Builder AddRangeDocumentId(scg::IEnumerable<string> values) { PrepareBuilder(); result.documentId_.Add(values); return this; }
+      public Builder ClearDocumentId() { PrepareBuilder(); result.documentId_.Clear(); return this; }
     }
     static DeleteDocumentsRequest() { object.ReferenceEquals(global::PelvaVio.Client.Communications.Proto.Generated.Protocol.Descriptor, null); }
   }
   public sealed partial class DocumentListRequest : pb::GeneratedMessage<DocumentListRequest, DocumentListRequest.Builder> {
     private DocumentListRequest() { }
     private static readonly DocumentListRequest defaultInstance = new DocumentListRequest().MakeReadOnly();
-    private static readonly string[] _documentListRequestFieldNames = new string[] {  };
-    private static readonly uint[] _documentListRequestFieldTags = new uint[] {  };
+    private static readonly string[] _documentListRequestFieldNames = new string[] { "location_id" };
+    private static readonly uint[] _documentListRequestFieldTags = new uint[] { 10 };
     public static DocumentListRequest DefaultInstance { get { return defaultInstance; } }
     public override DocumentListRequest DefaultInstanceForType { get { return DefaultInstance; } }
     protected override DocumentListRequest ThisMessage { get { return this; } }
     public static pbd::MessageDescriptor Descriptor { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_DocumentListRequest__Descriptor; } }
     protected override pb::FieldAccess.FieldAccessorTable<DocumentListRequest, DocumentListRequest.Builder> InternalFieldAccessors { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_DocumentListRequest__FieldAccessorTable; } }
+    public const int LocationIdFieldNumber = 1;
+    private bool hasLocationId;
+    private string locationId_ = "";
+    public bool HasLocationId { get { return hasLocationId; } }
+    public string LocationId { get { return locationId_; } }
     public override bool IsInitialized { get {
       return true; } }
     public override void WriteTo(pb::ICodedOutputStream output) {
       int size = SerializedSize;
       string[] field_names = _documentListRequestFieldNames;
+      if (hasLocationId) { output.WriteString(1, field_names[0], LocationId); }
       UnknownFields.WriteTo(output);
     }
     private int memoizedSerializedSize = -1;
@@ -1701,6 +2016,7 @@ namespace PelvaVio.Client.Communications.Proto {
       int size = memoizedSerializedSize;
       if (size != -1) return size;
       size = 0;
+      if (hasLocationId) { size += pb::CodedOutputStream.ComputeStringSize(1, LocationId); }
       size += UnknownFields.SerializedSize;
       memoizedSerializedSize = size;
       return size; } }
@@ -1740,6 +2056,7 @@ namespace PelvaVio.Client.Communications.Proto {
       public override Builder MergeFrom(DocumentListRequest other) {
         if (other == global::PelvaVio.Client.Communications.Proto.DocumentListRequest.DefaultInstance) return this;
         PrepareBuilder();
+        if (other.HasLocationId) { LocationId = other.LocationId; }
         this.MergeUnknownFields(other.UnknownFields);
         return this; }
       public override Builder MergeFrom(pb::ICodedInputStream input) { return MergeFrom(input, pb::ExtensionRegistry.Empty); }
@@ -1765,28 +2082,40 @@ namespace PelvaVio.Client.Communications.Proto {
               if (unknownFields == null) { unknownFields = pb::UnknownFieldSet.CreateBuilder(this.UnknownFields); }
               ParseUnknownField(input, unknownFields, extensionRegistry, tag, field_name);
               break; }
+            case 10: { result.hasLocationId = input.ReadString(ref result.locationId_); break; }
           }
         }
         if (unknownFields != null) { this.UnknownFields = unknownFields.Build(); }
         return this; }
+      public bool HasLocationId { get { return result.hasLocationId; } }
+      public string LocationId { get { return result.LocationId; } set { SetLocationId(value); } }
+      public Builder SetLocationId(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasLocationId = true; result.locationId_ = value; return this; }
+      public Builder ClearLocationId() { PrepareBuilder(); result.hasLocationId = false; result.locationId_ = ""; return this; }
     }
     static DocumentListRequest() { object.ReferenceEquals(global::PelvaVio.Client.Communications.Proto.Generated.Protocol.Descriptor, null); }
   }
   public sealed partial class DocumentInfosReply : pb::GeneratedMessage<DocumentInfosReply, DocumentInfosReply.Builder> {
     private DocumentInfosReply() { }
     private static readonly DocumentInfosReply defaultInstance = new DocumentInfosReply().MakeReadOnly();
-    private static readonly string[] _documentInfosReplyFieldNames = new string[] {  };
-    private static readonly uint[] _documentInfosReplyFieldTags = new uint[] {  };
+    private static readonly string[] _documentInfosReplyFieldNames = new string[] { "documents" };
+    private static readonly uint[] _documentInfosReplyFieldTags = new uint[] { 10 };
     public static DocumentInfosReply DefaultInstance { get { return defaultInstance; } }
     public override DocumentInfosReply DefaultInstanceForType { get { return DefaultInstance; } }
     protected override DocumentInfosReply ThisMessage { get { return this; } }
     public static pbd::MessageDescriptor Descriptor { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfosReply__Descriptor; } }
     protected override pb::FieldAccess.FieldAccessorTable<DocumentInfosReply, DocumentInfosReply.Builder> InternalFieldAccessors { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_DocumentInfosReply__FieldAccessorTable; } }
+    public const int DocumentsFieldNumber = 1;
+    private pbc::PopsicleList<global::PelvaVio.Client.Communications.Proto.DocumentInfo> documents_ = new pbc::PopsicleList<global::PelvaVio.Client.Communications.Proto.DocumentInfo>();
+    public scg::IList<global::PelvaVio.Client.Communications.Proto.DocumentInfo> DocumentsList { get { return pbc::Lists.AsReadOnly(documents_); } }
+    public int DocumentsCount { get { return documents_.Count; } }
+    public global::PelvaVio.Client.Communications.Proto.DocumentInfo GetDocuments(int index) { return documents_[index]; }
     public override bool IsInitialized { get {
+      foreach (global::PelvaVio.Client.Communications.Proto.DocumentInfo element in DocumentsList) { if (!element.IsInitialized) return false; }
       return true; } }
     public override void WriteTo(pb::ICodedOutputStream output) {
       int size = SerializedSize;
       string[] field_names = _documentInfosReplyFieldNames;
+      if (documents_.Count > 0) { output.WriteMessageArray(1, field_names[0], documents_); }
       UnknownFields.WriteTo(output);
     }
     private int memoizedSerializedSize = -1;
@@ -1794,6 +2123,7 @@ namespace PelvaVio.Client.Communications.Proto {
       int size = memoizedSerializedSize;
       if (size != -1) return size;
       size = 0;
+      foreach (global::PelvaVio.Client.Communications.Proto.DocumentInfo element in DocumentsList) { size += pb::CodedOutputStream.ComputeMessageSize(1, element); }
       size += UnknownFields.SerializedSize;
       memoizedSerializedSize = size;
       return size; } }
@@ -1808,6 +2138,7 @@ namespace PelvaVio.Client.Communications.Proto {
     public static DocumentInfosReply ParseDelimitedFrom(global::System.IO.Stream input) { return CreateBuilder().MergeDelimitedFrom(input).BuildParsed(); }
     public static DocumentInfosReply ParseDelimitedFrom(global::System.IO.Stream input, pb::ExtensionRegistry extensionRegistry) { return CreateBuilder().MergeDelimitedFrom(input, extensionRegistry).BuildParsed(); }
     private DocumentInfosReply MakeReadOnly() {
+      documents_.MakeReadOnly();
       return this; }
     public static Builder CreateBuilder() { return new Builder(); }
     public override Builder ToBuilder() { return CreateBuilder(this); }
@@ -1833,6 +2164,7 @@ namespace PelvaVio.Client.Communications.Proto {
       public override Builder MergeFrom(DocumentInfosReply other) {
         if (other == global::PelvaVio.Client.Communications.Proto.DocumentInfosReply.DefaultInstance) return this;
         PrepareBuilder();
+        if (other.documents_.Count != 0) { result.documents_.Add(other.documents_); }
         this.MergeUnknownFields(other.UnknownFields);
         return this; }
       public override Builder MergeFrom(pb::ICodedInputStream input) { return MergeFrom(input, pb::ExtensionRegistry.Empty); }
@@ -1858,28 +2190,44 @@ namespace PelvaVio.Client.Communications.Proto {
               if (unknownFields == null) { unknownFields = pb::UnknownFieldSet.CreateBuilder(this.UnknownFields); }
               ParseUnknownField(input, unknownFields, extensionRegistry, tag, field_name);
               break; }
+            case 10: { input.ReadMessageArray(tag, field_name, result.documents_, global::PelvaVio.Client.Communications.Proto.DocumentInfo.DefaultInstance, extensionRegistry); break; }
           }
         }
         if (unknownFields != null) { this.UnknownFields = unknownFields.Build(); }
         return this; }
+      public pbc::IPopsicleList<global::PelvaVio.Client.Communications.Proto.DocumentInfo> DocumentsList { get { return PrepareBuilder().documents_; } }
+      public int DocumentsCount { get { return result.DocumentsCount; } }
+      public global::PelvaVio.Client.Communications.Proto.DocumentInfo GetDocuments(int index) { return result.GetDocuments(index); }
+      public Builder SetDocuments(int index, global::PelvaVio.Client.Communications.Proto.DocumentInfo value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.documents_[index] = value; return this; }
+      public Builder AddDocuments(global::PelvaVio.Client.Communications.Proto.DocumentInfo value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.documents_.Add(value); return this; }
+      public Builder SetDocuments(int index, global::PelvaVio.Client.Communications.Proto.DocumentInfo.Builder builderForValue) { pb::ThrowHelper.ThrowIfNull(builderForValue, "builderForValue"); PrepareBuilder(); result.documents_[index] = builderForValue.Build(); return this; }
+      public Builder AddDocuments(global::PelvaVio.Client.Communications.Proto.DocumentInfo.Builder builderForValue) { pb::ThrowHelper.ThrowIfNull(builderForValue, "builderForValue"); PrepareBuilder(); result.documents_.Add(builderForValue.Build()); return this; }
+      public Builder AddRangeDocuments(scg::IEnumerable<global::PelvaVio.Client.Communications.Proto.DocumentInfo> values) { PrepareBuilder(); result.documents_.Add(values); return this; }
+      public Builder ClearDocuments() { PrepareBuilder(); result.documents_.Clear(); return this; }
     }
     static DocumentInfosReply() { object.ReferenceEquals(global::PelvaVio.Client.Communications.Proto.Generated.Protocol.Descriptor, null); }
   }
   public sealed partial class LocationRequest : pb::GeneratedMessage<LocationRequest, LocationRequest.Builder> {
     private LocationRequest() { }
     private static readonly LocationRequest defaultInstance = new LocationRequest().MakeReadOnly();
-    private static readonly string[] _locationRequestFieldNames = new string[] {  };
-    private static readonly uint[] _locationRequestFieldTags = new uint[] {  };
+    private static readonly string[] _locationRequestFieldNames = new string[] { "location_id" };
+    private static readonly uint[] _locationRequestFieldTags = new uint[] { 10 };
     public static LocationRequest DefaultInstance { get { return defaultInstance; } }
     public override LocationRequest DefaultInstanceForType { get { return DefaultInstance; } }
     protected override LocationRequest ThisMessage { get { return this; } }
     public static pbd::MessageDescriptor Descriptor { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_LocationRequest__Descriptor; } }
     protected override pb::FieldAccess.FieldAccessorTable<LocationRequest, LocationRequest.Builder> InternalFieldAccessors { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_LocationRequest__FieldAccessorTable; } }
+    public const int LocationIdFieldNumber = 1;
+    private bool hasLocationId;
+    private string locationId_ = "";
+    public bool HasLocationId { get { return hasLocationId; } }
+    public string LocationId { get { return locationId_; } }
     public override bool IsInitialized { get {
       return true; } }
     public override void WriteTo(pb::ICodedOutputStream output) {
       int size = SerializedSize;
       string[] field_names = _locationRequestFieldNames;
+      if (hasLocationId) { output.WriteString(1, field_names[0], LocationId); }
       UnknownFields.WriteTo(output);
     }
     private int memoizedSerializedSize = -1;
@@ -1887,6 +2235,7 @@ namespace PelvaVio.Client.Communications.Proto {
       int size = memoizedSerializedSize;
       if (size != -1) return size;
       size = 0;
+      if (hasLocationId) { size += pb::CodedOutputStream.ComputeStringSize(1, LocationId); }
       size += UnknownFields.SerializedSize;
       memoizedSerializedSize = size;
       return size; } }
@@ -1926,6 +2275,7 @@ namespace PelvaVio.Client.Communications.Proto {
       public override Builder MergeFrom(LocationRequest other) {
         if (other == global::PelvaVio.Client.Communications.Proto.LocationRequest.DefaultInstance) return this;
         PrepareBuilder();
+        if (other.HasLocationId) { LocationId = other.LocationId; }
         this.MergeUnknownFields(other.UnknownFields);
         return this; }
       public override Builder MergeFrom(pb::ICodedInputStream input) { return MergeFrom(input, pb::ExtensionRegistry.Empty); }
@@ -1951,28 +2301,64 @@ namespace PelvaVio.Client.Communications.Proto {
               if (unknownFields == null) { unknownFields = pb::UnknownFieldSet.CreateBuilder(this.UnknownFields); }
               ParseUnknownField(input, unknownFields, extensionRegistry, tag, field_name);
               break; }
+            case 10: { result.hasLocationId = input.ReadString(ref result.locationId_); break; }
           }
         }
         if (unknownFields != null) { this.UnknownFields = unknownFields.Build(); }
         return this; }
+      public bool HasLocationId { get { return result.hasLocationId; } }
+      public string LocationId { get { return result.LocationId; } set { SetLocationId(value); } }
+      public Builder SetLocationId(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasLocationId = true; result.locationId_ = value; return this; }
+      public Builder ClearLocationId() { PrepareBuilder(); result.hasLocationId = false; result.locationId_ = ""; return this; }
     }
     static LocationRequest() { object.ReferenceEquals(global::PelvaVio.Client.Communications.Proto.Generated.Protocol.Descriptor, null); }
   }
   public sealed partial class LocationSummaryResponse : pb::GeneratedMessage<LocationSummaryResponse, LocationSummaryResponse.Builder> {
     private LocationSummaryResponse() { }
     private static readonly LocationSummaryResponse defaultInstance = new LocationSummaryResponse().MakeReadOnly();
-    private static readonly string[] _locationSummaryResponseFieldNames = new string[] {  };
-    private static readonly uint[] _locationSummaryResponseFieldTags = new uint[] {  };
+    private static readonly string[] _locationSummaryResponseFieldNames = new string[] { "document_count", "location", "note_body", "note_title", "note_urgent" };
+    private static readonly uint[] _locationSummaryResponseFieldTags = new uint[] { 16, 10, 42, 34, 24 };
     public static LocationSummaryResponse DefaultInstance { get { return defaultInstance; } }
     public override LocationSummaryResponse DefaultInstanceForType { get { return DefaultInstance; } }
     protected override LocationSummaryResponse ThisMessage { get { return this; } }
     public static pbd::MessageDescriptor Descriptor { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_LocationSummaryResponse__Descriptor; } }
     protected override pb::FieldAccess.FieldAccessorTable<LocationSummaryResponse, LocationSummaryResponse.Builder> InternalFieldAccessors { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_LocationSummaryResponse__FieldAccessorTable; } }
+    public const int LocationFieldNumber = 1;
+    private bool hasLocation;
+    private global::PelvaVio.Client.Communications.Proto.ContentLocation location_;
+    public bool HasLocation { get { return hasLocation; } }
+    public global::PelvaVio.Client.Communications.Proto.ContentLocation Location { get { return location_ ?? global::PelvaVio.Client.Communications.Proto.ContentLocation.DefaultInstance; } }
+    public const int DocumentCountFieldNumber = 2;
+    private bool hasDocumentCount;
+    private int documentCount_ = 0;
+    public bool HasDocumentCount { get { return hasDocumentCount; } }
+    public int DocumentCount { get { return documentCount_; } }
+    public const int NoteUrgentFieldNumber = 3;
+    private bool hasNoteUrgent;
+    private bool noteUrgent_ = false;
+    public bool HasNoteUrgent { get { return hasNoteUrgent; } }
+    public bool NoteUrgent { get { return noteUrgent_; } }
+    public const int NoteTitleFieldNumber = 4;
+    private bool hasNoteTitle;
+    private string noteTitle_ = "";
+    public bool HasNoteTitle { get { return hasNoteTitle; } }
+    public string NoteTitle { get { return noteTitle_; } }
+    public const int NoteBodyFieldNumber = 5;
+    private bool hasNoteBody;
+    private string noteBody_ = "";
+    public bool HasNoteBody { get { return hasNoteBody; } }
+    public string NoteBody { get { return noteBody_; } }
     public override bool IsInitialized { get {
+      if (HasLocation) { if (!Location.IsInitialized) return false; }
       return true; } }
     public override void WriteTo(pb::ICodedOutputStream output) {
       int size = SerializedSize;
       string[] field_names = _locationSummaryResponseFieldNames;
+      if (hasLocation) { output.WriteMessage(1, field_names[1], Location); }
+      if (hasDocumentCount) { output.WriteInt32(2, field_names[0], DocumentCount); }
+      if (hasNoteUrgent) { output.WriteBool(3, field_names[4], NoteUrgent); }
+      if (hasNoteTitle) { output.WriteString(4, field_names[3], NoteTitle); }
+      if (hasNoteBody) { output.WriteString(5, field_names[2], NoteBody); }
       UnknownFields.WriteTo(output);
     }
     private int memoizedSerializedSize = -1;
@@ -1980,6 +2366,11 @@ namespace PelvaVio.Client.Communications.Proto {
       int size = memoizedSerializedSize;
       if (size != -1) return size;
       size = 0;
+      if (hasLocation) { size += pb::CodedOutputStream.ComputeMessageSize(1, Location); }
+      if (hasDocumentCount) { size += pb::CodedOutputStream.ComputeInt32Size(2, DocumentCount); }
+      if (hasNoteUrgent) { size += pb::CodedOutputStream.ComputeBoolSize(3, NoteUrgent); }
+      if (hasNoteTitle) { size += pb::CodedOutputStream.ComputeStringSize(4, NoteTitle); }
+      if (hasNoteBody) { size += pb::CodedOutputStream.ComputeStringSize(5, NoteBody); }
       size += UnknownFields.SerializedSize;
       memoizedSerializedSize = size;
       return size; } }
@@ -2019,6 +2410,11 @@ namespace PelvaVio.Client.Communications.Proto {
       public override Builder MergeFrom(LocationSummaryResponse other) {
         if (other == global::PelvaVio.Client.Communications.Proto.LocationSummaryResponse.DefaultInstance) return this;
         PrepareBuilder();
+        if (other.HasLocation) { MergeLocation(other.Location); }
+        if (other.HasDocumentCount) { DocumentCount = other.DocumentCount; }
+        if (other.HasNoteUrgent) { NoteUrgent = other.NoteUrgent; }
+        if (other.HasNoteTitle) { NoteTitle = other.NoteTitle; }
+        if (other.HasNoteBody) { NoteBody = other.NoteBody; }
         this.MergeUnknownFields(other.UnknownFields);
         return this; }
       public override Builder MergeFrom(pb::ICodedInputStream input) { return MergeFrom(input, pb::ExtensionRegistry.Empty); }
@@ -2044,28 +2440,73 @@ namespace PelvaVio.Client.Communications.Proto {
               if (unknownFields == null) { unknownFields = pb::UnknownFieldSet.CreateBuilder(this.UnknownFields); }
               ParseUnknownField(input, unknownFields, extensionRegistry, tag, field_name);
               break; }
+            case 10: { global::PelvaVio.Client.Communications.Proto.ContentLocation.Builder subBuilder = global::PelvaVio.Client.Communications.Proto.ContentLocation.CreateBuilder(); if (result.hasLocation) { subBuilder.MergeFrom(Location); } input.ReadMessage(subBuilder, extensionRegistry); Location = subBuilder.BuildPartial(); break; }
+            case 16: { result.hasDocumentCount = input.ReadInt32(ref result.documentCount_); break; }
+            case 24: { result.hasNoteUrgent = input.ReadBool(ref result.noteUrgent_); break; }
+            case 34: { result.hasNoteTitle = input.ReadString(ref result.noteTitle_); break; }
+            case 42: { result.hasNoteBody = input.ReadString(ref result.noteBody_); break; }
           }
         }
         if (unknownFields != null) { this.UnknownFields = unknownFields.Build(); }
         return this; }
+      public bool HasLocation { get { return result.hasLocation; } }
+      public global::PelvaVio.Client.Communications.Proto.ContentLocation Location { get { return result.Location; } set { SetLocation(value); } }
+      public Builder SetLocation(global::PelvaVio.Client.Communications.Proto.ContentLocation value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasLocation = true; result.location_ = value; return this; }
+      public Builder SetLocation(global::PelvaVio.Client.Communications.Proto.ContentLocation.Builder builderForValue) { pb::ThrowHelper.ThrowIfNull(builderForValue, "builderForValue"); PrepareBuilder(); result.hasLocation = true; result.location_ = builderForValue.Build(); return this; }
+      public Builder MergeLocation(global::PelvaVio.Client.Communications.Proto.ContentLocation value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); if (result.hasLocation && result.location_ != global::PelvaVio.Client.Communications.Proto.ContentLocation.DefaultInstance) { result.location_ = global::PelvaVio.Client.Communications.Proto.ContentLocation.CreateBuilder(result.location_).MergeFrom(value).BuildPartial(); } else { result.location_ = value; } result.hasLocation = true; return this; }
+      public Builder ClearLocation() { PrepareBuilder(); result.hasLocation = false; result.location_ = null; return this; }
+      public bool HasDocumentCount { get { return result.hasDocumentCount; } }
+      public int DocumentCount { get { return result.DocumentCount; } set { SetDocumentCount(value); } }
+      public Builder SetDocumentCount(int value) { PrepareBuilder(); result.hasDocumentCount = true; result.documentCount_ = value; return this; }
+      public Builder ClearDocumentCount() { PrepareBuilder(); result.hasDocumentCount = false; result.documentCount_ = 0; return this; }
+      public bool HasNoteUrgent { get { return result.hasNoteUrgent; } }
+      public bool NoteUrgent { get { return result.NoteUrgent; } set { SetNoteUrgent(value); } }
+      public Builder SetNoteUrgent(bool value) { PrepareBuilder(); result.hasNoteUrgent = true; result.noteUrgent_ = value; return this; }
+      public Builder ClearNoteUrgent() { PrepareBuilder(); result.hasNoteUrgent = false; result.noteUrgent_ = false; return this; }
+      public bool HasNoteTitle { get { return result.hasNoteTitle; } }
+      public string NoteTitle { get { return result.NoteTitle; } set { SetNoteTitle(value); } }
+      public Builder SetNoteTitle(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasNoteTitle = true; result.noteTitle_ = value; return this; }
+      public Builder ClearNoteTitle() { PrepareBuilder(); result.hasNoteTitle = false; result.noteTitle_ = ""; return this; }
+      public bool HasNoteBody { get { return result.hasNoteBody; } }
+      public string NoteBody { get { return result.NoteBody; } set { SetNoteBody(value); } }
+      public Builder SetNoteBody(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasNoteBody = true; result.noteBody_ = value; return this; }
+      public Builder ClearNoteBody() { PrepareBuilder(); result.hasNoteBody = false; result.noteBody_ = ""; return this; }
     }
     static LocationSummaryResponse() { object.ReferenceEquals(global::PelvaVio.Client.Communications.Proto.Generated.Protocol.Descriptor, null); }
   }
   public sealed partial class ChangeLocationRequest : pb::GeneratedMessage<ChangeLocationRequest, ChangeLocationRequest.Builder> {
     private ChangeLocationRequest() { }
     private static readonly ChangeLocationRequest defaultInstance = new ChangeLocationRequest().MakeReadOnly();
-    private static readonly string[] _changeLocationRequestFieldNames = new string[] {  };
-    private static readonly uint[] _changeLocationRequestFieldTags = new uint[] {  };
+    private static readonly string[] _changeLocationRequestFieldNames = new string[] { "location_id", "name", "parent_id" };
+    private static readonly uint[] _changeLocationRequestFieldTags = new uint[] { 10, 18, 26 };
     public static ChangeLocationRequest DefaultInstance { get { return defaultInstance; } }
     public override ChangeLocationRequest DefaultInstanceForType { get { return DefaultInstance; } }
     protected override ChangeLocationRequest ThisMessage { get { return this; } }
     public static pbd::MessageDescriptor Descriptor { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_ChangeLocationRequest__Descriptor; } }
     protected override pb::FieldAccess.FieldAccessorTable<ChangeLocationRequest, ChangeLocationRequest.Builder> InternalFieldAccessors { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_ChangeLocationRequest__FieldAccessorTable; } }
+    public const int LocationIdFieldNumber = 1;
+    private bool hasLocationId;
+    private string locationId_ = "";
+    public bool HasLocationId { get { return hasLocationId; } }
+    public string LocationId { get { return locationId_; } }
+    public const int NameFieldNumber = 2;
+    private bool hasName;
+    private string name_ = "";
+    public bool HasName { get { return hasName; } }
+    public string Name { get { return name_; } }
+    public const int ParentIdFieldNumber = 3;
+    private bool hasParentId;
+    private string parentId_ = "";
+    public bool HasParentId { get { return hasParentId; } }
+    public string ParentId { get { return parentId_; } }
     public override bool IsInitialized { get {
       return true; } }
     public override void WriteTo(pb::ICodedOutputStream output) {
       int size = SerializedSize;
       string[] field_names = _changeLocationRequestFieldNames;
+      if (hasLocationId) { output.WriteString(1, field_names[0], LocationId); }
+      if (hasName) { output.WriteString(2, field_names[1], Name); }
+      if (hasParentId) { output.WriteString(3, field_names[2], ParentId); }
       UnknownFields.WriteTo(output);
     }
     private int memoizedSerializedSize = -1;
@@ -2073,6 +2514,9 @@ namespace PelvaVio.Client.Communications.Proto {
       int size = memoizedSerializedSize;
       if (size != -1) return size;
       size = 0;
+      if (hasLocationId) { size += pb::CodedOutputStream.ComputeStringSize(1, LocationId); }
+      if (hasName) { size += pb::CodedOutputStream.ComputeStringSize(2, Name); }
+      if (hasParentId) { size += pb::CodedOutputStream.ComputeStringSize(3, ParentId); }
       size += UnknownFields.SerializedSize;
       memoizedSerializedSize = size;
       return size; } }
@@ -2112,6 +2556,9 @@ namespace PelvaVio.Client.Communications.Proto {
       public override Builder MergeFrom(ChangeLocationRequest other) {
         if (other == global::PelvaVio.Client.Communications.Proto.ChangeLocationRequest.DefaultInstance) return this;
         PrepareBuilder();
+        if (other.HasLocationId) { LocationId = other.LocationId; }
+        if (other.HasName) { Name = other.Name; }
+        if (other.HasParentId) { ParentId = other.ParentId; }
         this.MergeUnknownFields(other.UnknownFields);
         return this; }
       public override Builder MergeFrom(pb::ICodedInputStream input) { return MergeFrom(input, pb::ExtensionRegistry.Empty); }
@@ -2137,28 +2584,67 @@ namespace PelvaVio.Client.Communications.Proto {
               if (unknownFields == null) { unknownFields = pb::UnknownFieldSet.CreateBuilder(this.UnknownFields); }
               ParseUnknownField(input, unknownFields, extensionRegistry, tag, field_name);
               break; }
+            case 10: { result.hasLocationId = input.ReadString(ref result.locationId_); break; }
+            case 18: { result.hasName = input.ReadString(ref result.name_); break; }
+            case 26: { result.hasParentId = input.ReadString(ref result.parentId_); break; }
           }
         }
         if (unknownFields != null) { this.UnknownFields = unknownFields.Build(); }
         return this; }
+      public bool HasLocationId { get { return result.hasLocationId; } }
+      public string LocationId { get { return result.LocationId; } set { SetLocationId(value); } }
+      public Builder SetLocationId(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasLocationId = true; result.locationId_ = value; return this; }
+      public Builder ClearLocationId() { PrepareBuilder(); result.hasLocationId = false; result.locationId_ = ""; return this; }
+      public bool HasName { get { return result.hasName; } }
+      public string Name { get { return result.Name; } set { SetName(value); } }
+      public Builder SetName(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasName = true; result.name_ = value; return this; }
+      public Builder ClearName() { PrepareBuilder(); result.hasName = false; result.name_ = ""; return this; }
+      public bool HasParentId { get { return result.hasParentId; } }
+      public string ParentId { get { return result.ParentId; } set { SetParentId(value); } }
+      public Builder SetParentId(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasParentId = true; result.parentId_ = value; return this; }
+      public Builder ClearParentId() { PrepareBuilder(); result.hasParentId = false; result.parentId_ = ""; return this; }
     }
     static ChangeLocationRequest() { object.ReferenceEquals(global::PelvaVio.Client.Communications.Proto.Generated.Protocol.Descriptor, null); }
   }
   public sealed partial class UpdateLocationNotesRequest : pb::GeneratedMessage<UpdateLocationNotesRequest, UpdateLocationNotesRequest.Builder> {
     private UpdateLocationNotesRequest() { }
     private static readonly UpdateLocationNotesRequest defaultInstance = new UpdateLocationNotesRequest().MakeReadOnly();
-    private static readonly string[] _updateLocationNotesRequestFieldNames = new string[] {  };
-    private static readonly uint[] _updateLocationNotesRequestFieldTags = new uint[] {  };
+    private static readonly string[] _updateLocationNotesRequestFieldNames = new string[] { "body", "location_id", "title", "urgent" };
+    private static readonly uint[] _updateLocationNotesRequestFieldTags = new uint[] { 34, 10, 26, 16 };
     public static UpdateLocationNotesRequest DefaultInstance { get { return defaultInstance; } }
     public override UpdateLocationNotesRequest DefaultInstanceForType { get { return DefaultInstance; } }
     protected override UpdateLocationNotesRequest ThisMessage { get { return this; } }
     public static pbd::MessageDescriptor Descriptor { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_UpdateLocationNotesRequest__Descriptor; } }
     protected override pb::FieldAccess.FieldAccessorTable<UpdateLocationNotesRequest, UpdateLocationNotesRequest.Builder> InternalFieldAccessors { get { return global::PelvaVio.Client.Communications.Proto.Generated.Protocol.internal__static_PelvaVio_Client_ProtoBuffers_UpdateLocationNotesRequest__FieldAccessorTable; } }
+    public const int LocationIdFieldNumber = 1;
+    private bool hasLocationId;
+    private string locationId_ = "";
+    public bool HasLocationId { get { return hasLocationId; } }
+    public string LocationId { get { return locationId_; } }
+    public const int UrgentFieldNumber = 2;
+    private bool hasUrgent;
+    private bool urgent_ = false;
+    public bool HasUrgent { get { return hasUrgent; } }
+    public bool Urgent { get { return urgent_; } }
+    public const int TitleFieldNumber = 3;
+    private bool hasTitle;
+    private string title_ = "";
+    public bool HasTitle { get { return hasTitle; } }
+    public string Title { get { return title_; } }
+    public const int BodyFieldNumber = 4;
+    private bool hasBody;
+    private string body_ = "";
+    public bool HasBody { get { return hasBody; } }
+    public string Body { get { return body_; } }
     public override bool IsInitialized { get {
       return true; } }
     public override void WriteTo(pb::ICodedOutputStream output) {
       int size = SerializedSize;
       string[] field_names = _updateLocationNotesRequestFieldNames;
+      if (hasLocationId) { output.WriteString(1, field_names[1], LocationId); }
+      if (hasUrgent) { output.WriteBool(2, field_names[3], Urgent); }
+      if (hasTitle) { output.WriteString(3, field_names[2], Title); }
+      if (hasBody) { output.WriteString(4, field_names[0], Body); }
       UnknownFields.WriteTo(output);
     }
     private int memoizedSerializedSize = -1;
@@ -2166,6 +2652,10 @@ namespace PelvaVio.Client.Communications.Proto {
       int size = memoizedSerializedSize;
       if (size != -1) return size;
       size = 0;
+      if (hasLocationId) { size += pb::CodedOutputStream.ComputeStringSize(1, LocationId); }
+      if (hasUrgent) { size += pb::CodedOutputStream.ComputeBoolSize(2, Urgent); }
+      if (hasTitle) { size += pb::CodedOutputStream.ComputeStringSize(3, Title); }
+      if (hasBody) { size += pb::CodedOutputStream.ComputeStringSize(4, Body); }
       size += UnknownFields.SerializedSize;
       memoizedSerializedSize = size;
       return size; } }
@@ -2205,6 +2695,10 @@ namespace PelvaVio.Client.Communications.Proto {
       public override Builder MergeFrom(UpdateLocationNotesRequest other) {
         if (other == global::PelvaVio.Client.Communications.Proto.UpdateLocationNotesRequest.DefaultInstance) return this;
         PrepareBuilder();
+        if (other.HasLocationId) { LocationId = other.LocationId; }
+        if (other.HasUrgent) { Urgent = other.Urgent; }
+        if (other.HasTitle) { Title = other.Title; }
+        if (other.HasBody) { Body = other.Body; }
         this.MergeUnknownFields(other.UnknownFields);
         return this; }
       public override Builder MergeFrom(pb::ICodedInputStream input) { return MergeFrom(input, pb::ExtensionRegistry.Empty); }
@@ -2230,10 +2724,30 @@ namespace PelvaVio.Client.Communications.Proto {
               if (unknownFields == null) { unknownFields = pb::UnknownFieldSet.CreateBuilder(this.UnknownFields); }
               ParseUnknownField(input, unknownFields, extensionRegistry, tag, field_name);
               break; }
+            case 10: { result.hasLocationId = input.ReadString(ref result.locationId_); break; }
+            case 16: { result.hasUrgent = input.ReadBool(ref result.urgent_); break; }
+            case 26: { result.hasTitle = input.ReadString(ref result.title_); break; }
+            case 34: { result.hasBody = input.ReadString(ref result.body_); break; }
           }
         }
         if (unknownFields != null) { this.UnknownFields = unknownFields.Build(); }
         return this; }
+      public bool HasLocationId { get { return result.hasLocationId; } }
+      public string LocationId { get { return result.LocationId; } set { SetLocationId(value); } }
+      public Builder SetLocationId(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasLocationId = true; result.locationId_ = value; return this; }
+      public Builder ClearLocationId() { PrepareBuilder(); result.hasLocationId = false; result.locationId_ = ""; return this; }
+      public bool HasUrgent { get { return result.hasUrgent; } }
+      public bool Urgent { get { return result.Urgent; } set { SetUrgent(value); } }
+      public Builder SetUrgent(bool value) { PrepareBuilder(); result.hasUrgent = true; result.urgent_ = value; return this; }
+      public Builder ClearUrgent() { PrepareBuilder(); result.hasUrgent = false; result.urgent_ = false; return this; }
+      public bool HasTitle { get { return result.hasTitle; } }
+      public string Title { get { return result.Title; } set { SetTitle(value); } }
+      public Builder SetTitle(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasTitle = true; result.title_ = value; return this; }
+      public Builder ClearTitle() { PrepareBuilder(); result.hasTitle = false; result.title_ = ""; return this; }
+      public bool HasBody { get { return result.hasBody; } }
+      public string Body { get { return result.Body; } set { SetBody(value); } }
+      public Builder SetBody(string value) { pb::ThrowHelper.ThrowIfNull(value, "value"); PrepareBuilder(); result.hasBody = true; result.body_ = value; return this; }
+      public Builder ClearBody() { PrepareBuilder(); result.hasBody = false; result.body_ = ""; return this; }
     }
     static UpdateLocationNotesRequest() { object.ReferenceEquals(global::PelvaVio.Client.Communications.Proto.Generated.Protocol.Descriptor, null); }
   }

@@ -32,7 +32,7 @@ namespace PelvaVio.Client.SDK.Dialogs.Panels.Documents
 
             // Pending uploads always use the shared "uploading" icon and a fixed tooltip, whatever
             // their file type.
-            if( doc.DocumentState == IDocumentState.Uploading )
+            if( doc.DocumentState == IDocumentState.PendingResume )
             {
                 name = "uploading";
 

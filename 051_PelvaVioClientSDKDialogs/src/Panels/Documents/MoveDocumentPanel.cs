@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Interop.PelvaVio.Client.SDK;
-using PelvaVio.Common;
 using PelvaVio.Client.SDK.Dialogs.Bases;
 using PelvaVio.Client.SDK.Dialogs.Controls;
 using PelvaVio.Client.SDK.Dialogs.Objects;

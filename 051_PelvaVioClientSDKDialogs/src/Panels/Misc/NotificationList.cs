@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Interop.PelvaVio.Client.SDK;
-using PelvaVio.ClientLogic.Base;
 using PelvaVio.Core;
 using PelvaVio.Core.Log;
 using PelvaVio.Core.Utils;

@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using PelvaVio.ClientLogic.Config;
-using PelvaVio.Common;
 using PelvaVio.Client.SDK.Dialogs.Utilities;
 
 namespace PelvaVio.Client.SDK.Dialogs.Panels.Scanning
@@ -20,7 +18,7 @@ namespace PelvaVio.Client.SDK.Dialogs.Panels.Scanning
       string fileType;
       string desc;
       // Icon and type come from the extension alone. FileInfo below reads the actual file.
-      var ico = Win32.GetFileInfo(Path.GetExtension(fileName), out desc, out fileType);
+      var ico = Utilities.Win32.GetFileInfo(Path.GetExtension(fileName), out desc, out fileType);
 
       _picture.Image = ico.ToBitmap();
       // Fits the picture to the icon plus vertical padding. A 32-pixel icon gives 52.

@@ -30,7 +30,7 @@ namespace PelvaVio.Client.SDK.Dialogs.Panels.Scanning
             string fileTypeName;
 
             string name = document.Name;
-            Icon icon = Win32.GetFileInfo(name, out fileTypeName, out fileExtension);
+            Icon icon = Utilities.Win32.GetFileInfo(name, out fileTypeName, out fileExtension);
             _picture.Image = icon.ToBitmap();
             _picture.Height = _picture.Padding.Vertical + _picture.Image.Height;
 

@@ -130,7 +130,7 @@ namespace PelvaVio.Client.SDK.Dialogs.Panels.Scanning
     {
       // On ostOK the empty message keeps the last status text; otherwise the error message
       // replaces it.
-      this.SetProgress(100, status == Interop.PelvaVio.Client.SDK.OperationStatus.ostOK ? string.Empty : errorMessage);
+      this.SetProgress(100, status == Interop.PelvaVio.Client.SDK.OperationStatus.OperationComplete ? string.Empty : errorMessage);
     }
 
     /// <summary>

@@ -5,8 +5,8 @@ namespace PelvaVio.Client.SDK.Implementation.Communications
     public static class Connection
     {
         /// <summary>
-        /// Builds a flag set, starting from Disconnected, where each flag is a problem: SignIn
-        /// means not signed in, Network means not online. When both conditions are fine, no flag is
+        /// Builds a flag set, starting from Connected, where each flag is a problem: SignedOut
+        /// means not signed in, NetworkDown means not online. When both conditions are fine, no flag is
         /// added.
         /// </summary>
         public static Interop.PelvaVio.Client.SDK.ClientConnectionState ConnectionState
@@ -14,11 +14,11 @@ namespace PelvaVio.Client.SDK.Implementation.Communications
             get
             {
                 var details = ServiceManager.Get<IConnectionManager>().ConnectionDetails;
-                var connection = Interop.PelvaVio.Client.SDK.ClientConnectionState.Disconnected;
+                var connection = Interop.PelvaVio.Client.SDK.ClientConnectionState.Connected;
                 const Interop.PelvaVio.Client.SDK.ClientConnectionState signedin =
-                    Interop.PelvaVio.Client.SDK.ClientConnectionState.SignIn;
+                    Interop.PelvaVio.Client.SDK.ClientConnectionState.SignedOut;
                 const Interop.PelvaVio.Client.SDK.ClientConnectionState network =
-                    Interop.PelvaVio.Client.SDK.ClientConnectionState.Network;
+                    Interop.PelvaVio.Client.SDK.ClientConnectionState.NetworkDown;
                 if (details.SignInStatus != SignInStatus.SignedIn)
                     connection |= signedin;
                 if (details.NetworkStatus != NetworkStatus.Online)

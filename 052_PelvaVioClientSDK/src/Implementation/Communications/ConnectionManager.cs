@@ -153,7 +153,7 @@ namespace PelvaVio.Client.SDK.Implementation.Communications
                             return
                                 new ConnectionDetails(
                                     reply.IsNetworkAvailable ? NetworkStatus.Online : NetworkStatus.Offline,
-                                    reply.IsUserSignedIn,
+                                    (SignInStatus) reply.IsUserSignedIn,
                                     WebServicesUrl);
                         }
                         // no service means you're not signed in

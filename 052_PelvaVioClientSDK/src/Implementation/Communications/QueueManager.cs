@@ -4,7 +4,6 @@ using System.Threading;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Events;
-using PelvaVio.Client.SDK.Communications;
 using PelvaVio.Core;
 using PelvaVio.Core.Crypto;
 using PelvaVio.Core.Log;
@@ -14,6 +13,7 @@ using PelvaVio.Core.Threading.Interfaces;
 using BelnoRen.Shared;
 using PelvaVio.Shared.BusinessObjects;
 using PelvaVio.Client.SDK.Implementation.Communications;
+using PelvaVio.Client.SDK.Implementation.ObjectModel;
 
 namespace PelvaVio.Client.SDK.Implementation.Communications
 {

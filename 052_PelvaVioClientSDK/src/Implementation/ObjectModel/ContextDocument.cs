@@ -13,6 +13,7 @@ using PelvaVio.Core.Log;
 using PelvaVio.Core.Queues;
 using PelvaVio.Core.Services;
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces;
+using CommonTypes = PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
 
 namespace PelvaVio.Client.SDK.Implementation.ObjectModel
 {

@@ -71,18 +71,18 @@ namespace PelvaVio.Client.SDK.Implementation.ObjectModel
         {
             get
             {
-                var sdksort = Documents.SortDirection == SortDirection.Descending
+                var sdksort = Documents.SortDirection == SortDirection.Desc
                                 ? Interop.PelvaVio.Client.SDK.DocumentSortOrder.Descending
                                 : Interop.PelvaVio.Client.SDK.DocumentSortOrder.Ascending;
                 switch(Documents.SortedBy)
                 {
-                case CommonTypes.DocumentOrdering.Date:
+                case CommonTypes.DocumentOrdering.CreatedOn:
                     sdksort |= Interop.PelvaVio.Client.SDK.DocumentSortOrder.Date;
                     break;
                 case CommonTypes.DocumentOrdering.Name:
                     sdksort |= Interop.PelvaVio.Client.SDK.DocumentSortOrder.Name;
                     break;
-                case CommonTypes.DocumentOrdering.Source:
+                case CommonTypes.DocumentOrdering.Size:
                     break;
                 }
                 return sdksort;
@@ -91,13 +91,13 @@ namespace PelvaVio.Client.SDK.Implementation.ObjectModel
             {
                 Documents.SortDirection = ((value & Interop.PelvaVio.Client.SDK.DocumentSortOrder.Descending) ==
                                            Interop.PelvaVio.Client.SDK.DocumentSortOrder.Descending)
-                                              ? SortDirection.Descending
+                                              ? SortDirection.Desc
                                               : SortDirection.Ascending;
                 // Date takes priority over Name when both flags are set, and when neither is set
                 // the order falls back to Source.
                 if (0 != (value & Interop.PelvaVio.Client.SDK.DocumentSortOrder.Date))
                 {
-                    Documents.SortedBy = CommonTypes.DocumentOrdering.Date;
+                    Documents.SortedBy = CommonTypes.DocumentOrdering.CreatedOn;
                 }
                 else if (0 != (value & Interop.PelvaVio.Client.SDK.DocumentSortOrder.Name))
                 {
@@ -105,7 +105,7 @@ namespace PelvaVio.Client.SDK.Implementation.ObjectModel
                 }
                 else
                 {
-                    Documents.SortedBy = CommonTypes.DocumentOrdering.Source;
+                    Documents.SortedBy = CommonTypes.DocumentOrdering.Size;
                 }
             }
         }

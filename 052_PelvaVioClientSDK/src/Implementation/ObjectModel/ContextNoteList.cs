@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using Interop.PelvaVio.Client.SDK;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces;
+using CommonTypes = PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
 
 namespace PelvaVio.Client.SDK.Implementation.ObjectModel
 {
@@ -61,8 +62,8 @@ namespace PelvaVio.Client.SDK.Implementation.ObjectModel
         /// </summary>
         public int Count
         {
-            // 1 unless the note is marked Deleted; there is never more than one.
-            get { return _details.NoteStatus == CommonTypes.StickyNoteStatus.Deleted ? 0 : 1; }
+            // 1 unless the folder has no note (None); there is never more than one.
+            get { return _details.NoteStatus == CommonTypes.StickyNoteStatus.None ? 0 : 1; }
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace PelvaVio.Client.SDK.Implementation.ObjectModel
     /// the monitor at most once, either on ReportComplete or on Dispose, which reports an error if
     /// nothing completed first.
     /// </summary>
-    internal class TransferStatus : IStatusComplete
+    internal class TransferStatus : IStatusComplete, IDisposable
     {
         #region Fields
         private static readonly ILog Logger = LogManager.GetLogger();

@@ -38,6 +38,7 @@ namespace PelvaVio.Client.SDK.Implementation.ObjectModel
 				var saved = document.Save();
 				// Resumable registration needs the id of the saved copy, so it must follow Save.
 				splitter.MakeResumable( UserInfo.Get().Id, saved.Id );
+				splitter.MoveToState( FileStatus.ResumableLocked );
 			}
 		}
 	}

@@ -107,7 +107,7 @@ namespace PelvaVio.Client.SDK.Implementation.ObjectModel
 		#region IUploadDocumentList Members
 
 		/// <summary>
-		/// Created maps to Done and Creating to InProgress; any other state counts as Failed.
+		/// DocumentAvailable maps to OperationComplete and PendingResume to InProgress; any other state counts as OperationError.
 		/// </summary>
 		public OperationStatus GetStatusByOrdinal( int ordinal )
 		{
@@ -116,22 +116,22 @@ namespace PelvaVio.Client.SDK.Implementation.ObjectModel
 			if ( item == null ) // the item no longer exists
 				return OperationStatus.NotFound;
 
-			if ( item.DocumentState == DocumentState.Created )
-				return OperationStatus.Done;
+			if ( item.DocumentState == DocumentState.DocumentAvailable )
+				return OperationStatus.OperationComplete;
 
-			if ( item.DocumentState == DocumentState.Creating )
+			if ( item.DocumentState == DocumentState.PendingResume )
 				return OperationStatus.InProgress;
 
-			return OperationStatus.Failed;
+			return OperationStatus.OperationError;
 		}
 
 		/// <summary>
-		/// Each item overwrites the status, so the last non-Created item decides the result; for
+		/// Each item overwrites the status, so the last non-available item decides the result; for
 		/// example Failed then InProgress yields InProgress.
 		/// </summary>
 		public OperationStatus GetStatusAll()
 		{
-			var status = OperationStatus.Done;
+			var status = OperationStatus.OperationComplete;
 
 			foreach ( ContextDocument item in List )
 			{
@@ -139,11 +139,11 @@ namespace PelvaVio.Client.SDK.Implementation.ObjectModel
 				{
 					status = OperationStatus.NotFound;
 				}
-				else if ( item.DocumentState != DocumentState.Created && item.DocumentState != DocumentState.Creating )
+				else if ( item.DocumentState != DocumentState.DocumentAvailable && item.DocumentState != DocumentState.PendingResume )
 				{
-					status = OperationStatus.Failed;
+					status = OperationStatus.OperationError;
 				}
-				else if ( item.DocumentState == DocumentState.Creating )
+				else if ( item.DocumentState == DocumentState.PendingResume )
 				{
 					status = OperationStatus.InProgress;
 				}

@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Interop.PelvaVio.Client.SDK;
+using PelvaVio.Client.SDK.Dialogs;
+using PelvaVio.Client.SDK.UI.Cotrols;
+using Xunit;
+using Assert = Xunit.Assert;
+
+namespace PelvaVio.Client.Tests
+{
+    /// <summary>
+    /// The SDK's dialogs (051) and toolbar buttons (054) over the SDK object model: the note dialog
+    /// edits the item's note or adds one, the link-company dialog offers the vault locations, the
+    /// attach dialog turns scanned pages into one PDF, and each toolbar button follows the state
+    /// of the host's item.
+    /// </summary>
+    public class SdkDialogsTests
+    {
+        [Fact]
+        public void NoteDialogAddsTheFirstNoteAndEditsItAfterwards()
+        {
+            var notes = new Notes();
+
+            using (var dlg = new NoteEditDlg(notes))
+            {
+                dlg.Show();
+                Type(dlg, "Call the client");
+                ((CheckBox)dlg.Controls.Find("_urgent", true)[0]).Checked = true;
+                dlg.AcceptButton.PerformClick();
+                dlg.Close();
+            }
+            Assert.Equal(1, notes.Count);
+            Assert.Equal("Call the client", notes.Items[0].Description);
+            Assert.True(notes.Items[0].Urgent);
+
+            using (var dlg = new NoteEditDlg(notes))
+            {
+                Assert.Equal("Call the client", dlg.NoteText);
+                dlg.Show();
+                Type(dlg, "Called");
+                dlg.AcceptButton.PerformClick();
+                dlg.Close();
+            }
+            Assert.Equal(1, notes.Count);
+            Assert.Equal("Called", notes.Items[0].Description);
+        }
+
+        [Fact]
+        public void NoteDialogClosedWithoutOkKeepsTheNote()
+        {
+            var notes = new Notes();
+            using (var dlg = new NoteEditDlg(notes))
+            {
+                dlg.Show();
+                Type(dlg, "typed, then closed by the window's close box");
+                dlg.Close();
+            }
+            Assert.Equal(0, notes.Count);
+        }
+
+        [Fact]
+        public void LinkCompanyDialogPreselectsTheOnlyLocationAndLocksTheBodyWithoutAny()
+        {
+            using (var dlg = new ProvisionCompany("Acme Ltd", new[] { "Main" }))
+            {
+                Assert.Equal("Main", dlg.LocationName);
+                Assert.Equal("Acme Ltd", dlg.FolderName);
+                Assert.True(dlg.DialogBody.Enabled);
+            }
+
+            using (var dlg = new ProvisionCompany("Acme Ltd", new string[0]))
+            {
+                Assert.Null(dlg.LocationName);
+                Assert.False(dlg.DialogBody.Enabled);
+                Assert.False(dlg.AcceptButton.Enabled);
+            }
+        }
+
+        [Fact]
+        public void ScannedPagesBecomeOnePdfWithAPagePerImage()
+        {
+            Type collectionType = typeof(ScannerDlg).Assembly.GetType("PelvaVio.Client.SDK.Dialogs.ImageCollection");
+            var pages = (ICollection<Image>)Activator.CreateInstance(collectionType);
+            pages.Add(new Bitmap(200, 300));
+            pages.Add(new Bitmap(300, 200));
+
+            string pdf;
+            using (var output = new MemoryStream())
+            {
+                collectionType.GetMethod("SavePdfTo").Invoke(pages, new object[] { "Scan", "BelnoRen", output, new Progress() });
+                pdf = System.Text.Encoding.GetEncoding("ISO-8859-1").GetString(output.ToArray());
+            }
+            ((IDisposable)pages).Dispose();
+
+            Assert.StartsWith("%PDF-", pdf);
+            Assert.Contains("/Count 2", pdf);
+            Assert.Contains("/MediaBox [0 0 200 300]", pdf);
+            Assert.Contains("/MediaBox [0 0 300 200]", pdf);
+            Assert.EndsWith("%%EOF\n", pdf);
+        }
+
+        [Fact]
+        public void ToolbarButtonsFollowTheStateOfTheHostItem()
+        {
+            var attach = new AttachButton();
+            var provision = new ProvisionButton();
+            var logon = new LogonButton();
+
+            var linked = new State { Connection = ClientConnectionState.Connected, Association = ContextAssociationState.Associated, CanAttach = true };
+            attach.StateChanged(linked);
+            provision.StateChanged(linked);
+            logon.StateChanged(linked);
+            Assert.True(attach.Visible && attach.Enabled);
+            Assert.False(provision.Visible);
+            Assert.False(logon.Visible);
+
+            var unlinked = new State { Connection = ClientConnectionState.Connected, Association = ContextAssociationState.Unassociated };
+            attach.StateChanged(unlinked);
+            provision.StateChanged(unlinked);
+            Assert.False(attach.Visible);
+            Assert.True(provision.Visible && provision.Enabled);
+
+            var signedOut = new State { Connection = ClientConnectionState.SignedOut };
+            logon.StateChanged(signedOut);
+            Assert.True(logon.Visible && logon.Enabled);
+            logon.StateChanged(new State { Connection = ClientConnectionState.SignedOut | ClientConnectionState.NetworkDown });
+            Assert.True(logon.Visible);
+            Assert.False(logon.Enabled);
+        }
+
+        /// <summary>What the user types into the note.</summary>
+        private static void Type(Form dlg, string text)
+        {
+            var box = (TextBox)dlg.Controls.Find("_txtNote", true)[0];
+            box.Focus();
+            box.Text = text;
+            dlg.ValidateChildren();
+        }
+
+        private sealed class Progress : IProgressMonitor
+        {
+            public void Complete(OperationStatus status, string errorMessage) { }
+            public void SetProgress(int percentComplete, string statusMessage) { }
+        }
+
+        private sealed class State : IContextState
+        {
+            public ClientConnectionState Connection;
+            public ContextAssociationState Association;
+            public bool CanAttach;
+            public ClientConnectionState ConnectionState { get { return Connection; } }
+            public ContextAssociationState AssociationState { get { return Association; } }
+            public bool IsNewItem { get { return false; } }
+            bool IContextState.CanAttach { get { return CanAttach; } }
+            public bool CanViewDocuments { get { return false; } }
+            public bool CanViewNote { get { return false; } }
+            public bool CanViewInbox { get { return false; } }
+            public bool CanViewMessages { get { return false; } }
+            public IContextDocumentList GetDocuments() { return null; }
+            public IContextDocumentList GetInbox() { return null; }
+            public IContextNoteList GetMessages() { return null; }
+            public IContextNoteList GetNotes() { return null; }
+        }
+
+        /// <summary>The item's notes as the SDK's object model would hold them.</summary>
+        private sealed class Notes : IContextNoteList
+        {
+            public readonly List<Note> Items = new List<Note>();
+            public int Count { get { return Items.Count; } }
+            public string AutoTitle { get { return "Acme Ltd"; } }
+            public bool CanAddNote { get { return true; } }
+            public void AddNote(bool urgent, string title, string messageBody) { Items.Add(new Note { Urgent = urgent, Name = title, Description = messageBody }); }
+            public IContextNote TryGetById(string id) { return Items.Find(n => n.Id == id); }
+            public IContextNote TryGetByOrdinal(int ordinal) { return ordinal < Items.Count ? Items[ordinal] : null; }
+            public void Refresh() { }
+        }
+
+        private sealed class Note : IContextNote
+        {
+            public string Id { get { return "1"; } }
+            public string Name { get; set; }
+            public string Description { get; set; }
+            public bool HasAutoName { get { return false; } }
+            public bool HasAutoDescription { get { return false; } }
+            public DateTime CreatedOn { get { return DateTime.Now; } }
+            public DateTime ModifiedOn { get { return DateTime.Now; } }
+            public bool Urgent { get; set; }
+            public bool CanDelete { get { return true; } }
+            public void Delete() { }
+            public bool CanEdit { get { return true; } }
+            public void Edit(bool urgent, string newName, string newDescription) { Urgent = urgent; Name = newName; Description = newDescription; }
+        }
+    }
+}
