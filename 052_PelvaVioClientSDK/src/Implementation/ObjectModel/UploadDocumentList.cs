@@ -166,6 +166,7 @@ namespace PelvaVio.Client.SDK.Implementation.ObjectModel
 				// twice.
 				Thread.Sleep( 1000 );
 				timeout -= 1000;
+				Refresh();
 				status = GetStatusAll();
 			}
 
@@ -182,6 +183,7 @@ namespace PelvaVio.Client.SDK.Implementation.ObjectModel
 			{
 				Thread.Sleep( 1000 );
 				timeout -= 1000;
+				Refresh();
 				status = GetStatusByOrdinal( ordinal );
 			}
 
