@@ -16,7 +16,8 @@ namespace PelvaVio.Client.Common.Interfaces.Events
 		// Names other parts use for the same states.
 		Allow = Enabled,
 		NoAccess = Disabled,
-		FullAccess = All,
+		/// <summary>The inbox may be read and written (049's ScannerDlg: create and read access).</summary>
+		FullAccess = Enabled,
 		AllowAllInbox = All
 	}
 

@@ -30,7 +30,8 @@ namespace PelvaVio.Client.Common.UI.Dialogs
         private readonly PictureBox _image;
         private readonly Panel _buttonPanel;
         private readonly Control _body;
-        private readonly Button _accept;
+        private Button _accept;
+        private int _footerRight = 12;
         private readonly Button _cancel;
 
         public DialogBox(DialogHeaderStyle headerStyle, DialogFooterStyle footerStyle)
@@ -75,17 +76,16 @@ namespace PelvaVio.Client.Common.UI.Dialogs
 
             _buttonPanel = new Panel { Dock = DockStyle.Bottom, Height = 48, TabStop = true };
             _buttonPanel.Visible = _footerStyle != DialogFooterStyle.None;
-            int right = 12;
             if ((_footerStyle & DialogFooterStyle.Help) != 0)
-                AddFooterButton("Help", DialogResult.None, ref right, ShowHelp, true);
+                AddFooterButton("Help", DialogResult.None, ref _footerRight, ShowHelp, true);
             if ((_footerStyle & DialogFooterStyle.Close) != 0)
-                _cancel = AddFooterButton("Close", DialogResult.Cancel, ref right, null, false);
+                _cancel = AddFooterButton("Close", DialogResult.Cancel, ref _footerRight, null, false);
             if ((_footerStyle & DialogFooterStyle.CancelOnly) != 0)
-                _cancel = AddFooterButton("Cancel", DialogResult.Cancel, ref right, null, false);
+                _cancel = AddFooterButton("Cancel", DialogResult.Cancel, ref _footerRight, null, false);
             if ((_footerStyle & DialogFooterStyle.OkCopy) == DialogFooterStyle.OkCopy)
-                AddFooterButton("Copy", DialogResult.None, ref right, CopyText, false);
+                AddFooterButton("Copy", DialogResult.None, ref _footerRight, CopyText, false);
             if ((_footerStyle & DialogFooterStyle.Ok) != 0)
-                _accept = AddFooterButton("OK", DialogResult.None, ref right, AcceptClicked, false);
+                _accept = AddFooterButton("OK", DialogResult.None, ref _footerRight, AcceptClicked, false, new OkButton());
 
             Controls.Add(_body);
             Controls.Add(_buttonPanel);
@@ -118,9 +118,10 @@ namespace PelvaVio.Client.Common.UI.Dialogs
             }
         }
 
-        private Button AddFooterButton(string text, DialogResult result, ref int right, EventHandler click, bool left)
+        private Button AddFooterButton(string text, DialogResult result, ref int right, EventHandler click, bool left, Button button = null)
         {
-            Button button = new Button { Text = text, Size = new Size(75, 23), DialogResult = result, UseVisualStyleBackColor = true };
+            button = button ?? new Button { DialogResult = result };
+            button.Text = text; button.Size = new Size(75, 23); button.UseVisualStyleBackColor = true;
             button.Anchor = left ? AnchorStyles.Left : AnchorStyles.Right;
             button.Location = left ? new Point(12, 13) : new Point(_buttonPanel.Width - right - 75, 13);
             if (!left)
@@ -143,10 +144,18 @@ namespace PelvaVio.Client.Common.UI.Dialogs
             get { return _buttonPanel; }
         }
 
-        /// <summary>The OK button of the footer (the Close button when the footer has no OK).</summary>
+        /// <summary>
+        /// The OK button of the footer. A dialog that takes it gets one even when its footer style
+        /// names none (the options dialog: CancelOnly, and its own accept that commits).
+        /// </summary>
         public new Button AcceptButton
         {
-            get { return _accept ?? _cancel; }
+            get
+            {
+                if (_accept == null)
+                    base.AcceptButton = _accept = AddFooterButton("OK", DialogResult.None, ref _footerRight, AcceptClicked, false, new OkButton());
+                return _accept;
+            }
             set { base.AcceptButton = value; }
         }
 
@@ -336,11 +345,27 @@ namespace PelvaVio.Client.Common.UI.Dialogs
         {
             bool cancel;
             OnOK(out cancel);
-            if (cancel)
+            if (cancel || ((Button)sender).DialogResult == DialogResult.None)
                 return;
-            DialogResult = DialogResult.OK;
+            DialogResult = ((Button)sender).DialogResult;
             if (!Modal)
                 Close();
+        }
+
+        /// <summary>
+        /// The footer's OK button. Its DialogResult (OK unless the dialog sets another) is the result
+        /// the dialog closes with after OnOK; a dialog that sets None keeps itself open on the click
+        /// and closes itself. The button never sets the form's result before OnOK has run.
+        /// </summary>
+        private class OkButton : Button
+        {
+            private DialogResult _result = DialogResult.OK;
+
+            public override DialogResult DialogResult
+            {
+                get { return _result; }
+                set { _result = value; }
+            }
         }
 
         private void CopyText(object sender, EventArgs e)

@@ -3,7 +3,8 @@ namespace PelvaVio.Client.Common.UI.Dialogs
     /// <summary>
     /// None and Empty are separate values, so code may treat a missing footer differently from an
     /// empty one. The buttons are flags, so Help can be added to any footer
-    /// (e.g. Standard | Help); the other names are the spellings the dialogs use.
+    /// (e.g. Standard | Help); the other names are the spellings the dialogs use (Bottom: the
+    /// accept and cancel buttons at the bottom, which the dialogs using it take over).
     /// </summary>
     [System.Flags]
     public enum DialogFooterStyle
@@ -22,6 +23,6 @@ namespace PelvaVio.Client.Common.UI.Dialogs
         Standard = AcceptCancel,
         Default = AcceptCancel,
         CloseOnlyButtonFooter = Close,
-        Bottom = Empty
+        Bottom = AcceptCancel
     }
 }
