@@ -5,6 +5,7 @@ using Google.ProtocolBuffers;
 using Interop.PelvaVio.Client.SDK;
 using PelvaVio.Client.Communications.Proto;
 using PelvaVio.Client.SDK;
+using PelvaVio.Core;
 using PelvaVio.Core.Crypto;
 using StandIn.Vault;
 using Xunit;
@@ -38,6 +39,10 @@ namespace PelvaVio.Client.Tests
             finally
             {
                 client.Unload();
+                // 050's Factory hooks a message box into this process's error handling for good (a
+                // host's process); other tests' reported errors must not wait on a box nobody closes.
+                ExceptionHandling.Instance.OnErrors -= (ErrorHandler)Delegate.CreateDelegate(typeof(ErrorHandler),
+                    typeof(BelnoRenClient).Assembly.GetType("PelvaVio.Client.SDK.Factory").GetMethod("Instance_OnErrors", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static));
             }
         }
 
