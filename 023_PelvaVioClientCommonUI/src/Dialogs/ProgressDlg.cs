@@ -17,12 +17,20 @@ namespace PelvaVio.Client.Common.UI.Dialogs
         readonly ProgressPanel _progress;
         readonly StatusComplete _status = new StatusComplete();
         readonly ExecuteTaskDelegate _task;
+        readonly bool _completesOnReturn;
         int _completed;
 
         ProgressDlg(ExecuteTaskDelegate task)
+            : this(task, true)
+        {
+        }
+
+        /// <param name="completesOnReturn">whether a task that returns without reporting its end has succeeded.</param>
+        protected ProgressDlg(ExecuteTaskDelegate task, bool completesOnReturn)
             : base(DialogHeaderStyle.None, DialogFooterStyle.CancelOnly)
         {
             _task = task;
+            _completesOnReturn = completesOnReturn;
             Text = "Please wait";
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MinimizeBox = MaximizeBox = false;
@@ -53,8 +61,7 @@ namespace PelvaVio.Client.Common.UI.Dialogs
             _progress.RunTask(_status, delegate(IStatusComplete status)
             {
                 _task(status);
-                // a task that returns without reporting its end has succeeded.
-                if (Thread.VolatileRead(ref _completed) == 0)
+                if (_completesOnReturn && Thread.VolatileRead(ref _completed) == 0)
                     status.ReportComplete(new CompleteDetail(CompleteStatus.Success));
             });
         }
@@ -65,7 +72,7 @@ namespace PelvaVio.Client.Common.UI.Dialogs
                 return;
             MethodInvoker close = delegate
             {
-                if (IsDisposed)
+                if (IsDisposed || !Visible)
                     return;
                 if (e.Data.Success == CompleteStatus.Success)
                     DialogResult = DialogResult.OK;

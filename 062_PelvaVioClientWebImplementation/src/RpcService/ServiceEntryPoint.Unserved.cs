@@ -214,7 +214,7 @@ namespace PelvaVio.Client.Web.Implementation.RpcService
             if (reply.Items != null)
             {
                 foreach (var item in reply.Items)
-                    result.AddDocuments(ToDocumentInfo(item));
+                    result.AddDocuments(ToDocumentInfo(new DocInfoInfo(item)));
             }
             return result.Build();
         }
@@ -271,19 +271,6 @@ namespace PelvaVio.Client.Web.Implementation.RpcService
                 documents.Add(DocInfoInfo.GetDocumentById(id));
             DocInfo.DeleteAll(documents.ToArray());
             return Void.DefaultInstance;
-        }
-
-        private static DocumentInfo ToDocumentInfo(DocInfoReply item)
-        {
-            return new DocumentInfo.Builder()
-                .SetId(item.Id ?? string.Empty)
-                .SetLocationId(item.ParentId ?? string.Empty)
-                .SetName(item.Name ?? string.Empty)
-                .SetDescription(item.Description ?? string.Empty)
-                .SetFileExtension(item.FileExtension ?? string.Empty)
-                .SetLength(item.OriginalLength)
-                .SetMd5CheckSum(item.MD5CheckSum ?? string.Empty)
-                .Build();
         }
 
         private static DocumentInfo ToDocumentInfo(DocInfoInfo item)
