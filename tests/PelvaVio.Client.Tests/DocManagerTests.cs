@@ -2,6 +2,10 @@ using System;
 using System.Linq;
 using BelnoRen.Client;
 using PelvaVio.Client.BusinessObjects;
+using PelvaVio.Client.BusinessObjects.Interfaces;
+using PelvaVio.Client.Common.Interfaces;
+using PelvaVio.Client.Common.Interfaces.Events;
+using PelvaVio.Client.Common.Interfaces.Tasks;
 using StandIn.Vault;
 using Xunit;
 using Assert = Xunit.Assert;
@@ -63,6 +67,55 @@ namespace PelvaVio.Client.Tests
             // a document gone from the vault has no link: the link panel stays blank.
             _server.Store.DeleteDocument(id);
             Assert.Null(doc.SimpleLinkView);
+        }
+
+        [Fact]
+        public void AttachFromTheToolbarMayMoveADocumentInFromTheInbox()
+        {
+            // 058's toolbar attach (no inbox target) gives 049's scanner dialog create and read access
+            // to the inbox, so its picker opens 029's move dialog; an attach from the inbox view does not.
+            var toolbar = new DocUploadContextImpl(null, new ImmediateQueue(), DocUpload.New(), "Attach", new DynamicData(""), new DynamicData(""));
+            toolbar.InboxDataDetails.AllowInbox = InboxState.Redirect;
+            var inboxView = new DocUploadContextImpl(null, new ImmediateQueue(), DocUpload.New(), "Attach", new DynamicData(""), new DynamicData(""));
+            inboxView.InboxDataDetails.AllowInbox = InboxState.All;
+
+            IDocUploadTask task = toolbar;
+            Assert.True(task.InboxAccess.Create && task.InboxAccess.Read);
+            Assert.False(((IDocUploadTask)inboxView).InboxAccess.Read);
+        }
+
+        [Fact]
+        public void DocumentListDialogShowsTheTasksDocumentsWithRoomForThem()
+        {
+            // the toolbar's Documents button: 029's DocManagerDlg for a document-management task
+            _server.Store.AddDocument(_folder, "a.pdf", new byte[5], "ann");
+            var task = new FolderTask(BrowserInfo.Get().Traverse("Smith"));
+            using (var dlg = global::PelvaVio.Client.DocManager.UI.DocManagerDlg.CreateDialog(task))
+            {
+                dlg.Show();
+                System.Windows.Forms.Application.DoEvents();
+                var list = (System.Windows.Forms.ListView)dlg.Controls.Find("_list", true).Single();
+                Assert.Equal(new[] { "a.pdf" }, list.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => i.Text));
+                Assert.True(list.Height >= 150, "list height " + list.Height);
+            }
+        }
+
+        private class FolderTask : DocManagementTaskContext
+        {
+            private readonly BrowserInfo _folder;
+            public FolderTask(BrowserInfo folder) : base(null, new ImmediateQueue()) { _folder = folder; }
+            public override bool Read { get { return true; } }
+            public override bool Write { get { return true; } }
+            public override bool Create { get { return true; } }
+            public override bool Delete { get { return true; } }
+            public override DocUpload CreateDocUpload() { return _folder.CreateUpload(); }
+            public override IDocInfoEnumerator Documents { get { return _folder.GetDocuments(); } }
+            public override void Refresh() { }
+            public override void RequestAttach() { }
+            public override string OperationType { get { return _folder.Name; } }
+            public override string OperationName { get { return "Documents"; } }
+            public override string GetFolderId() { return _folder.Id; }
+            public override bool Enabled { get { return true; } }
         }
     }
 }

@@ -11,8 +11,8 @@ namespace PelvaVio.Client.Common.Interfaces.Events
 		Popup,
 		/// <summary>Any inbox may be the target.</summary>
 		All,
-		/// <summary>No sticky note: the upload is redirected, not moved to the inbox.</summary>
-		Redirect,
+		/// <summary>058's toolbar attach ("no sticky note, disallow moving to it"): the inbox is not allowed.</summary>
+		Redirect = Disabled,
 		// Names other parts use for the same states.
 		Allow = Enabled,
 		NoAccess = Disabled,

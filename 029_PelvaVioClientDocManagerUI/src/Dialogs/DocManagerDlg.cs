@@ -232,6 +232,7 @@ namespace PelvaVio.Client.DocManager.UI.Dialogs
     void InitializeComponent()
     {
       SuspendLayout();
+      DialogBody.Size = new System.Drawing.Size(640, 380);
       ClientSize = new System.Drawing.Size(640, 480);
       Name = "DocManagerDlg";
       Text = "Document List - BelnoRen";
