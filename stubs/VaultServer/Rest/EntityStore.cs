@@ -121,6 +121,16 @@ namespace StandIn.Vault.Rest
             return list;
         }
 
+        /// <summary>The folder of the firm's client with this id, or null.</summary>
+        public string FolderOfClient(string id)
+        {
+            lock (_sync)
+            {
+                EntityItem client = (Relation(Firm(_state.Server.Store), ClientRelation, false) ?? new List<EntityItem>()).FirstOrDefault(e => e.Id == id);
+                return client == null ? null : client.FolderId;
+            }
+        }
+
         /// <summary>The entities listed at a path (a definition or a relationship), or null when it names none.</summary>
         public List<EntityItem> ChildrenOf(string[] path)
         {

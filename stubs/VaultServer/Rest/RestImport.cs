@@ -12,7 +12,12 @@
 // /nodes/migration-batch/<account uuid>: PUT ImportBatchRequest.StartBatch opens a batch; POST
 //   ImportBatchRequest.QueryBatch lists the batches of its status and source that carry all its properties.
 // /nodes/migration-batch/<account uuid>/<batch>: GET the batch (its MigrationBatch status); POST
-//   ImportBatchRequest.EndBatch completes it; DELETE drops it.
+//   ImportBatchRequest.EndBatch completes it; DELETE drops it; PUT ImportBatchRequest.ImportManifest
+//   (027 ImportBatch.Upload) files the manifest's folders into its client's folder, makes each of its
+//   files there waiting for its upload and answers the import job.
+// /nodes/migration-batch/<account uuid>/<batch>/<job>: GET the job (MigrationExProperties status
+//   ReadyForUpload; children=1: its files with their UploadUri and MigrationLogDocInfoExProperties.
+//   ExternalId, the manifest file's id); POST ImportEndLogRequest (the client's result) answers the job.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,6 +32,14 @@ namespace StandIn.Vault.Rest
     {
         public string Id;
         public MigrationBatch Batch;
+        public readonly List<RestImportJob> Jobs = new List<RestImportJob>();
+    }
+
+    /// <summary>An import manifest filed in a batch: its id and its files (manifest file id -> store id).</summary>
+    internal sealed class RestImportJob
+    {
+        public string Id;
+        public readonly List<KeyValuePair<string, string>> Files = new List<KeyValuePair<string, string>>();
     }
 
     internal sealed partial class RestState
@@ -176,6 +189,41 @@ namespace StandIn.Vault.Rest
             lock (_accountSync)
                 return Batches.RemoveAll(b => b.Id == id) > 0;
         }
+
+        /// <summary>
+        /// Files an import manifest (027 ImportManifestInfo) into the folder of its client (the
+        /// belnoren.com/entity_id property): its folders (paths relative to the client's folder) are
+        /// made there, each of its files (a path with a size) becomes a file waiting for its upload
+        /// (or the next version of the file at its path).
+        /// </summary>
+        public RestImportJob ImportManifest(VaultStore store, RestBatch batch, ImportManifest manifest, StoreUser user)
+        {
+            string entityId = manifest.Client.PropertiesList.Where(p => p.Domain == "belnoren.com" && p.Key == "entity_id").Select(p => p.Value).FirstOrDefault();
+            string folderId = Entities(store).FolderOfClient(entityId);
+            if (folderId == null)
+                throw RestNodeApi.NotFound("The client " + entityId);
+            RestImportJob job = new RestImportJob { Id = UniqueId.New() };
+            foreach (SimpleEntity item in manifest.ContentsList.Where(c => c.Identity.Type == "path"))
+            {
+                string[] names = item.Identity.Value.Split(new[] { '/', '\\' }, StringSplitOptions.RemoveEmptyEntries);
+                bool file = item.PropertiesList.Any(p => p.Key == "size");
+                RestNode parent = new RestNode(NodeKind.Folder, folderId);
+                for (int i = 0; i < names.Length - (file ? 1 : 0); i++)
+                    parent = EnsureFolder(store, parent, names[i]);
+                if (file && names.Length > 0)
+                    job.Files.Add(new KeyValuePair<string, string>(item.AliasesList.Where(a => a.Type == "id").Select(a => a.Value).FirstOrDefault() ?? "",
+                        CreateFile(store, parent, names.Last(), null, null, true, user).Id));
+            }
+            lock (_accountSync)
+                batch.Jobs.Add(job);
+            return job;
+        }
+
+        public RestImportJob FindJob(RestBatch batch, string id)
+        {
+            lock (_accountSync)
+                return batch.Jobs.FirstOrDefault(j => j.Id == id);
+        }
     }
 
     public sealed partial class RestNodeApi
@@ -273,9 +321,11 @@ namespace StandIn.Vault.Rest
             #region Migration batches
             private IMessage MigrationBatches()
             {
-                if (_segments.Length < 3 || _segments.Length > 4 || _segments[2] != RestNodeApi.Uuid(Store.Account.Id))
+                if (_segments.Length < 3 || _segments.Length > 5 || _segments[2] != RestNodeApi.Uuid(Store.Account.Id))
                     throw NotFound("/" + String.Join("/", _segments));
                 string root = "/nodes/migration-batch/" + _segments[2];
+                if (_segments.Length == 5)
+                    return ImportJob(root);
                 ImportBatchRequest request = null;
                 if (BodyType == "BelnoRen.Proto.ImportBatchRequest")
                     request = ImportBatchRequest.ParseFrom(VaultServer.ReadBody(_context.Request));
@@ -312,10 +362,46 @@ namespace StandIn.Vault.Rest
                     case "DELETE":
                         _state.DeleteBatch(one.Id);
                         return NodeResponse.CreateBuilder().Build();
+                    case "PUT":
+                        if (!request.HasImportManifest)
+                            throw new RestFailure(400, BadRequest, "The request holds no import manifest.");
+                        return NodeReply(JobNode(root + "/" + one.Id, _state.ImportManifest(Store, one, request.ImportManifest, _user)));
                     default:
-                        throw new RestFailure(400, BadRequest, "The stand-in server takes no import manifests.");
+                        throw new RestFailure(405, BadRequest, "Method not allowed.");
                 }
                 return NodeReply(BatchNode(root, one).ToBuilder());
+            }
+
+            /// <summary>An import job: GET, or POST the client's ImportEndLogRequest (nothing more to do here).</summary>
+            private IMessage ImportJob(string root)
+            {
+                RestBatch batch = _state.FindBatch(_segments[3]);
+                RestImportJob job = batch == null ? null : _state.FindJob(batch, _segments[4]);
+                if (job == null)
+                    throw NotFound("The import job " + _segments[4]);
+                if (Method == "POST" && BodyType == "BelnoRen.Proto.ImportEndLogRequest")
+                    ImportEndLogRequest.ParseFrom(VaultServer.ReadBody(_context.Request));
+                else if (Method != "GET")
+                    throw new RestFailure(405, BadRequest, "Method not allowed.");
+                return NodeReply(JobNode(root + "/" + batch.Id, job));
+            }
+
+            /// <summary>The job, ready for upload at once; its children are its files (by their manifest ids).</summary>
+            private NodeResponse.Types.Message.Builder JobNode(string batchUri, RestImportJob job)
+            {
+                string uri = batchUri + "/" + job.Id;
+                NodeResponse.Types.Message.Builder b = NodeResponse.Types.Message.CreateBuilder().SetUri(uri).SetDavUri(uri).SetName(job.Id).SetYourPermissions(AllPermissions)
+                    .SetVersionExProperties(VersionExtendedProperties.CreateBuilder().SetUuid(job.Id))
+                    .SetMigrationExProperties(MigrationLogEntry.CreateBuilder().SetStatus(MigrationLogEntry.Types.MigrationLogStatus.ReadyForUpload));
+                if (IntParam("children", 0) > 0)
+                {
+                    int perPage = IntParam("per_page", 0), page = Math.Max(1, IntParam("page", 1));
+                    foreach (KeyValuePair<string, string> file in perPage > 0 ? job.Files.Skip((page - 1) * perPage).Take(perPage) : job.Files)
+                        b.AddChildren(_state.Describe(Store, new RestNode(NodeKind.File, file.Value), Flag("eprop"), Flag("vprop"), Flag("lprop"))
+                            .SetMigrationLogDocInfoExProperties(MigrationLogDocInfo.CreateBuilder().SetExternalId(file.Key)));
+                    b.SetTotalChildren(job.Files.Count);
+                }
+                return b;
             }
 
             /// <summary>
