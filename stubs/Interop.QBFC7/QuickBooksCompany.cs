@@ -199,11 +199,13 @@ namespace Interop.QBFC7
 
             if (!name.EndsWith("Query", StringComparison.Ordinal))
                 return 500;
-            // A list or transaction query: the Ret elements of that kind, by ListID/TxnID when given.
+            // A list or transaction query: the Ret elements of that kind, by ListID/TxnID and within the
+            // transaction date range when given.
             string kind = name.Substring(0, name.Length - "Query".Length);
             List<string> ids = new List<string>();
             foreach (XmlNode id in rq.SelectNodes("ListID|TxnID"))
                 ids.Add(id.InnerText);
+            string from = Text(rq, ".//FromTxnDate"), to = Text(rq, ".//ToTxnDate");
             int found = 0;
             foreach (XmlElement ret in Elements(root.ChildNodes))
             {
@@ -211,6 +213,9 @@ namespace Interop.QBFC7
                     continue;
                 XmlNode retId = ret.SelectSingleNode("ListID|TxnID");
                 if (ids.Count > 0 && (retId == null || !ids.Contains(retId.InnerText)))
+                    continue;
+                string date = Text(ret, "TxnDate");
+                if (date.Length > 0 && ((from.Length > 0 && string.CompareOrdinal(date, from) < 0) || (to.Length > 0 && string.CompareOrdinal(date, to) > 0)))
                     continue;
                 response.AppendChild(reply.ImportNode(ret, true));
                 found++;

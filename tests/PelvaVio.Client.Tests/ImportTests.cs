@@ -12,6 +12,8 @@ using PelvaVio.Client.DataModel.Objects;
 using PelvaVio.Client.DataModel.Templates;
 using PelvaVio.Client.Import.Implementation;
 using PelvaVio.Client.Import.Implementation.CsvImport.BelnoRenImport;
+using PelvaVio.Client.Import.Implementation.CsvImport.EFileCabinetImport;
+using PelvaVio.Client.Import.Implementation.CsvImport.OutlookImport;
 using PelvaVio.Client.Import.Interfaces;
 using PelvaVio.Core;
 using Xunit;
@@ -154,6 +156,25 @@ namespace PelvaVio.Client.Tests
             Assert.Equal(new[] { "Smith, Ann", "Low, Cy", "Odd, Dan" }, clients.Select(c => c.DisplayName).ToArray());
             // the row read after the skipped one, and the row of an unknown client type
             Assert.Equal(new[] { false, true, true }, clients.Select(state.IsInvalid).ToArray());
+        }
+
+        [Theory]
+        [InlineData("efilecabinet", "Customer #,Company Name,First Name,Last Name,Federal ID # (SSN)|E1,,Ann,Smith,111-11-1111|E2,Bolt LLC,,,22-2222222|E1,,Bob,Smith,|E3,,\"Cy\"x,Bad,|E4,,Dan,Odd,",
+            "Smith, Ann and Bob|Bolt LLC|Odd, Dan")]
+        [InlineData("outlook", "First Name,Last Name,Company,E-mail Address|Ann,Smith,,ann@smith.example|,,Bolt LLC,|\"Cy\"x,Bad,,|Dan,Odd,,",
+            "Smith, Ann|Bolt LLC|Odd, Dan")]
+        public void TheEFileCabinetAndOutlookFormatsAreReadByTheirOwnColumns(string format, string lines, string names)
+        {
+            IClientImporterTypes type = format == "outlook" ? (IClientImporterTypes)new OutlookType() : new EFileCabinetType();
+            type.DataFile = WriteCsv(lines.Split('|'));
+            var import = new PerformImport(new ImportContext(type));
+            var state = new ImportState(Path.Combine(_client.Home, "job.svimport"));
+
+            List<ClientInfo> clients = Discover(import);
+            // eFileCabinet merges a repeated customer number as the spouse; the company column makes an organization
+            Assert.Equal(names.Split('|'), clients.Select(c => c.DisplayName).ToArray());
+            // the malformed row is skipped and the row read after it marked invalid
+            Assert.Equal(new[] { false, false, true }, clients.Select(state.IsInvalid).ToArray());
         }
 
         [Theory]
