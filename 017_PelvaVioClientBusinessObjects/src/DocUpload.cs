@@ -767,8 +767,9 @@ namespace PelvaVio.Client.BusinessObjects
         internal static void Publish(object sender)
         {
             // Subscribers receive the event through the event broker on EventTopic, not through a
-            // .NET event.
-            ServiceManager.Instance.Get<PelvaVio.Core.EventBroker.IEventBroker>().Publish<EventDelegate>(EventTopic, sender, new OptionsChangedEventArgs());
+            // .NET event, in the background: a save made while the toolbar's thread waits on the
+            // connection must not wait for that thread.
+            ServiceManager.Instance.Get<PelvaVio.Core.EventBroker.IEventBroker>().Publish<EventDelegate>(EventTopic, sender, new OptionsChangedEventArgs(), true);
         }
     }
 }

@@ -350,7 +350,7 @@ namespace PelvaVio.Client.Toolbar.UI.State
                 // RetryTimeout is passed as the invoke type, and the delegate runs via the
                 // toolbar's RunOnMyThread; failures go to the async error handler instead of the
                 // caller.
-                EventUtils.BeginInvoke("ToolbarStateManager.Dispatch", EventUtils.ControlInvokeType.SynchronousInvoke, new RunDelegate(_state.Toolbar.RunOnMyThread), handler);
+                EventUtils.BeginInvoke("ToolbarStateManager.Dispatch", EventUtils.ControlInvokeType.RetryTimeout, new RunDelegate(_state.Toolbar.RunOnMyThread), handler);
             }
             catch (Exception ex)
             {

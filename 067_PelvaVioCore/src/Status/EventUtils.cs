@@ -36,6 +36,11 @@ namespace PelvaVio.Core.Status
             /// Invoke the method directly ignoring any control associations.
             /// </summary>
             DirectInvoke,
+            /// <summary>
+            /// The toolbar's name for a synchronous invoke: its wait also ends when the control
+            /// is disposed, so it can't hang on a closed toolbar.
+            /// </summary>
+            RetryTimeout = SynchronousInvoke,
         };
 
         /// <summary>
