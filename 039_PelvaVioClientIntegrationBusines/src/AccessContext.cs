@@ -3,7 +3,6 @@ using System;
 using BelnoRen;
 using PelvaVio.Client.Web.Interfaces;
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces;
-using Interface = PelvaVio.Client.Web.Interfaces;
 
 namespace PelvaVio.Client.Integration.BusinessObjects
 {
@@ -32,9 +31,7 @@ namespace PelvaVio.Client.Integration.BusinessObjects
       criteria.Type = QuickBooksType;
       criteria.LookupId = associationId;
 
-      IVaultApplicationClientProxy proxy = new Interface.VaultApplicationClient();
-      proxy.AuthenticationTokenValue = token;
-      AppContextsReply reply = proxy.GetAppContexts(new AppContextsRequest(criteria));
+      AppContextsReply reply = new AuthenticatedClientProxy(token).GetAppContexts(new AppContextsRequest(criteria));
 
       // Only the first match is used.
       if (reply.Items == null || reply.Items.Length == 0)

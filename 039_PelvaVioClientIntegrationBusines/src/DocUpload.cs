@@ -3,7 +3,6 @@ using System;
 using BelnoRen.Client;
 using PelvaVio.Client.Web.Interfaces;
 using PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes;
-using Interface = PelvaVio.Client.Web.Interfaces;
 
 namespace PelvaVio.Client.Integration.BusinessObjects
 {
@@ -153,7 +152,7 @@ namespace PelvaVio.Client.Integration.BusinessObjects
       r.MimeType = _mimeType;
       r.MD5CheckSum = _md5CheckSum;
 
-      CreateDocUploadsReply reply = Proxy(token).CreateDocUploads(new CreateDocUploadsRequest(new CreateDocUploadRequest[] { r }, false));
+      CreateDocUploadsReply reply = new AuthenticatedClientProxy(token).CreateDocUploads(new CreateDocUploadsRequest(new CreateDocUploadRequest[] { r }, false));
       ELTABEX_ErrorUploadingDocumentException.Assert(reply.Items != null && reply.Items.Length == 1, _name);
       ELTABEX_ErrorUploadingDocumentException.Assert(reply.Items[0].Success, reply.Items[0].Error);
       _id = reply.Items[0].Info.Id;
@@ -165,7 +164,7 @@ namespace PelvaVio.Client.Integration.BusinessObjects
     public static void Upload(DocChunk chunk, AuthenticationToken token)
     {
       DocUploadChunkRequest request = new DocUploadChunkRequest(chunk.FileChunk.Chunk, chunk.FileChunk.File.Data, chunk.Id, chunk.FileChunk.ComputeMD5Hash());
-      DocUploadChunkReply reply = Proxy(token).DocUploadChunk(request);
+      DocUploadChunkReply reply = new AuthenticatedClientProxy(token).DocUploadChunk(request);
       ELTABEX_ErrorUploadingDocumentException.Assert(reply.Success, reply.Error);
     }
 
@@ -183,7 +182,7 @@ namespace PelvaVio.Client.Integration.BusinessObjects
       r.ComputerID = _computerId;
       r.MetaData = _metaData;
 
-      CreateOnlineDocUploadsReply reply = Proxy(token).CreateOnlineDocUploads(new CreateOnlineDocUploadsRequest(new CreateOnlineDocUploadRequest[] { r }, false));
+      CreateOnlineDocUploadsReply reply = new AuthenticatedClientProxy(token).CreateOnlineDocUploads(new CreateOnlineDocUploadsRequest(new CreateOnlineDocUploadRequest[] { r }, false));
       ELTABEX_ErrorUploadingDocumentException.Assert(reply.Items != null && reply.Items.Length == 1, _name);
       ELTABEX_ErrorUploadingDocumentException.Assert(reply.Items[0].Success, reply.Items[0].Error);
       _id = reply.Items[0].Info.Id;
@@ -194,7 +193,7 @@ namespace PelvaVio.Client.Integration.BusinessObjects
     /// </summary>
     public void CopyTo(AuthenticationToken token, TransactionAssociation[] transactionAssociations)
     {
-      CopyDocumentToReply reply = Proxy(token).CopyDocumentTo(new CopyDocumentToRequest(_id, transactionAssociations));
+      CopyDocumentToReply reply = new AuthenticatedClientProxy(token).CopyDocumentTo(new CopyDocumentToRequest(_id, transactionAssociations));
       ELTABEX_ErrorUploadingDocumentException.Assert(reply.Success, reply.Error);
     }
 
@@ -205,7 +204,7 @@ namespace PelvaVio.Client.Integration.BusinessObjects
     {
       DeleteDocInfoRequest item = new DeleteDocInfoRequest();
       item.Id = _id;
-      DeleteDocInfosReply reply = Proxy(token).DeleteDocInfos(new DeleteDocInfosRequest(new DeleteDocInfoRequest[] { item }, false));
+      DeleteDocInfosReply reply = new AuthenticatedClientProxy(token).DeleteDocInfos(new DeleteDocInfosRequest(new DeleteDocInfoRequest[] { item }, false));
       foreach (DeleteDocInfoReply r in reply.Items)
       {
         ELTABEX_ErrorUploadingDocumentException.Assert(r.Success, r.Error);
@@ -217,13 +216,6 @@ namespace PelvaVio.Client.Integration.BusinessObjects
     /// </summary>
     public void Dispose()
     {
-    }
-
-    private static IVaultApplicationClientProxy Proxy(AuthenticationToken token)
-    {
-      IVaultApplicationClientProxy proxy = new Interface.VaultApplicationClient();
-      proxy.AuthenticationTokenValue = token;
-      return proxy;
     }
   }
 }

@@ -89,7 +89,7 @@ namespace Interop.QBFC7
                 XmlElement response = (XmlElement)rs.AppendChild(reply.CreateElement(name + "Rs"));
                 int status = Answer(company, name, rq, response, ref changed);
                 response.SetAttribute("statusCode", status.ToString());
-                response.SetAttribute("statusSeverity", status == 0 ? "Info" : status == 1 ? "Info" : "Error");
+                response.SetAttribute("statusSeverity", status > 1 ? "Error" : "Info");
                 response.SetAttribute("statusMessage", Message(status));
                 if (status > 1 && stopOnError)
                     break;
@@ -228,13 +228,14 @@ namespace Interop.QBFC7
             if (!retName.EndsWith("Ret", StringComparison.Ordinal) || retName == "CompanyRet" || retName == "DataExtDefRet")
                 return false;
             string retKind = retName.Substring(0, retName.Length - 3);
+            bool item = retKind.StartsWith("Item", StringComparison.Ordinal);
+            bool entity = retKind == "Customer" || retKind == "Vendor" || retKind == "Employee" || retKind == "OtherName";
             if (kind == "Item")
-                return retKind.StartsWith("Item", StringComparison.Ordinal);
+                return item;
             if (kind == "Entity")
-                return retKind == "Customer" || retKind == "Vendor" || retKind == "Employee" || retKind == "OtherName";
+                return entity;
             if (kind == "Transaction")
-                return retKind != "Customer" && retKind != "Vendor" && retKind != "Employee" && retKind != "OtherName"
-                    && retKind != "Account" && retKind != "ToDo" && !retKind.StartsWith("Item", StringComparison.Ordinal);
+                return !entity && !item && retKind != "Account" && retKind != "ToDo";
             return retKind == kind;
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using PelvaVio.Client.DataModel;
 using PelvaVio.Client.DataModel.Navigation;
 using PelvaVio.Client.DataModel.Objects;
@@ -71,17 +70,6 @@ namespace PelvaVio.Client.Tests
             return dir;
         }
 
-        private static AccountNode Account()
-        {
-            AccountNode account = null;
-            Assert.True(SpinWait.SpinUntil(() =>
-            {
-                try { using (var conn = new RestConnection(ServiceManager.Get<IHttpRestService>())) account = conn.PathRoot.GetAccounts(false).Single(); return true; }
-                catch (BelnoRen.Client.NetworkUnavailableException) { return false; }
-            }, SignedInClient.Timeout), "waiting for the REST service");
-            return account;
-        }
-
         /// <summary>
         /// The DMS source as the wizard lists it, with the data folder browsed to on its source
         /// page (no DMS is installed here to name it), and the clients it discovers there.
@@ -91,16 +79,14 @@ namespace PelvaVio.Client.Tests
             var type = new DmsImportType();
             var import = new PerformImport(new ImportContext(type) { Account = account.Id });
             type.DataFolder = dataFolder;
-            var found = new List<ClientInfo>();
-            import.CreateDiscoverClients(found.Add).PerformOperation(p => { });
-            clients = found;
+            clients = ImportTests.Discover(import);
             return import;
         }
 
         [Fact]
         public void TheClientsOfADmsDatabaseAreImportedWithTheirDocuments()
         {
-            AccountNode account = Account();
+            AccountNode account = ImportTests.Account();
             List<ClientInfo> clients;
             PerformImport import = DmsImport(CreateDmsFolder(), account, out clients);
             // the deleted client folder is left out
@@ -127,7 +113,7 @@ namespace PelvaVio.Client.Tests
         public void AnOfflineDmsJobExportsEachClientIntoAnEncryptedFileAndKeepsItsStatus()
         {
             List<ClientInfo> clients;
-            PerformImport import = DmsImport(CreateDmsFolder(), Account(), out clients);
+            PerformImport import = DmsImport(CreateDmsFolder(), ImportTests.Account(), out clients);
             // the deleted client folder is left out
             Assert.Equal(new[] { "Ann Smith", "Bolt, Nut & Sons" }, clients.Select(c => c.DisplayName).ToArray());
 
@@ -153,7 +139,10 @@ namespace PelvaVio.Client.Tests
             Assert.DoesNotContain("return of Ann Smith", File.ReadAllText(Path.Combine(target, "A1.svce")));
             // The job comes back from its .svimport file with each client done.
             ImportState again = new ImportStateList(jobs, firm).Single();
+            Assert.Equal(state.ImportJobId, again.ImportJobId);
             Assert.True(again.IsOfflineImport);
+            Assert.Equal(target, again.ImportDefinition.OfflineLocation);
+            Assert.Equal("s3cret", again.ImportDefinition.OfflinePassword);
             foreach (ClientInfo c in clients)
                 again.AddClientInfo(c);
             Assert.Equal(2, again.SuccessCount());

@@ -85,9 +85,9 @@ namespace PelvaVio.Client.Tests
 
         /// <summary>
         /// Shows the File Router task as the user cancelling it: the file goes back through
-        /// RouteFileTo.OnCancelUpload.
+        /// RouteFileTo.OnCancelUpload (ScanProgramsTests uses it too).
         /// </summary>
-        private sealed class RoutingView : UIManager<FileRouterTask>
+        internal sealed class RoutingView : UIManager<FileRouterTask>
         {
             public RoutingView(BlockingCollection<string> offered)
                 : base(CommonTasks.FileRouter, new Canceling(offered))

@@ -41,7 +41,8 @@ namespace PelvaVio.Client.Tests
             return new RestConnection(ServiceManager.Get<IHttpRestService>());
         }
 
-        private AccountNode Account()
+        /// <summary>The signed-in user's account, once the REST service has the connection (DmsImportTests uses it too).</summary>
+        internal static AccountNode Account()
         {
             AccountNode account = null;
             Exception last = null;
@@ -61,7 +62,7 @@ namespace PelvaVio.Client.Tests
             return path;
         }
 
-        private static List<ClientInfo> Discover(PerformImport import)
+        internal static List<ClientInfo> Discover(PerformImport import)
         {
             var found = new List<ClientInfo>();
             import.CreateDiscoverClients(found.Add).PerformOperation(p => { });

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Linq;
 using BelnoRen.Proto;
 using PelvaVio.Client.DataModel.Objects;
 using PelvaVio.Client.Import.Implementation;
@@ -14,9 +12,8 @@ namespace PelvaVio.Client.Tests
 {
     /// <summary>
     /// The importer's jobs: the Lacerte/ProSeries importers of 040 over the tax-program SDK (their
-    /// print pickup and the tax year of a picked-up return), and 037's offline export of an import
-    /// job into encrypted per-client files with its .svimport job file, against the signed-in
-    /// client and the stand-in vault server.
+    /// print pickup and the tax year of a picked-up return), against the signed-in client and the
+    /// stand-in vault server. (037's offline export of an import job is DmsImportTests' offline job.)
     /// </summary>
     [Collection("Services")]
     public class ImporterTests : IDisposable
@@ -57,37 +54,6 @@ namespace PelvaVio.Client.Tests
             Assert.Equal(period, engagement.Period);
             Assert.Equal(qualifier, engagement.TypeQualifier);
             Assert.Equal(period, engagement.Identity.Value);
-        }
-
-        [Fact]
-        public void AnOfflineJobStoresEachClientEncryptedAndIsListedAgainAsOffline()
-        {
-            // The job as the import wizard defines it: offline, into a folder, with a password.
-            string jobs = Path.Combine(_client.Home, "SVImport");
-            string target = Path.Combine(_client.Home, "offline");
-            Directory.CreateDirectory(target);
-            Identity firm = new NamedValue("belnorencsv.com", "firm", "F1").ToIdentity();
-            ImportState state = new ImportStateList(jobs, firm).CreateNew();
-            var definition = new ImportDefinition();
-            definition.SetOfflineStore(target, "s3cret");
-            state.ImportDefinition = definition;
-
-            // What the offline export hands over for each client: its zip, as a silent upload.
-            var client = new ClientInfo(new NamedValue("belnorencsv.com", "client", "A1"), false, "Ann Smith");
-            string zip = Path.Combine(_client.Home, "export.zip");
-            File.WriteAllText(zip, "PLAIN CONTENT OF THE CLIENT ZIP");
-            state.StoreUpdloadFileRequest(client, new FilePickupInfo { PDFFile = zip, Client = client, SilentUpload = true, AppSource = "belnorencsv.com", UploadFileName = "DMS Import for Client A1.zip" });
-
-            string stored = Path.Combine(target, "A1.svce");
-            Assert.True(File.Exists(stored));
-            Assert.DoesNotContain("PLAIN CONTENT", File.ReadAllText(stored));
-
-            // The saved job comes back from its .svimport file as the same offline job.
-            ImportState again = new ImportStateList(jobs, firm).Single();
-            Assert.Equal(state.ImportJobId, again.ImportJobId);
-            Assert.True(again.IsOfflineImport);
-            Assert.Equal(target, again.ImportDefinition.OfflineLocation);
-            Assert.Equal("s3cret", again.ImportDefinition.OfflinePassword);
         }
     }
 }

@@ -16,7 +16,6 @@ using PelvaVio.Client.QuickBooks.QBQueries;
 using PelvaVio.Client.Toolbar.UI.Backup;
 using PelvaVio.Core;
 using PelvaVio.Core.EventBroker;
-using PelvaVio.Core.Threading.Implementation;
 using PelvaVio.Core.Threading.Interfaces;
 using StandIn.Vault;
 using Xunit;
@@ -122,7 +121,7 @@ namespace PelvaVio.Client.Tests
             upload.Name = "receipt";
             upload.FileExtension = ".pdf";
             upload.DocAttachments.Add(DocAttachment.New(file));
-            Assert.Equal(CompleteStatus.Success, Run(status => ServiceManager.Get<IQueueManager>().Upload(status, new ImmediateQueue().MakeSilent(), upload)).Success);
+            Assert.Equal(CompleteStatus.Success, SignedInClient.Run(status => ServiceManager.Get<IQueueManager>().Upload(status, new ImmediateQueue().MakeSilent(), upload)).Success);
 
             // (the queue completes when the transfer manager has the upload; the server files it after)
             Assert.True(SpinWait.SpinUntil(() => Store.DocumentsIn(invoice.Folder).Any(), SignedInClient.Timeout), "waiting for the upload");
@@ -149,7 +148,7 @@ namespace PelvaVio.Client.Tests
                 {
                     Assert.True(item.CanBackupNow);
                     ExecuteTaskDelegate task = item.CreateBackupTask("On close", false, true);
-                    Assert.Equal(CompleteStatus.Success, Run(status => task(status)).Success);
+                    Assert.Equal(CompleteStatus.Success, SignedInClient.Run(status => task(status)).Success);
                 }
                 Assert.True(SpinWait.SpinUntil(() => Store.DocumentsIn(backup.Folder).Any(), SignedInClient.Timeout), "waiting for the upload");
                 StoreDocument zip = Store.DocumentsIn(backup.Folder).Single();
@@ -209,17 +208,6 @@ namespace PelvaVio.Client.Tests
             QuickBooksCompany.SetStopped();
             string name;
             Assert.Equal(QBSessionManager.CouldNotStartQuickBooks, Assert.Throws<COMException>(() => _details.ReadAssociation(out name)).ErrorCode);
-        }
-
-        private static CompleteDetail Run(Action<IStatusComplete> action)
-        {
-            var done = new BlockingCollection<CompleteDetail>();
-            var status = new StatusComplete();
-            status.OnComplete += (sender, args) => done.Add(args.Data);
-            action(status);
-            CompleteDetail detail;
-            Assert.True(done.TryTake(out detail, SignedInClient.Timeout), "waiting for completion");
-            return detail;
         }
 
         private sealed class BackupRequests

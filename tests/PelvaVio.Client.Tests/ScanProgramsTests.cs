@@ -7,8 +7,6 @@ using Microsoft.Win32;
 using PelvaVio.Client.CanonJobAutomation.UI;
 using PelvaVio.Client.CanonJobAutomation.UI.CanonIntegration;
 using PelvaVio.Client.CaptureOnTouch;
-using PelvaVio.Client.Common.Interfaces.Tasks;
-using PelvaVio.Client.FileRouter.UI;
 using PelvaVio.Core;
 using Xunit;
 
@@ -65,7 +63,7 @@ namespace PelvaVio.Client.Tests
             using (new SignedInClient(ServiceLocation.ClientServices))
             {
                 var offered = new BlockingCollection<string>();
-                new RoutingView(offered);
+                new FileRouterTests.RoutingView(offered);
                 string scan = Scan("receipt.pdf");
 
                 Assert.Equal(0, ScanReceived.Program.Main(new[] { "-attachinbox", scan }));
@@ -153,41 +151,6 @@ namespace PelvaVio.Client.Tests
             finally
             {
                 Registry.CurrentUser.DeleteSubKeyTree(OneTouchKey + "\\" + instance);
-            }
-        }
-
-        /// <summary>The File Router task's view, recording each offered file and cancelling it.</summary>
-        private sealed class RoutingView : UIManager<FileRouterTask>
-        {
-            public RoutingView(BlockingCollection<string> offered)
-                : base(CommonTasks.FileRouter, new Canceling(offered))
-            {
-            }
-
-            private sealed class Canceling : IViewController
-            {
-                private readonly BlockingCollection<string> _offered;
-
-                public Canceling(BlockingCollection<string> offered)
-                {
-                    _offered = offered;
-                }
-
-                public bool Show(FileRouterTask context)
-                {
-                    _offered.Add(context.Filename);
-                    RouteFileTo.OnCancelUpload(context.Filename);
-                    return false;
-                }
-
-                public void Focus()
-                {
-                }
-
-                public bool Cancel()
-                {
-                    return false;
-                }
             }
         }
     }

@@ -6,6 +6,8 @@ using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Core;
 using PelvaVio.Core.Configuration;
 using PelvaVio.Core.EventBroker;
+using PelvaVio.Core.Threading.Implementation;
+using PelvaVio.Core.Threading.Interfaces;
 using StandIn.Vault;
 using Xunit;
 
@@ -56,6 +58,18 @@ namespace PelvaVio.Client.Tests
                 Dispose();
                 throw;
             }
+        }
+
+        /// <summary>Runs a task with a status of its own and waits for the completion it reports.</summary>
+        public static CompleteDetail Run(Action<IStatusComplete> action)
+        {
+            var done = new BlockingCollection<CompleteDetail>();
+            var status = new StatusComplete();
+            status.OnComplete += (sender, args) => done.Add(args.Data);
+            action(status);
+            CompleteDetail detail;
+            Assert.True(done.TryTake(out detail, Timeout), "waiting for completion");
+            return detail;
         }
 
         public void Dispose()

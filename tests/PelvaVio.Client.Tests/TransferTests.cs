@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -102,11 +101,7 @@ namespace PelvaVio.Client.Tests
             upload.FileExtension = Path.GetExtension(name);
             upload.ParentId = _client.Server.Store.Account.RootFolderId;
             upload.DocAttachments.Add(DocAttachment.New(ServiceManager.Get<IManagedTempFileService>().CreateFrom(file, true)));
-            var status = new Completion();
-            ServiceManager.Get<ITransferManager>().CreateUploadTask(new[] { upload }, true)(status);
-            CompleteDetail done;
-            Assert.True(status.Done.TryTake(out done, SignedInClient.Timeout), "waiting for the transfer");
-            return done;
+            return SignedInClient.Run(status => ServiceManager.Get<ITransferManager>().CreateUploadTask(new[] { upload }, true)(status));
         }
 
         [Fact]
@@ -138,21 +133,6 @@ namespace PelvaVio.Client.Tests
             string kept = Path.Combine(UploadToBelnoRen.GetBelnoRenCanceledFolder(), name);
             Assert.True(File.Exists(kept));
             File.Delete(kept);
-        }
-
-        private sealed class Completion : IStatusComplete
-        {
-            public readonly BlockingCollection<CompleteDetail> Done = new BlockingCollection<CompleteDetail>();
-            private readonly ManualResetEvent _cancel = new ManualResetEvent(false);
-
-            public void ReportComplete(CompleteDetail details) { Done.Add(details); }
-            public WaitHandle CancelHandle { get { return _cancel; } }
-            public CancelReason CancelReason { get { return CancelReason.None; } }
-            public void ReportStatus(StatusDetail status) { }
-            public void ReportProgress(ProgressDetail progress) { }
-            public void ClearStatus() { }
-            public void ReportError(ErrorDetail error) { }
-            public void ReportData(object data) { }
         }
 
         /// <summary>Asks, as the transfers window's Cancel does, to cancel the first transfer that reports running.</summary>

@@ -20,7 +20,6 @@ namespace PelvaVio.Client.Scanner.UI.Options
         private readonly ComboBox _sources;
         private readonly Panel _settingsPanel;
         private readonly Label _message;
-        private readonly List<IScanSource> _edited = new List<IScanSource>();
         private readonly Dictionary<IScanSource, ScannerSettings> _panels = new Dictionary<IScanSource, ScannerSettings>();
 
         public ScanOptions()
@@ -101,7 +100,6 @@ namespace PelvaVio.Client.Scanner.UI.Options
             {
                 panel = new ScannerSettings(source.Options);
                 _panels.Add(source, panel);
-                _edited.Add(source);
                 _settingsPanel.Controls.Add(panel);
             }
             panel.BringToFront();
@@ -112,7 +110,7 @@ namespace PelvaVio.Client.Scanner.UI.Options
         /// </summary>
         public void SaveSettings()
         {
-            foreach (IScanSource source in _edited)
+            foreach (IScanSource source in _panels.Keys)
                 source.Options.Save();
         }
     }

@@ -4,17 +4,15 @@ using System.IO;
 namespace PelvaVio.Client.SDK.Dialogs.IO
 {
     /// <summary>
-    /// A file in the temp folder that is deleted when disposed.
+    /// A file in the temp folder that is deleted when disposed (CSharpTest.Net's TempFile), with
+    /// the ways the SDK dialogs make one.
     /// </summary>
-    public class TempFile : IDisposable
+    public class TempFile : CSharpTest.Net.IO.TempFile
     {
-        private string _path;
-
         /// <summary>
         /// A new empty file in the temp folder.
         /// </summary>
         public TempFile()
-            : this(Path.GetTempFileName())
         {
         }
 
@@ -22,10 +20,8 @@ namespace PelvaVio.Client.SDK.Dialogs.IO
         /// Takes charge of the file at <paramref name="path"/> (created empty when missing).
         /// </summary>
         public TempFile(string path)
+            : base(path)
         {
-            _path = Path.GetFullPath(path);
-            if (!File.Exists(_path))
-                File.Create(_path).Dispose();
         }
 
         /// <summary>
@@ -57,48 +53,11 @@ namespace PelvaVio.Client.SDK.Dialogs.IO
         }
 
         /// <summary>
-        /// The full path of the file.
-        /// </summary>
-        public string TempPath
-        {
-            get
-            {
-                if (_path == null)
-                    throw new ObjectDisposedException(GetType().Name);
-                return _path;
-            }
-        }
-
-        /// <summary>
-        /// Opens the file for writing, replacing its content.
-        /// </summary>
-        public Stream Open()
-        {
-            return new FileStream(TempPath, FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
-        }
-
-        /// <summary>
         /// The whole content of the file.
         /// </summary>
         public byte[] ReadAllBytes()
         {
             return File.ReadAllBytes(TempPath);
-        }
-
-        /// <summary>
-        /// Deletes the file.
-        /// </summary>
-        public void Dispose()
-        {
-            string path = _path;
-            _path = null;
-            try
-            {
-                if (path != null && File.Exists(path))
-                    File.Delete(path);
-            }
-            catch (IOException) { }
-            catch (UnauthorizedAccessException) { }
         }
     }
 }

@@ -83,11 +83,11 @@ namespace PelvaVio.Client.Toolbar.UI
     /// </summary>
     private void Apply()
     {
-      VaultInfo vault;
+      VaultInfo vault = null;
       bool hasVault = _vault.SelectedItem != null && _vaults.TryGetValue( (string) _vault.SelectedItem, out vault );
       if ( hasVault )
       {
-        _context.AppContext.ParentId = _vaults[ (string) _vault.SelectedItem ].Id;
+        _context.AppContext.ParentId = vault.Id;
       }
       _context.AppContext.Name = _folder.Text;
       _context.BackupOn = _backupOn.Checked;

@@ -126,7 +126,7 @@ namespace StandIn.Vault.Rest
         {
             lock (_sync)
             {
-                EntityItem client = (Relation(Firm(_state.Server.Store), ClientRelation, false) ?? new List<EntityItem>()).FirstOrDefault(e => e.Id == id);
+                EntityItem client = Find(new[] { FirmDefinition, Firm(_state.Server.Store).Id, ClientRelation, id });
                 return client == null ? null : client.FolderId;
             }
         }

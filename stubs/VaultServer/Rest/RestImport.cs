@@ -133,10 +133,10 @@ namespace StandIn.Vault.Rest
                     return;
                 template = Templates[selector.TemplateName];
             }
-            foreach (TemplateVault vault in template.VaultsList.Take(1))
-                MakeFolders(store, folderId, vault.FoldersList);
-            foreach (TemplateFolder top in template.FoldersList.Take(template.VaultsCount == 0 ? 1 : 0))
-                MakeFolders(store, folderId, top.FoldersList);
+            if (template.VaultsCount > 0)
+                MakeFolders(store, folderId, template.VaultsList[0].FoldersList);
+            else if (template.FoldersCount > 0)
+                MakeFolders(store, folderId, template.FoldersList[0].FoldersList);
         }
 
         private static void MakeFolders(VaultStore store, string parentId, IEnumerable<TemplateFolder> folders)
@@ -395,8 +395,7 @@ namespace StandIn.Vault.Rest
                     .SetMigrationExProperties(MigrationLogEntry.CreateBuilder().SetStatus(MigrationLogEntry.Types.MigrationLogStatus.ReadyForUpload));
                 if (IntParam("children", 0) > 0)
                 {
-                    int perPage = IntParam("per_page", 0), page = Math.Max(1, IntParam("page", 1));
-                    foreach (KeyValuePair<string, string> file in perPage > 0 ? job.Files.Skip((page - 1) * perPage).Take(perPage) : job.Files)
+                    foreach (KeyValuePair<string, string> file in Page(job.Files))
                         b.AddChildren(_state.Describe(Store, new RestNode(NodeKind.File, file.Value), Flag("eprop"), Flag("vprop"), Flag("lprop"))
                             .SetMigrationLogDocInfoExProperties(MigrationLogDocInfo.CreateBuilder().SetExternalId(file.Key)));
                     b.SetTotalChildren(job.Files.Count);

@@ -95,6 +95,14 @@ namespace StandIn.Vault.Rest
             private bool Flag(string name) { return Param(name) == "1" || StringComparer.OrdinalIgnoreCase.Equals(Param(name), "true"); }
             private int IntParam(string name, int dflt) { int v; return int.TryParse(Param(name), out v) ? v : dflt; }
 
+            /// <summary>The items of the page that per_page and page ask for (all of them when per_page is 0).</summary>
+            private IEnumerable<T> Page<T>(IEnumerable<T> all)
+            {
+                int perPage = IntParam("per_page", 0);
+                int page = Math.Max(1, IntParam("page", 1));
+                return perPage > 0 ? all.Skip((page - 1) * perPage).Take(perPage) : all;
+            }
+
             public void Answer()
             {
                 try
@@ -221,11 +229,8 @@ namespace StandIn.Vault.Rest
                 if (children > 0 && node.IsContainer)
                 {
                     List<RestNode> all = _state.Children(Store, node);
-                    int perPage = IntParam("per_page", 0);
-                    int page = Math.Max(1, IntParam("page", 1));
-                    IEnumerable<RestNode> shown = perPage > 0 ? all.Skip((page - 1) * perPage).Take(perPage) : all;
                     b.SetTotalChildren(all.Count);
-                    foreach (RestNode child in shown)
+                    foreach (RestNode child in Page(all))
                         b.AddChildren(Message(child, children - 1));
                 }
                 return b.Build();
@@ -535,10 +540,7 @@ namespace StandIn.Vault.Rest
                         .SetVersionExProperties(VersionExtendedProperties.CreateBuilder().SetUuid(UniqueId.Encode(RestState.NameGuid(uri))).SetType("EntityList"));
                     if (_r.IntParam("children", 0) > 0)
                     {
-                        int perPage = _r.IntParam("per_page", 0);
-                        int page = Math.Max(1, _r.IntParam("page", 1));
-                        IEnumerable<EntityItem> shown = perPage > 0 ? items.Skip((page - 1) * perPage).Take(perPage) : items;
-                        foreach (EntityItem item in shown)
+                        foreach (EntityItem item in _r.Page(items))
                             b.AddChildren(entities.Describe(_r.Store, item));
                         b.SetTotalChildren(items.Count);
                     }

@@ -20,7 +20,6 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Panels
 	{
 		private readonly GettingStartedDlg _owner;
 		private readonly GettingStartedController _data;
-		private readonly SmoothLinkLabel _description;
 		private readonly RadioButton _shareReturns;
 		private readonly RadioButton _keepReturns;
 
@@ -31,10 +30,8 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Panels
 			_owner = owner;
 			_data = owner.Controller;
 
-			Panel content = PageLayout.Build(this, Resources.CreateClientSharingFolders_Header,
-				Resources.CreateClientSharingFolders_SubHeader + " " + Resources.CreateClientSharingFolders_WhatIsClientSharing_TipTitle, out _description);
-			_description.LinkArea = new LinkArea(Resources.CreateClientSharingFolders_SubHeader.Length + 1, Resources.CreateClientSharingFolders_WhatIsClientSharing_TipTitle.Length);
-			_description.LinkClicked += DescriptionLinkClicked;
+			Panel content = PageLayout.Build(this, Resources.CreateClientSharingFolders_Header, Resources.CreateClientSharingFolders_SubHeader,
+				Resources.CreateClientSharingFolders_WhatIsClientSharing_TipTitle, Resources.CreateClientSharingFolders_WhatIsClientSharin_TipText);
 
 			GroupBox folders = PageLayout.Group(Resources.CreateClientSharingFolders_ClientSharingGroupBoxHdr, DockStyle.Left);
 			var text = new Label
@@ -119,15 +116,6 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Panels
 			if (ValidationChanged != null)
 			{
 				ValidationChanged(this, EventArgs.Empty);
-			}
-		}
-
-		private void DescriptionLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-		{
-			_description.LinkVisited = true;
-			using (var tip = new BelnoRenTipDlg(Resources.CreateClientSharingFolders_WhatIsClientSharing_TipTitle, Resources.CreateClientSharingFolders_WhatIsClientSharin_TipText))
-			{
-				tip.ShowDialog(this);
 			}
 		}
 	}

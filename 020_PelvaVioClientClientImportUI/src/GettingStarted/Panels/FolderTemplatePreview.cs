@@ -33,18 +33,16 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Panels
 			_owner = owner;
 			_data = owner.Controller;
 
-			SmoothLinkLabel description;
-			Panel content = PageLayout.Build(this, Resources.PageTitle_CustomFolderSource, Resources.PageSubTitle_CustomFolderSource, out description);
+			Panel content = PageLayout.Build(this, Resources.PageTitle_CustomFolderSource, Resources.PageSubTitle_CustomFolderSource);
 
 			GroupBox source = PageLayout.Group(Resources.GroupHdrLeft_UserDefinedTemplate, DockStyle.Left);
 			var pathLabel = new Label { Text = Resources.CustomTemplateFolderTextBox_UserDefinedTemplate, Dock = DockStyle.Top, Height = 20 };
 			_templatePath = new TextBox { Dock = DockStyle.Top };
 			// A typed folder is read when the box is left (Enter belongs to the wizard's Next).
 			_templatePath.Leave += (s, e) => { if (_templatePath.Text != _templateInfo.Path) ChangePath(_templatePath.Text); };
-			var browse = new Button { Text = "Browse...", Size = new Size(75, 23), Location = new Point(6, 70) };
+			var browse = new Button { Text = "Browse...", Size = new Size(75, 23), Location = new Point(0, 6) };
 			browse.Click += BrowseClicked;
 			var browsePanel = new Panel { Dock = DockStyle.Top, Height = 34 };
-			browse.Location = new Point(0, 6);
 			browsePanel.Controls.Add(browse);
 			var sourceDesc = new Label { Text = Resources.GroupDescLeft_UserDefinedTemplate, Dock = DockStyle.Fill, ForeColor = Color.DimGray, Padding = new Padding(0, 8, 0, 0) };
 			source.Controls.Add(sourceDesc);

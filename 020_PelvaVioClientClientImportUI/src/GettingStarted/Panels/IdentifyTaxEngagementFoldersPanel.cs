@@ -26,7 +26,6 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Panels
 		private readonly GettingStartedDlg _owner;
 		private readonly GettingStartedController _data;
 		private readonly TemplateTreeview _templateTreeView;
-		private readonly SmoothLinkLabel _description;
 
 		public event EventHandler ValidationChanged;
 
@@ -35,10 +34,8 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Panels
 			_owner = owner;
 			_data = owner.Controller;
 
-			Panel content = PageLayout.Build(this, Resources.PageTitle_IdentifyTaxEngagementFolder,
-				Resources.PageSubTitle_IdentifyTaxEngagementFolder + " " + Resources.TipTitle_WhatIsEngagement, out _description);
-			_description.LinkArea = new LinkArea(Resources.PageSubTitle_IdentifyTaxEngagementFolder.Length + 1, Resources.TipTitle_WhatIsEngagement.Length);
-			_description.LinkClicked += DescriptionLinkClicked;
+			Panel content = PageLayout.Build(this, Resources.PageTitle_IdentifyTaxEngagementFolder, Resources.PageSubTitle_IdentifyTaxEngagementFolder,
+				Resources.TipTitle_WhatIsEngagement, Resources.TipText_WhatIsEngagement);
 
 			GroupBox group = PageLayout.Group(Resources.CreateTaxEngagement_TreeviewGroupHdr, DockStyle.Fill);
 			_templateTreeView = new TemplateTreeview(_data.SourceTemplate, false) { HasCheckBoxes = true, Dock = DockStyle.Fill };
@@ -123,15 +120,6 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Panels
 			foreach (TemplateItem item in _data.SourceTemplate.FindItemsByName(node.Text))
 			{
 				item.FolderType = node.Checked ? TemplateItem.FolderTypes.TaxEngagement : TemplateItem.FolderTypes.Standard;
-			}
-		}
-
-		private void DescriptionLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-		{
-			_description.LinkVisited = true;
-			using (var tip = new BelnoRenTipDlg(Resources.TipTitle_WhatIsEngagement, Resources.TipText_WhatIsEngagement))
-			{
-				tip.ShowDialog(this);
 			}
 		}
 	}

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using PelvaVio.Client.ClientImport.UI.GettingStarted.Controls;
 using PelvaVio.Client.ClientImport.UI.GettingStarted.Dialogs;
 using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Client.Common.UI.Dialogs;
@@ -34,11 +33,10 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Panels
 			_owner = owner;
 			_data = owner.Controller;
 
-			SmoothLinkLabel description;
 			string title = _data.WizardSkipped ? Resources.ClientImport_TitleSetupSkipped : Resources.ClientImport_TitleSetupComplete;
 			string text = (_data.WizardSkipped ? Resources.ClientImport_WizardTitleWizardSkipped : Resources.ClientImport_WizardTitleWizardComplete) +
 				" " + (_data.IsDms ? Resources.ClientImport_SubTitleDMS : Resources.ClientImport_SubTitle);
-			Panel content = PageLayout.Build(this, title, text, out description);
+			Panel content = PageLayout.Build(this, title, text);
 			content.Controls.Add(new Label
 			{
 				Dock = DockStyle.Top,
