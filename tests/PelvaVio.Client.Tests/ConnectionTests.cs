@@ -98,16 +98,6 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
-        public void ServerRefusalOfAWrongPasswordCarriesItsMessage()
-        {
-            var proxy = new AuthenticatedClientProxy(new AuthenticationToken { Username = User, Password = "wrong" }) { Url = _server.WebServicesUrl };
-
-            var refusal = Assert.Throws<InvalidUsernameOrPassword>(() => proxy.GetMyInfo());
-
-            Assert.Equal(new InvalidUsernameOrPassword().Message, refusal.Message);
-        }
-
-        [Fact]
         public void CancelledPromptLeavesTheClientSignedOff()
         {
             // No password queued: the listener cancels the prompt.

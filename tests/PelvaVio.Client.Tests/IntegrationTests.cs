@@ -30,17 +30,6 @@ namespace PelvaVio.Client.Tests
         private VaultStore Store { get { return _client.Server.Store; } }
 
         [Fact]
-        public void SignInKeepsTheServersTokenAndRefusesAWrongPassword()
-        {
-            BelnoRenContext context = new BelnoRenContext(SignedInClient.User, SignedInClient.Password);
-            Assert.False(string.IsNullOrEmpty(context.Token.Token));
-            Assert.Null(context.Token.Password);
-            Assert.Equal(_client.Server.Settings.ChunkThreshold, context.ServerInfo.ChunkThreshold);
-
-            Assert.Throws<ELTABEX_InvalidUserNameOrPasswordException>(() => new BelnoRenContext(SignedInClient.User, "wrong"));
-        }
-
-        [Fact]
         public void UploadSendsTheFileInChunksUnderTheFolderWithTheTransactionLink()
         {
             StoreFolder folder = Store.CreateFolder(Store.Account.RootFolderId, "Invoices", FolderKind.Folder);

@@ -20,7 +20,7 @@ namespace PelvaVio.Client.Tests
     public class SdkDialogsTests
     {
         [Fact]
-        public void NoteDialogAddsTheFirstNoteAndEditsItAfterwards()
+        public void NoteDialogAddsTheFirstNoteAndEditsItAfterwardsOnOkOnly()
         {
             var notes = new Notes();
 
@@ -36,6 +36,15 @@ namespace PelvaVio.Client.Tests
             Assert.Equal("Call the client", notes.Items[0].Description);
             Assert.True(notes.Items[0].Urgent);
 
+            // Closed by the window's close box, not OK: what was typed is dropped.
+            using (var dlg = new NoteEditDlg(notes))
+            {
+                dlg.Show();
+                Type(dlg, "typed, then closed");
+                dlg.Close();
+            }
+            Assert.Equal("Call the client", notes.Items[0].Description);
+
             using (var dlg = new NoteEditDlg(notes))
             {
                 Assert.Equal("Call the client", dlg.NoteText);
@@ -46,19 +55,6 @@ namespace PelvaVio.Client.Tests
             }
             Assert.Equal(1, notes.Count);
             Assert.Equal("Called", notes.Items[0].Description);
-        }
-
-        [Fact]
-        public void NoteDialogClosedWithoutOkKeepsTheNote()
-        {
-            var notes = new Notes();
-            using (var dlg = new NoteEditDlg(notes))
-            {
-                dlg.Show();
-                Type(dlg, "typed, then closed by the window's close box");
-                dlg.Close();
-            }
-            Assert.Equal(0, notes.Count);
         }
 
         [Fact]

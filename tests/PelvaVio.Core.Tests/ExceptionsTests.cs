@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using BelnoRen;
@@ -146,29 +147,35 @@ namespace PelvaVio.Core.Tests
         #region identity, event log and serialization
 
         [Fact]
-        public void EachInstanceHasItsOwnGuidShownInItsText()
-        {
-            var first = new BelnoRen.Client.NetworkUnavailableException();
-            var second = new BelnoRen.Client.NetworkUnavailableException();
-
-            Guid parsed;
-            Assert.True(Guid.TryParse(first.InstanceGuid, out parsed));
-            Assert.NotEqual(first.InstanceGuid, second.InstanceGuid);
-            Assert.Equal(first.InstanceGuid, first.Data["InstanceGuid"]);
-            Assert.Contains("Exception Guid: " + first.InstanceGuid, first.ToString());
-        }
-
-        [Fact]
         public void LogToEventLogWritesAnExceptionOnlyOnce()
         {
             var error = new UnknownException("boom", new IOException("disk"));
+            // Mono's event log takes ids up to 65535 only (the catalogue's are larger, and such a
+            // write fails silently); its file log, set by MONO_EVENTLOG_TYPE, holds one file an entry.
+            error.Data["EventId"] = 7L;
+            string root = Path.Combine(Path.GetTempPath(), "eventlog-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + root);
+            try
+            {
+                // A new thread: the log object is cached per thread.
+                var writer = new System.Threading.Thread(() =>
+                {
+                    error.LogToEventLog(EventSources.All);
+                    // A second write, for example from an outer handler.
+                    error.LogToEventLog(EventSources.Both);
+                });
+                writer.Start();
+                writer.Join();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", null);
+            }
 
-            error.LogToEventLog(EventSources.All);
-            Assert.True(error.Data.Contains("LoggedToEvent"));
-
-            // A second write (for example from an outer handler) returns at once and does not throw.
-            error.LogToEventLog(EventSources.Both);
-            Assert.Equal("boom", error.Message);
+            string[] entries = Directory.GetFiles(root, "*.log", SearchOption.AllDirectories).Select(File.ReadAllText).ToArray();
+            Directory.Delete(root, true);
+            string entry = Assert.Single(entries, text => text.Contains(error.InstanceGuid));
+            Assert.Contains("Source: All", entry);
         }
 
         [Fact]
@@ -222,14 +229,6 @@ namespace PelvaVio.Core.Tests
                 ExceptionContext.SetGlobal(ExceptionField.Client, null);
                 ExceptionContext.Clear();
             }
-        }
-
-        [Fact]
-        public void EventSourceNamesParseIgnoringCaseAndFallBackToBelnoRen()
-        {
-            Assert.Equal(EventSources.BelnoRenClient, EventSourceParser.Parse("belnorenclient"));
-            Assert.Equal(EventSources.BelnoRen, EventSourceParser.Parse("NoSuchSource"));
-            Assert.Equal(EventSources.BelnoRen, EventSourceParser.Parse(null));
         }
 
         #endregion

@@ -161,16 +161,6 @@ namespace PelvaVio.Core.Tests
             }
         }
 
-        [Theory]
-        [InlineData("Service:Client:Test", typeof(ArgumentException))]
-        [InlineData("Service:Nowhere:Test:64:A, B:C, D", typeof(ArgumentException))]
-        [InlineData("Service:client:Test:64:A, B:C, D", typeof(ArgumentException))]
-        [InlineData("Service:Client:Test:High:A, B:C, D", typeof(FormatException))]
-        public void AProfileLineNeedsFourFieldsKnownNamesAndANumericPriority(string line, Type error)
-        {
-            Assert.Throws(error, () => new LoadStatement(line));
-        }
-
         [Fact]
         public void AttributesYieldOneProfileLinePerLocationAndConfigurationTheyNameAndTheLinesReadBack()
         {

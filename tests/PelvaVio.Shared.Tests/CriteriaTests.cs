@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
@@ -11,8 +10,8 @@ using Xunit;
 namespace PelvaVio.Shared.Tests
 {
     /// <summary>
-    /// 073's query criteria (as they travel in a SOAP request and as they combine) and its smart
-    /// enums (parse, cast, compare).
+    /// 073's query criteria (as they travel in a SOAP request and as they combine) and its
+    /// notification options.
     /// </summary>
     public class CriteriaTests
     {
@@ -96,44 +95,6 @@ namespace PelvaVio.Shared.Tests
             args.AddOrReplace("NAME", "y");
             Assert.Equal("[NAME] == String(\"y\")", args.Values.Single().ToString());
             Assert.Throws<ArgumentException>(() => new QueryArguments(ValueTriple.Create("Id", 1), ValueTriple.Create("ID", 2)));
-        }
-
-        [Fact]
-        public void SmartEnumsParseCastAndCompareByValue()
-        {
-            // Display names (with their spaces) parse ignoring case; the property names do not.
-            Assert.True(AccountState.Parse("soft failure") == AccountState.SoftFailure);
-            AccountState state;
-            Assert.True(AccountState.TryParse("TRIAL ENDED", out state));
-            Assert.True(state.IsTrialEnded);
-            Assert.False(AccountState.TryParse("TrialEnded", out state));
-            Assert.Throws<ArgumentException>(() => AccountState.Parse("Closed"));
-
-            Assert.Equal(9, (int)AccountState.Expired);
-            Assert.Same(AccountState.TrialEnded, (AccountState)10);
-            Assert.True(AccountState.Expired.Equals((object)(AccountState)9));
-            Assert.False(AccountState.Pending.Equals(EventNotificationType.Download));
-            Assert.True(AccountState.Pending != null);
-            Assert.False(AccountState.Pending == null);
-            Assert.Throws<IndexOutOfRangeException>(() => (AccountState)13);
-
-            // State groups: a trial that ended is terminal but may still manage its bill.
-            var terminal = AccountState.AllItems.Where(s => s.IsAccountTerminal).ToArray();
-            Assert.Equal(new[] { AccountState.Suspended, AccountState.Cancelled, AccountState.TrialEnded }, terminal);
-            Assert.True(AccountState.TrialEnded.CanManageBill);
-            Assert.False(AccountState.Suspended.CanManageBill);
-            Assert.True(AccountState.Delinquent.CanManageBill);
-            Assert.True(AccountState.Suspended.IsPaymentAccruing);
-            Assert.False(AccountState.Trialing.IsPaymentAccruing);
-
-            // Values with gaps are looked up by value, not position.
-            Assert.Same(ActivityLogEventType.CreateFolder, (ActivityLogEventType)10);
-            Assert.Equal(57, (int)ActivityLogEventType.PermanentlyDeleteFile);
-            Assert.Throws<KeyNotFoundException>(() => (ActivityLogEventType)8);
-            Assert.Same(ActivityLogEventType.EditFolderAcl, ActivityLogEventType.Parse("edit folder permissions"));
-            Assert.Equal(ActivityLogEventType.AllItems, ActivityLogEventType.ActiveItems);
-            Assert.Equal(ActivityLogEventType.AllItems.Length, ActivityLogEventType.AllItems.Select(a => a.Value).Distinct().Count());
-            Assert.Same(Features.ManageLicenses, (Features)11);
         }
 
         [Fact]

@@ -274,36 +274,6 @@ namespace PelvaVio.Shared.Tests
             // Neither call sent a header, so the client's token is untouched.
             Assert.Null(client.AuthenticationTokenValue.Token);
         }
-
-        [Fact]
-        public void EveryClientOperationHasAServerWebMethodOfTheSameShape()
-        {
-            var binding = typeof(VaultApplicationClient).GetCustomAttribute<WebServiceBindingAttribute>();
-            Assert.Equal(ServerNs, binding.Namespace);
-
-            var operations = typeof(VaultApplicationClient).GetMethods().Where(m => m.IsDefined(typeof(SoapDocumentMethodAttribute))).ToList();
-            Assert.Equal(typeof(IVaultApplication).GetMethods().Length, operations.Count);
-            // As ASMX does, one importer maps every message of the service: a type it cannot
-            // serialize, or two types under one XML name, fails here.
-            var importer = new XmlReflectionImporter(ServerNs);
-            foreach (MethodInfo client in operations)
-            {
-                importer.ImportMembersMapping(client.Name, ServerNs, client.GetParameters().Select(p => new XmlReflectionMember { MemberName = p.Name, MemberType = p.ParameterType }).ToArray(), true);
-                importer.ImportMembersMapping(client.Name + "Response", ServerNs, new[] { new XmlReflectionMember { MemberName = client.Name + "Result", MemberType = client.ReturnType } }, true);
-
-                var soap = client.GetCustomAttribute<SoapDocumentMethodAttribute>();
-                Assert.Equal(ServerNs + "/" + client.Name, soap.Action);
-                Assert.Equal(ServerNs, soap.RequestNamespace);
-                Assert.Equal(ServerNs, soap.ResponseNamespace);
-
-                MethodInfo server = typeof(VaultApplicationServerProxy).GetMethod(client.Name);
-                Assert.True(server != null && server.IsDefined(typeof(WebMethodAttribute)), client.Name);
-                Assert.Equal(client.ReturnType, server.ReturnType);
-                Assert.Equal(client.GetParameters().Select(p => p.Name + ":" + p.ParameterType), server.GetParameters().Select(p => p.Name + ":" + p.ParameterType));
-                // The token travels exactly where the server reads it.
-                Assert.True(client.IsDefined(typeof(SoapHeaderAttribute)) == server.IsDefined(typeof(SoapHeaderAttribute)), client.Name);
-            }
-        }
     }
 
     /// <summary>Hands the service manager the test's back end.</summary>

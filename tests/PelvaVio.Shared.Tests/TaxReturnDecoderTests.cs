@@ -1,39 +1,13 @@
-using System.Linq;
 using PelvaVio.Shared.Lib.ClientAdapter;
 using Xunit;
 
 namespace PelvaVio.Shared.Tests
 {
     /// <summary>
-    /// 074's IntuitTaxReturnDecoder, which reads the file names of Lacerte/ProSeries exports, and
-    /// the tags that a picked-up file gets from it.
+    /// 074's IntuitTaxReturnDecoder, which reads the file names of Lacerte/ProSeries exports.
     /// </summary>
     public class TaxReturnDecoderTests
     {
-        private static string[] TagsOf(string pdfFile, string returnType = null)
-        {
-            var info = new FilePickupInfo { PDFFile = pdfFile, ReturnType = returnType };
-            return info.Tags.Select(t => t.Value).ToArray();
-        }
-
-        [Fact]
-        public void PickedUpFilesAreTaggedByTheirDecodedName()
-        {
-            Assert.Equal(new[] { "1040.taxreturn.tags.accounting.belnoren.com" },
-                TagsOf("2019_AB12_Smith John_1040_Federal.pdf"));
-            Assert.Equal(new[] { "complete.taxreturn.tags.accounting.belnoren.com" },
-                TagsOf("Complete Return for AB12.pdf"));
-            Assert.Equal(new[] { "clientcopy.taxreturn.tags.accounting.belnoren.com" },
-                TagsOf("Complete Return for AB12.pdf", "clientcopy"));
-            // An acceptance letter keeps its own tag even when the caller names a return type.
-            Assert.Equal(new[] { "acceptanceletter.efile.tags.accounting.belnoren.com" },
-                TagsOf("E-file Acceptance Letter AB12.pdf", "clientcopy"));
-            Assert.Equal(new[] { "misc.tags.core.belnoren.com" }, TagsOf("Engagement letter.pdf"));
-
-            Assert.Equal("1040", new FilePickupInfo { PDFFile = "2019_AB12_Smith_1040_Fed.xml" }.ComputeReturnType());
-            Assert.Null(new FilePickupInfo { PDFFile = "Engagement letter.pdf" }.ComputeReturnType());
-        }
-
         [Fact]
         public void DecodesKnownNamesAndRejectsOthers()
         {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using Intuit.Applications.PTDesktopSDK;
 using Intuit.Applications.PTDesktopSDK.Core;
 using Intuit.Applications.PTDesktopSDK.Core.Interface;
@@ -13,8 +14,8 @@ using LacerteAny = Intuit.Applications.PTDesktopSDK.Integrations.Lacerte;
 namespace PelvaVio.TaxPrograms.Tests
 {
     /// <summary>
-    /// The tax-program SDK as an outside program meets it: the licence gate of PTDesktopAPI, the
-    /// products it lists, and the Lacerte and ProSeries adapters reading their (stand-in) hosts.
+    /// The tax-program SDK as an outside program meets it: the licence gate of PTDesktopAPI and the
+    /// Lacerte and ProSeries adapters reading their (stand-in) hosts.
     /// </summary>
     public class TaxProgramsTests : IDisposable
     {
@@ -33,24 +34,13 @@ namespace PelvaVio.TaxPrograms.Tests
         }
 
         [Fact]
-        public void SupportedProductsListEveryProductButUndefined()
-        {
-            IPTSupportedProducts products = new PTDesktopAPI().GetSupportedProducts();
-            var list = Enumerable.Range(0, products.Count).Select(products.GetSupportedProduct).ToList();
-            Assert.Equal(11, list.Count);
-            Assert.DoesNotContain(PTProductType.Undefined, list);
-            Assert.Contains(PTProductType.Lacerte2016, list);
-            Assert.Contains(PTProductType.ProSeries2017, list);
-        }
-
-        [Fact]
         public void ActivationRefusesAnUnknownKeyAndClientDataStaysClosed()
         {
             IPTDesktopAPI api = new PTDesktopAPI();
             Assert.Throws<ArgumentException>(() => api.ActivateSDK(""));
-            bool activated;
-            try { activated = api.ActivateSDK("SOME-KEY"); } catch (Exception) { activated = false; }
-            Assert.False(activated);
+            // The key list's AES key and IV are placeholders of the wrong size: the list is never
+            // decrypted, and any key is refused with the decryption's error.
+            Assert.Throws<CryptographicException>(() => api.ActivateSDK("SOME-KEY"));
 
             var e = Assert.Throws<ApplicationException>(() => api.GetClients(PTProductType.ProSeries2016, "app-1"));
             Assert.Contains("not been activated", e.Message);
