@@ -96,7 +96,7 @@ namespace BelnoRen.Rest
 
             using (response)
             using (Stream stream = response.GetResponseStream())
-                onResponse(new RestResponse(response.StatusCode, new MediaType(response.ContentType), response.ContentLength, stream));
+                onResponse(new RestResponse(response.StatusCode, new MediaType(response.ContentType), response.ContentLength, stream) { CorrectiveLink = response.Headers["X-Corrective-Link"] });
         }
 
         /// <summary>
@@ -108,17 +108,30 @@ namespace BelnoRen.Rest
             return Send(method, path, options, argument, NodeResponse.CreateBuilder()).Build();
         }
 
-        /// <summary>Reads the reply of a request into <paramref name="builder"/> and checks its error field.</summary>
+        /// <summary>
+        /// Reads the reply of a request into <paramref name="builder"/> and checks its error field;
+        /// the corrective link an error reply names goes with its SVException.
+        /// </summary>
         public TBuilder Send<TBuilder>(HttpMethods method, AbsolutePath path, NodeOptions options, IMessage argument, TBuilder builder)
             where TBuilder : IBuilder
         {
+            string link = null;
             DoVerb(method, path, options, argument, response =>
             {
+                link = response.CorrectiveLink;
                 if (!response.Descriptor.Type.Type.IsProtobuf && !response.Descriptor.Type.Type.IsJson)
                     throw SVException.CreateFromHResult(unchecked((int)0xE1000009), "Unexpected content type: " + response.Descriptor.Type);
                 new ProtoSerializerNet { MimeTypes = response.Descriptor.Type.Type }.Merge(builder, response.Stream);
             });
-            ThrowIfError(builder.WeakBuildPartial());
+            try
+            {
+                ThrowIfError(builder.WeakBuildPartial());
+            }
+            catch (SVException e) when (link != null)
+            {
+                e.Data["CorrectiveLink"] = link;
+                throw;
+            }
             return builder;
         }
 
@@ -186,6 +199,9 @@ namespace BelnoRen.Rest
 
         /// <summary>The body; read it within the callback.</summary>
         public Stream Stream { get; private set; }
+
+        /// <summary>The corrective link an error reply names (header X-Corrective-Link), or null.</summary>
+        public string CorrectiveLink { get; set; }
     }
 
     public sealed class RestContentDescriptor

@@ -1,6 +1,6 @@
 // The stand-in vault server written for this project (issue 4): its settings, read from a plain
-// "key = value" file. Sign-in accepts only the account named here; licence, trial and account
-// state answers are the ones held here, and the server never changes them by itself.
+// "key = value" file. Sign-in accepts only the account named here. The account is an unpaid trial
+// (its import allowance is held here); nothing here makes it paid.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -25,10 +25,10 @@ namespace StandIn.Vault
         /// <summary>The account's local storage folder (account property client.belnoren.com/local_storage_path); empty: none.</summary>
         public string LocalStoragePath = "";
 
-        /// <summary>Account state reported to the client: Active, Trial, Expired, Suspended or Closed.</summary>
+        /// <summary>Suspended or Closed refuses the account's sign-in; any other state signs in.</summary>
         public string AccountState = "Trial";
-        public int TrialDaysLeft = 30;
-        public bool Paid = false;
+        /// <summary>The trial's import allowance: the clients (and DMS imports) that imports may create.</summary>
+        public int TrialImportAllowance = 5;
         /// <summary>Goes back in every token's MaintenanceMode (above 1: read-only for the client).</summary>
         public int MaintenanceMode = 0;
 

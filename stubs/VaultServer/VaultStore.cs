@@ -21,8 +21,8 @@ namespace StandIn.Vault
 
     public sealed class StoreAccount
     {
-        public string Id, Name, State, RootFolderId, OwnerId;
-        public int TrialDaysLeft;
+        public string Id, Name, RootFolderId, OwnerId;
+        /// <summary>The account is an unpaid trial; only a test's own call on the server it starts sets it paid (no import limit).</summary>
         public bool Paid;
     }
 
@@ -145,8 +145,7 @@ namespace StandIn.Vault
             StoreFolder root = NewFolder(null, settings.AccountName, FolderKind.Vault);
             Account = new StoreAccount
             {
-                Id = NewId(), Name = settings.AccountName, State = settings.AccountState, TrialDaysLeft = settings.TrialDaysLeft,
-                Paid = settings.Paid, RootFolderId = root.Id, OwnerId = owner.Id
+                Id = NewId(), Name = settings.AccountName, RootFolderId = root.Id, OwnerId = owner.Id
             };
         }
 

@@ -89,7 +89,8 @@ namespace PelvaVio.Client.Tests
             {
                 AccountNode account = conn.PathRoot.GetAccounts(false).Single();
                 Assert.Equal("Dora CPA", account.Name);
-                // The server sends -1: no limit on the number of clients.
+                // A paid account: the server sends -1, no limit on the number of clients.
+                _server.Store.Account.Paid = true;
                 Assert.Equal(int.MaxValue, account.RemainingClientsAvailable());
 
                 // A client made through the firm of the account gets its own vault.

@@ -106,6 +106,27 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
+        public void AClientPastTheTrialsImportAllowanceIsRefusedWithThePurchaseLink()
+        {
+            _client.Server.Settings.TrialImportAllowance = 1;
+            string csv = WriteCsv("Client ID,FEIN/SSN,Client Type,First Name,Last Name,Company Name", "A1,,Individual,Ann,Smith,", "B2,,Partnership,,,Bolt");
+            AccountNode account = Account();
+            Assert.Equal(1, account.RemainingClientsAvailable());
+            var import = new PerformImport(new ImportContext(new BelnoRenType { DataFile = csv }) { Account = account.Id });
+            List<ClientInfo> clients = Discover(import);
+
+            var done = new List<ClientUploadStatus>();
+            import.CreateImportClients(1, "job-1", clients.Count, clients, s => { if (s.IsComplete) done.Add(s); }).PerformOperation(p => { });
+            Assert.Equal(new[] { true, false }, done.Select(s => s.IsSuccess).ToArray());
+            // as 020's status page reads it: the trial-limit code and its corrective link
+            var refusal = Assert.IsAssignableFrom<BelnoRen.Core.SVException>(done[1].Exception.GetBaseException());
+            Assert.Equal(unchecked((int)0xE1010027), refusal.ErrorCode);
+            Assert.Equal(_client.Server.BaseUrl + "purchase", refusal.CorrectiveLink);
+            account.Refresh();
+            Assert.Equal(0, account.RemainingDmsImports());
+        }
+
+        [Fact]
         public void GettingStartedReplacesTheAccountsTemplatesWithTheClientAndTaxYearTemplates()
         {
             AccountNode account = Account();

@@ -213,6 +213,7 @@ namespace StandIn.Vault.Rest
                 AccountingExtensions a = request.Entity.BelnoRen.Accounting;
                 if (a.HasClient)
                 {
+                    _state.CountNewClient(store);
                     string name = a.Client.HasDisplayName && a.Client.DisplayName.Length > 0 ? a.Client.DisplayName : request.Entity.MetaData.Name;
                     item.FolderId = store.CreateFolder(store.Account.RootFolderId, FreeName(store, store.Account.RootFolderId, name), FolderKind.Client).Id;
                     _state.ApplyTemplate(store, request.Entity.MetaData.EntityDefinition, item.FolderId);

@@ -2,7 +2,9 @@
 // and migration rules that name them (the Getting Started wizard through 027's TaxTemplateInfo,
 // the import options' folder mapping through 027's MigrationSettings; a new client's or
 // engagement's folder is laid out by its template) and the migration batches
-// a client import runs in (027 ImportBatch, 037 PerformImport). Written for this project.
+// a client import runs in (027 ImportBatch, 037 PerformImport), with the unpaid trial's import
+// allowance: a new client made while a batch is open counts against it, and past it the batch is
+// refused (ExceededClientsInTrial, 0xE1010027). Written for this project.
 //
 // /nodes/template/<account>[/Global Templates|My Templates[/<api name>]]: GET (children=N levels;
 //   eprop=1 gives each template's TemplateExProperties); POST or PUT a ChangeTemplateRequest on
@@ -56,6 +58,36 @@ namespace StandIn.Vault.Rest
         /// <summary>The account's own templates ("My Templates") by api name.</summary>
         public readonly Dictionary<string, Template> Templates = new Dictionary<string, Template>(StringComparer.Ordinal);
         public readonly List<RestBatch> Batches = new List<RestBatch>();
+        /// <summary>The clients that imports made (in an open migration batch): the trial's allowance counts them.</summary>
+        private int _importedClients;
+
+        /// <summary>Where the account's plan is bought (the account's PurchaseUri, the trial refusal's corrective link).</summary>
+        private string PurchaseUri { get { return _server.BaseUrl + "purchase"; } }
+
+        /// <summary>What is left of the trial's import allowance; -1 (no limit) once a test has set the account paid.</summary>
+        public int ImportsLeft(VaultStore store)
+        {
+            lock (_accountSync)
+                return store.Account.Paid ? -1 : Math.Max(0, _server.Settings.TrialImportAllowance - _importedClients);
+        }
+
+        /// <summary>
+        /// A new client of the firm: one made while a migration batch is open is an imported client.
+        /// Past the trial's allowance it is refused with ExceededClientsInTrial, whose reply names the
+        /// purchase link as its corrective link.
+        /// </summary>
+        public void CountNewClient(VaultStore store)
+        {
+            lock (_accountSync)
+            {
+                if (!Batches.Any(b => b.Batch.Status == MigrationBatch.Types.MigrationBatchStatus.MigrationBatchOpen))
+                    return;
+                if (ImportsLeft(store) == 0)
+                    throw new RestNodeApi.RestFailure(409, unchecked((int)0xE1010027),
+                        String.Format("The trial's allowance of {0} imported clients is used up.", _server.Settings.TrialImportAllowance)) { Link = PurchaseUri };
+                _importedClients++;
+            }
+        }
 
         /// <summary>Adds the account's selectors and migration rules to its extended properties.</summary>
         private void AddAccountSettings(AccountExtendedProperties.Builder b)

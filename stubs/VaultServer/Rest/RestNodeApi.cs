@@ -45,6 +45,8 @@ namespace StandIn.Vault.Rest
         {
             public readonly int Code;
             public readonly int Status;
+            /// <summary>A corrective link the reply names (header X-Corrective-Link), or null.</summary>
+            public string Link;
 
             public RestFailure(int status, int code, string message) : base(message)
             {
@@ -112,6 +114,8 @@ namespace StandIn.Vault.Rest
                 }
                 catch (RestFailure f)
                 {
+                    if (f.Link != null)
+                        _context.Response.AddHeader("X-Corrective-Link", f.Link);
                     Reply(f.Status, ErrorReply(f.Code, f.Message));
                 }
                 catch (Exception e)

@@ -459,8 +459,8 @@ namespace StandIn.Vault.Rest
                 .SetPusherAppKey("stand-in")
                 .SetEventChannelName("private-account-" + uuid)
                 .SetImportExProperties(AccountExtendedProperties.Types.ImportExtendedProperties.CreateBuilder()
-                    .SetClientsAvailable(-1).SetDmsImportsAvailable(-1).SetGettingStartedWizardAvailable(true)
-                    .SetPurchaseUri(_server.BaseUrl + "purchase"));
+                    .SetClientsAvailable(ImportsLeft(store)).SetDmsImportsAvailable(ImportsLeft(store)).SetGettingStartedWizardAvailable(true)
+                    .SetPurchaseUri(PurchaseUri));
             foreach (string feature in new[] { "FeatureFilesView", "FeatureAutoRefresh", "FeatureEsignature", "FeatureDmsMigration",
                                                "FeatureAccountingPackage", "FeatureLacerteProseriesIntegration" })
                 b.AddFeatures(AccountExtendedProperties.Types.Feature.CreateBuilder().SetKey(feature).SetValue(true));
