@@ -118,33 +118,41 @@ namespace PelvaVio.Client.BusinessObjects
         }
 
         /// <summary>
-        /// The Lacerte/ProSeries extension switches (keys EnableLacerte/EnableProSeries) as check
-        /// states for the options page: True is Checked, False Unchecked, Unknown Indeterminate.
+        /// The Lacerte/ProSeries switches of the options page over the extensions of the product's
+        /// years that the registered adapters read (040's PTDesktopTypes: the product's name in
+        /// lower case): Checked when all are enabled, Unchecked when none is, Indeterminate when
+        /// some are. Setting Checked or Unchecked switches every year; Indeterminate or the state
+        /// they already have leaves each year as it is.
         /// </summary>
         public System.Windows.Forms.CheckState EnableLacerte
         {
-            get { return ToCheckState(GetExtensionEnabled("lacerte2013")); }
-            set { SetExtensionEnabled("lacerte2013", ToExtensionEnabled(value)); }
+            get { return GetExtensionsState(LacerteYears); }
+            set { SetExtensionsState(LacerteYears, value); }
         }
 
         public System.Windows.Forms.CheckState EnableProSeries
         {
-            get { return ToCheckState(GetExtensionEnabled("proseries2013")); }
-            set { SetExtensionEnabled("proseries2013", ToExtensionEnabled(value)); }
+            get { return GetExtensionsState(ProSeriesYears); }
+            set { SetExtensionsState(ProSeriesYears, value); }
         }
 
-        private static System.Windows.Forms.CheckState ToCheckState(ExtensionEnabled value)
+        private static readonly string[] LacerteYears = { "lacerte2016", "lacerte2017" };
+        private static readonly string[] ProSeriesYears = { "proseries2016", "proseries2017" };
+
+        private System.Windows.Forms.CheckState GetExtensionsState(string[] names)
         {
-            return value == ExtensionEnabled.True ? System.Windows.Forms.CheckState.Checked
-                : value == ExtensionEnabled.False ? System.Windows.Forms.CheckState.Unchecked
+            int enabled = Array.FindAll(names, name => GetExtensionEnabled(name) == ExtensionEnabled.Enabled).Length;
+            return enabled == names.Length ? System.Windows.Forms.CheckState.Checked
+                : enabled == 0 ? System.Windows.Forms.CheckState.Unchecked
                 : System.Windows.Forms.CheckState.Indeterminate;
         }
 
-        private static ExtensionEnabled ToExtensionEnabled(System.Windows.Forms.CheckState value)
+        private void SetExtensionsState(string[] names, System.Windows.Forms.CheckState value)
         {
-            return value == System.Windows.Forms.CheckState.Checked ? ExtensionEnabled.True
-                : value == System.Windows.Forms.CheckState.Unchecked ? ExtensionEnabled.False
-                : ExtensionEnabled.Unknown;
+            if (value == System.Windows.Forms.CheckState.Indeterminate || value == GetExtensionsState(names))
+                return;
+            foreach (string name in names)
+                SetExtensionEnabled(name, value == System.Windows.Forms.CheckState.Checked ? ExtensionEnabled.Enabled : ExtensionEnabled.Disabled);
         }
 
         public ExtensionEnabled GetExtensionEnabled(string name)

@@ -195,7 +195,7 @@ namespace PelvaVio.Client.Import.Implementation
 				// Did the dialog or settings change, show the dialog if it's waiting
 				if( ix == settingsIx )
 				{
-					ServiceManager.Get<IEventBroker>().Publish<EventHandler>( "event://PelvaVio/OptionsChangedEventArgs", null, EventArgs.Empty );
+					OptionsChangedEventArgs.Publish( null );
 					// Returning rebuilds the wait array, so changed options and source activity
 					// take effect.
 					return;

@@ -1,10 +1,16 @@
 using System;
+using System.Linq;
+using System.Windows.Forms;
 using BelnoRen.Proto;
+using ExtensionEnabled = PelvaVio.Client.BusinessObjects.ExtensionEnabled;
+using OptionsConfig = PelvaVio.Client.BusinessObjects.OptionsConfig;
+using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.DataModel.Objects;
 using PelvaVio.Client.Import.Implementation;
 using PelvaVio.Client.Import.Interfaces;
 using PelvaVio.Client.Intuit.Interfaces;
 using PelvaVio.Client.Lacerte.Implementation;
+using PelvaVio.Client.Misc.UI.Panels;
 using PelvaVio.Core;
 using Xunit;
 
@@ -37,6 +43,29 @@ namespace PelvaVio.Client.Tests
             Assert.False(pickup.HasFiles);
             Assert.Empty(pickup.Files);
             Assert.Throws<ArgumentException>(() => importer.Firm);
+        }
+
+        [Fact]
+        public void TheExtensionsPageSwitchesEveryYearOfAProductTheAdaptersRead()
+        {
+            OptionsConfig config = OptionsConfig.Fetch();
+            config.SetExtensionEnabled("lacerte2016", ExtensionEnabled.Enabled);
+            config.SetExtensionEnabled("proseries2016", ExtensionEnabled.Enabled);
+            config.SetExtensionEnabled("proseries2017", ExtensionEnabled.Enabled);
+            IOptionsDlgItem section = OptionsDlgItemRequestEventArgs.Publish(this).Single(i => i.TabName == "Extensions");
+            using (var page = (PluginExtensions)section.Construct(config))
+            {
+                Assert.Equal(CheckState.Indeterminate, page.EnableLacerte.CheckState);
+                Assert.Equal(CheckState.Checked, page.EnableProSeries.CheckState);
+                page.EnableLacerte.CheckState = CheckState.Unchecked;
+                section.CommitChanges(config, page);
+            }
+            config.ApplyEdit();
+            config.Save();
+
+            Assert.False(new Lacerte2016Types().IsActive(false));
+            Assert.False(new Lacerte2017Types().IsActive(false));
+            Assert.True(new ProSeries2016Types().IsActive(false) && new ProSeries2017Types().IsActive(false));
         }
 
         [Theory]

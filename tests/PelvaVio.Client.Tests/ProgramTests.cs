@@ -1,14 +1,17 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Client.Common.Interfaces.Tasks;
+using PelvaVio.Client.Common.UI.Menus;
 using PelvaVio.Core;
 using PelvaVio.Core.Configuration;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Utils;
+using Microsoft.Win32;
 using Xunit;
 
 namespace PelvaVio.Client.Tests
@@ -106,6 +109,62 @@ namespace PelvaVio.Client.Tests
                 .Select(p => p.Name);
 
             Assert.Empty(missing.Concat(formats));
+        }
+
+        [Fact]
+        public void ScanSnapMenuItemStartsTheProfileMakerWhichAddsBothProfiles()
+        {
+            // ScanSnap Manager 5 with no profile of its own yet, in a user profile of this test's.
+            string software = @"SOFTWARE\" + (IntPtr.Size == 8 ? @"Wow6432Node\" : "");
+            string profile = Path.Combine(Path.GetTempPath(), "profile-" + Guid.NewGuid().ToString("N"));
+            string scanSnap = Path.Combine(profile, "Application Data/PFU/ScanSnap");
+            Directory.CreateDirectory(scanSnap);
+            File.WriteAllText(Path.Combine(scanSnap, "ConfigList.cfg"), "[CONFIG_C]\nCOUNT=0\n");
+            File.WriteAllText(Path.Combine(scanSnap, "PfuSsMon32.cfg"), "[CONFIG_C]\nConfigIndex=0\nScanSnapMenu=1\nEScanMsg=0\nAppSettingPos=0\n[USERAPP]\nAppCnt=0\n");
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(software + @"Microsoft\Windows\CurrentVersion\App Paths\PfuSsMon.exe"))
+            {
+                key.SetValue("path", scanSnap);
+                key.Flush();
+            }
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(software + @"PFU\ScanSnap Manager\V50"))
+                key.Flush();
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(software + "BelnoRen"))
+            {
+                key.SetValue("Path", AppDomain.CurrentDomain.BaseDirectory);
+                key.Flush();
+            }
+            string oldProfile = Environment.GetEnvironmentVariable("USERPROFILE");
+            Environment.SetEnvironmentVariable("USERPROFILE", profile);
+            string list = Path.Combine(scanSnap, "ConfigList.cfg");
+            try
+            {
+                Run(args =>
+                {
+                    using (var menu = new MenuHost(null))
+                    {
+                        menu.Init();
+                        menu.CreateDelegate("fujitsuintegration")(this, EventArgs.Empty);
+                    }
+                    EndBackgroundServices(this);
+                    return 0;
+                });
+                for (int i = 0; i < 300 && !File.ReadAllText(list).Contains("BelnoRen Inbox"); i++)
+                    Thread.Sleep(100);
+
+                Assert.Contains("NAME=BelnoRen Toolbar", File.ReadAllText(list));
+                Assert.Contains("NAME=BelnoRen Inbox", File.ReadAllText(list));
+                string common = File.ReadAllText(Path.Combine(scanSnap, "PfuSsMon32.cfg"));
+                Assert.Contains("PelvaVio.Client.ScanReceived.exe", common);
+                Assert.Contains("PelvaVio.Client.ScanReceivedInbox.exe", common);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("USERPROFILE", oldProfile);
+                Registry.LocalMachine.DeleteSubKeyTree(software + "BelnoRen", false);
+                Registry.LocalMachine.DeleteSubKeyTree(software + "PFU", false);
+                Registry.LocalMachine.DeleteSubKeyTree(software + @"Microsoft\Windows\CurrentVersion\App Paths\PfuSsMon.exe", false);
+                Directory.Delete(profile, true);
+            }
         }
 
         public class ExitListener

@@ -47,6 +47,7 @@ namespace PelvaVio.Client.Common.UI.Menus
 
             Add(new MenuInfo(Menus.BelnoRenHome, "BelnoRen &Home", SeparatorInfo.None, ClientArtwork.home_16, RequestBelnoRenHomeEventArgs.Dispatcher));
             Add(new MenuInfo(Menus.ShowClientView, "&Client View", ShowClientViewEventArgs.Dispatcher));
+            Add(new MenuInfo(Menus.Shoebox, "&Inbox", RequestViewInboxEventArgs.Dispatcher));
             Add(new MenuInfo(Menus.SignIn, "&Sign In", SeparatorInfo.Before, ClientArtwork.signin_16, new EventDelgateDispatcher(_signInHandler.SignIn)));
             Add(new MenuInfo(Menus.SignOut, "Sign &Out", SeparatorInfo.Before, new EventDelgateDispatcher(SignOut)));
             Add(new MenuInfo(Menus.Actions, "&Actions", SeparatorInfo.Before));
