@@ -63,9 +63,21 @@ namespace PelvaVio.Client.Tests
             config.ApplyEdit();
             config.Save();
 
-            Assert.False(new Lacerte2016Types().IsActive(false));
-            Assert.False(new Lacerte2017Types().IsActive(false));
-            Assert.True(new ProSeries2016Types().IsActive(false) && new ProSeries2017Types().IsActive(false));
+            try
+            {
+                Assert.False(new Lacerte2016Types().IsActive(false));
+                Assert.False(new Lacerte2017Types().IsActive(false));
+                Assert.True(new ProSeries2016Types().IsActive(false) && new ProSeries2017Types().IsActive(false));
+            }
+            finally
+            {
+                // the user's options are shared: back to never chosen
+                config = OptionsConfig.Fetch();
+                foreach (string name in new[] { "lacerte2016", "lacerte2017", "proseries2016", "proseries2017" })
+                    config.SetExtensionEnabled(name, ExtensionEnabled.NotSet);
+                config.ApplyEdit();
+                config.Save();
+            }
         }
 
         [Theory]
