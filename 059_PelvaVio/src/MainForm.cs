@@ -582,9 +582,12 @@ namespace PelvaVio
 		protected override void Dispose(bool disposing)
 		{
 			// components owns the tray icon and the timer. Disposing it removes the icon from the
-			// tray.
+			// tray. Mono's NotifyIcon(IContainer) does not add the icon to the container, so the
+			// icon is disposed itself too (else its finalizer removes it after the display is gone).
 			if (disposing && components != null)
 				components.Dispose();
+			if (disposing && notifyIcon != null)
+				notifyIcon.Dispose();
 			base.Dispose(disposing);
 		}
 

@@ -291,6 +291,9 @@ namespace PelvaVio
                     {
                         result = w;
                     }
+
+                    // The closed popup stays subscribed to the broker (ExitRequest) until it is disposed.
+                    _signIn.Dispose();
                 }
 
                 // OK passes the credentials on, Abort asks to exit, and Cancel is a system cancel.
