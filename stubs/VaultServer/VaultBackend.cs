@@ -89,14 +89,12 @@ namespace StandIn.Vault
 
         public SingupReply Signup(SingupRequest request)
         {
-            // Accounts come from the settings file only; the stand-in makes none.
-            bool exists = StringComparer.OrdinalIgnoreCase.Equals(request.Email, Server.Settings.UserName);
-            return new SingupReply
-            {
-                Success = false,
-                ErrorCode = exists ? 1 : 2,
-                Error = exists ? new BelnoRen.ObjectAlreadyExists().Message : "This stand-in vault server signs in only the account of its settings file."
-            };
+            // A known e-mail is refused; a new one becomes a user of the account (role "Users") who
+            // signs in with the password given here.
+            if (Store.FindUserByEmail(request.Email) != null)
+                return new SingupReply { Success = false, ErrorCode = 1, Error = new BelnoRen.ObjectAlreadyExists().Message };
+            Store.AddUser(request.Email, request.FirstName, request.LastName, Store.Roles.First(r => !r.Administrator).Id).Password = request.Password;
+            return new SingupReply { Success = true };
         }
         #endregion
 

@@ -153,8 +153,8 @@ namespace StandIn.Vault
         #region Sign-in
         /// <summary>
         /// The user a request signs in as: the one a token this server issued belongs to, else the
-        /// account of the settings file when user name and password match it; null otherwise. An
-        /// account suspended or closed in the settings is refused.
+        /// account of the settings file, or a signed-up user, when user name and password match it;
+        /// null otherwise. An account suspended or closed in the settings is refused.
         /// </summary>
         public StoreUser Authenticate(string token, string userName, string password)
         {
@@ -168,6 +168,8 @@ namespace StandIn.Vault
             if (user == null && !string.IsNullOrEmpty(userName) && StringComparer.OrdinalIgnoreCase.Equals(userName, Settings.UserName)
                 && password != null && password == Settings.Password)
                 user = Store.FindUserByEmail(Settings.UserName);
+            if (user == null && !string.IsNullOrEmpty(password) && (user = Store.FindUserByEmail(userName)) != null && user.Password != password)
+                user = null;
             if (user != null)
             {
                 if (StringComparer.OrdinalIgnoreCase.Equals(Settings.AccountState, "Suspended"))

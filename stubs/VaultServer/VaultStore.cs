@@ -35,6 +35,8 @@ namespace StandIn.Vault
     public sealed class StoreUser
     {
         public string Id, Email, FirstName, LastName;
+        /// <summary>A signed-up user's password; null for the settings file's user.</summary>
+        public string Password;
         public List<string> RoleIds = new List<string>();
         public string DisplayName { get { return (FirstName + " " + LastName).Trim(); } }
     }

@@ -195,6 +195,31 @@ namespace PelvaVio.Client.Tests
             }
         }
 
+        [Fact]
+        public void SignupOfANewEmailMakesAUserWhoSignsInAndTheKnownEmailAlreadyExists()
+        {
+            const string email = "new@firm.example", password = "N3w-Passw0rd!";
+            // As 055's wizard does: 017's Signup filled in and saved, sent through the loaded proxy.
+            var signup = PelvaVio.Client.BusinessObjects.Signup.New();
+            signup.Email = email;
+            signup.Password = password;
+            signup.ConfirmPassword = password;
+            signup.FirstName = "New";
+            signup.LastName = "User";
+            signup.Company = "Firm";
+            signup.Save();
+
+            var proxy = new AuthenticatedClientProxy(new AuthenticationToken { Username = email, Password = password }) { Url = _server.WebServicesUrl };
+            Assert.Equal(email, proxy.GetMyInfo().Email);
+
+            var known = PelvaVio.Client.BusinessObjects.Signup.New();
+            known.Email = User;
+            known.Password = password;
+            known.ConfirmPassword = password;
+            known.FirstName = known.LastName = known.Company = "Ann";
+            Assert.Throws<ObjectAlreadyExists>(() => known.Save());
+        }
+
         /// <summary>
         /// Plays the login dialog (event://PelvaVio/LoginRequest) and records the connection states
         /// and session invalidations published on the broker.
