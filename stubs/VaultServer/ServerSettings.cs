@@ -1,5 +1,5 @@
 // The stand-in vault server written for this project (issue 4): its settings, read from a plain
-// "key = value" file. Sign-in accepts only the account named here. The account is an unpaid trial
+// "key = value" file. Sign-in accepts the account named here (and users signed up during the run). The account is an unpaid trial
 // (its import allowance is held here); nothing here makes it paid.
 using System;
 using System.Collections.Generic;

@@ -7,8 +7,9 @@ namespace PelvaVio.Client.Importer
 {
     /// <summary>
     /// The import helper the client starts with -name:&lt;mutex&gt; and owns that mutex while it
-    /// runs. Loading the profile starts the pickup watcher (037), which answers the client's named
-    /// events; the helper ends when the client releases the mutex.
+    /// runs. Loading the profile loads its import services (037); the pickup watcher, which answers
+    /// the client's named events, runs in the client's own profile. The helper ends when the client
+    /// releases the mutex.
     /// </summary>
     internal static class Program
     {
