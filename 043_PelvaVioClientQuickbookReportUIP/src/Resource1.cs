@@ -36,6 +36,7 @@ namespace PelvaVio.Client.QuickbookReport.UI.Panels
         internal static string FileNameNullError { get { return Get("FileNameNullError"); } }
         internal static string ExportToFolderError { get { return Get("ExportToFolderError"); } }
         internal static string FileAlreadyExistMsg { get { return Get("FileAlreadyExistMsg"); } }
+        internal static string NoCompanyOpenError { get { return Get("NoCompanyOpenError"); } }
 
         /// <summary>Unable to create the file {0}.</summary>
         internal static string UnableToCreateFileError(string fileName)

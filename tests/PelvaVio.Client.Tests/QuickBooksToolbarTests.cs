@@ -10,6 +10,8 @@ using Interop.QBFC7;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.ContextManagement.Interfaces;
+using PelvaVio.Client.QuickbookReport.UI;
+using PelvaVio.Client.QuickbookReport.UI.Panels;
 using PelvaVio.Client.QuickBooks;
 using PelvaVio.Client.QuickBooks.Interfaces;
 using PelvaVio.Client.QuickBooks.QBQueries;
@@ -86,6 +88,25 @@ namespace PelvaVio.Client.Tests
             return _hostContext.ProvisionDatabase(provision);
         }
 
+        /// <summary>Attaches a file to a transaction of the linked company, as the toolbar's attach does.</summary>
+        private IItemDataDetails AttachReceipt(string txnId)
+        {
+            IItemDataDetails invoice = ServiceManager.Get<IItemDataDetailsFactory>().Create(_details, new ItemObjectIdentifier(_details, "Invoice", txnId));
+            Assert.Equal(DataState.Existing, invoice.State);
+
+            string file = Path.Combine(_client.Home, "receipt.pdf");
+            File.WriteAllText(file, "%PDF-1.4 receipt");
+            DocUpload upload = invoice.CreateDocUpload();
+            upload.Name = "receipt";
+            upload.FileExtension = ".pdf";
+            upload.DocAttachments.Add(DocAttachment.New(file));
+            Assert.Equal(CompleteStatus.Success, SignedInClient.Run(status => ServiceManager.Get<IQueueManager>().Upload(status, new ImmediateQueue().MakeSilent(), upload)).Success);
+
+            // (the queue completes when the transfer manager has the upload; the server files it after)
+            Assert.True(SpinWait.SpinUntil(() => Store.DocumentsIn(invoice.Folder).Any(), SignedInClient.Timeout), "waiting for the upload");
+            return invoice;
+        }
+
         [Fact]
         public void ProvisioningTheOpenCompanyLinksItToAVaultContextWithFoldersForItsTransactions()
         {
@@ -112,19 +133,7 @@ namespace PelvaVio.Client.Tests
         {
             Provision(false);
             var factory = ServiceManager.Get<IItemDataDetailsFactory>();
-            IItemDataDetails invoice = factory.Create(_details, new ItemObjectIdentifier(_details, "Invoice", Invoice1));
-            Assert.Equal(DataState.Existing, invoice.State);
-
-            string file = Path.Combine(_client.Home, "receipt.pdf");
-            File.WriteAllText(file, "%PDF-1.4 receipt");
-            DocUpload upload = invoice.CreateDocUpload();
-            upload.Name = "receipt";
-            upload.FileExtension = ".pdf";
-            upload.DocAttachments.Add(DocAttachment.New(file));
-            Assert.Equal(CompleteStatus.Success, SignedInClient.Run(status => ServiceManager.Get<IQueueManager>().Upload(status, new ImmediateQueue().MakeSilent(), upload)).Success);
-
-            // (the queue completes when the transfer manager has the upload; the server files it after)
-            Assert.True(SpinWait.SpinUntil(() => Store.DocumentsIn(invoice.Folder).Any(), SignedInClient.Timeout), "waiting for the upload");
+            IItemDataDetails invoice = AttachReceipt(Invoice1);
             Assert.Equal("Invoices", Store.GetFolder(Store.DocumentsIn(invoice.Folder).Single().ParentId).Name);
             Assert.Equal(new[] { "receipt" }, factory.Create(_details, invoice.Id).Documents.Select(d => Path.GetFileNameWithoutExtension(d.Name)));
             Assert.Empty(factory.Create(_details, new ItemObjectIdentifier(_details, "Invoice", Invoice2)).Documents);
@@ -175,6 +184,24 @@ namespace PelvaVio.Client.Tests
                 Assert.Equal(new[] { Invoice1, Invoice2 }, query.GetElements().Select(e => e.qbID));
                 Assert.Contains("1002", query.GetElements()[1].description);
             }
+        }
+
+        [Fact]
+        public void TheAttachmentReportWritesTheChosenTypesLinesWithTheirDocumentCountsFilteredAsThePanelShows()
+        {
+            Provision(false);
+            AttachReceipt(Invoice1);
+            var options = new QBReportPanel { SelectedQBTransactionTypes = "Invoice, Bill", SaveResultsDirectory = _client.Home, SaveResultsFileName = "report" };
+
+            options.ShowWithAttachedDocuments = true;
+            QBReport.Write(options, QBReport.GetOpenCompany());
+            string[] lines = File.ReadAllLines(Path.Combine(_client.Home, "report.txt"));
+            Assert.Matches(@"^1001 .* 1$", Assert.Single(lines, l => l.StartsWith("100")));
+            Assert.Contains("Bills", lines);
+
+            options.ShowWithAttachedDocuments = false;
+            QBReport.Write(options, QBReport.GetOpenCompany());
+            Assert.Matches(@"^1002 .* 0$", Assert.Single(File.ReadAllLines(Path.Combine(_client.Home, "report.txt")), l => l.StartsWith("100")));
         }
 
         [Fact]
