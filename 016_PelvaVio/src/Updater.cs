@@ -212,7 +212,7 @@ namespace PelvaVio
 				string fullpath = ClientConstants.BaseDirectory;
 				// Every argument is quoted, so paths with spaces reach the updater intact.
 				string args = string.Format(@"""launch"" ""{0}"" ""{1}""", fullpath, package.UnpackTo);
-				string exe = string.Format(@"""{0}""", Path.Combine(fullpath, "PelvaVio.Client.Updater.exe"));
+				string exe = Path.Combine(fullpath, "PelvaVio.Client.Updater.exe");
 
 				Logger.DebugFormat("Starting process {0} {1}", exe, args);
 

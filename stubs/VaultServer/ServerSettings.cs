@@ -46,6 +46,8 @@ namespace StandIn.Vault
         public string UpdateLocation = "";
         /// <summary>File served in chunks by GetUpdate, described by GetUpdateInfo; empty: none.</summary>
         public string UpdatePackage = "";
+        /// <summary>Release notes of the offered update (GetUpdateInfo's Explanation).</summary>
+        public string UpdateExplanation = "";
 
         /// <summary>Reads a settings file; keys it does not hold keep their defaults.</summary>
         public static ServerSettings Load(string path)

@@ -147,7 +147,7 @@ namespace StandIn.Vault
         public UpdateInfoReply GetUpdateInfo()
         {
             ServerSettings s = Server.Settings;
-            var reply = new UpdateInfoReply { MajorVersion = s.UpdateMajorVersion, MinorVersion = s.UpdateMinorVersion, MD5CheckSumForChunks = new string[0] };
+            var reply = new UpdateInfoReply { MajorVersion = s.UpdateMajorVersion, MinorVersion = s.UpdateMinorVersion, Explanation = s.UpdateExplanation, MD5CheckSumForChunks = new string[0] };
             byte[] package = UpdatePackage();
             if (package != null)
             {

@@ -98,13 +98,11 @@ namespace PelvaVio.Client.Updater
                 // File.Copy does not overwrite, so each file must be absent from the temp folder.
                 // A file missing from the base directory throws before the launch.
                 Directory.CreateDirectory(_tempDirectory);
-                Copy("Ionic.Zip.dll");
                 Copy("PelvaVio.Client.Updater.exe.config");
-                Copy("PelvaVio.Core.Log.dll");
-                Copy("PelvaVio.Resources.dll");
-                Copy("PelvaVio.Core.Strings.en-us.dll");
                 Copy("log4net.dll");
                 Copy("PelvaVio.Core.dll");
+                // the stand-in of kernel32's console calls that restore makes (stubs/kernel32)
+                Copy("libkernel32_console.so");
                 string program = Copy("PelvaVio.Client.Updater.exe");
 
                 // The quotes keep a path with spaces as one argument. The child gets two arguments

@@ -51,14 +51,10 @@ namespace PelvaVio.Client.Updater
             Logger.DebugFormat("Entering RunTempUpdater.Execute");
             // Each file must exist in the update directory and be absent from the temp folder.
             // Otherwise File.Copy throws and nothing is launched.
-            Copy("Ionic.Zip.dll");
+            // Only what the updater needs before its Main hooks the resolver (the log's assemblies
+            // for Program's logger): the rest is loaded from the base directory.
             Copy("PelvaVio.Client.Updater.exe.config");
-            Copy("PelvaVio.Core.Log.dll");
-            Copy("PelvaVio.Resources.dll");
-            Copy("PelvaVio.Core.Constants.dll");
-            Copy("PelvaVio.Core.Strings.en-us.dll");
             Copy("PelvaVio.Core.dll");
-            Copy("BelnoRen.Core.dll");
             Copy("log4net.dll");
             string program = Copy("PelvaVio.Client.Updater.exe");
 
