@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using PelvaVio.Client.BusinessObjects;
@@ -9,7 +10,8 @@ using Assert = Xunit.Assert;
 namespace PelvaVio.Client.Tests
 {
     /// <summary>
-    /// The updater program (060 PelvaVio.Client.Updater.exe): "update" lays an unpacked update over
+    /// The updater program (060 PelvaVio.Client.Updater.exe): "launch" starts a copy of the update's
+    /// updater from a temp folder with "update"; "update" lays an unpacked update over
     /// the client's directory after backing it up under BackupDirectory\&lt;version&gt; and reports
     /// in its Status form; "restore" puts the newest backup back. Needs Xvfb (the Status form).
     /// </summary>
@@ -32,7 +34,7 @@ namespace PelvaVio.Client.Tests
         {
             Application.Idle -= CloseStatus;
             Directory.Delete(_root, true);
-            foreach (string version in new[] { "990.0.0.9", "990.0.0.10", "990.0.0.11", "notaversion" })
+            foreach (string version in new[] { "990.0.0.9", "990.0.0.10", "990.0.0.11", "990.0.0.12", "notaversion" })
             {
                 string backup = Path.Combine(ClientConstants.BackupDirectory, version);
                 if (Directory.Exists(backup))
@@ -89,6 +91,35 @@ namespace PelvaVio.Client.Tests
             new RestoreUpdate(_base).Execute();
 
             Assert.Equal("old library", File.ReadAllText(Path.Combine(_base, "PelvaVio.Client.Library.dll")));
+        }
+
+        [Fact]
+        public void LaunchStartsACopyOfTheUpdatesUpdaterThatLoadsTheBaseFoldersAssembliesAndUpdates()
+        {
+            // the base folder holds the build's assemblies, the update only what the launch step copies
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (string dll in Directory.GetFiles(bin, "*.dll"))
+                File.Copy(dll, Path.Combine(_base, Path.GetFileName(dll)), true);
+            string update = MakeUpdate("990.0.0.12");
+            foreach (string file in new[] { "PelvaVio.Client.Updater.exe", "PelvaVio.Client.Updater.exe.config", "PelvaVio.Core.dll", "log4net.dll" })
+                File.Copy(Path.Combine(bin, file), Path.Combine(update, file));
+            File.Delete(Path.Combine(update, "PelvaVio.Client.Library.dll"));
+            File.WriteAllText(Path.Combine(update, "README.txt"), "new readme");
+
+            // without a display the temp updater's Status form fails after the update and it ends
+            ProcessStartInfo start = new ProcessStartInfo(Path.Combine(bin, "PelvaVio.Client.Updater.exe"), string.Format("launch \"{0}\" \"{1}\"", _base, update));
+            start.UseShellExecute = false;
+            start.EnvironmentVariables.Remove("DISPLAY");
+            using (Process launch = Process.Start(start))
+                Assert.True(launch.WaitForExit(30000));
+
+            // the update's subfolders are copied last
+            string plugin = Path.Combine(_base, "plugins", "New.dll");
+            for (int wait = 0; wait < 300 && !File.Exists(plugin); wait++)
+                System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(500);
+            Assert.Equal("new plug-in", File.ReadAllText(plugin));
+            Assert.Equal("new readme", File.ReadAllText(Path.Combine(_base, "README.txt")));
         }
 
         [Fact]
