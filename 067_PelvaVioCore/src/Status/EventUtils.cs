@@ -61,10 +61,12 @@ namespace PelvaVio.Core.Status
 
         static bool ControlShouldInvoke(EventUtils.ControlInvokeType invokeType, Control control)
         {
-            // DirectInvoke and targets that are not controls always run on the calling thread.
-            if (invokeType == ControlInvokeType.DirectInvoke || control == null)
+            // DirectInvoke and targets that are not controls always run on the calling thread, and
+            // so does a control that can no longer marshal a call (Mono answers InvokeRequired for a
+            // closed window from another thread).
+            if (invokeType == ControlInvokeType.DirectInvoke)
                 return false;
-            return control.InvokeRequired;
+            return ControlShouldInvoke(control);
         }
 
         /// <summary>
