@@ -142,6 +142,26 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
+        public void GettingStartedSavedAgainKeepsTheWizardsTaxEngagementFolder()
+        {
+            AccountNode account = Account();
+            var final = new TemplateInfo();
+            TemplateItem year = final.Template.AddFolder("replace:%YEAR% Tax");
+            year.FolderType = TemplateItem.FolderTypes.TaxEngagement;
+            year.AddFolder("Returns").FolderType = TemplateItem.FolderTypes.TaxReturns;
+            year.AddFolder("Client Tax Returns").FolderType = TemplateItem.FolderTypes.ClientTaxReturns;
+            var controller = new GettingStartedController(account.Id) { FinalTemplate = final };
+
+            // the wizard's Previous, then Save again
+            controller.Save();
+            controller.Save();
+
+            Assert.Same(year, final.Template.Folders.Single());
+            ITemplateInfo tax = account.GetTemplates().GetTemplatesFor("BelnoRen.Accounting.TaxEngagement").Single();
+            Assert.Equal(new[] { "replace:%YEAR% Tax" }, tax.Folders.Select(f => f.Name).ToArray());
+        }
+
+        [Fact]
         public void AMalformedRowIsSkippedAndTheRowAfterItMarkedInvalid()
         {
             string csv = WriteCsv(

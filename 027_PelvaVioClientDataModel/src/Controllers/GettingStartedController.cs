@@ -125,7 +125,7 @@ namespace PelvaVio.Client.DataModel.Controllers
         {
             var connection = new RestConnection(ServiceManager.Get<IHttpRestService>());
             AccountNode account = connection.PathRoot.GetAccountById(_accountId);
-            var template = new TaxTemplateInfo(FinalTemplate.Template.Clone())
+            var template = new TaxTemplateInfo(FinalTemplate.Template.DeepClone())
                            {
                                SharedCompleteReturn = ShareCompleteReturnWithClients
                            };

@@ -65,6 +65,18 @@ namespace PelvaVio.Client.DataModel.Templates
             return clonedItem;
         }
 
+        /// <summary>
+        /// Creates a copy whose folders, at every depth, and associations are copies too, for a
+        /// caller that changes them (TaxTemplateInfo splits and tags the copy it is given).
+        /// </summary>
+        public TemplateItem DeepClone()
+        {
+            TemplateItem copy = Clone();
+            copy.Folders = Folders.Select(f => f.DeepClone()).ToList();
+            copy.Associations = new HashSet<string>(Associations);
+            return copy;
+        }
+
         #region Constructors
 
         /// <summary>
