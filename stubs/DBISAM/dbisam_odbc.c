@@ -31,6 +31,9 @@ typedef void *SQLHANDLE;
 #define SQL_ERROR (-1)
 #define SQL_NTS (-3)
 #define SQL_HANDLE_STMT 3
+#define SQL_PARAM_INPUT 1
+#define SQL_C_CHAR 1
+#define SQL_VARCHAR 12
 #define SQL_COLUMN_NAME 1
 #define SQL_DESC_CONCISE_TYPE 2
 #define SQL_DESC_LABEL 18
@@ -45,6 +48,8 @@ typedef SQLRETURN (*DriverConnectFn)(SQLHANDLE, void *, SQLCHAR *, SQLSMALLINT, 
 typedef SQLRETURN (*AllocHandleFn)(SQLSMALLINT, SQLHANDLE, SQLHANDLE *);
 typedef SQLRETURN (*ExecDirectFn)(SQLHANDLE, SQLCHAR *, int);
 typedef SQLRETURN (*FreeHandleFn)(SQLSMALLINT, SQLHANDLE);
+typedef SQLRETURN (*BindParameterFn)(SQLHANDLE, SQLUSMALLINT, SQLSMALLINT, SQLSMALLINT, SQLSMALLINT, unsigned long,
+                                     SQLSMALLINT, void *, long, long *);
 typedef SQLRETURN (*DisconnectFn)(SQLHANDLE);
 typedef SQLRETURN (*ColAttributeFn)(SQLHANDLE, SQLUSMALLINT, SQLUSMALLINT, void *, SQLSMALLINT, SQLSMALLINT *,
                                     long *);
@@ -86,20 +91,26 @@ static SQLRETURN attach_tables(SQLHANDLE hdbc, const char *dir)
     AllocHandleFn alloc = (AllocHandleFn)dlsym(sqlite_driver(), "SQLAllocHandle");
     ExecDirectFn exec = (ExecDirectFn)dlsym(sqlite_driver(), "SQLExecDirect");
     FreeHandleFn release = (FreeHandleFn)dlsym(sqlite_driver(), "SQLFreeHandle");
+    BindParameterFn bind = (BindParameterFn)dlsym(sqlite_driver(), "SQLBindParameter");
     SQLRETURN rc = SQL_SUCCESS;
     struct dirent *e;
     DIR *d = opendir(dir);
     if (!d) return SQL_ERROR;
     while (rc == SQL_SUCCESS && (e = readdir(d)) != NULL) {
         size_t n = strlen(e->d_name);
-        char sql[4096], table[256];
+        char sql[512], path[4096], table[256];
+        long path_len = SQL_NTS;
         SQLHANDLE stmt;
         if (n <= 4 || n - 4 >= sizeof table || strcasecmp(e->d_name + n - 4, ".dat") != 0) continue;
         memcpy(table, e->d_name, n - 4);
         table[n - 4] = 0;
-        snprintf(sql, sizeof sql, "ATTACH DATABASE '%s/%s' AS \"%s\"", dir, e->d_name, table);
+        /* the file name is bound as a parameter; the schema name is an identifier, quoted */
+        snprintf(path, sizeof path, "%s/%s", dir, e->d_name);
+        snprintf(sql, sizeof sql, "ATTACH DATABASE ? AS \"%s\"", table);
         if (alloc(SQL_HANDLE_STMT, hdbc, &stmt) != SQL_SUCCESS) { rc = SQL_ERROR; break; }
-        rc = exec(stmt, (SQLCHAR *)sql, SQL_NTS);
+        rc = bind(stmt, 1, SQL_PARAM_INPUT, SQL_C_CHAR, SQL_VARCHAR, strlen(path), 0, path, 0, &path_len);
+        if (rc == SQL_SUCCESS || rc == SQL_SUCCESS_WITH_INFO)
+            rc = exec(stmt, (SQLCHAR *)sql, SQL_NTS);
         if (rc == SQL_SUCCESS_WITH_INFO) rc = SQL_SUCCESS;
         release(SQL_HANDLE_STMT, stmt);
     }
