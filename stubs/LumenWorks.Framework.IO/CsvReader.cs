@@ -1,3 +1,5 @@
+// Stand-in for the LumenWorks CSV reader (LumenWorks.Framework.IO), written for this project: only the
+// members the CSV import calls, parsing CSV for real.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,3 +1,4 @@
+// Stand-in for the Vintasoft.Twain SDK, written for this project: the enumerations its callers use.
 namespace Vintasoft.Twain
 {
     public enum DataSourceState { StateNone, NotOpen, Opened, Enabled }

@@ -1,3 +1,4 @@
+// Stand-in for the Vintasoft.Twain SDK, written for this project: the progress of an image transfer.
 using System;
 
 namespace Vintasoft.Twain
