@@ -200,7 +200,8 @@ namespace StandIn.Vault.Rest
                 node = _state.Resolve(Store, _segments, out consumed);
                 string[] rest = _segments.Skip(consumed).ToArray();
 
-                if (Method == "PUT" && rest.Length > 0)
+                // A PUT of changes (an unlock after a cancelled upload dropped the file) is no create.
+                if (Method == "PUT" && rest.Length > 0 && BodyType != "BelnoRen.Proto.ChangeNodeRequest")
                     return Respond(Create(node, rest));
                 if (rest.Length > 0)
                     throw NotFound("/" + String.Join("/", _segments));
