@@ -47,7 +47,7 @@ namespace PelvaVio.Client.Import.Implementation.CsvImport.OutlookImport
                 belnoRenClient.Identity = new Identity.Builder
                                             {
                                                 Domain = "secure.accounting.belnoren.com",
-                                                Type = CsvFileType.eFileCabinet.ToString().ToLower() + "ImportId",
+                                                Type = CsvFileType.Outlook.ToString().ToLower() + "ImportId",
                                                 Value = Guid.NewGuid().ToString(),
                                             }.Build();
 
