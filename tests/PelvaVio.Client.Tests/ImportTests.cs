@@ -198,6 +198,14 @@ namespace PelvaVio.Client.Tests
             Assert.Equal(new[] { false, false, true }, clients.Select(state.IsInvalid).ToArray());
         }
 
+        [Fact]
+        public void OutlookClientsCarryTheOutlookImportsIdentity()
+        {
+            var type = new OutlookType { DataFile = WriteCsv("First Name,Last Name,Company,E-mail Address", "Ann,Smith,,ann@smith.example") };
+            ClientInfo client = Discover(new PerformImport(new ImportContext(type))).Single();
+            Assert.Equal("outlookImportId", client.Identity.Key);
+        }
+
         [Theory]
         [InlineData("2015_C0001_Smith John_1040_Individual.pdf", null, "1040.taxreturn.tags.accounting.belnoren.com")]
         [InlineData("Complete Return for C0001.pdf", null, "complete.taxreturn.tags.accounting.belnoren.com")]
