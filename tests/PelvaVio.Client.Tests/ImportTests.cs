@@ -163,6 +163,26 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
+        public void GettingStartedSavedAgainKeepsTheWizardsTaxEngagementFolder()
+        {
+            AccountNode account = Account();
+            var final = new TemplateInfo();
+            TemplateItem year = final.Template.AddFolder("replace:%YEAR% Tax");
+            year.FolderType = TemplateItem.FolderTypes.TaxEngagement;
+            year.AddFolder("Returns").FolderType = TemplateItem.FolderTypes.TaxReturns;
+            year.AddFolder("Client Tax Returns").FolderType = TemplateItem.FolderTypes.ClientTaxReturns;
+            var controller = new GettingStartedController(account.Id) { FinalTemplate = final };
+
+            // the wizard's Previous, then Save again
+            controller.Save();
+            controller.Save();
+
+            Assert.Same(year, final.Template.Folders.Single());
+            ITemplateInfo tax = account.GetTemplates().GetTemplatesFor("BelnoRen.Accounting.TaxEngagement").Single();
+            Assert.Equal(new[] { "replace:%YEAR% Tax" }, tax.Folders.Select(f => f.Name).ToArray());
+        }
+
+        [Fact]
         public void AMalformedRowIsSkippedAndTheRowAfterItMarkedInvalid()
         {
             string csv = WriteCsv(
@@ -197,6 +217,14 @@ namespace PelvaVio.Client.Tests
             Assert.Equal(names.Split('|'), clients.Select(c => c.DisplayName).ToArray());
             // the malformed row is skipped and the row read after it marked invalid
             Assert.Equal(new[] { false, false, true }, clients.Select(state.IsInvalid).ToArray());
+        }
+
+        [Fact]
+        public void OutlookClientsCarryTheOutlookImportsIdentity()
+        {
+            var type = new OutlookType { DataFile = WriteCsv("First Name,Last Name,Company,E-mail Address", "Ann,Smith,,ann@smith.example") };
+            ClientInfo client = Discover(new PerformImport(new ImportContext(type))).Single();
+            Assert.Equal("outlookImportId", client.Identity.Key);
         }
 
         [Theory]
