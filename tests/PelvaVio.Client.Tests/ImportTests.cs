@@ -202,10 +202,10 @@ namespace PelvaVio.Client.Tests
 
         [Theory]
         [InlineData("efilecabinet", "Customer #,Company Name,First Name,Last Name,Federal ID # (SSN)|E1,,Ann,Smith,111-11-1111|E2,Bolt LLC,,,22-2222222|E1,,Bob,Smith,|E3,,\"Cy\"x,Bad,|E4,,Dan,Odd,",
-            "Smith, Ann and Bob|Bolt LLC|Odd, Dan")]
+            "Smith, Ann and Bob|Bolt LLC|Odd, Dan", "tax_id_client_id")]
         [InlineData("outlook", "First Name,Last Name,Company,E-mail Address|Ann,Smith,,ann@smith.example|,,Bolt LLC,|\"Cy\"x,Bad,,|Dan,Odd,,",
-            "Smith, Ann|Bolt LLC|Odd, Dan")]
-        public void TheEFileCabinetAndOutlookFormatsAreReadByTheirOwnColumns(string format, string lines, string names)
+            "Smith, Ann|Bolt LLC|Odd, Dan", "outlookImportId")]
+        public void TheEFileCabinetAndOutlookFormatsAreReadByTheirOwnColumns(string format, string lines, string names, string identity)
         {
             IClientImporterTypes type = format == "outlook" ? (IClientImporterTypes)new OutlookType() : new EFileCabinetType();
             type.DataFile = WriteCsv(lines.Split('|'));
@@ -217,14 +217,8 @@ namespace PelvaVio.Client.Tests
             Assert.Equal(names.Split('|'), clients.Select(c => c.DisplayName).ToArray());
             // the malformed row is skipped and the row read after it marked invalid
             Assert.Equal(new[] { false, false, true }, clients.Select(state.IsInvalid).ToArray());
-        }
-
-        [Fact]
-        public void OutlookClientsCarryTheOutlookImportsIdentity()
-        {
-            var type = new OutlookType { DataFile = WriteCsv("First Name,Last Name,Company,E-mail Address", "Ann,Smith,,ann@smith.example") };
-            ClientInfo client = Discover(new PerformImport(new ImportContext(type))).Single();
-            Assert.Equal("outlookImportId", client.Identity.Key);
+            // each format files its clients under its own import's identity
+            Assert.All(clients, c => Assert.Equal(identity, c.Identity.Key));
         }
 
         [Theory]
