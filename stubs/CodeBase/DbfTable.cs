@@ -1,3 +1,4 @@
+// Stand-in for ProSeries' CodeBase engine (c4dll), written for this project: a read-only dBase table reader.
 namespace CodeBase
 {
     using System;

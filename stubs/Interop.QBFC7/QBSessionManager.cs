@@ -1,3 +1,4 @@
+// Stand-in for QuickBooks' SDK (QBFC 7) session, written for this project: QuickBooks is a host program.
 using System;
 using System.IO;
 using System.Runtime.InteropServices;

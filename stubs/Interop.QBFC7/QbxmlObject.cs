@@ -1,3 +1,4 @@
+// Stand-in for QuickBooks' SDK (QBFC 7) objects, written for this project: each answered by its qbXML element.
 using System;
 using System.Globalization;
 using System.Reflection;

@@ -1,3 +1,4 @@
+// Stand-in for QuickBooks' SDK (QBFC 7), written for this project: the company file the QuickBooks stand-in has open.
 using System;
 using System.Collections.Generic;
 using System.IO;

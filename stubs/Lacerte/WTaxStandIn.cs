@@ -1,3 +1,4 @@
+// Stand-in for Lacerte's tax program COM objects (a host program), written for this project.
 namespace WTax
 {
     using System;

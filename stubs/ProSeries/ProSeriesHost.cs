@@ -1,3 +1,4 @@
+// Stand-in for an installed ProSeries (a host program), written for this project: its HomeBase tables.
 namespace ProSeries
 {
     using System.IO;

@@ -1,3 +1,4 @@
+// Stand-in for QuickBooks (a host program), written for this project: its main window.
 using System;
 using System.Diagnostics;
 using System.Drawing;

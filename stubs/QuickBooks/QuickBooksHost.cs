@@ -1,3 +1,4 @@
+// Stand-in for QuickBooks (a host program), written for this project: starts it in the client's process.
 using System;
 using System.IO;
 using System.Threading;

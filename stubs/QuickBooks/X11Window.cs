@@ -1,3 +1,4 @@
+// Stand-in for QuickBooks (a host program), written for this project: names its X11 window as QuickBooks does.
 using System;
 using System.Runtime.InteropServices;
 

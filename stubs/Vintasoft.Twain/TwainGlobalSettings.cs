@@ -1,3 +1,4 @@
+// Stand-in for the Vintasoft TWAIN SDK (a device), written for this project: its registration, which refuses every code.
 using System;
 
 namespace Vintasoft.Twain

@@ -1,3 +1,4 @@
+// Stand-in for the Vintasoft TWAIN SDK (a device), written for this project: its TWAIN session.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,3 +1,4 @@
+// Stand-in for the sharpPDF library, written for this project: the document and its PDF 1.4 writer.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,3 +1,4 @@
+// Stand-in for the sharpPDF library, written for this project: a page.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
