@@ -589,6 +589,44 @@ namespace StandIn.Vault
             }
         }
 
+        /// <summary>
+        /// Completes the content of a file whose bytes the client keeps in its own folder (an
+        /// account stored LOCAL): the new version holds no bytes, only the compression, length and
+        /// MD5 the client gives. The file is the upload begun for it, an existing document, or a
+        /// new one in parentId named name.
+        /// </summary>
+        public StoreDocument AddLocalVersion(string id, string parentId, string name, bool compressed, long originalLength, string md5, string createdBy)
+        {
+            lock (_lock)
+            {
+                StoreUpload upload = GetUpload(id);
+                if (upload != null && !upload.Completed)
+                {
+                    upload.Compressed = compressed;
+                    upload.Length = 0;
+                    if (originalLength > 0)
+                        upload.OriginalLength = originalLength;
+                    upload.MD5 = md5;
+                    upload.Chunks = 1;
+                    upload.Parts = new[] { new byte[0] };
+                    Complete(upload);
+                    return _documents[upload.DocumentId ?? upload.Id];
+                }
+                StoreDocument doc;
+                if (!_documents.TryGetValue(id, out doc))
+                {
+                    FolderOrThrow(parentId);
+                    doc = new StoreDocument
+                    {
+                        Id = id, ParentId = parentId, Name = name, Extension = Path.GetExtension(name), Created = DateTime.UtcNow
+                    };
+                    _documents.Add(doc.Id, doc);
+                }
+                AddVersionLocked(doc, new byte[0], originalLength, compressed, 0, md5, createdBy);
+                return doc;
+            }
+        }
+
         /// <summary>Drops an upload (a cancelled transfer); its parts are gone.</summary>
         public void DeleteUpload(string uploadId)
         {

@@ -1,54 +1,114 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using PelvaVio.Client.BusinessObjects;
+using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Local;
 using PelvaVio.Core;
 using PelvaVio.Core.Services;
+using PelvaVio.Core.Threading.Interfaces;
+using StandIn.Vault;
 using Xunit;
+using Assert = Xunit.Assert;
 
 namespace PelvaVio.Client.Tests
 {
     /// <summary>
     /// 021's encrypted local store (SQLite database, key from the account's encryption key
     /// property, folder from its local storage property) for the account the client is signed in
-    /// to on the stand-in vault server.
+    /// to on the stand-in vault server, whose LocalStoragePath makes the account LOCAL. The
+    /// store's services are the program's: the lines of its own profile
+    /// (016 Load.Profile.Client.Production) that register them.
     /// </summary>
     [Collection("Services")]
     public class LocalStorageTests : IDisposable
     {
+        private static readonly string[] LocalServices = { "ILocalMetadata,", "ILocalEncryption,", "ILocalDatabase,", "ILocalDataProcessor," };
+
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "local-" + Guid.NewGuid().ToString("N"));
         private readonly SignedInClient _client;
+        private readonly List<ILoadStrategy> _programServices = new List<ILoadStrategy>();
 
         public LocalStorageTests()
         {
             Directory.CreateDirectory(_folder);
-            _client = new SignedInClient(ServiceLocation.LocalFileSystem, _folder);
+            _client = new SignedInClient(ServiceLocation.LocalFileSystem | ServiceLocation.ClientOnly | ServiceLocation.Service, _folder);
+            using (var profile = new StreamReader(typeof(PelvaVio.IUpdater).Assembly.GetManifestResourceStream("PelvaVio.Client.Load.Profile.Client.Production.txt")))
+                foreach (string line in profile.ReadToEnd().Split('\n').Where(l => LocalServices.Any(l.Contains)))
+                {
+                    ILoadStrategy service = new LoadStatement(line.Trim()).Create();
+                    service.Load();
+                    _programServices.Add(service);
+                }
         }
 
         public void Dispose()
         {
+            _programServices.ForEach(s => s.Unload());
             _client.Dispose();
             try { Directory.Delete(_folder, true); }
             catch (IOException) { }
         }
 
-        [Fact]
-        public void ValueIsKeptEncryptedAndReturnedForTheAccount()
+        /// <summary>Binds the folder to the account and opens its database, as the account's store is set up.</summary>
+        private string SetUpStore()
         {
             string account = _client.Server.Settings.AccountName;
             ServiceManager.Get<ILocalMetadata>().WriteMetadata(account);
+            ServiceManager.Get<ILocalDatabase>().EstablishConnection(account, false);
+            return account;
+        }
+
+        private string[] FilesOfTheFolder()
+        {
+            return Directory.GetFiles(_folder, "*", SearchOption.AllDirectories);
+        }
+
+        [Fact]
+        public void ValueIsKeptEncryptedAndReturnedForTheAccount()
+        {
+            Assert.Equal(4, _programServices.Count);
+            SetUpStore();
             ILocalDatabase store = ServiceManager.Get<ILocalDatabase>();
-            store.EstablishConnection(account, false);
 
             string hash = store.GetHash("123-45-6789");
 
             Assert.Equal(hash, store.GetHash("123-45-6789"));
             Assert.Equal("123-45-6789", store.GetSsn(hash));
             // Neither the database nor any other file of the folder holds the value in clear.
-            Assert.NotEmpty(Directory.GetFiles(_folder, "*", SearchOption.AllDirectories));
-            Assert.DoesNotContain(Directory.GetFiles(_folder, "*", SearchOption.AllDirectories),
-                f => Encoding.UTF8.GetString(File.ReadAllBytes(f)).Contains("123-45-6789"));
+            Assert.NotEmpty(FilesOfTheFolder());
+            Assert.DoesNotContain(FilesOfTheFolder(), f => Encoding.UTF8.GetString(File.ReadAllBytes(f)).Contains("123-45-6789"));
+        }
+
+        [Fact]
+        public void UploadOfALocalAccountIsKeptEncryptedInItsFolderAndDownloadsAsSent()
+        {
+            SetUpStore();
+            // Compressible and over the compression threshold, so the client keeps it gzipped.
+            byte[] content = Encoding.UTF8.GetBytes(string.Concat(Enumerable.Repeat("Client 1040 worksheet line; ", 800)));
+            string file = Path.Combine(_client.Home, "worksheet.txt");
+            File.WriteAllBytes(file, content);
+            DocUpload upload = DocUpload.New();
+            upload.Name = "worksheet.txt";
+            upload.FileExtension = ".txt";
+            upload.ParentId = _client.Server.Store.Account.RootFolderId;
+            upload.DocAttachments.Add(DocAttachment.New(ServiceManager.Get<IManagedTempFileService>().CreateFrom(file, true)));
+
+            Assert.Equal(CompleteStatus.Success, SignedInClient.Run(status => ServiceManager.Get<ITransferManager>().CreateUploadTask(new[] { upload }, true)(status)).Success);
+
+            // The server lists the document and holds none of its bytes; the folder holds them encrypted.
+            StoreDocument listed = _client.Server.Store.DocumentsIn(upload.ParentId).Single(d => d.Name == "worksheet.txt");
+            Assert.Empty(_client.Server.Store.ReadBytes(listed.Id));
+            string kept = Assert.Single(FilesOfTheFolder(), f => f.EndsWith(".enc"));
+            Assert.DoesNotContain("worksheet line", Encoding.UTF8.GetString(File.ReadAllBytes(kept)));
+
+            using (IManagedTempFile back = ServiceManager.Get<IManagedTempFileService>().Create())
+            {
+                ServiceManager.Get<ITransferManager>().DownloadDocument(DocInfoInfo.GetDocumentById(listed.Id), back, true, null);
+                Assert.Equal(content, File.ReadAllBytes(back.Path));
+            }
         }
     }
 }

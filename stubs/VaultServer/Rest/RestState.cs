@@ -55,7 +55,7 @@ namespace StandIn.Vault.Rest
     /// <summary>Content being written to a file, up to its announced length.</summary>
     internal sealed class PendingUpload
     {
-        public long Length;
+        public long Length, OriginalLength;
         public string Md5;
         public bool Compressed;
         public MemoryStream Data = new MemoryStream();
@@ -96,6 +96,9 @@ namespace StandIn.Vault.Rest
             if (!String.IsNullOrEmpty(server.Settings.LocalStoragePath))
                 AccountProperties["client.belnoren.com/local_storage_path"] = server.Settings.LocalStoragePath;
         }
+
+        /// <summary>With a local storage folder the account, its folders and files are stored LOCAL: the client keeps the bytes.</summary>
+        private bool Local { get { return !String.IsNullOrEmpty(_server.Settings.LocalStoragePath); } }
 
         /// <summary>The state of the request on this thread (set by Resolve).</summary>
         public static RestState Current { get { return _current; } }
@@ -328,7 +331,7 @@ namespace StandIn.Vault.Rest
                 PendingUpload upload;
                 if (!Uploads.TryGetValue(node.Id, out upload) || (data.WriteOffset == 0 && data.HasLength))
                 {
-                    upload = new PendingUpload { Length = data.Length, Md5 = data.Md5Checksum, Compressed = data.Compressed };
+                    upload = new PendingUpload { Length = data.Length, OriginalLength = data.OriginalLength, Md5 = data.Md5Checksum, Compressed = data.Compressed };
                     Uploads[node.Id] = upload;
                 }
                 if (data.HasWriteBytes)
@@ -338,7 +341,20 @@ namespace StandIn.Vault.Rest
                     byte[] bytes = data.WriteBytes.ToByteArray();
                     upload.Data.Write(bytes, 0, bytes.Length);
                 }
-                if (data.FinalizeWrite || (upload.Length > 0 && upload.Data.Length >= upload.Length))
+                if (Local && data.FinalizeWrite && !data.HasWriteBytes && upload.Data.Length == 0)
+                {
+                    // The client encrypted the content into its local folder and sends its offset
+                    // and MD5 alone: the version is made without bytes, as the client describes it.
+                    PendingFile pending;
+                    Pending.TryGetValue(node.Id, out pending);
+                    string md5 = String.IsNullOrEmpty(upload.Md5) ? data.Md5Checksum : upload.Md5;
+                    StoreDocument doc = store.AddLocalVersion(node.Id, pending == null ? null : pending.ParentFolderId, pending == null ? null : pending.Name, upload.Compressed, upload.OriginalLength, md5, user.Email);
+                    if (pending != null && !String.IsNullOrEmpty(pending.Description))
+                        store.RenameDocument(doc.Id, doc.Name, pending.Description);
+                    Pending.Remove(node.Id);
+                    Uploads.Remove(node.Id);
+                }
+                else if (data.FinalizeWrite || (upload.Length > 0 && upload.Data.Length >= upload.Length))
                     Complete(store, node, upload, user);
             }
         }
@@ -455,7 +471,7 @@ namespace StandIn.Vault.Rest
             AccountExtendedProperties.Builder b = AccountExtendedProperties.CreateBuilder()
                 .SetName(store.Account.Name)
                 .SetVersionExProperties(VersionExtendedProperties.CreateBuilder().SetUuid(uuid).SetType("Account"))
-                .SetStorageLocation(AccountExtendedProperties.Types.StorageLocation.CLOUD)
+                .SetStorageLocation(Local ? AccountExtendedProperties.Types.StorageLocation.LOCAL : AccountExtendedProperties.Types.StorageLocation.CLOUD)
                 .SetPusherAppKey("stand-in")
                 .SetEventChannelName("private-account-" + uuid)
                 .SetImportExProperties(AccountExtendedProperties.Types.ImportExtendedProperties.CreateBuilder()
@@ -495,7 +511,7 @@ namespace StandIn.Vault.Rest
                         b.SetVersionExProperties(VersionExtendedProperties.CreateBuilder().SetUuid(RestNodeApi.Uuid(f.Id)).SetType(top ? "Vault" : "Folder").SetVersion(1)
                             .SetParentUuid(RestNodeApi.Uuid(top ? store.Account.Id : f.ParentId)).SetParentType(top ? "Account" : ParentType(store, f.ParentId)));
                     if (eprop)
-                        b.SetFolderExProperties(FolderExtendedProperties.CreateBuilder().SetStorageLocation(FolderExtendedProperties.Types.StorageLocation.CLOUD));
+                        b.SetFolderExProperties(FolderExtendedProperties.CreateBuilder().SetStorageLocation(Local ? FolderExtendedProperties.Types.StorageLocation.LOCAL : FolderExtendedProperties.Types.StorageLocation.CLOUD));
                     break;
                 }
                 case NodeKind.File:
@@ -556,8 +572,9 @@ namespace StandIn.Vault.Rest
                     .SetUploadUri("/nodes/upload/" + uuid)
                     .SetUploadStatus(status)
                     .SetDocumentState(current != null && upload == null ? DocumentState.Available : DocumentState.DocumentStateUnknown)
-                    .SetStorageLocation(FileExtendedProperties.Types.StorageLocation.CLOUD)
-                    .SetVersionId(current == null ? "" : node.Id + ":" + current.Number)
+                    .SetStorageLocation(Local ? FileExtendedProperties.Types.StorageLocation.LOCAL : FileExtendedProperties.Types.StorageLocation.CLOUD)
+                    // A LOCAL file's bytes are in the client's folder under its upload id (021 TransferProcess).
+                    .SetVersionId(current == null ? "" : Local ? uuid : node.Id + ":" + current.Number)
                     .SetLastModifiedBy(current == null ? "" : current.CreatedBy ?? "");
                 if (props != null)
                     f.SetDocumentProperties(props);
