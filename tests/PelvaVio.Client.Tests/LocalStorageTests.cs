@@ -101,14 +101,15 @@ namespace PelvaVio.Client.Tests
             // The server lists the document and holds none of its bytes; the folder holds them encrypted.
             StoreDocument listed = _client.Server.Store.DocumentsIn(upload.ParentId).Single(d => d.Name == "worksheet.txt");
             Assert.Empty(_client.Server.Store.ReadBytes(listed.Id));
-            string kept = Assert.Single(FilesOfTheFolder(), f => f.EndsWith(".enc"));
-            Assert.DoesNotContain("worksheet line", Encoding.UTF8.GetString(File.ReadAllBytes(kept)));
+            byte[] kept = File.ReadAllBytes(Assert.Single(FilesOfTheFolder(), f => f.EndsWith(".enc")));
+            Assert.False(kept[0] == 0x1f && kept[1] == 0x8b, "the kept file is plain gzip");
+            Assert.DoesNotContain("worksheet line", Encoding.UTF8.GetString(kept));
 
-            using (IManagedTempFile back = ServiceManager.Get<IManagedTempFileService>().Create())
-            {
-                ServiceManager.Get<ITransferManager>().DownloadDocument(DocInfoInfo.GetDocumentById(listed.Id), back, true, null);
-                Assert.Equal(content, File.ReadAllBytes(back.Path));
-            }
+            // Save As: the download task decrypts the kept file into the chosen path.
+            string saved = Path.Combine(_client.Home, "saved.txt");
+            CompleteDetail detail = SignedInClient.Run(status => ServiceManager.Get<ITransferManager>().CreateDownloadTask(DocInfoInfo.GetDocumentById(listed.Id), ServiceManager.Get<IManagedTempFileService>().Create(saved), false)(status));
+            Assert.Equal(CompleteStatus.Success, detail.Success);
+            Assert.Equal(content, File.ReadAllBytes(saved));
         }
     }
 }
