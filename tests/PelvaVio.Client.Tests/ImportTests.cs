@@ -140,7 +140,10 @@ namespace PelvaVio.Client.Tests
             year.AddFolder("Client Tax Returns").FolderType = TemplateItem.FolderTypes.ClientTaxReturns;
             var controller = new GettingStartedController(account.Id) { FinalTemplate = final };
 
+            // the wizard's Save, Previous, then Save again: the wizard's own template keeps its folders
             controller.Save();
+            controller.Save();
+            Assert.Same(year, final.Template.Folders[1]);
 
             TemplateList templates = account.GetTemplates();
             ITemplateInfo client = templates.GetTemplatesFor("BelnoRen.Accounting.Client").Single();
@@ -160,26 +163,6 @@ namespace PelvaVio.Client.Tests
                 VaultNode vault = conn.PathRoot.GetAccountById(account.Id).GetVaults(false).Single(v => v.Name == "Eve Park");
                 Assert.Equal(new[] { "Permanent" }, vault.GetFolders(false).Select(f => f.Name).ToArray());
             }
-        }
-
-        [Fact]
-        public void GettingStartedSavedAgainKeepsTheWizardsTaxEngagementFolder()
-        {
-            AccountNode account = Account();
-            var final = new TemplateInfo();
-            TemplateItem year = final.Template.AddFolder("replace:%YEAR% Tax");
-            year.FolderType = TemplateItem.FolderTypes.TaxEngagement;
-            year.AddFolder("Returns").FolderType = TemplateItem.FolderTypes.TaxReturns;
-            year.AddFolder("Client Tax Returns").FolderType = TemplateItem.FolderTypes.ClientTaxReturns;
-            var controller = new GettingStartedController(account.Id) { FinalTemplate = final };
-
-            // the wizard's Previous, then Save again
-            controller.Save();
-            controller.Save();
-
-            Assert.Same(year, final.Template.Folders.Single());
-            ITemplateInfo tax = account.GetTemplates().GetTemplatesFor("BelnoRen.Accounting.TaxEngagement").Single();
-            Assert.Equal(new[] { "replace:%YEAR% Tax" }, tax.Folders.Select(f => f.Name).ToArray());
         }
 
         [Fact]
