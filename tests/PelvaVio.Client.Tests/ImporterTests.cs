@@ -50,6 +50,7 @@ namespace PelvaVio.Client.Tests
         {
             OptionsConfig config = OptionsConfig.Fetch();
             config.SetExtensionEnabled("lacerte2016", ExtensionEnabled.Enabled);
+            config.SetExtensionEnabled("lacerte2017", ExtensionEnabled.Disabled);
             config.SetExtensionEnabled("proseries2016", ExtensionEnabled.Enabled);
             config.SetExtensionEnabled("proseries2017", ExtensionEnabled.Enabled);
             IOptionsDlgItem section = OptionsDlgItemRequestEventArgs.Publish(this).Single(i => i.TabName == "Extensions");
