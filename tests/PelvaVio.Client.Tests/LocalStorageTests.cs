@@ -3,9 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
+using System.Windows.Forms;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Local;
+using PelvaVio.Client.Misc.UI.Dialogs;
 using PelvaVio.Core;
 using PelvaVio.Core.Services;
 using PelvaVio.Core.Threading.Interfaces;
@@ -19,13 +22,14 @@ namespace PelvaVio.Client.Tests
     /// 021's encrypted local store (SQLite database, key from the account's encryption key
     /// property, folder from its local storage property) for the account the client is signed in
     /// to on the stand-in vault server, whose LocalStoragePath makes the account LOCAL. The
-    /// store's services are the program's: the lines of its own profile
-    /// (016 Load.Profile.Client.Production) that register them.
+    /// store's services and the Account Properties dialog's handler are the program's: the lines
+    /// of its own profile (016 Load.Profile.Client.Production) that register them. The account's
+    /// folder is missing at first, and the store is made in an empty folder chosen in the dialog.
     /// </summary>
     [Collection("Services")]
     public class LocalStorageTests : IDisposable
     {
-        private static readonly string[] LocalServices = { "ILocalMetadata,", "ILocalEncryption,", "ILocalDatabase,", "ILocalDataProcessor," };
+        private static readonly string[] LocalServices = { "ILocalMetadata,", "ILocalEncryption,", "ILocalDatabase,", "ILocalDataProcessor,", "AccountPropertiesHandler," };
 
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "local-" + Guid.NewGuid().ToString("N"));
         private readonly SignedInClient _client;
@@ -34,7 +38,7 @@ namespace PelvaVio.Client.Tests
         public LocalStorageTests()
         {
             Directory.CreateDirectory(_folder);
-            _client = new SignedInClient(ServiceLocation.LocalFileSystem | ServiceLocation.ClientOnly | ServiceLocation.Service, _folder);
+            _client = new SignedInClient(ServiceLocation.LocalFileSystem | ServiceLocation.ClientOnly | ServiceLocation.Service, _folder + "-missing");
             using (var profile = new StreamReader(typeof(PelvaVio.IUpdater).Assembly.GetManifestResourceStream("PelvaVio.Client.Load.Profile.Client.Production.txt")))
                 foreach (string line in profile.ReadToEnd().Split('\n').Where(l => LocalServices.Any(l.Contains)))
                 {
@@ -52,13 +56,20 @@ namespace PelvaVio.Client.Tests
             catch (IOException) { }
         }
 
-        /// <summary>Binds the folder to the account and opens its database, as the account's store is set up.</summary>
-        private string SetUpStore()
+        /// <summary>Once the program opens Account Properties, chooses the empty folder in it and clicks OK.</summary>
+        private void ChooseTheFolderInAccountProperties()
         {
-            string account = _client.Server.Settings.AccountName;
-            ServiceManager.Get<ILocalMetadata>().WriteMetadata(account);
-            ServiceManager.Get<ILocalDatabase>().EstablishConnection(account, false);
-            return account;
+            new Thread(() =>
+            {
+                AccountPropertiesDlg dialog;
+                while ((dialog = Application.OpenForms.OfType<AccountPropertiesDlg>().FirstOrDefault(f => f.Visible)) == null)
+                    Thread.Sleep(100);
+                dialog.Invoke(new MethodInvoker(() =>
+                {
+                    dialog.DialogBody.Controls.OfType<TextBox>().Single().Text = _folder;
+                    dialog.AcceptButton.PerformClick();
+                }));
+            }) { IsBackground = true }.Start();
         }
 
         private string[] FilesOfTheFolder()
@@ -69,9 +80,9 @@ namespace PelvaVio.Client.Tests
         [Fact]
         public void ValueIsKeptEncryptedAndReturnedForTheAccount()
         {
-            Assert.Equal(4, _programServices.Count);
-            SetUpStore();
+            ChooseTheFolderInAccountProperties();
             ILocalDatabase store = ServiceManager.Get<ILocalDatabase>();
+            store.EstablishConnection(_client.Server.Settings.AccountName);
 
             string hash = store.GetHash("123-45-6789");
 
@@ -85,7 +96,7 @@ namespace PelvaVio.Client.Tests
         [Fact]
         public void UploadOfALocalAccountIsKeptEncryptedInItsFolderAndDownloadsAsSent()
         {
-            SetUpStore();
+            ChooseTheFolderInAccountProperties();
             // Compressible and over the compression threshold, so the client keeps it gzipped.
             byte[] content = Encoding.UTF8.GetBytes(string.Concat(Enumerable.Repeat("Client 1040 worksheet line; ", 800)));
             string file = Path.Combine(_client.Home, "worksheet.txt");

@@ -55,6 +55,7 @@ namespace PelvaVio.Client.Common.Implementation.Local
 			eb.RegisterSubscriber(this);	
 		}
 
+		[EventSubscription("event://PelvaVio/ConnectionChanged")]
 		public void OnConnectionChanged(object sender, ConnectionChangedEventArgs args)
 		{
 			try
