@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BelnoRen.Proto;
@@ -12,6 +13,7 @@ using PelvaVio.Client.Intuit.Interfaces;
 using PelvaVio.Client.Lacerte.Implementation;
 using PelvaVio.Client.Misc.UI.Panels;
 using PelvaVio.Core;
+using PelvaVio.Core.Services;
 using Xunit;
 
 namespace PelvaVio.Client.Tests
@@ -53,7 +55,14 @@ namespace PelvaVio.Client.Tests
             config.SetExtensionEnabled("lacerte2017", ExtensionEnabled.Disabled);
             config.SetExtensionEnabled("proseries2016", ExtensionEnabled.Enabled);
             config.SetExtensionEnabled("proseries2017", ExtensionEnabled.Enabled);
-            IOptionsDlgItem section = OptionsDlgItemRequestEventArgs.Publish(this).Single(i => i.TabName == "Extensions");
+            // the page's options section, as the program's own profile registers it
+            ILoadStrategy extensions;
+            using (var profile = new StreamReader(typeof(PelvaVio.IUpdater).Assembly.GetManifestResourceStream("PelvaVio.Client.Load.Profile.Client.Production.txt")))
+                extensions = new LoadStatement(profile.ReadToEnd().Split('\n').Single(l => l.Contains("PluginExtensionsSectionSubScription")).Trim()).Create();
+            extensions.Load();
+            IOptionsDlgItem section;
+            try { section = OptionsDlgItemRequestEventArgs.Publish(this).Single(i => i.TabName == "Extensions"); }
+            finally { extensions.Unload(); }
             using (var page = (PluginExtensions)section.Construct(config))
             {
                 Assert.Equal(CheckState.Indeterminate, page.EnableLacerte.CheckState);

@@ -1,16 +1,19 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Interop.QBFC7;
 using PelvaVio.Client.BusinessObjects;
 using PelvaVio.Client.Common.Interfaces;
+using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Client.ContextManagement.Interfaces;
-using PelvaVio.Client.QuickbookReport.UI;
+using PelvaVio.Client.QuickbookReport.UI.Dialogs;
 using PelvaVio.Client.QuickbookReport.UI.Panels;
 using PelvaVio.Client.QuickBooks;
 using PelvaVio.Client.QuickBooks.Interfaces;
@@ -18,6 +21,7 @@ using PelvaVio.Client.QuickBooks.QBQueries;
 using PelvaVio.Client.Toolbar.UI.Backup;
 using PelvaVio.Core;
 using PelvaVio.Core.EventBroker;
+using PelvaVio.Core.Services;
 using PelvaVio.Core.Threading.Interfaces;
 using StandIn.Vault;
 using Xunit;
@@ -30,7 +34,8 @@ namespace PelvaVio.Client.Tests
     /// 025's item details, 044's report queries; services of Load.Profile.Group.Test) signed in to
     /// the stand-in vault server, with the stand-in QuickBooks having a company file of the test's
     /// own open. The host context is the one the context manager gives for a QuickBooks host once
-    /// 058's QuickBooksUICreator has registered 044's QBHostContextManager, as the program joins them.
+    /// 058's QuickBooksUICreator has registered 044's QBHostContextManager, as the program joins them;
+    /// the report's request handler and task UI are the lines of the program's own profile.
     /// </summary>
     [Collection("Services")]
     public class QuickBooksToolbarTests : IDisposable
@@ -41,6 +46,7 @@ namespace PelvaVio.Client.Tests
         private readonly QBHostInfo _host = new QBHostInfo(IntPtr.Zero, IntPtr.Zero, "QuickBooks", "QuickBooks Pro", 19, 0, "US");
         private readonly QuickBooksDetails _details;
         private readonly QBHostContext _hostContext;
+        private readonly List<ILoadStrategy> _reportServices;
 
         public QuickBooksToolbarTests()
         {
@@ -56,6 +62,9 @@ namespace PelvaVio.Client.Tests
                 // the program's QuickBooks start: the UI provider registers 044's host context manager
                 ServiceManager.Get<IContextUIProvider>();
                 _hostContext = (QBHostContext)ServiceManager.Get<IContextManager>()[_host];
+                using (var profile = new StreamReader(typeof(PelvaVio.IUpdater).Assembly.GetManifestResourceStream("PelvaVio.Client.Load.Profile.Client.Production.txt")))
+                    _reportServices = profile.ReadToEnd().Split('\n').Where(l => l.Contains("QuickbookReport.UI.")).Select(l => new LoadStatement(l.Trim()).Create()).ToList();
+                _reportServices.ForEach(s => s.Load());
             }
             catch
             {
@@ -72,6 +81,8 @@ namespace PelvaVio.Client.Tests
         public void Dispose()
         {
             QuickBooksCompany.SetStopped();
+            if (_reportServices != null)
+                _reportServices.ForEach(s => s.Unload());
             _client.Dispose();
         }
 
@@ -191,17 +202,33 @@ namespace PelvaVio.Client.Tests
         {
             Provision(false);
             AttachReceipt(Invoice1);
-            var options = new QBReportPanel { SelectedQBTransactionTypes = "Invoice, Bill", SaveResultsDirectory = _client.Home, SaveResultsFileName = "report" };
-
-            options.ShowWithAttachedDocuments = true;
-            QBReport.Write(options, QBReport.GetOpenCompany());
-            string[] lines = File.ReadAllLines(Path.Combine(_client.Home, "report.txt"));
+            string[] lines = Report("with", true);
             Assert.Matches(@"^1001 .* 1$", Assert.Single(lines, l => l.StartsWith("100")));
             Assert.Contains("Bills", lines);
 
-            options.ShowWithAttachedDocuments = false;
-            QBReport.Write(options, QBReport.GetOpenCompany());
-            Assert.Matches(@"^1002 .* 0$", Assert.Single(File.ReadAllLines(Path.Combine(_client.Home, "report.txt")), l => l.StartsWith("100")));
+            Assert.Matches(@"^1002 .* 0$", Assert.Single(Report("without", false), l => l.StartsWith("100")));
+        }
+
+        /// <summary>
+        /// Asks for the report as the tray's item does, fills in the options of the dialog that its
+        /// task opens and presses OK; the lines of the written file.
+        /// </summary>
+        private string[] Report(string file, bool withAttachedDocuments)
+        {
+            RequestQbReportEventArgs.Dispatcher.Dispatch(this, EventArgs.Empty);
+            QBReportDlg dialog = null;
+            Assert.True(SpinWait.SpinUntil(() => (dialog = Application.OpenForms.OfType<QBReportDlg>().FirstOrDefault(f => f.Visible)) != null, SignedInClient.Timeout), "waiting for the dialog");
+            dialog.Invoke(new MethodInvoker(() =>
+            {
+                var options = (QBReportPanel)dialog.DialogBody;
+                options.SelectedQBTransactionTypes = "Invoice, Bill";
+                options.SaveResultsDirectory = _client.Home;
+                options.SaveResultsFileName = file;
+                options.ShowWithAttachedDocuments = withAttachedDocuments;
+                dialog.AcceptButton.PerformClick();
+            }));
+            Assert.True(SpinWait.SpinUntil(() => dialog.IsDisposed, SignedInClient.Timeout), "waiting for the report");
+            return File.ReadAllLines(Path.Combine(_client.Home, file + ".txt"));
         }
 
         [Fact]

@@ -28,7 +28,7 @@ namespace PelvaVio.Client.Common.UI.Menus
         /// <summary>Items that need a signed-in session and a network.</summary>
         private static readonly string[] SignedInOnly =
         {
-            Menus.SignOut, Menus.ShowClientView, Menus.Notifications, Menus.ImportClients,
+            Menus.SignOut, Menus.ShowClientView, Menus.Shoebox, Menus.Notifications, Menus.ImportClients,
             Menus.MapSmartWebDrive, Menus.OpenSmartWebDrive, Menus.CloseSmartWebDrive, Menus.ShowPendingTransfers
         };
 
@@ -49,7 +49,7 @@ namespace PelvaVio.Client.Common.UI.Menus
             Add(new MenuInfo(Menus.ShowClientView, "&Client View", ShowClientViewEventArgs.Dispatcher));
             Add(new MenuInfo(Menus.Shoebox, "&Inbox", RequestViewInboxEventArgs.Dispatcher));
             Add(new MenuInfo(Menus.SignIn, "&Sign In", SeparatorInfo.Before, ClientArtwork.signin_16, new EventDelgateDispatcher(_signInHandler.SignIn)));
-            Add(new MenuInfo(Menus.SignOut, "Sign &Out", SeparatorInfo.Before, new EventDelgateDispatcher(SignOut)));
+            Add(new MenuInfo(Menus.SignOut, "Sign &Out", new EventDelgateDispatcher(SignOut)));
             Add(new MenuInfo(Menus.Actions, "&Actions", SeparatorInfo.Before));
             Add(new MenuInfo(Menus.ImportClients, "&Import Clients", Menus.Actions, RequestImportClientsEventArgs.Dispatcher));
             Add(new MenuInfo(Menus.GettingStarted, "&Getting Started", Menus.Actions, GettingStartedEventArgs.Dispatcher));
