@@ -1,6 +1,6 @@
 // The stand-in vault server written for this project (issue 4): its settings, read from a plain
 // "key = value" file. Sign-in accepts the account named here (and users signed up during the run). The account is an unpaid trial
-// (its import allowance is held here); nothing here makes it paid.
+// (its import allowance is the store's, StoreAccount); nothing here makes it paid or lifts the allowance.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -27,8 +27,6 @@ namespace StandIn.Vault
 
         /// <summary>Suspended or Closed refuses the account's sign-in; any other state signs in.</summary>
         public string AccountState = "Trial";
-        /// <summary>The trial's import allowance: the clients (and DMS imports) that imports may create.</summary>
-        public int TrialImportAllowance = 5;
         /// <summary>Goes back in every token's MaintenanceMode (above 1: read-only for the client).</summary>
         public int MaintenanceMode = 0;
 

@@ -24,6 +24,8 @@ namespace StandIn.Vault
         public string Id, Name, RootFolderId, OwnerId;
         /// <summary>The account is an unpaid trial; only a test's own call on the server it starts sets it paid (no import limit).</summary>
         public bool Paid;
+        /// <summary>The trial's import allowance: the clients (and DMS imports) that imports may create; no setting changes it, only a test's own call.</summary>
+        public int TrialImportAllowance = 5;
     }
 
     public sealed class StoreRole

@@ -108,7 +108,7 @@ namespace PelvaVio.Client.Tests
         [Fact]
         public void AClientPastTheTrialsImportAllowanceIsRefusedWithThePurchaseLink()
         {
-            _client.Server.Settings.TrialImportAllowance = 1;
+            _client.Server.Store.Account.TrialImportAllowance = 1;
             string csv = WriteCsv("Client ID,FEIN/SSN,Client Type,First Name,Last Name,Company Name", "A1,,Individual,Ann,Smith,", "B2,,Partnership,,,Bolt");
             AccountNode account = Account();
             Assert.Equal(1, account.RemainingClientsAvailable());

@@ -68,7 +68,7 @@ namespace StandIn.Vault.Rest
         public int ImportsLeft(VaultStore store)
         {
             lock (_accountSync)
-                return store.Account.Paid ? -1 : Math.Max(0, _server.Settings.TrialImportAllowance - _importedClients);
+                return store.Account.Paid ? -1 : Math.Max(0, store.Account.TrialImportAllowance - _importedClients);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace StandIn.Vault.Rest
                     return;
                 if (ImportsLeft(store) == 0)
                     throw new RestNodeApi.RestFailure(409, unchecked((int)0xE1010027),
-                        String.Format("The trial's allowance of {0} imported clients is used up.", _server.Settings.TrialImportAllowance)) { Link = PurchaseUri };
+                        String.Format("The trial's allowance of {0} imported clients is used up.", store.Account.TrialImportAllowance)) { Link = PurchaseUri };
                 _importedClients++;
             }
         }

@@ -6,7 +6,8 @@ namespace PelvaVio.Client.SignUp.Dialogs
 {
     /// <summary>
     /// A small window over the owner's form that says what is going on while a BackgroundWorker
-    /// runs; it closes when the worker completes.
+    /// runs; the owner closes it on the UI thread when the work is done (under Mono the worker's
+    /// RunWorkerCompleted may come on another thread, late).
     /// </summary>
     public class WaitDialog : Form
     {
@@ -24,7 +25,6 @@ namespace PelvaVio.Client.SignUp.Dialogs
             ClientSize = new Size(300, 70);
             Controls.Add(new Label { Text = text, Location = new Point(12, 10), Size = new Size(276, 20) });
             Controls.Add(new ProgressBar { Style = ProgressBarStyle.Marquee, Location = new Point(12, 38), Size = new Size(276, 16) });
-            worker.RunWorkerCompleted += delegate { Close(); };
         }
 
         /// <summary>Shows the window over the owner's form unless the worker is already done.</summary>

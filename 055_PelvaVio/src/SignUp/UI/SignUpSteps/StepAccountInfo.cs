@@ -192,10 +192,11 @@ namespace PelvaVio.SignUp.UI.SignUpSteps
             }
             finally
             {
-                // This runs in finally, so the wizard always moves on, and after _isExistingUser
-                // is set. Other errors are reported first.
+                // This runs in finally, so the wait window closes and the wizard always moves on,
+                // after _isExistingUser is set. Other errors are reported first.
                 this.BeginInvoke(new MethodInvoker(() =>
                 {
+                    dlg.Close();
                     try
                     {
                         if (OnRenderNext != null)
