@@ -1,5 +1,5 @@
 using System;
-using System.IO;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using BelnoRen.Proto;
@@ -56,13 +56,10 @@ namespace PelvaVio.Client.Tests
             config.SetExtensionEnabled("proseries2016", ExtensionEnabled.Enabled);
             config.SetExtensionEnabled("proseries2017", ExtensionEnabled.Enabled);
             // the page's options section, as the program's own profile registers it
-            ILoadStrategy extensions;
-            using (var profile = new StreamReader(typeof(PelvaVio.IUpdater).Assembly.GetManifestResourceStream("PelvaVio.Client.Load.Profile.Client.Production.txt")))
-                extensions = new LoadStatement(profile.ReadToEnd().Split('\n').Single(l => l.Contains("PluginExtensionsSectionSubScription")).Trim()).Create();
-            extensions.Load();
+            List<ILoadStrategy> extensions = SignedInClient.LoadProgramServices(l => l.Contains("PluginExtensionsSectionSubScription"));
             IOptionsDlgItem section;
             try { section = OptionsDlgItemRequestEventArgs.Publish(this).Single(i => i.TabName == "Extensions"); }
-            finally { extensions.Unload(); }
+            finally { extensions.ForEach(s => s.Unload()); }
             using (var page = (PluginExtensions)section.Construct(config))
             {
                 Assert.Equal(CheckState.Indeterminate, page.EnableLacerte.CheckState);

@@ -33,19 +33,13 @@ namespace PelvaVio.Client.Tests
 
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "local-" + Guid.NewGuid().ToString("N"));
         private readonly SignedInClient _client;
-        private readonly List<ILoadStrategy> _programServices = new List<ILoadStrategy>();
+        private readonly List<ILoadStrategy> _programServices;
 
         public LocalStorageTests()
         {
             Directory.CreateDirectory(_folder);
             _client = new SignedInClient(ServiceLocation.LocalFileSystem | ServiceLocation.ClientOnly | ServiceLocation.Service, _folder + "-missing");
-            using (var profile = new StreamReader(typeof(PelvaVio.IUpdater).Assembly.GetManifestResourceStream("PelvaVio.Client.Load.Profile.Client.Production.txt")))
-                foreach (string line in profile.ReadToEnd().Split('\n').Where(l => LocalServices.Any(l.Contains)))
-                {
-                    ILoadStrategy service = new LoadStatement(line.Trim()).Create();
-                    service.Load();
-                    _programServices.Add(service);
-                }
+            _programServices = SignedInClient.LoadProgramServices(l => LocalServices.Any(l.Contains));
         }
 
         public void Dispose()

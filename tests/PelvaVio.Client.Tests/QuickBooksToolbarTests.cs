@@ -62,9 +62,7 @@ namespace PelvaVio.Client.Tests
                 // the program's QuickBooks start: the UI provider registers 044's host context manager
                 ServiceManager.Get<IContextUIProvider>();
                 _hostContext = (QBHostContext)ServiceManager.Get<IContextManager>()[_host];
-                using (var profile = new StreamReader(typeof(PelvaVio.IUpdater).Assembly.GetManifestResourceStream("PelvaVio.Client.Load.Profile.Client.Production.txt")))
-                    _reportServices = profile.ReadToEnd().Split('\n').Where(l => l.Contains("QuickbookReport.UI.")).Select(l => new LoadStatement(l.Trim()).Create()).ToList();
-                _reportServices.ForEach(s => s.Load());
+                _reportServices = SignedInClient.LoadProgramServices(l => l.Contains("QuickbookReport.UI."));
             }
             catch
             {

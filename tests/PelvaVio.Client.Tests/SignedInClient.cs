@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Client.Common.Interfaces.Events;
 using PelvaVio.Core;
 using PelvaVio.Core.Configuration;
 using PelvaVio.Core.EventBroker;
+using PelvaVio.Core.Services;
 using PelvaVio.Core.Threading.Implementation;
 using PelvaVio.Core.Threading.Interfaces;
 using StandIn.Vault;
@@ -57,6 +60,17 @@ namespace PelvaVio.Client.Tests
                 // the next test can load its profile.
                 Dispose();
                 throw;
+            }
+        }
+
+        /// <summary>Loads the services that the lines of the program's own profile (016 Load.Profile.Client.Production) taken by the filter register.</summary>
+        public static List<ILoadStrategy> LoadProgramServices(Func<string, bool> lines)
+        {
+            using (var profile = new StreamReader(typeof(PelvaVio.IUpdater).Assembly.GetManifestResourceStream("PelvaVio.Client.Load.Profile.Client.Production.txt")))
+            {
+                List<ILoadStrategy> services = profile.ReadToEnd().Split('\n').Where(lines).Select(l => new LoadStatement(l.Trim()).Create()).ToList();
+                services.ForEach(s => s.Load());
+                return services;
             }
         }
 
