@@ -77,9 +77,18 @@ namespace PelvaVio.Client.Tests
             Directory.CreateDirectory(Path.Combine(ClientConstants.BackupDirectory, "990.0.0.9"));
             Directory.CreateDirectory(Path.Combine(ClientConstants.BackupDirectory, "notaversion"));
             string update = MakeUpdate("990.0.0.10");
+            // a program of the folder, not the updater's child, that ends by itself a second later: it is
+            // waited for, not ended (its name is its file's; the wrapping shell reaps it)
+            string program = Path.Combine(_base, "UpdaterTestsSh"), ended = Path.Combine(_root, "ended");
+            File.Copy("/bin/sh", program);
+            File.WriteAllText(program + ".exe", "");
+            File.WriteAllText(Path.Combine(_root, "run.sh"), string.Format("'{0}' -c \"sleep 1; touch '{1}'\"\ntrue\n", program, ended));
+            Process.Start(new ProcessStartInfo("/bin/sh", Path.Combine(_root, "run.sh")) { UseShellExecute = false });
+            System.Threading.Thread.Sleep(300);
 
             new PerformUpdate(_base, update).Execute();
 
+            Assert.True(File.Exists(ended));
             Assert.Equal("Update to BelnoRen version 990.0.0.10 is complete.", _statusSubTitle);
             Assert.Equal("new library", File.ReadAllText(Path.Combine(_base, "PelvaVio.Client.Library.dll")));
             Assert.Equal("new plug-in", File.ReadAllText(Path.Combine(_base, "plugins", "New.dll")));

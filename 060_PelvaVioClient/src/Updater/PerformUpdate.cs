@@ -105,7 +105,12 @@ namespace PelvaVio.Client.Updater
                         continue;
                     try
                     {
-                        if (!process.WaitForExit(EndProcessTimeout))
+                        // WaitForExit(timeout) returns at once under Mono for a process that is not
+                        // the updater's child, so the wait polls HasExited.
+                        Stopwatch waited = Stopwatch.StartNew();
+                        while (!process.HasExited && waited.ElapsedMilliseconds < EndProcessTimeout)
+                            System.Threading.Thread.Sleep(100);
+                        if (!process.HasExited)
                         {
                             Logger.WarnFormat("Ending process {0} ({1})", process.ProcessName, process.Id);
                             process.Kill();
