@@ -42,10 +42,10 @@ namespace Intuit.Applications.PTDesktopSDK
         {
             PTSupportedProducts products = new PTSupportedProducts();
             // Enum.GetValues returns values in ascending numeric order, so the collection keeps
-            // that order. None is never added, so an empty collection means no installed product.
+            // that order. Undefined is never added, so an empty collection means no installed product.
             foreach (PTProductType productType in Enum.GetValues(typeof(PTProductType)))
             {
-                if ((productType != PTProductType.None) &&
+                if ((productType != PTProductType.Undefined) &&
                     ptDesktopApi.IsProgramInstalled(productType))
                 {
                     products._SupportedProducts.Add(productType);
@@ -55,7 +55,7 @@ namespace Intuit.Applications.PTDesktopSDK
         }
 
         /// <summary>
-        /// Lists every enum value except None, whether installed or not, in ascending numeric
+        /// Lists every enum value except Undefined, whether installed or not, in ascending numeric
         /// order.
         /// </summary>
         public static PTSupportedProducts GetSupportedProducts()
@@ -63,7 +63,7 @@ namespace Intuit.Applications.PTDesktopSDK
             PTSupportedProducts products = new PTSupportedProducts();
             foreach (PTProductType productType in Enum.GetValues(typeof(PTProductType)))
             {
-                if (productType != PTProductType.None) 
+                if (productType != PTProductType.Undefined) 
                 {
                     products._SupportedProducts.Add(productType);
                 }
