@@ -25,7 +25,11 @@ namespace Intuit.Applications.PTDesktopSDK.Core.IntegrationCache
 
         static Assembly MyResolveEventHandler(object sender, ResolveEventArgs args)
             {
-            return typeof(AppInfoCache).Assembly;
+            if (!new AssemblyName(args.Name).Name.EndsWith(".resources", StringComparison.OrdinalIgnoreCase))
+                {
+                return typeof(AppInfoCache).Assembly;
+                }
+            return null;
             }
 
         private sealed class AppInfoBinder : SerializationBinder
