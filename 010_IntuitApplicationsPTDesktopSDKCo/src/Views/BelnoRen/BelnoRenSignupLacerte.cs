@@ -188,7 +188,7 @@ namespace Intuit.Applications.PTDesktopSDK.Core.Views.BelnoRen
                 case ProductType.Lacerte2015:
                 case ProductType.Lacerte2016:
                 case ProductType.Lacerte2017:
-                    queryParams = "orgname=" + this._QueryParameters["orgname"] + "&appsource=" + this._QueryParameters["appsource"] + "&appdetail=learnmore&customerid=" + this._QueryParameters["customerid"];
+                    queryParams = "orgname=" + Uri.EscapeDataString(this._QueryParameters["orgname"] ?? string.Empty) + "&appsource=" + Uri.EscapeDataString(this._QueryParameters["appsource"] ?? string.Empty) + "&appdetail=learnmore&customerid=" + Uri.EscapeDataString(this._QueryParameters["customerid"] ?? string.Empty);
                     isLacerte = true;
                     break;
                 case ProductType.ProSeries2013:
@@ -224,7 +224,7 @@ namespace Intuit.Applications.PTDesktopSDK.Core.Views.BelnoRen
             // collection.
             if (this._ProductType.ToString().Contains("Lacerte"))
             {
-                queryParams = "orgname=" + this._QueryParameters["orgname"] + "&appsource=" + this._QueryParameters["appsource"] + "&appdetail=getstarted&customerid=" + this._QueryParameters["customerid"];
+                queryParams = "orgname=" + Uri.EscapeDataString(this._QueryParameters["orgname"] ?? string.Empty) + "&appsource=" + Uri.EscapeDataString(this._QueryParameters["appsource"] ?? string.Empty) + "&appdetail=getstarted&customerid=" + Uri.EscapeDataString(this._QueryParameters["customerid"] ?? string.Empty);
             }
             
             // Waits up to 5 seconds so the tracking code has a chance to be in the collection
