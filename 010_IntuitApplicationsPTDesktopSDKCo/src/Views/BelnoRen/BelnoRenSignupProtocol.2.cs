@@ -176,7 +176,7 @@ namespace Intuit.Applications.PTDesktopSDK.Core.Views.BelnoRen
                 _Logger.ErrorException("Failed to launch browser!", exception);
                 
                 Uri offendingEscapedUri = new Uri(SignupUrl);
-                MessageBox.Show("We are unable to automaticly launch the BelnoRen setup page using your default browser. Please manually enter this URL in your favorite browser to launch the setup page: " + offendingEscapedUri.OriginalString.Replace(offendingEscapedUri.Query, String.Empty), "Lacerte Tax");
+                MessageBox.Show("We are unable to automaticly launch the BelnoRen setup page using your default browser. Please manually enter this URL in your favorite browser to launch the setup page: " + (String.IsNullOrEmpty(offendingEscapedUri.Query) ? offendingEscapedUri.OriginalString : offendingEscapedUri.OriginalString.Replace(offendingEscapedUri.Query, String.Empty)), "Lacerte Tax");
             }
         }
 
