@@ -226,7 +226,7 @@ namespace Intuit.Applications.PTDesktopSDK.Core.Views.BelnoRen
                 Uri theUri = new Uri(this.SignupUrl);
                 this.MessageBox.Show("We are unable to automaticly launch the BelnoRen setup page " +
                     "using your default browser. Please manually enter this URL in your favorite " +
-                    "browser to launch the setup page: " + theUri.OriginalString.Replace(theUri.Query,string.Empty),
+                    "browser to launch the setup page: " + (String.IsNullOrEmpty(theUri.Query) ? theUri.OriginalString : theUri.OriginalString.Replace(theUri.Query,string.Empty)),
                     "Lacerte Tax");
             }
             
