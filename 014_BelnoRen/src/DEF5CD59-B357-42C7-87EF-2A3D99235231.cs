@@ -11,7 +11,7 @@ namespace BelnoRen
 		/// <summary>
 		/// Shared across threads with no locking around SetGlobal.
 		/// </summary>
-		static readonly Dictionary<string, string> GlobalInfo = new Dictionary<string, string>();
+		static readonly Dictionary<string, string> GlobalInfo = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		/// <summary>
 		/// ThreadStatic starts null on every thread; null means "use GlobalInfo".
 		/// </summary>
