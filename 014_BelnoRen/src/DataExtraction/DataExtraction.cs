@@ -188,14 +188,14 @@ namespace BelnoRen.DataExtraction
             string[] arguments = new[] { string.Format("{0}", _0) }; WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Information, 1090912257, arguments, null);
             // The event is written before the text is formatted, so a format failure here still
             // leaves the event in the log.
-            return string.Format(resourceCulture, FormatStrings.ServiceStarted, _0);
+            return string.Format(resourceCulture, FormatStrings.ServiceStarted, _0, string.Empty, string.Empty);
         }
 
         /// <summary>Value: Service '{0}' ({1}) stopped.</summary>
         public static string ServiceStopped(object _0)
         {
             string[] arguments = new[] { string.Format("{0}", _0) }; WriteEvent(EventLogName, EventSourceName, EventCategoryId, EventLogEntryType.Information, 1090912258, arguments, null);
-            return string.Format(resourceCulture, FormatStrings.ServiceStopped, _0);
+            return string.Format(resourceCulture, FormatStrings.ServiceStopped, _0, string.Empty);
         }
 
         /// <summary>Value: {0}</summary>
