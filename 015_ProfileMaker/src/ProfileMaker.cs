@@ -502,6 +502,7 @@ namespace ProfileMaker
 
 															newSs.SetEntry("CONFIG_M", new ConfigEntry("Format", "0"));
 															newSs.SetEntry("CONFIG_M", new ConfigEntry("ColMode", "0"));
+															newSs.SetEntry("CONFIG_M", new ConfigEntry("FormatCol", "0"));
 															newSs.SetEntry("CONFIG_M", new ConfigEntry("Reso", "150"));
 															newSs.SetEntry("CONFIG_M", new ConfigEntry("Searchable", "0"));
 															newSs.SetEntry("CONFIG_M", new ConfigEntry("OcrPage", "0"));
