@@ -134,12 +134,12 @@ namespace ProfileMaker
                 {
                     if (iX500)
                     {
-                        // The third argument is always files[0], not the current file.
-                        status = maker.iX500SSM_SetProfile(names[i], exe, files[0], dirPath, null);
+                        // The third argument is the current file.
+                        status = maker.iX500SSM_SetProfile(names[i], exe, f, dirPath, null);
                     }
                     else
                     {
-                        status = maker.SetProfile(names[i], exe, files[0], dirPath, null);
+                        status = maker.SetProfile(names[i], exe, f, dirPath, null);
                     }
 
                     // When setting a profile fails, the monitor is stopped and the profile is
