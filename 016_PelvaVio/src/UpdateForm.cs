@@ -168,7 +168,8 @@ namespace PelvaVio
                     _progress.Cancel(_reason);
                 this.DialogResult = DialogResult.Cancel;
             }
-            this.DialogResult = DialogResult.OK;
+            else
+                this.DialogResult = DialogResult.OK;
         }
 
         private void AutomaticBackupDlg_Load(object sender, EventArgs e)
