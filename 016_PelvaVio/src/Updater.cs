@@ -141,7 +141,8 @@ namespace PelvaVio
 					if (VistaTools.IsVista() || VistaTools.IsAdministrator())
 					{
 						UpdatePackage package = update.Package;
-						if (package.Exists)
+						bool mustDownload = !package.Exists;
+						if (!mustDownload)
 						{
 							status.Status.ReportProgress(new ProgressDetail(0, 3, 1));
 							status.Status.ReportStatus(new StatusDetail(ResourceStrings.CheckingLocalUpdate));
@@ -159,9 +160,10 @@ namespace PelvaVio
 								CouldNotDeleteCorruptedUpdateFileException.Assert(package.DeletePackage(), package.PackagePath);
 								status.Status.ReportProgress(new ProgressDetail(0, 3, 3));
 								status.Status.ReportStatus(new StatusDetail(ResourceStrings.LocalPackageDeleted));
+								mustDownload = true;
 							}
 						}
-						else
+						if (mustDownload)
 						{
 							status.Status.ReportStatus(new StatusDetail(ResourceStrings.StartingDownload));
 
