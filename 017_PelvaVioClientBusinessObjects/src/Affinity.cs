@@ -162,7 +162,7 @@ namespace PelvaVio.Client.BusinessObjects
                     // validate.
                     if (!string.IsNullOrEmpty(val) && Affinity.ValidateUriEndpoint(val))
                     {
-                        ret = new Uri(val);
+                        ret = new Uri(val.StartsWith("https://", StringComparison.OrdinalIgnoreCase) ? val : "https://" + val);
                     }
                 }
 
