@@ -89,10 +89,14 @@ namespace PelvaVio.Client.BusinessObjects
                     {
                         throw;
                     }
+                    catch (System.Net.WebException)
+                    {
+                        throw;
+                    }
                     catch (Exception e)
                     {
-                        // Any non-AccessDenied failure here is wrapped as AccessDenied, so only
-                        // WebExceptions from outside this block reach the retry.
+                        // Any other failure here is wrapped as AccessDenied; WebExceptions pass
+                        // through to the retry.
                         throw new AccessDenied(e.Message, e);
                     }
 
