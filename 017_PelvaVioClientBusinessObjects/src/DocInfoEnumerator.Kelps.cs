@@ -71,12 +71,12 @@ namespace PelvaVio.Client.BusinessObjects {
         }
         #endregion
         /// <summary>
-        /// CompareBy gives ascending natural order. When the direction is Ascending, the sign is
+        /// CompareBy gives ascending natural order. When the direction is Descending, the sign is
         /// inverted. For example, a result of -5 becomes 1 and a result of 0 stays 0.
         /// </summary>
         int IComparer<DocInfoInfo>.Compare(DocInfoInfo x, DocInfoInfo y) {
             int result = CompareBy(SortedBy, x, y);
-            if(_dir == SortDirection.Ascending) {
+            if(_dir == SortDirection.Desc) {
                 result = result == 0 ? 0 : result < 0 ? 1 : -1;
             }
             return result;
