@@ -58,7 +58,7 @@ namespace PelvaVio.Client.BusinessObjects {
                     _error = ex;
                 } finally {
                     if(_reply == null && _error == null) {
-                        throw new WebException();
+                        _error = new WebException();
                     }
                     // The barrier publishes _reply or _error before the waiting thread is
                     // released.
