@@ -521,7 +521,7 @@ namespace PelvaVio.Client.BusinessObjects
         {
             get
             {
-                return base.IsDirty || DocAttachments.IsDirty || propertyBag.IsDirty;
+                return base.IsDirty || (docAttachments != null && docAttachments.IsDirty) || propertyBag.IsDirty;
             }
         }
 
