@@ -212,7 +212,7 @@ namespace PelvaVio.Client.BusinessObjects
             if (HasDomainSuffix(addressParts[0], out suffix))
             {
                 //Swap the existing subdomain suffix for the new one
-                addressParts[0] = addressParts[0].Replace(suffix, subdomainSuffix);
+                addressParts[0] = addressParts[0].Substring(0, addressParts[0].Length - suffix.Length) + subdomainSuffix;
             }
             else
             {
