@@ -235,16 +235,15 @@ namespace PelvaVio.Client.BusinessObjects
                             {
                                 List<Marketplace> appMarketplaces = null;
 
-                                // Every available reply is filed under the requested applicationId
-                                // rather than the reply's own ApplicationId.
-                                if (!_marketplaces.TryGetValue(applicationId, out appMarketplaces))
+                                // Every available reply is filed under the reply's own ApplicationId.
+                                if (!_marketplaces.TryGetValue(reply.ApplicationId, out appMarketplaces))
                                 {
                                     appMarketplaces = new List<Marketplace>();
-                                    _marketplaces.Add(applicationId, appMarketplaces);
+                                    _marketplaces.Add(reply.ApplicationId, appMarketplaces);
 
-                                    if (!_rotationCount.ContainsKey(applicationId))
+                                    if (!_rotationCount.ContainsKey(reply.ApplicationId))
                                     {
-                                        _rotationCount[applicationId] = 0;
+                                        _rotationCount[reply.ApplicationId] = 0;
                                     }
                                 }
 
