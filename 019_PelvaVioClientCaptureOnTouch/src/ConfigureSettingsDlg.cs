@@ -16,6 +16,7 @@ namespace PelvaVio.Client.CaptureOnTouch
         #region Fields
 
         private readonly PluginSetting _settings;
+        private bool _originalAttachToInbox;
 
         private IContainer components;
         private Panel _btnPanel;
@@ -46,6 +47,7 @@ namespace PelvaVio.Client.CaptureOnTouch
         public ConfigureSettingsDlg(PluginSetting settings) : this()
         {
             _settings = settings;
+            _originalAttachToInbox = _settings.AttachToInbox;
             // Setting Checked raises CheckedChanged, whose handlers write the same value back into
             // _settings.
             _btnAttach.Checked = !_settings.AttachToInbox;
@@ -65,7 +67,8 @@ namespace PelvaVio.Client.CaptureOnTouch
 
         /// <summary>
         /// Also runs when this button is unchecked, so the stored value comes from whichever
-        /// handler runs last. Changes reach the caller's object at once, so Cancel keeps them.
+        /// handler runs last. Changes reach the caller's object at once; closing without OK restores
+        /// the value the dialog was opened with.
         /// </summary>
         private void _btnAttach_CheckedChanged(object sender, EventArgs e)
         {
@@ -75,6 +78,15 @@ namespace PelvaVio.Client.CaptureOnTouch
         private void _btnInbox_CheckedChanged(object sender, EventArgs e)
         {
             _settings.AttachToInbox = true;
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK)
+                _originalAttachToInbox = _settings.AttachToInbox;
+            else
+                _settings.AttachToInbox = _originalAttachToInbox;
+            base.OnFormClosed(e);
         }
 
         #endregion
