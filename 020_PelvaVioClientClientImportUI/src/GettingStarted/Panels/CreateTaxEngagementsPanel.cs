@@ -288,7 +288,7 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Panels
             {
                 // This compares against the raw selected name, not tempStr. If several items share
                 // that name, the last one wins.
-                if (item.Name.Equals(selectedItem.Name))
+                if (string.Equals(item.Name, selectedItem.Name))
                 {
                     // The cloned item replaces the template, so its name has to be set to the
                     // pattern again.
