@@ -193,19 +193,19 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted.Panels
             {
                 taxEngagement.Name = _data.TaxEngagementPattern;
                 // Each check looks in _data.TaxTemplateInfo, not in the copied tree. Indexes 0, 1
-                // and 2 put the added folders first, in a fixed order, ahead of the copied
-                // subfolders.
+                // and 2, capped at the list size, put the added folders first, in a fixed order,
+                // ahead of the copied subfolders.
                 if (!_data.TaxTemplateInfo.FindItemsByFolderType(TemplateItem.FolderTypes.ClientOrganizerFolder).Any())
                 {
                     taxEngagement.Folders.Insert(0, new TemplateItem("Client Organizer") {FolderType =  TemplateItem.FolderTypes.ClientOrganizerFolder});
                 }
                 if (!_data.TaxTemplateInfo.FindItemsByFolderType(TemplateItem.FolderTypes.ClientSourceDocumentsFolder).Any())
                 {
-                    taxEngagement.Folders.Insert(1, new TemplateItem("Client Source Documents") { FolderType =  TemplateItem.FolderTypes.ClientSourceDocumentsFolder });
+                    taxEngagement.Folders.Insert(Math.Min(1, taxEngagement.Folders.Count), new TemplateItem("Client Source Documents") { FolderType =  TemplateItem.FolderTypes.ClientSourceDocumentsFolder });
                 }
                 if (!_data.TaxTemplateInfo.FindItemsByFolderType(TemplateItem.FolderTypes.ClientTaxReturnFolder).Any())
                 {
-                    taxEngagement.Folders.Insert(2, new TemplateItem("Client Tax Returns") {FolderType = TemplateItem.FolderTypes.ClientTaxReturnFolder});
+                    taxEngagement.Folders.Insert(Math.Min(2, taxEngagement.Folders.Count), new TemplateItem("Client Tax Returns") {FolderType = TemplateItem.FolderTypes.ClientTaxReturnFolder});
                 }
             }
             if (!_employeeTemplate.Folders.Any(x => x.Name.Equals("Permanent File")))
