@@ -58,7 +58,7 @@ namespace PelvaVio.Client.ClientImport.UI.GettingStarted
 
 		public static void CenterLabel(Label label)
 		{
-			label.Location = new Point(label.Width,
+			label.Location = new Point((label.Parent.ClientSize.Width/2) - (label.Width/2),
 			                           (label.Parent.ClientSize.Height/2));
 		}
 		
