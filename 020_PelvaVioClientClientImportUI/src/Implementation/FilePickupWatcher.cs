@@ -47,7 +47,7 @@ namespace PelvaVio.Client.ClientImport.UI.Implementation
             // A background thread, so a worker blocked in a wait does not keep the process alive
             // when Dispose's Join times out.
             _worker = new Thread(ThreadProc) { Name = "FilePickupWatcher", IsBackground = true };
-            _worker.SetApartmentState(ApartmentState.MTA);
+            _worker.SetApartmentState(ApartmentState.STA);
             _worker.Start();
 
             ServiceManager.Instance.Get<IEventBroker>().RegisterSubscriber(this);
@@ -125,7 +125,7 @@ namespace PelvaVio.Client.ClientImport.UI.Implementation
             {
                 // Uses a private AutoResetEvent that is never signalled when the importer has no
                 // wake handle. Such a source is then only checked by the 60-second timeout poll.
-                get { return _handle ?? (_handle = Files.WakeHandle ?? new AutoResetEvent(false)); }
+                get { return _handle ?? (_handle = (Files != null ? Files.WakeHandle : null) ?? new AutoResetEvent(false)); }
             }
         }
 
