@@ -242,6 +242,7 @@ namespace PelvaVio.Client.ClientImport.UI.Implementation
                         status.ReportStatus(new StatusDetail(Resources.StatusClient(Resources.StatusImporting, client.Client.DisplayName)));
                         _context.StatusClient(this, new ClientStatusEventArgs { Client = client, Details = string.Empty, Status = Resources.StatusImporting, Success = true });
                         var cresult = UpsertClient(client.Client, fresult.Message.Name);
+                        if (!cresult.Error.Success) throw cresult.Error.AsException();
 
                         foreach (var engagement in importer.GetEngagements(client.Client.Identity))
                         {
