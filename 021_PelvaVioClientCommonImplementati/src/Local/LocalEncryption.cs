@@ -24,6 +24,7 @@ namespace PelvaVio.Client.Common.Implementation.Local
             }
 
             _accountName = accountName;
+            _encryptionKey = null;
 
             NodeResponse encKeyResp = TransferProcess.DoWithRetry(
                 new CurrentUserInfo(),
