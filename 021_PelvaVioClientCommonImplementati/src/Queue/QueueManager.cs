@@ -191,14 +191,13 @@ namespace PelvaVio.Client.Common.Implementation.Queue
 				{
 					return;
 				}
+				pending = queue as IPendingQueue;
+				// Committing an immediate queue throws, and leaves it in the table.
+				NonCommitQueueException.Assert(pending != null, name);
+
 				// Removed before it commits, so a failing commit still drops the queue and its
 				// contents; later use of the name starts a new empty queue.
 				_queues.Remove(name);
-
-				pending = queue as IPendingQueue;
-				// Committing an immediate queue throws, but only after it has been removed from
-				// the table.
-				NonCommitQueueException.Assert(pending != null, name);
 
 				// Held inside the table lock, so no other queue can be looked up or made until the
 				// commit ends.
@@ -252,8 +251,8 @@ namespace PelvaVio.Client.Common.Implementation.Queue
 		{
 			ExecuteTaskDelegate task;
 			IWorkQueue wq = GetQueue(queue);
-			// Locks the name object, not the queue that the other members lock.
-			lock (queue)
+			// Locks the work queue, as the other members do.
+			lock (wq)
 			{
 				task = wq.CreateDownloadTask(document, file);
 			}
@@ -264,7 +263,7 @@ namespace PelvaVio.Client.Common.Implementation.Queue
 		{
 			ExecuteTaskDelegate task;
 			IWorkQueue wq = GetQueue(queue);
-			lock (queue)
+			lock (wq)
 			{
 				// Wrapped so the queue's change event fires when the task completes.
 				task = StatusMonitor.CreateTask(queue, wq.CreateUploadTask(document));
@@ -276,7 +275,7 @@ namespace PelvaVio.Client.Common.Implementation.Queue
 		{
 			ExecuteTaskDelegate task;
 			IWorkQueue wq = GetQueue(queue);
-			lock (queue)
+			lock (wq)
 			{
 				task = StatusMonitor.CreateTask(queue, wq.CreateMoveTask(document));
 			}
