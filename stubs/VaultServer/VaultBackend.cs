@@ -516,7 +516,7 @@ namespace StandIn.Vault
             {
                 Id = d.Id, ParentId = d.ParentId, Name = d.Name, Description = d.Description, FileExtension = d.Extension, MimeType = d.MimeType,
                 Length = v.Length, OriginalLength = v.OriginalLength, Compressed = v.Compressed, ChunkSize = v.ChunkSize,
-                Chunks = (int)Math.Max(1, (bytes.LongLength + v.ChunkSize - 1) / v.ChunkSize), MD5CheckSum = VaultStore.ComputeMD5(bytes), CreatedOn = d.Created
+                Chunks = (int)Math.Max(1, (bytes.LongLength + v.ChunkSize - 1) / v.ChunkSize), MD5CheckSum = v.MD5, CreatedOn = d.Created
             };
         }
 

@@ -62,9 +62,12 @@ namespace PelvaVio.Client.Common.Implementation.Transfers.Tasks
 				}
 				fs.Flush();
 				fs.Position = 0;
-				// The checksum covers the downloaded bytes, which are compressed when IsCompressed
-				// is set.
-				Hash.ComputeMD5(fs, IsCompressed);
+				// The checksum covers the content, so compressed downloaded bytes are hashed
+				// decompressed.
+				if (Hash.ComputeMD5(fs, IsCompressed) != MD5CheckSum)
+				{
+					throw new FileCorruptException(new InvalidDataException("Downloaded file checksum does not match."));
+				}
 				try
 				{
 					// A compressed download is gunzipped into the destination, and the temp file
