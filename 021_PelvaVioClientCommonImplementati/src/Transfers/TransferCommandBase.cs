@@ -234,10 +234,14 @@ namespace PelvaVio.Client.Common.Implementation.Transfers
       }
       catch (Exception e)
       {
-        State = TransferStatusStates.Stopped;
+        if (!(e is BelnoRen.Client.OperationSignOutException))
+          State = TransferStatusStates.Stopped;
         OnError(e);
-        control.Status.ReportError(new PelvaVio.Core.Threading.Interfaces.ErrorDetail(e));
+        if (!(e is BelnoRen.Client.OperationSignOutException))
+          control.Status.ReportError(new PelvaVio.Core.Threading.Interfaces.ErrorDetail(e));
         Clear();
+        if (e is BelnoRen.Client.OperationSignOutException)
+          throw;
       }
       finally
       {
