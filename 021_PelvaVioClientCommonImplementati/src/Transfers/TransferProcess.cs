@@ -461,6 +461,7 @@ namespace PelvaVio.Client.Common.Implementation.Transfers
 						// A successful step resets the backoff so the next transient error waits
 						// about one second again.
 						_backoffErrorCount = 0;
+						_failure = null;
 					}
 					catch (SV_GeneralFailure e)
 					{
