@@ -402,7 +402,8 @@ namespace PelvaVio.Client.Common.Implementation.Transfers
             get
             {
                 // A zero timeout only polls the event, so this never blocks.
-                return _cancel.WaitOne(0, false);
+                ManualResetEvent cancel = _cancel;
+                return cancel == null || cancel.WaitOne(0, false);
             }
         }
 
