@@ -94,10 +94,10 @@ namespace PelvaVio.Client.Common.Implementation.Transfers
 			details.Length = _splitter.FileChunkInformation.Length;
 			details.OriginalLength = _splitter.FileChunkInformation.OriginalLength;
             document.ApplyEdit();
-			// Save returns a new object and its Id is used for the resume file; _document still
-			// holds the instance passed in.
-			document = document.Save();
-            _currentPath = _splitter.MakeResumable(UserInfo.Get().Id, document.Id );
+			// Save returns a new object and its Id is used for the resume file; _document
+			// holds the saved instance.
+			_document = document.Save();
+            _currentPath = _splitter.MakeResumable(UserInfo.Get().Id, _document.Id );
 		}
 
         public override string Name
