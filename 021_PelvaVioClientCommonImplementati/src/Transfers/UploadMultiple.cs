@@ -190,8 +190,8 @@ namespace PelvaVio.Client.Common.Implementation.Transfers
 				foreach (UploadCommand command in _uploads)
 				{
 					transferred += command.AmountTransfered;
-					// A child counts as finished once it has left None or reports complete.
-					complete &= (command.State != TransferStatusStates.None) || command.Complete;
+					// A child counts as finished once it reports complete.
+					complete &= command.Complete;
 				}
 
 				_totalTransfered = transferred;
