@@ -109,6 +109,8 @@ namespace PelvaVio.Client.Common.Implementation
             catch (Exception e)
             {
                 ExceptionHandling.Instance.OnError(e);
+                if (utask == null)
+                    _factory.RemoveSingleton(_name);
             }
             finally
             {
@@ -137,11 +139,16 @@ namespace PelvaVio.Client.Common.Implementation
         {
             _factory.RemoveSingleton(_name);
             Logger.DebugFormat("task_OnCompleted Success={0}, Name={1}", e.Success, _name);
-            // Releases the polling loop in Execute; this can run before the callback below
-            // finishes.
-            _complete.Set();
-            if (_onComplete != null)
-                _onComplete(sender, e);
+            // Releases the polling loop in Execute only after the callback below has finished.
+            try
+            {
+                if (_onComplete != null)
+                    _onComplete(sender, e);
+            }
+            finally
+            {
+                _complete.Set();
+            }
             IUITask task;
             if (GetTask(out task))
             {
