@@ -46,9 +46,9 @@ namespace PelvaVio.Client.Common.Interfaces.Formatting
 					_wtr.Write(',');
 				}
 				firstTime = false;
-				// A value with a quote or comma is quoted and its quotes doubled: a,"b is written
+				// A value with a quote, comma or line break is quoted and its quotes doubled: a,"b is written
 				// as "a,""b".
-				if (valueItem.IndexOfAny(new[] { '"', ',' }) != -1) {
+				if (valueItem.IndexOfAny(new[] { '"', ',', '\r', '\n' }) != -1) {
 					_wtr.Write("\"{0}\"", valueItem.Replace("\"", "\"\""));
 				} else {
 					_wtr.Write(valueItem);
