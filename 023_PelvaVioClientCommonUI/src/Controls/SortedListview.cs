@@ -100,14 +100,14 @@ namespace PelvaVio.Client.Common.UI.Controls {
             if (b == null)
                 return 1;
 
-            // Any exception during comparison falls back to the default comparer, so one bad value
+            // Any exception during comparison falls back to comparing the item texts, so one bad value
             // does not stop the sort.
             try {
                 return CompareItems(a, b);
 
             } catch {
                 //Default sort
-                return DefaultComparer.Compare(a, b);
+                return StringComparer.InvariantCultureIgnoreCase.Compare(a.Text, b.Text);
             }
 
         }
