@@ -128,6 +128,7 @@ namespace PelvaVio.Client.Common.UI.Dialogs
         {
             if (panel == null)
             {
+                DialogResult = DialogResult.OK;
                 Close();
                 return;
             }
