@@ -377,6 +377,10 @@ namespace PelvaVio.Client.Common.UI.PageInfo
 		public override void Dispose()
 		{
 			base.Dispose();
+			foreach (PdfAnnotInfo annotInfo in _annotInfos)
+			{
+				annotInfo.Dispose();
+			}
 			_page.Dispose();
 			_annotInfos.Clear();
 		}
