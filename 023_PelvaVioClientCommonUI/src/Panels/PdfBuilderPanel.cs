@@ -346,7 +346,7 @@ namespace PelvaVio.Client.Common.UI.Panels {
 
 				// Removes pages of _document beyond the panel's page count, working from the end
 				// so the lower indices stay valid while removing.
-				for (int i = _document.PageCount - 1; i >= _pageInfos.Count; --i) {
+				for (int i = _document.PageCount - 1; i >= _pageInfos.Count - offset; --i) {
 					using (var page = _document.GetPage(i))
 						page.RemovePage();
 				}
@@ -416,6 +416,7 @@ namespace PelvaVio.Client.Common.UI.Panels {
 			var parseStart = DateTime.UtcNow;
 
 			var count = document.PageCount;
+			_hiddenPages = _hiddenPages.ConvertAll(h => h >= insertAt ? h + count : h);
 			for (int i = 0; i < count; ++i) {
 				var pageInfo = document.GetPage(i);
 				_disposables.Add(pageInfo);
@@ -856,7 +857,8 @@ namespace PelvaVio.Client.Common.UI.Panels {
 				}
 			}
 			
-			if (_highlightPage != null && !_highlightPage.Highlighting && IsStartingDrag(loc))
+			if (_highlightPage != null && !_highlightPage.Highlighting
+			    && e.Button == MouseButtons.Left && !_dragOrigin.IsEmpty && IsStartingDrag(loc))
 				_highlightPage.Highlighting = true;
 
 			SetCursor(loc);
@@ -1176,19 +1178,22 @@ namespace PelvaVio.Client.Common.UI.Panels {
 
 			// Clamps the decoded insertion point into the list, then checks that page and the one
 			// before it for a row that contains the point's Y.
-			ixHit = Math.Min(_pageInfos.Count - 1, Math.Max(0, ~ixHit));
-			if (ixHit >= 0 && ixHit < _pageInfos.Count) {
-				hit = _pageInfos[ixHit];
+			var visiblePages = _pageInfos.FindAll(p => !_hiddenPages.Contains(_pageInfos.IndexOf(p)));
+			ixHit = Math.Min(visiblePages.Count - 1, Math.Max(0, ~ixHit));
+			if (ixHit >= 0 && ixHit < visiblePages.Count) {
+				hit = visiblePages[ixHit];
 				if (dragPt.Y >= hit.Location.Top && dragPt.Y < hit.Location.Bottom) {
 					after = dragPt.X > hit.Location.X + hit.Location.Width/2;
+					ixHit = _pageInfos.IndexOf(hit);
 					return hit;
 				}
 
 				if (ixHit > 0) {
 					--ixHit;
-					hit = _pageInfos[ixHit];
+					hit = visiblePages[ixHit];
 					if (dragPt.Y >= hit.Location.Top && dragPt.Y < hit.Location.Bottom) {
 						after = dragPt.X > hit.Location.X + hit.Location.Width/2;
+						ixHit = _pageInfos.IndexOf(hit);
 						return hit;
 					}
 				}
@@ -1361,9 +1366,11 @@ namespace PelvaVio.Client.Common.UI.Panels {
 
 				origPageInfos.InsertRange(Math.Min(Math.Max(0, ix), _pageInfos.Count), movingInfos);
 
+				var hiddenInfos = _hiddenPages.ConvertAll(h => _pageInfos[h]);
 				lock (_pageInfos) {
 					_pageInfos.Clear();
 					_pageInfos.AddRange(origPageInfos);
+					_hiddenPages = hiddenInfos.ConvertAll(p => _pageInfos.IndexOf(p));
 				}
 
 				OnContentChanged(this, EventArgs.Empty);
@@ -1489,7 +1496,10 @@ namespace PelvaVio.Client.Common.UI.Panels {
 									_disposables.Remove(selectedPage.PdfPage);
 									foreach (var annot in selectedPage.AnnotInfos)
 										_disposables.Remove(annot.PdfAnnotation);
+									var removedIx = _pageInfos.IndexOf(selectedPage);
 									_pageInfos.Remove(selectedPage);
+									_hiddenPages.Remove(removedIx);
+									_hiddenPages = _hiddenPages.ConvertAll(h => h > removedIx ? h - 1 : h);
 								}
 							}
 							else {
