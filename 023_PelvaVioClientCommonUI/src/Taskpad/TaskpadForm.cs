@@ -293,7 +293,6 @@ namespace PelvaVio.Client.Common.UI.Taskpad
 
                 Logger.Error(oX);
                 SetWarning(oX.Message);
-                throw;
             }
         }
 
