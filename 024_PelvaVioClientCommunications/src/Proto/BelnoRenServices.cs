@@ -384,6 +384,10 @@ namespace PelvaVio.Client.Communications.Proto
 				// client and loops once, which reconnects and restarts the service if needed; a
 				// second RpcException is rethrown to the caller.
 				for(bool retry = false;; retry = true) {
+					if(_client != null && _client.Endpoint != Endpoint) {
+						_client.Dispose();
+						_client = null;
+					}
 					if(_client == null) {
 						// The service is started only when a new client is needed and the runner
 						// reports it stopped. The start is given up to 2 minutes (120000 ms).
