@@ -167,7 +167,10 @@ namespace PelvaVio.Client.ContextManagement.Interfaces
 
                     // A new unchecked context makes the next HasAccess read fetch the role and
                     // context info again.
-                    return new AccessContext(_appContext);
+                    AccessContext context = new AccessContext(_appContext);
+                    context._lookupId = _lookupId;
+                    context._appType = _appType;
+                    return context;
                 }
                 else
                 {
