@@ -72,7 +72,8 @@ namespace PelvaVio.Client.DataModel.Controllers
         
         public int FailedCount()
         {
-            return _status.Values.Count(s => s.IsFailure);
+            lock(_status)
+                return _status.Values.Count(s => s.IsFailure);
         }
         
         public void Dispose()
@@ -93,7 +94,7 @@ namespace PelvaVio.Client.DataModel.Controllers
         
         public IEnumerable<ExportItemStatusEventArgs> StatusAll
         {
-            get { return _status.Values; }
+            get { lock(_status) return _status.Values.ToArray(); }
         }
 
         public void Start()
