@@ -281,7 +281,7 @@ namespace PelvaVio.Client.DataModel.Controllers
                     // When contents are not verified, a local file no older than the server time
                     // plus 5 seconds counts as current. Otherwise the check falls through to the
                     // MD5 compare.
-                    if (modified.AddSeconds(-5) <= fileNode.Modified.ToUniversalTime())
+                    if (modified.AddSeconds(-5) >= fileNode.Modified.ToUniversalTime())
                         return false;
                 }
                 
