@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net.Mail;
 using BelnoRen.Client;
@@ -12,7 +13,7 @@ namespace PelvaVio.Client.DataModel
         public static string ToW3CTimeString(this DateTimeOffset date)
         {
             TimeSpan offset = date.Offset;
-            string toW3C = date.ToString("yyyy-MM-ddTHH:mm:ss");
+            string toW3C = date.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
             // A zero offset is written as "Z"; otherwise the sign and zero-padded hours and
             // minutes follow, e.g. an offset of -5:30 gives "-05:30".
             toW3C += offset == TimeSpan.Zero
