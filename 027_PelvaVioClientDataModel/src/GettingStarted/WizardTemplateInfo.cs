@@ -91,10 +91,13 @@ namespace PelvaVio.Client.DataModel.GettingStarted
         /// <param name="name">The item's name.</param>
         public void RemoveItemByName(string name)
         {
-            // The removal acts on a new list built from the tree, so the template's own Folders
-            // collections are left as they were.
+            // The tree is flattened first, and the first matching item is removed from its
+            // parent's Folders collection.
             var items = FlattenTemplate(Template).ToList();
-            items.Remove(new TemplateItem(name));
+            var target = items.FirstOrDefault(item => item.Name == name);
+            foreach (var item in items)
+                if (item.Folders.Remove(target))
+                    break;
         }
 
         /// <summary>
