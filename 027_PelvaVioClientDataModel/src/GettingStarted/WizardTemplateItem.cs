@@ -36,6 +36,7 @@ namespace PelvaVio.Client.DataModel.GettingStarted
         public WizardTemplateItem()
             : base("TemplateItem")
         {
+            Folders = new List<WizardTemplateItem>();
         }
 
         /// <summary>
