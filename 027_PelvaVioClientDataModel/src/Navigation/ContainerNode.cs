@@ -35,9 +35,9 @@ namespace PelvaVio.Client.DataModel.Navigation
         public FolderNode CreateVault(string name, ReplaceOnConflict replaceFiles = ReplaceOnConflict.Fail)
         {
             ClearCache();
-            // The replaceFiles argument is not passed on; the call always uses Replace. The cache
+            // The replaceFiles argument is passed on to the call. The cache
             // is cleared first so the next listing shows the new folder.
-            return Connection.CreateFolder(Uri.ToString(), name, ReplaceOnConflict.Replace);
+            return Connection.CreateFolder(Uri.ToString(), name, replaceFiles);
         }
     }
 }
