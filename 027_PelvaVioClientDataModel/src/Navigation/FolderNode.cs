@@ -58,8 +58,8 @@ namespace PelvaVio.Client.DataModel.Navigation
         public FolderNode CreateFolder(string name, ReplaceOnConflict replaceFiles = ReplaceOnConflict.Fail)
         {
             ClearCache();
-            // As in ContainerNode, replaceFiles is ignored and Replace is always sent.
-            return Connection.CreateFolder(Uri.ToString(), name, ReplaceOnConflict.Replace);
+            // replaceFiles is passed through to decide what happens when the name already exists.
+            return Connection.CreateFolder(Uri.ToString(), name, replaceFiles);
         }
 
         public IEnumerable<FileNode> UploadFiles(ReplaceOnConflict replaceFiles, string[] fromPath, out KeyValuePair<string, Exception>[] errors)
