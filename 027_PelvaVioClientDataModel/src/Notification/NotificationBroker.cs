@@ -329,11 +329,10 @@ namespace PelvaVio.Client.DataModel.Notification
         {
             // This does nothing before the first Initialize, which is when _conn first gets set.
             if (!_initialized) return;
-            if (_pusher != null && _pusher.State == ConnectionState.Connected)
+            if (_pusher != null)
             {
                 _pusher.Disconnect();
-                // The stored socket id is cleared only when a connected socket was actually
-                // disconnected.
+                // The stored socket id is cleared whenever an existing socket is disconnected.
                 SocketId = null;
             }
             _conn.Dispose();
@@ -378,10 +377,9 @@ namespace PelvaVio.Client.DataModel.Notification
 
             foreach (var update in wrapper.Updates)
             {
-                // break, not continue: a read event stops handling of every later update in the
-                // same batch.
+                // A read event is skipped; later updates in the same batch are still handled.
                 if (update.EventCategory == ActivityLogEventCategory.CategoryRead)
-                    break;
+                    continue;
 
                 // Each update is published as its own change event rather than as one batch.
                 var changes = new List<Events.RestObjectChange> { new Events.RestObjectChange(update) };
