@@ -16,7 +16,7 @@ namespace PelvaVio.Client.DataModel.Objects
     {
       var entity = new SimpleEntity.Builder()
         .SetIdentity(new Identity.Builder().SetDomain(domain).SetType("issue").SetValue(Id))
-        .SetCreated(new ModificationEvent.Builder().SetOn(Date.ToString("u")))
+        .SetCreated(new ModificationEvent.Builder().SetOn(Date.ToUniversalTime().ToString("u")))
         .AddProperties(new Property.Builder().SetDomain(domain).SetKey("description").SetValue(Description))
         .AddProperties(new Property.Builder().SetDomain(domain).SetKey("resolved").SetValue(Resolved.ToString().ToLower()))
         ;
