@@ -131,7 +131,7 @@ namespace PelvaVio.Client.DataModel.Objects
                 return false;
             }
 
-            if(!ValidateTemplate(TaxYearTemplate, _taxYearTemplateTags))
+            if(TaxYearTemplate == null || !ValidateTemplate(TaxYearTemplate, _taxYearTemplateTags))
             {
                 return false;
             }
@@ -580,6 +580,7 @@ namespace PelvaVio.Client.DataModel.Objects
                         count++;
                     }
                     nameFolder.Id = id;
+                    _folderIds.Add(id);
                 }
                 FixDuplicateIds(subfolder);
                 // Each pair of same-named siblings is visited twice, once from each side. The
