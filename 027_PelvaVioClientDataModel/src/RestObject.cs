@@ -290,11 +290,11 @@ namespace PelvaVio.Client.DataModel
 
     public void ViewInBrowser()
     {
-      // HasUri also accepts a preview link alone, in which case LinkUri may be absent when it is
-      // opened.
+      // HasUri also accepts a preview link alone, in which case the preview link is opened when
+      // LinkUri is absent.
       if (!HasUri)
         return;
-      Process.Start(Node.LinkUri);
+      Process.Start(Node.HasLinkUri ? Node.LinkUri : Node.PreviewLinkUri);
     }
 
     public bool ReadFromCache(out RestObject node)
