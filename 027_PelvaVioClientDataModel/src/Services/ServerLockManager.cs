@@ -126,15 +126,22 @@ namespace PelvaVio.Client.DataModel.Services
 
 		public void RestoreLockData()
 		{
-			// Unlike the calls above, there is no null check here. When offline this throws
-			// NullReferenceException, not UnauthorizedAccessException.
+			// As with the calls above, when offline this throws UnauthorizedAccessException.
 			UserLockManager man = _lockManager;
+			if (man == null)
+			{
+				throw new UnauthorizedAccessException();
+			}
             man.RestoreLockData();
 		}
 
 		public void RemoveLockFromCache(NodeResponse.Types.Message document)
 		{
 			UserLockManager man = _lockManager;
+			if (man == null)
+			{
+				throw new UnauthorizedAccessException();
+			}
 			man.RemoveLockFromCache(document);
 		}
 		#endregion
