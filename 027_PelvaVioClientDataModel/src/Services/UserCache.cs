@@ -73,12 +73,11 @@ namespace PelvaVio.Client.DataModel.Services
                 catch (Exception ex)
                 {
                     Logger.Warn(ex);
-                    // A metadata file that cannot be parsed makes its whole containing directory
-                    // be deleted, not just that one entry.
+                    // A metadata file that cannot be parsed is deleted on its own; the other
+                    // entries in the base directory are kept.
                     try
                     {
-                        if (info.Directory != null)
-                            info.Directory.Delete(true);
+                        info.Delete();
                     }
                     catch
                     { }
