@@ -183,9 +183,12 @@ namespace PelvaVio.Client.DataModel.Templates
             get { return _folderType; }
             set
             {
-                // Setting a type adds to Associations without removing earlier tags, so changing
-                // between non-Unknown types accumulates tags.
+                // Setting a type replaces earlier tags and client access flags with those of the
+                // new type.
                 _folderType = value;
+                Associations.Clear();
+                IsClientVisible = false;
+                IsClientWritable = false;
 
                 if (value == FolderTypes.Unknown)
                 {
@@ -214,8 +217,8 @@ namespace PelvaVio.Client.DataModel.Templates
                 if (value == FolderTypes.ClientTaxReturns)
                 {
                     Id = "client_tax_returns";
-                    // IsClientVisible and IsClientWritable are switched on here but never switched
-                    // back off, even when the type is reset to Unknown.
+                    // IsClientVisible is switched on here and switched back off when the type
+                    // changes.
                     IsClientVisible = true;
                     Associations.Add("acceptanceletter.efile.tags.accounting.belnoren.com");
                     return;
