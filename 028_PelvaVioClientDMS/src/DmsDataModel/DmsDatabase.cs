@@ -180,18 +180,20 @@ namespace PelvaVio.Client.DMS.DmsDataModel
                 if (_rootFolders != null)
                     return _rootFolders.Count;
 
-                _rootFolders = new List<DmsRootFolder>();
-                _rootFoldersById = new Dictionary<int, DmsRootFolder>();
+                var rootFolders = new List<DmsRootFolder>();
+                var rootFoldersById = new Dictionary<int, DmsRootFolder>();
                 foreach (var dmsRootFolder in FetchRecords(
                     "SELECT * FROM DATA01A LEFT JOIN DATA02A ON DATA01A.Folder_ID = DATA02A.Folder_ID "
                         + "LEFT JOIN DATA11A ON DATA01A.Folder_ID = DATA11A.Folder_ID WHERE DATA01A.Parent_ID < 0"))
                 {
                     var root = new DmsRootFolder(this, dmsRootFolder);
-                    _rootFolders.Add(root);
+                    rootFolders.Add(root);
                     // Add throws on a duplicate RecordID, which the joins could produce if DATA02A
                     // or DATA11A has several rows for one folder.
-                    _rootFoldersById.Add(root.RecordID, root);
+                    rootFoldersById.Add(root.RecordID, root);
                 }
+                _rootFoldersById = rootFoldersById;
+                _rootFolders = rootFolders;
                 return _rootFolders.Count;
             }
         }
@@ -304,12 +306,12 @@ namespace PelvaVio.Client.DMS.DmsDataModel
 
         private void FetchCategories()
         {
-            _categoryNames = new Dictionary<int, string>();
-            _folderCategories = new Dictionary<int, int[]>();
-            _fileCategories = new Dictionary<int, int[]>();
+            var categoryNames = new Dictionary<int, string>();
+            var folderCategories = new Dictionary<int, int[]>();
+            var fileCategories = new Dictionary<int, int[]>();
             foreach (var row in FetchRecords("SELECT * FROM DATA08A"))
             {
-                _categoryNames[(int)row["Category_ID"]] = (string)row["Category_Name"];
+                categoryNames[(int)row["Category_ID"]] = (string)row["Category_Name"];
             }
             foreach (var row in FetchRecords("SELECT * FROM DATA07A"))
             {
@@ -317,9 +319,9 @@ namespace PelvaVio.Client.DMS.DmsDataModel
                 int catId = (int) row["Category_ID"];
                 // Owner_Type 0 marks a folder; any other value, including null, is treated as a
                 // file.
-                var cat = 0.Equals(row["Owner_Type"]) ? _folderCategories : _fileCategories;
+                var cat = 0.Equals(row["Owner_Type"]) ? folderCategories : fileCategories;
                 // Links to unknown categories are dropped rather than kept as unnamed entries.
-                if (_categoryNames.ContainsKey(catId))
+                if (categoryNames.ContainsKey(catId))
                 {
                     int[] index;
                     if (!cat.TryGetValue(owner, out index))
@@ -336,6 +338,9 @@ namespace PelvaVio.Client.DMS.DmsDataModel
                     }
                 }
             }
+            _folderCategories = folderCategories;
+            _fileCategories = fileCategories;
+            _categoryNames = categoryNames;
         }
 
         public IRootFolder GetTemplate()
