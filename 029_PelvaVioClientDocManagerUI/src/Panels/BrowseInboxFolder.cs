@@ -276,8 +276,8 @@ namespace PelvaVio.Client.DocManager.UI.Panels {
         }
 
         private void SetSelectedTabInfo() {
-            if (_tabs.SelectedIndex == 0) FolderBrowserDlg.SelectedTab = InboxTab.CustomerInboxesTab;
-            else if (_tabs.SelectedIndex == 1) FolderBrowserDlg.SelectedTab = InboxTab.AllFolders;
+            if (_tabs.SelectedIndex == 0) FolderBrowserDlg.SelectedTab = InboxTab.AllFolders;
+            else if (_tabs.SelectedIndex == 1) FolderBrowserDlg.SelectedTab = InboxTab.CustomerInboxesTab;
         }
 
         protected override void Dispose(bool disposing) {
