@@ -76,7 +76,7 @@ namespace PelvaVio.Client.DocManager.UI.Panels
                 _readOnlyDocument = value;
                 // On null the binding source keeps the previous document, while the details and
                 // edit link are hidden or disabled.
-                if (value != null)
+                if (value != null && !IsEditing)
                 {
                     _docInfo.DataSource = value;
                 }
@@ -138,6 +138,7 @@ namespace PelvaVio.Client.DocManager.UI.Panels
             _detailCollapsed = !_detailCollapsed;
 
             _details.Visible = _readOnlyDocument != null && !_detailCollapsed;
+            _linkEditSave.Enabled = _details.Visible && _readOnlyDocument.CanWrite;
 
             SetHeight();
 
