@@ -22,7 +22,7 @@ namespace PelvaVio.Core.EventBroker
 		{
 			object s = Subscriber;
 			if (s != null)
-				methodInfo.Invoke(s, new object[] { sender, (T)args });
+				methodInfo.Invoke(s, new object[] { sender, (T)(object)args });
 		}
 
         public void Fire(EventInfo info, object sender, EventArgs args)
