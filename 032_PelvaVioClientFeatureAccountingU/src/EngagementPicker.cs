@@ -199,7 +199,7 @@ namespace PelvaVio.Client.FeatureAccounting.UI.Panels
         public EngagementDefinition GetSelectedEngagementType()
         {
             // Index 0 is the blank item prepended by EngagementsToList, hence the -1 offset.
-            if (_dropdownEngagements.SelectedIndex != 0)
+            if (_dropdownEngagements.SelectedIndex > 0)
             {
                 return _engagements[_dropdownEngagements.SelectedIndex - 1];
             }
@@ -459,7 +459,7 @@ namespace PelvaVio.Client.FeatureAccounting.UI.Panels
                         : _engagements[_dropdownEngagements.SelectedIndex - 1]));
             }
 
-            if (_dropdownEngagements.SelectedIndex == 0) // Select 'null' engagment
+            if (_dropdownEngagements.SelectedIndex <= 0) // Select 'null' engagment
             {
                 // DataSource is cleared before Items.Clear because ComboBox refuses to modify
                 // Items while a DataSource is set.
@@ -671,7 +671,7 @@ namespace PelvaVio.Client.FeatureAccounting.UI.Panels
         /// </summary>
         private void SetPeriodPanelDisplay()
         {
-            if (_dropdownEngagements.SelectedIndex == 0) // Select 'null' engagment
+            if (_dropdownEngagements.SelectedIndex <= 0) // Select 'null' engagment
             {
                 _periodYearPanel.Visible = false;
                 _periodMonthPanel.Visible = false;
