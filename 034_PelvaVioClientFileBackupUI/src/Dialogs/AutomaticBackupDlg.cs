@@ -130,6 +130,7 @@ namespace PelvaVio.Client.FileBackup.UI.Dialogs
 			// cut short.
 			_timer.Enabled = false;
 			CancelButton.Enabled = false;
+			AcceptButton.Enabled = false;
 
 			StatusComplete status = new StatusComplete();
 			status.OnComplete += _status_OnComplete;
