@@ -295,7 +295,7 @@ namespace PelvaVio.Client.FileBackup.UI.Dialogs
 
         #region Event Handlers
         /// <summary>
-        /// Ignored while running. Any checked item enables Backup with the ready banner. With none
+        /// Ignored while running. Any checked item enables Backup (if the backup name is valid) with the ready banner. With none
         /// checked, the not-ready warning shows only if some item is not ready.
         /// </summary>
         private void panel_CheckedItemsChanged(object sender, EventArgs e)
@@ -308,7 +308,7 @@ namespace PelvaVio.Client.FileBackup.UI.Dialogs
             {
                 _bannerReady.Visible = true;
                 _bannerWarning.Visible = false;
-                AcceptButton.Enabled = true;
+                AcceptButton.Enabled = _panel.IsValid;
                 return;
             }
             AcceptButton.Enabled = false;
