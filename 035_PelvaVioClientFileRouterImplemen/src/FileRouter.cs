@@ -75,6 +75,12 @@ namespace PelvaVio.Client.FileRouter.Implementation
             _mreStop = new ManualResetEvent(false);
             _mreConnected = new ManualResetEvent(false);
 
+            bool createdNew;
+            // A named, auto-reset event, so any process that opens "PelvaVio.Client.FileRouter" and
+            // sets it wakes exactly one crawl. It resets itself once the wait returns.
+            _crawlBelnoRenDocuments = new EventWaitHandle(
+                false, EventResetMode.AutoReset, "PelvaVio.Client.FileRouter", out createdNew);
+
             // A background thread so it does not keep the process alive on exit.
             _worker = new Thread(ThreadProc) {Name = "FileRouterWorker", IsBackground = true};
             // STA is needed because the routing dialog is a Windows Forms UI shown from this
@@ -96,12 +102,6 @@ namespace PelvaVio.Client.FileRouter.Implementation
                 Console.Error.WriteLine(ex.ToString());
                 return;
             }
-
-            bool createdNew;
-            // A named, auto-reset event, so any process that opens "PelvaVio.Client.FileRouter" and
-            // sets it wakes exactly one crawl. It resets itself once the wait returns.
-            _crawlBelnoRenDocuments = new EventWaitHandle(
-                false, EventResetMode.AutoReset, "PelvaVio.Client.FileRouter", out createdNew);
         }
 
 
@@ -109,6 +109,9 @@ namespace PelvaVio.Client.FileRouter.Implementation
 
         public void Dispose()
         {
+            // Nothing was set up when the BelnoRen folder was not found.
+            if (_mreStop == null)
+                return;
             ServiceManager.Instance.Get<IEventBroker>().UnregisterSubscriber(this);
             _mreStop.Set();
             // Gives the worker at most 5 seconds to notice the stop event. If a dialog is still
