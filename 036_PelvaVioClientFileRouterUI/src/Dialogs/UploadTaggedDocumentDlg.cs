@@ -318,6 +318,7 @@ namespace PelvaVio.Client.FileRouter.UI.Dialogs
             {
                 // After a successful upload, both the original and the renamed local files are
                 // removed.
+                FormClosing -= OnFormClosing;
                 if (success)
                 {
                     // clean up
@@ -334,8 +335,8 @@ namespace PelvaVio.Client.FileRouter.UI.Dialogs
                 }
                 else
                 {
-                    // The failure path passes the original filename, not destFilename.
-                    RouteFileTo.OnCancelUpload(_context.Filename);
+                    // The failure path passes the renamed file when the original is gone.
+                    RouteFileTo.OnCancelUpload(!File.Exists(_context.Filename) && !string.IsNullOrEmpty(destFilename) && File.Exists(destFilename) ? destFilename : _context.Filename);
                     Close();
                     Dispose();
                 }
@@ -352,7 +353,7 @@ namespace PelvaVio.Client.FileRouter.UI.Dialogs
         }
 
         /// <summary>
-        /// Runs on every close, including the closes after an upload, unless the route task is
+        /// Runs on every close except the closes after an upload, unless the route task is
         /// exiting. FileRouteExitedEvent moves the file back itself in that case.
         /// </summary>
         private void OnFormClosing(object sender, FormClosingEventArgs formClosingEventArgs)
