@@ -45,7 +45,7 @@ namespace PelvaVio.Client.FileRouter.UI.Panels
             ServiceManager.Instance.Get<IEventBroker>().RegisterPublisher(this);
 
             // Counts the routes shown. ShowHideControl increments it on every call with show set
-            // to true, and nothing resets it, so repeated visibility passes keep adding.
+            // to true, and each visibility pass resets it first.
             _routesAvailable = 0;
             _fileRouterDlg = fileRouterDlg;
             _fileRouterContext = context;
@@ -379,6 +379,7 @@ namespace PelvaVio.Client.FileRouter.UI.Panels
             }
             else
             {
+                _routesAvailable = 0;
                 ShowHideControl(Resources.RouteDC_Link, _fileRouterController.FileRouteOptions.IsConnectedDesktopAvailable);
                 ShowHideControl(Resources.RouteDefault_Link, _fileRouterController.FileRouteOptions.IsQbToolbarAvailable);
                 ShowHideControl(Resources.RouteScan_Link, _fileRouterController.FileRouteOptions.IsScanToPdfAvailable);
