@@ -101,8 +101,7 @@ namespace PelvaVio.Client.Import.Implementation.CsvImport
                 {
                     var personSpouse = client.PersonsList[0].ToBuilder();
                     // Protobuf lists are immutable on built messages, so the first person is
-                    // rebuilt and re-added in place of the old one.
-                    client.ClearPersons();
+                    // rebuilt and set in place of the old one.
 
                     var personNameSpouse = personSpouse.NamesList[0].ToBuilder();
                     personSpouse.ClearNames();
@@ -110,7 +109,7 @@ namespace PelvaVio.Client.Import.Implementation.CsvImport
                     personNameSpouse.ClearMiddleName();
 
                     personSpouse.AddNames( personNameSpouse );
-                    client.AddPersons( personSpouse );
+                    client.SetPersons( 0, personSpouse );
                 }
                 else
                 {
