@@ -66,6 +66,7 @@ namespace PelvaVio.Client.Import.Implementation.CsvImport
             }
             catch (Exception e)
             {
+                _reader.Dispose();
                 throw new InvalidFileFormatException( e );
             }
 
