@@ -42,7 +42,6 @@ namespace PelvaVio.Client.Import.Implementation
 			// show dialogs from this thread.
 			_worker = new Thread( ThreadProc ) { Name = "FilePickupWatcher", IsBackground = true };
 			_worker.SetApartmentState( ApartmentState.STA );
-			_worker.Start();
 
 			ServiceManager.Instance.Get<IEventBroker>().RegisterSubscriber( this );
 			try
@@ -55,11 +54,12 @@ namespace PelvaVio.Client.Import.Implementation
 			catch {}
 
 			// Named system-wide events, so another process can ask for the import dialog or signal
-			// changed options. They are created after the worker starts, so ContinueWork must not
-			// run before sign-in has been observed.
+			// changed options. They are created before the worker starts, so ContinueWork always
+			// sees them assigned.
 			_showImportDlg = new EventWaitHandle( false, EventResetMode.AutoReset, "PelvaVio.Client.Importer.ImportDlg" );
 			_sourceValidEvt = new EventWaitHandle( false, EventResetMode.ManualReset, "PelvaVio.Client.Importer.ImportDlg.Valid" );
 			_importOptionsChanged = new EventWaitHandle( false, EventResetMode.AutoReset, "PelvaVio.Client.Importer.OptionsChanged");
+			_worker.Start();
 		}
 
 		[EventSubscription( "event://PelvaVio/ConnectionChanged" )]
@@ -105,6 +105,7 @@ namespace PelvaVio.Client.Import.Implementation
 							{
 								continue;
 							}
+							_mreConnected.Set();
 							break;
 					}
 					break;
@@ -305,9 +306,18 @@ namespace PelvaVio.Client.Import.Implementation
 				var typesRegistry = ServiceManager.Instance.Get<IClientImporterFactory>();
 				foreach(var item in typesRegistry.Enumerate)
 				{
-					// Called outside the try block, so an exception here aborts initialization
-					// with only the empty array in place.
-					var active = item.IsActive( hasValidTargets );
+					// A type whose activity check throws is logged and skipped, so the other
+					// types still initialize.
+					bool active;
+					try
+					{
+						active = item.IsActive( hasValidTargets );
+					}
+					catch( Exception ex )
+					{
+						Logger.Error( ex );
+						continue;
+					}
 					valid |= active;
 
 					try
