@@ -214,6 +214,8 @@ namespace PelvaVio.Client.Import.Implementation {
 
                 using (var imp = _context.Importer.CreateImport())
                     foreach (var client in clients) {
+                        if (hCancel.IsCancellationRequested)
+                            break;
                         ExportClientZip(hCancel, imp, client, saveZip, onStatus);
                         var ixComplete = Interlocked.Increment(ref complete);
                         // Percent done as an integer. For 7 of 20 clients this gives 35.
