@@ -35,7 +35,9 @@ namespace PelvaVio.Client.Import.Interfaces {
 		public bool ChangePath(string path) {
 			try {
 				SetTemplate(path);
-				return true;
+				if (IsInstalled) return true;
+				Template = null;
+				return false;
 			} catch (Exception e) {
 				Logger.Error(e);
 				Template = null;
