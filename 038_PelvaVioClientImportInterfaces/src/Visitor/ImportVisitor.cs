@@ -70,7 +70,7 @@ namespace PelvaVio.Client.Import.Interfaces.Visitor {
 						report = true;
 					}
 
-					if (report) Logger.Error(string.Format("Could not process record with ID {0}. Error: {1}", fld.Id, e.Message));
+					if (report) Logger.Error(string.Format("Could not process record with ID {0}. Error: {1}", fld != null ? (object)fld.Id : index, e.Message));
 				}
 			}
 		}
