@@ -368,7 +368,7 @@ namespace PelvaVio.Client.PdfLibrary
             }};
 
             int ret = FSPDF_Annot_SetQuadPoints(Handle, quadPoints, 1);
-            if (ret == 0) FoxItSdkException.Assert(ret);
+            FoxItSdkException.Assert(ret);
         }
 
         /// <summary>
@@ -382,7 +382,7 @@ namespace PelvaVio.Client.PdfLibrary
             if (quadPoints.Length > 0)
             {
                 int ret = FSPDF_Annot_SetQuadPoints(Handle, quadPoints, quadPoints.Length);
-                if (ret == 0) FoxItSdkException.Assert(ret);
+                FoxItSdkException.Assert(ret);
             }
         }
 
