@@ -27,14 +27,13 @@ namespace PelvaVio.Client.PdfLibrary
             if (value != null)
             {
                 format = (int)GetBitmapFormat(value.PixelFormat);
-                // The bits are unlocked before the native bitmap is created from Scan0, so the
-                // native side gets a pointer into memory that is no longer locked.
+                // The bits stay locked while the native bitmap is created from Scan0.
                 BitmapData data = value.LockBits(new Rectangle(0,  0,
                     value.Width, value.Height), ImageLockMode.ReadOnly, value.PixelFormat);
                 buffer = data.Scan0;
                 stride = data.Stride;
-                value.UnlockBits(data);
                 CreateBitmap(value.Width, value.Height, format, buffer, stride);
+                value.UnlockBits(data);
             }
             else
             {
@@ -290,11 +289,11 @@ namespace PelvaVio.Client.PdfLibrary
             switch (formatt)
             {
                 case PixelFormat.Format24bppRgb:
-                    return FSCRT_BITMAPFORMAT.RGB_24BPP;
+                    return FSCRT_BITMAPFORMAT.BGR_24BPP;
                 case PixelFormat.Format32bppRgb:
-                    return FSCRT_BITMAPFORMAT.RGBx_32BPP;
+                    return FSCRT_BITMAPFORMAT.BGRx_32BPP;
                 case PixelFormat.Format32bppArgb:
-                    return FSCRT_BITMAPFORMAT.RGBA_32BPP;
+                    return FSCRT_BITMAPFORMAT.BGRA_32BPP;
                 case PixelFormat.Format16bppRgb565:
                     return FSCRT_BITMAPFORMAT.RGB565_16BPP;
                 default:
@@ -609,15 +608,15 @@ namespace PelvaVio.Client.PdfLibrary
             milliseconds = (ushort)dt.Millisecond;
             // The fractional part of the offset is dropped; +5:30 gives tzHour 5 and tzMinute 30.
             tzHour = (short)dt.Offset.TotalHours;
-            // For negative offsets Minutes is negative and the ushort cast wraps it.
-            tzMinute = (ushort)dt.Offset.Minutes;
+            // Minutes are stored unsigned; the sign of the offset is carried by tzHour.
+            tzMinute = (ushort)Math.Abs(dt.Offset.Minutes);
         }
 
         public DateTimeOffset ToDateTimeOffset()
         {
             return new DateTimeOffset(
                 year, month, day, hour, minute, second, milliseconds,
-                new TimeSpan(0, tzHour, tzMinute, 0));
+                new TimeSpan(0, tzHour, tzHour < 0 ? -tzMinute : tzMinute, 0));
         }
     }
 
