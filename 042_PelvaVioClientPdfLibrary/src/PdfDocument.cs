@@ -224,11 +224,12 @@ namespace PelvaVio.Client.PdfLibrary
                 }
 
                 ProgressInfo importprogress;
-                // Every run is inserted at the same ixInsert, and that index is never advanced
-                // between runs.
+                // Each run is inserted at ixInsert, which is then advanced past the inserted pages
+                // so later runs follow earlier ones.
                 int ret = FSPDF_Doc_StartImportPages(Handle, ixInsert, page.Document.Handle, importIndexAndCount, 2, out importprogress);
                 FoxItSdkException.Assert(ret);
                 importprogress.Complete();
+                ixInsert += importIndexAndCount[1];
             }
         }
 
