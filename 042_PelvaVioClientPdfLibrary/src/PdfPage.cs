@@ -599,12 +599,14 @@ namespace PelvaVio.Client.PdfLibrary
                     render.RenderPage(this, 0, 0, width, height, false);
 				}
 				byte[] buffer = _fbitmap.Buffer;
-				var stream = new System.IO.MemoryStream(buffer);
+				using (var stream = new System.IO.MemoryStream(buffer))
 				// The engine buffer is decoded as an image stream into a GDI+ bitmap.
-				var bitmap = (Bitmap)Bitmap.FromStream(stream);
-				buffer = null;
-				GC.Collect();
-                graphics.DrawImage(bitmap, cx, cy);
+				using (var bitmap = (Bitmap)Bitmap.FromStream(stream))
+				{
+					buffer = null;
+					GC.Collect();
+					graphics.DrawImage(bitmap, cx, cy);
+				}
 			}
 		}
 
