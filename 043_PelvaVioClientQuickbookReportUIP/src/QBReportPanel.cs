@@ -446,6 +446,8 @@ namespace PelvaVio.Client.QuickbookReport.UI.Panels
                                 ExceptionHandling.Instance.OnError(Resource1.InvalidFileName(exportFileTextBox.Text), ex);
                                 return false;
                             }
+                            if (IsCSV)
+                                return CheckForExistingFile(ExploreToFilePath);
                         }
                         else
                         {
