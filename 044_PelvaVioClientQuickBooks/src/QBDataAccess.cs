@@ -62,23 +62,23 @@ namespace PelvaVio.Client.QuickBooks
 				}
 			}
 
-			// _locked records whether this instance entered __sessionLock. Without it, Close would
-			// call Monitor.Exit on a lock it never took, for example when the constructor failed
-			// before or during Monitor.Enter.
+			// _locked records whether this instance acquired __sessionLock. Without it, Close
+			// would release a slot it never took, for example when the constructor failed
+			// before or during WaitOne.
 			if (_locked)
 			{
 				try
 				{
-					// Monitor.Exit throws SynchronizationLockException if the calling thread does
-					// not own the lock. That is logged and swallowed here so that disposal always
-					// completes.
-					Monitor.Exit(__sessionLock);
+					// A semaphore is not tied to a thread, so Dispose or the finalizer may release
+					// it from any thread. Any error is logged and swallowed here so that disposal
+					// always completes.
+					__sessionLock.Release();
 				}
 				catch (Exception e)
 				{
-					Logger.Warn("Error in Monitor.Exit(__sessionLock)", e);
+					Logger.Warn("Error in __sessionLock.Release()", e);
 				}
-				// Cleared even when Exit failed, so a later Close never tries to release the lock
+				// Cleared even when Release failed, so a later Close never tries to release the lock
 				// a second time.
 				_locked = false;
 			}
@@ -101,9 +101,9 @@ namespace PelvaVio.Client.QuickBooks
 			// session at any time. Callers must Dispose each instance, or every later construction
 			// waits indefinitely.
 			_locked = false;
-			// Enter is outside the try. If it throws, the lock was not taken, and the catch below
+			// WaitOne is outside the try. If it throws, the lock was not taken, and the catch below
 			// must not try to release it.
-			Monitor.Enter(__sessionLock);
+			__sessionLock.WaitOne();
 
 			// From here on, any failure runs Close(true). Close ends a partial session and
 			// releases the lock before the exception leaves the constructor, so a failed
@@ -184,7 +184,7 @@ namespace PelvaVio.Client.QuickBooks
 			}
 			catch
 			{
-				// Close(true) releases the lock because _locked was set right after Monitor.Enter.
+				// Close(true) releases the lock because _locked was set right after WaitOne.
 				Close(true);
 				throw;
 			}
@@ -1463,7 +1463,7 @@ namespace PelvaVio.Client.QuickBooks
 		#endregion
 
 		/// <summary>
-		/// True only between a successful Monitor.Enter in the constructor and the release in
+		/// True only between a successful WaitOne in the constructor and the release in
 		/// Close.
 		/// </summary>
 		private bool _locked;
@@ -1476,6 +1476,6 @@ namespace PelvaVio.Client.QuickBooks
 		/// Static, so it is shared by every instance in the process. It serialises whole sessions,
 		/// from construction to Close, not individual requests.
 		/// </summary>
-		private static object __sessionLock = new object();
+		private static Semaphore __sessionLock = new Semaphore(1, 1);
 	}
 }
