@@ -26,7 +26,7 @@ namespace PelvaVio.Client.Scanner.Implementation
         public void SaveTo(string file, ImageFormat format)
         {
             using( var image = _twain.GetImage(_imageIndex) )
-            using (var output = File.OpenWrite( file ))
+            using (var output = File.Create( file ))
             {
                 image.Save(output, format);
                 output.Flush();
