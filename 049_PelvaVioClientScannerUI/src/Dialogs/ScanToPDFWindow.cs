@@ -161,7 +161,8 @@ namespace PelvaVio.Client.Scanner.UI.Dialogs
             }
             catch (OperationCanceledException)
             {
-                // A cancelled operation leaves e.Cancel as it was, so the window may still close.
+                // A cancelled operation keeps the window open so the scanned pages are not lost.
+                e.Cancel = true;
                 return;
             }
             catch (Exception ex)
