@@ -105,7 +105,11 @@ namespace PelvaVio.Client.Scanner.UI.Implementation
 		{
 			// Every page is loaded into memory here, and each copy is a new image the caller must
 			// dispose.
-			var images = new List< Image >( this );
+			var images = new List< Image >();
+			foreach ( var image in this )
+			{
+				images.Add( image );
+			}
 
 			images.CopyTo( array, arrayIndex );
 		}
