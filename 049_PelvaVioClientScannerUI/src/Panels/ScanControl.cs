@@ -259,17 +259,21 @@ namespace PelvaVio.Client.Scanner.UI.Panels
 			catch(OperationAbortedException)
 			{
 				//user cancelled an action
+				this.Enabled = true;
 			}
 			catch(OperationCanceledException)
 			{
 				//user cancelled an action
+				this.Enabled = true;
 			}
 			catch(ThreadAbortException)
 			{
 				//task was aborted (user exiting app most like)
+				this.Enabled = true;
 			}
 			catch(Exception ex)
 			{
+				this.Enabled = true;
 				ExceptionHandling.Instance.OnError( ex );
 			}
 		}
