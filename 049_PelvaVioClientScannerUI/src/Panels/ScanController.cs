@@ -204,13 +204,14 @@ namespace PelvaVio.Client.Scanner.UI.Panels
                 OnScanNow(this, args);
             }
             catch(System.Data.OperationAbortedException)
-            {}
+            { Enabled = true; }
             catch(OperationCanceledException)
-            {}
+            { Enabled = true; }
             catch(ThreadAbortException)
-            {}
+            { Enabled = true; }
             catch(Exception ex)
             {
+                Enabled = true;
                 ExceptionHandling.Instance.OnError(ex);
             }
         }
