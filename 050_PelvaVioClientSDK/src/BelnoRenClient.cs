@@ -60,14 +60,15 @@ namespace PelvaVio.Client.SDK
 
 		/// <summary>
 		/// If no domain exists yet, a new one is created just to unload. Creating it raises the
-		/// usage count and may load the profile first. Clearing _domain makes the next creation use
-		/// a new domain, but _impl is kept.
+		/// usage count and may load the profile first. Clearing _domain and _impl makes the next
+		/// creation use a new domain and a new implementation.
 		/// </summary>
 		public void Unload()
 		{
 			PelvaVioDomain domain = _domain ?? new PelvaVioDomain();
 
 			_domain = null;
+			_impl = null;
 			domain.Unload();
 		}
 
