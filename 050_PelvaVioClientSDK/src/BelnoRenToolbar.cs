@@ -141,6 +141,14 @@ namespace PelvaVio.Client.SDK
 				components.Dispose();
 
 			base.Dispose(disposing);
+
+			if (disposing)
+			{
+				IDisposable domain = _domain as IDisposable;
+				_domain = null;
+				if (domain != null)
+					domain.Dispose();
+			}
 		}
 		#endregion
 
