@@ -18,6 +18,8 @@ namespace PelvaVio.Client.SDK
 	{
 		private static int _usageCounter;
 		private bool _doDispose;
+		private static int _generation;
+		private int _myGeneration;
 
 		/// <summary>
 		/// Runs once per AppDomain. It maps the .config beside this assembly, so settings come from
@@ -50,6 +52,7 @@ namespace PelvaVio.Client.SDK
 				// Marks this instance as counted, so Dispose decrements the shared counter only
 				// once per instance.
 				_doDispose = true;
+				_myGeneration = _generation;
 
 				// Only the instance that raises the count from 0 to 1 loads the profile. Later
 				// instances reuse it.
@@ -71,7 +74,7 @@ namespace PelvaVio.Client.SDK
 
 					// The profile is unloaded only when the count reaches zero through
 					// Dispose(true).
-					if (Interlocked.Decrement(ref _usageCounter) == 0)
+					if (_myGeneration == _generation && Interlocked.Decrement(ref _usageCounter) == 0)
 						if (bDispose)
 							Loader.Instance.Unload();
 				}
@@ -99,6 +102,7 @@ namespace PelvaVio.Client.SDK
 						// The count is reset even if unloading throws, so the next Factory loads
 						// the profile again.
 						_usageCounter = 0;
+						_generation++;
 					}
 				}
 			}
