@@ -86,7 +86,11 @@ namespace PelvaVio.Client.SDK.Dialogs
         public void CopyTo(Image[] array, int arrayIndex)
         {
             // Every array entry is a newly decoded Image that the caller must dispose.
-            List<Image> l = new List<Image>(this);
+            List<Image> l = new List<Image>(Count);
+            foreach (Image image in this)
+            {
+                l.Add(image);
+            }
             l.CopyTo(array, arrayIndex);
         }
 
