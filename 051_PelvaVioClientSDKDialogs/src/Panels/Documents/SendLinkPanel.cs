@@ -226,6 +226,10 @@ namespace PelvaVio.Client.SDK.Dialogs.Panels.Documents
 
         private void Refresh(string type)
         {
+            if (document == null)
+            {
+                return;
+            }
             string[] allUsers = document.UsersWithAccessToDocument;
             // An early return leaves the previous grid rows and ticked users in place.
             if (allUsers == null)
