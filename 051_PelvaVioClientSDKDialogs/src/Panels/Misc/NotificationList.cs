@@ -104,7 +104,7 @@ namespace PelvaVio.Client.SDK.Dialogs.Panels.Misc
       {
         if (e.Url.IsFile)
         {
-          if (e.Url.AbsolutePath != _tempFile.TempPath)
+          if (e.Url.LocalPath == _tempFile.TempPath)
             cancel = false;
 
           return;
