@@ -126,7 +126,7 @@ namespace PelvaVio.Client.SDK.UI.Implementation
         /// </summary>
         protected override int HashCode
         {
-            get { return ObjectId.GetHashCode(); }
+            get { return ObjectId == null ? 0 : ObjectId.GetHashCode(); }
         }
 
         /// <summary>
