@@ -151,7 +151,7 @@ namespace PelvaVio.Client.SDK.UI.Panels
         {
           // The monitor and dialog owner are detached before Close so the closing context no
           // longer refers to this window.
-          _context.AddStateMonitor(null);
+          _context.RemoveStateMonitor(_monitor);
           _context.HWndDialogOwner = IntPtr.Zero;
           _context.Close();
         }
