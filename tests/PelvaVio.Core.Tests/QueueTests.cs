@@ -153,8 +153,8 @@ namespace PelvaVio.Core.Tests
                 }));
 
                 status.Wait();
-                // The caller's handles follow shutdown (0) and cancel (1).
-                Assert.Equal(3, signalled.WaitOffset);
+                // The offset indexes the caller's own handles.
+                Assert.Equal(1, signalled.WaitOffset);
                 Assert.False(signalled.Cancel);
                 Assert.True(timedOut.WaitAbandonded);
                 Assert.False(timedOut.Cancel);

@@ -53,7 +53,7 @@ namespace PelvaVio.Core.Threading.Implementation
         public int WaitOffset
         {
             // Caller handles start at 2, so subtract 2 to index the array that was passed in.
-            get { return _index; }
+            get { return _index - 2; }
         }
 
         #endregion IWaitAnyResult Members
