@@ -92,9 +92,11 @@ namespace PelvaVio.Client.Toolbar.UI.State.ToolbarStates
                                                 }
                                                 catch (Exception ex)
                                                 {
-                                                    // Other failures are reported but do not cancel the
-                                                    // close, so the dialog still returns OK.
+                                                    // Other failures are reported and keep the dialog
+                                                    // open the same way.
                                                     ExceptionHandling.Instance.OnError(ex);
+                                                    form.DialogResult = DialogResult.None;
+                                                    e.Cancel = true;
                                                 }
                                                 finally
                                                 {
