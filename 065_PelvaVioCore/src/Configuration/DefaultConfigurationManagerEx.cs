@@ -295,12 +295,12 @@ internal class DefaultConfigurationManagerEx : IConfigurationManagerEx, IConfigu
 	}
 
 	/// <summary>
-	/// Forwards to SetTransientAppProperty, so the value is stored among the transient app
-	/// properties rather than the transient connection strings.
+	/// Forwards to SetTransientConnectionString, so the value is stored among the transient
+	/// connection strings.
 	/// </summary>
 	public void SetTransientConnectionString(string name, string value)
 	{
-		CfgManager.SetTransientAppProperty(name, value);
+		CfgManager.SetTransientConnectionString(name, value);
 	}
 
 	public void SetMappedConfigurationFile(string mappedConfigurationFilePath)
