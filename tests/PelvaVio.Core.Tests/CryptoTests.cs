@@ -80,7 +80,7 @@ namespace PelvaVio.Core.Tests
 
             var unwrapped = new AES256EncryptedKey(master, data);
             Assert.Equal(wrapped.ChildKey.Key, unwrapped.ChildKey.Key);
-            Assert.Equal(wrapped.ChildKey.Key, unwrapped.ToArray());
+            Assert.Equal(data, unwrapped.ToArray());
 
             Assert.Throws<ArgumentException>(() => new AES256EncryptedKey(master, new byte[48]));
         }

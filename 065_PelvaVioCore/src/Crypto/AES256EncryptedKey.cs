@@ -57,19 +57,27 @@ namespace PelvaVio.Core.Crypto
 
 			// decrypt the child key
 			_masterKey = masterKey;
-			// For this constructor, ToArray returns these 32 plain key bytes; the other
-			// constructor returns the 64 encrypted bytes.
-			_data = new byte[32];
+			// The 32 plain key bytes are read into this buffer; ToArray returns the 64
+			// encrypted bytes, as for the other constructor.
+			byte[] key = new byte[32];
 			AES256Decryptor decryptor = new AES256Decryptor( _masterKey );
 			using ( MemoryStream ms = new MemoryStream( data ) )
 			{
 				using ( Stream decrypted = decryptor.DecryptStream( ms ) )
 				{
-					decrypted.Read( _data, 0, 32 );
+					int read = 0;
+					while ( read < 32 )
+					{
+						int n = decrypted.Read( key, read, 32 - read );
+						if ( n == 0 )
+							throw new ArgumentException( "data should be length 64." );
+						read += n;
+					}
 					// Built from 32 bytes, so the child key gets a new random IV.
-					_childKey = new AES256Key( _data );
+					_childKey = new AES256Key( key );
 				}
 			}
+			_data = data;
 		}
 		#endregion
 
