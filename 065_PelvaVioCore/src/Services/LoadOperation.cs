@@ -163,6 +163,21 @@ namespace PelvaVio.Core.Services
             return true;
         }
 
+        private static void StableSort(List<LoadStatement> list, IComparer<LoadStatement> comparer)
+        {
+            for (int i = 1; i < list.Count; i++)
+            {
+                LoadStatement item = list[i];
+                int j = i - 1;
+                while (j >= 0 && comparer.Compare(list[j], item) > 0)
+                {
+                    list[j + 1] = list[j];
+                    j--;
+                }
+                list[j + 1] = item;
+            }
+        }
+
         public void Unload()
         {
             // One failing Unload is logged and does not stop the rest; the list is always cleared
@@ -249,7 +264,7 @@ namespace PelvaVio.Core.Services
             // Sorting happens only when custom statements or removes exist; a pure profile load
             // keeps the resource file order.
             if (_statements.Count > 0 || _removes.Count > 0)
-                statements.Sort(new LoadPriorityCompare());	// speical sort that only arrainges based on priorities
+                StableSort(statements, new LoadPriorityCompare());	// speical sort that only arrainges based on priorities
 
             return statements;
         }
