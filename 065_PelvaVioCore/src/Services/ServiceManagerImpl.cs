@@ -135,6 +135,10 @@ namespace PelvaVio.Core.Services {
       if (!singletons.TryGetValue(type,out obj)) {
         return;
       }
+      ILoaderLoader ll = obj as ILoaderLoader;
+      if (ll != null) {
+        loaders.Remove(ll.Key);
+      }
       System.IDisposable dispose = obj as System.IDisposable;
       if (dispose != null) {
         dispose.Dispose();
