@@ -114,10 +114,13 @@ namespace PelvaVio.Core.Utils
 		{
 			if (rhs is Int32)
 			{
-				// Returns the ceiling of the difference rather than -1, 0 or 1; for example 2.50
-				// compared with 2 gives 1, and 1.50 with 2 gives 0.
-				decimal value = this._amount - (int)rhs;
-				return (int)Math.Ceiling(value);
+				// Compares the amount with the integer value as decimals, returning a negative
+				// number, zero or a positive number.
+				return this._amount.CompareTo((decimal)(int)rhs);
+			}
+			else if (rhs is Money)
+			{
+				return CompareTo((Money)rhs);
 			}
 			else
 			{
