@@ -150,7 +150,7 @@ namespace PelvaVio.Core.Status
                         e = e.InnerException;
 
                     string scrubbedException = Core.EventBroker.Resources.EventInvokeErrorMessage(eventName, 
-                        Core.EventBroker.Resources.MethodToString(current.Target.GetType(), current.Method.Name));
+                        Core.EventBroker.Resources.MethodToString(current.Target != null ? current.Target.GetType() : current.Method.DeclaringType, current.Method.Name));
                     Logger.Error(scrubbedException, e);
                     // Errors are reported asynchronously so that the other handlers still run.
                     ExceptionHandling.Instance.OnErrorAsync(e);
