@@ -208,11 +208,12 @@ namespace PelvaVio.Core.Log.Log4Net {
             try {
                 int index = -1;
                 string filePath = null;
+                string lastPath = null;
 
                 var extension = Path.GetExtension(_fileName);
                 var filePattern = _fileName.Substring(0, _fileName.Length - extension.Length);
-                // Counts only failed creation attempts; indexes skipped because a file exists do
-                // not use it up.
+                // Counts failed creation attempts and skips that repeat the previous name; other
+                // indexes skipped because a file exists do not use it up.
                 var loopsLeft = 100; // don't get into an endless loop here
 
                 _currentIo = null;
@@ -221,7 +222,7 @@ namespace PelvaVio.Core.Log.Log4Net {
                     filePath = MakeFileName(filePattern, ++index);
                     _currentFile = (filePath + ".tmp");
 
-                    if (!File.Exists(filePath + extension) && !File.Exists(_currentFile)) {
+                    if (!File.Exists(filePath + extension) && !File.Exists(filePath + extension + ".gz") && !File.Exists(_currentFile)) {
                         try {
                             Directory.CreateDirectory(Path.GetDirectoryName(_currentFile));
                             // CreateNew fails if another process took the name since the check;
@@ -243,7 +244,10 @@ namespace PelvaVio.Core.Log.Log4Net {
                                 throw;
                             }
                         }
+                    } else if (filePath == lastPath && loopsLeft-- <= 0) {
+                        throw new IOException("No unused log file name.");
                     }
+                    lastPath = filePath;
                 }
 
                 // AutoFlush keeps _currentIo.Position equal to the bytes written, which
