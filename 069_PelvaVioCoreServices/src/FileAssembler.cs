@@ -104,7 +104,7 @@ namespace PelvaVio.Core.Services
                         // resumes at chunk 3.
                         _nextChunk = Convert.ToInt32(fileInfo.Length / _fileChunkInformation.ChunkSize);
 					    long remainder = fileInfo.Length % _fileChunkInformation.ChunkSize;
-					    if(_nextChunk != _fileChunkInformation.ChunkSize)
+					    if(fileInfo.Length < _fileChunkInformation.Length)
 					    {
 						    if(remainder != 0)
 						    {
@@ -266,6 +266,7 @@ namespace PelvaVio.Core.Services
             // each pass.
             while(_chunks.TryGetValue(_nextChunk, out chunk))
             {
+                _chunks.Remove(_nextChunk);
                 WriteChunk(chunk);
             }
             if (Complete)
