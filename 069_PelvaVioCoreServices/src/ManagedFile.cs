@@ -35,14 +35,14 @@ namespace PelvaVio.Core.Services
         }
 
         /// <summary>
-        /// File.Create truncates an existing target. On any failure the partial target is deleted,
+        /// File.Create truncates an existing target. On any failure after the source is opened the partial target is deleted,
         /// ignoring delete errors, and the original exception is rethrown.
         /// </summary>
         public void CopyTo(string file)
         {
+            using (Stream input = OpenRead())
             try
             {
-                using (Stream input = OpenRead())
                 using (Stream output = File.Create(file))
                     FileCopy.CopyTo(input, output);
             }
@@ -71,7 +71,10 @@ namespace PelvaVio.Core.Services
         public void CopyFrom(Stream source)
         {
             using (Stream destination = OpenWrite())
+            {
+                destination.SetLength(0);
                 ServiceManager.Get<IManagedTempFileService>().CopyStream(source, destination);
+            }
         }
 
         public string Path
