@@ -96,11 +96,13 @@ namespace PelvaVio.Core.Services
         /// </summary>
         public void CopyTo(string file)
         {
+            bool opened = false;
             try
             {
                 using (Stream inStream = OpenRead())
                 using (Stream outStream = File.Create(file))
                 {
+                    opened = true;
                     FileCopy.CopyTo(inStream, outStream);
                 }
             }
@@ -108,7 +110,8 @@ namespace PelvaVio.Core.Services
             {
                 try
                 {
-                    File.Delete(file);
+                    if (opened)
+                        File.Delete(file);
                 }
                 catch
                 {
@@ -130,6 +133,7 @@ namespace PelvaVio.Core.Services
             using (Stream s = OpenWrite())
             {
                 FileCopy.CopyTo(source, s);
+                s.SetLength(s.Position);
             }
         }
 
