@@ -534,7 +534,7 @@ namespace PelvaVio.Core.Services
         [System.Diagnostics.DebuggerNonUserCode()]
         private void Sweep(bool removeOurs)
         {
-            foreach (string file in Directory.GetFiles(workingDirectory))
+            foreach (string file in removeOurs ? Directory.GetFiles(workingDirectory) : new string[0])
             {
                 // Skips the lock file, which is held open and could not be deleted.
                 if (Path.GetFileName(file) == LOCK_FILE) continue;
@@ -548,7 +548,7 @@ namespace PelvaVio.Core.Services
                 }
             }
 
-            foreach (string dir in Directory.GetDirectories(workingDirectory))
+            foreach (string dir in removeOurs ? Directory.GetDirectories(workingDirectory) : new string[0])
             {
                 try
                 {
