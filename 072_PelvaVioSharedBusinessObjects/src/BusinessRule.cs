@@ -91,7 +91,7 @@ namespace PelvaVio.Shared.BusinessObjects
 
             // The cast is valid because GetCustomAttributes with a type filter returns an array of
             // that attribute type; inherited attributes are included.
-            return (BusinessRule[])pi.GetCustomAttributes(typeof(BusinessRule), true);
+            return Attribute.GetCustomAttributes(pi, typeof(BusinessRule), true).Cast<BusinessRule>().ToArray();
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace PelvaVio.Shared.BusinessObjects
             bool status = false;
             try
             {
-                var rules = (BusinessRule[])pi.GetCustomAttributes(typeof(BusinessRule), true);
+                var rules = Attribute.GetCustomAttributes(pi, typeof(BusinessRule), true).Cast<BusinessRule>().ToArray();
                 // A property with no rule attributes counts as valid and errors stays empty.
                 if (rules == null || rules.Length == 0)
                 {
