@@ -21,7 +21,7 @@ namespace PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes
         private string _name;
         private string _desc;
         private string _parent;
-        private MetaData _metaData;
+        private volatile MetaData _metaData;
         /// <summary>
         /// Each instance has its own lock object, which guards only the lazy build of the metadata.
         /// </summary>
@@ -170,7 +170,11 @@ namespace PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes
                 {
                     lock (_lock)
                     {
-                        _metaData = new MetaData();
+                        if (_metaData != null)
+                        {
+                            return _metaData;
+                        }
+                        MetaData metaData = new MetaData();
 
                         System.Collections.Generic.List<MetaDataEntry> values = new System.Collections.Generic.List<MetaDataEntry>();
 
@@ -188,7 +192,8 @@ namespace PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes
                         values.Add(tid);
 
                         // Name, description and parent are not placed in the metadata.
-                        _metaData.Items = values.ToArray();
+                        metaData.Items = values.ToArray();
+                        _metaData = metaData;
                     }
                 }
                 return _metaData;
