@@ -205,7 +205,7 @@ namespace PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes
                  new VaultRole(03, /* */ "No access", true)
                  };
 
-            ActiveItems = new[] {AllItems[0], AllItems[1], AllItems[2], AllItems[3], AllItems[4]};
+            ActiveItems = new[] {AllItems[0], AllItems[1], AllItems[2], AllItems[3], AllItems[5]};
 
             foreach (var item in AllItems)
             {
