@@ -66,6 +66,20 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
+        public void ListInMemorySortsInTheDirectionAsked()
+        {
+            Add("b.pdf", 30);
+            Add("a.pdf", 10);
+            Add("c.pdf", 20);
+            IDocInfoEnumerator list = DocInfoEnumerator.FromList(DocInfoEnumerator.FromCriteria(new DocInfoRequestCriteria { ParentId = _folder }, DocumentOrdering.Name, SortDirection.Asc));
+
+            list.SortedBy = DocumentOrdering.Size;
+            Assert.Equal(new[] { "a.pdf", "c.pdf", "b.pdf" }, list.Select(d => d.Name));
+            list.SortDirection = SortDirection.Desc;
+            Assert.Equal(new[] { "b.pdf", "c.pdf", "a.pdf" }, list.Select(d => d.Name));
+        }
+
+        [Fact]
         public void InvalidNameIsNotSentAndUnknownIdIsNotFound()
         {
             DocInfo doc = DocInfoInfo.GetDocumentById(Add("a.pdf", 1)).GetWriteable();
