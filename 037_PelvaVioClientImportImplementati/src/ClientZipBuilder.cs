@@ -402,7 +402,7 @@ namespace PelvaVio.Client.Import.Implementation
                             .SetType("issue")
                             .SetValue(issueId))
                .SetCreated(new ModificationEvent.Builder()
-                           .SetOn(issueDate.ToString("u")))
+                           .SetOn(issueDate.ToUniversalTime().ToString("u")))
                .AddProperties(new Property.Builder()
                               .SetDomain(_importType.Domain)
                               .SetKey("description")
