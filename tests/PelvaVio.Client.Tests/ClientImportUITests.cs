@@ -7,6 +7,7 @@ using PelvaVio.Client.ClientImport.UI.GettingStarted.Events;
 using PelvaVio.Client.ClientImport.UI.GettingStarted.Panels;
 using PelvaVio.Client.Common.UI.Dialogs;
 using PelvaVio.Client.DataModel.GettingStarted;
+using PelvaVio.Client.DataModel.Objects;
 using PelvaVio.Client.DataModel.Templates;
 using Xunit;
 
@@ -82,6 +83,18 @@ namespace PelvaVio.Client.Tests
                 Assert.Equal(new[] { "Tax Returns", "Workpapers" }, year.Folders.Skip(3).Select(f => f.Name).OrderBy(n => n).ToArray());
                 Assert.Equal(TemplateItem.FolderTypes.Miscellaneous, final.Folders.Single(f => f.Name == "Permanent File").FolderType);
             }
+        }
+
+        [Fact]
+        public void SavedTemplateGivesEachFolderWhoseIdClashesItsOwnId()
+        {
+            // "A B", "A-B" and "A.B" all make the id "a_b".
+            var combined = new TemplateItem("Smith");
+            foreach (string name in new[] { "A B", "A-B", "A.B" })
+                combined.Folders.Add(new TemplateItem(name));
+
+            var ids = new TaxTemplateInfo(combined).BuildClientTemplate().VaultsList.Single().FoldersList.Select(f => f.Id);
+            Assert.Equal(new[] { "a_b", "a_b_2", "a_b_3" }, ids.ToArray());
         }
     }
 }
