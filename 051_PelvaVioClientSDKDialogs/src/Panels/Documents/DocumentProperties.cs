@@ -78,6 +78,9 @@ namespace PelvaVio.Client.SDK.Dialogs.Panels.Documents
     {
       set
       {
+        // The same document set again while editing keeps the values being edited.
+        if (value == _document && IsEditing)
+          return;
         if (value != _document && IsEditing)
           CancelEdit();
 
@@ -137,6 +140,7 @@ namespace PelvaVio.Client.SDK.Dialogs.Panels.Documents
     {
       _detailCollapsed = !_detailCollapsed;
       _details.Visible = _document != null && !_detailCollapsed;
+      _linkEditSave.Enabled = _details.Visible && _document.CanEdit;
       SetHeight();
       _linkShowHide.Text = _detailCollapsed ? "Show" : "Hide";
     }
