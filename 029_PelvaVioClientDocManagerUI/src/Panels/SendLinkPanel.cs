@@ -225,6 +225,10 @@ namespace PelvaVio.Client.DocManager.UI.Panels
 
         private void Refresh(string type)
         {
+            if (document == null)
+            {
+                return;
+            }
             string[] allUsers = new List<string>(usersWithAccess.Keys).ToArray();
             // An early return leaves the previous grid rows and ticked users in place.
             if (allUsers == null)
