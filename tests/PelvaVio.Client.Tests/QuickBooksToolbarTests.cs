@@ -196,6 +196,18 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
+        public void ASessionClosedOnAnotherThreadLetsTheNextOneStart()
+        {
+            QBVersion version = null;
+            IQBDataAccess first = ServiceManager.Get<IQBDataLayer>().Create(_companyFile, ref version);
+            // closed on another thread, as the finalizer closes a session that nobody disposed
+            Task.Factory.StartNew(first.Dispose, TaskCreationOptions.LongRunning).Wait();
+            var next = Task.Factory.StartNew(() => ServiceManager.Get<IQBDataLayer>().Create(_companyFile, ref version), TaskCreationOptions.LongRunning);
+            Assert.True(next.Wait(SignedInClient.Timeout), "waiting for the next session");
+            next.Result.Dispose();
+        }
+
+        [Fact]
         public void TheAttachmentReportWritesTheChosenTypesLinesWithTheirDocumentCountsFilteredAsThePanelShows()
         {
             Provision(false);
