@@ -61,7 +61,7 @@ namespace PelvaVio.Core.Threading.Implementation
         /// <summary>
         /// Builds the handle list with shutdown at index 0 and cancel at index 1, then the caller's
         /// handles from index 2. For example, 3 caller handles give an array of 5, and the caller's
-        /// first handle is reported as offset 2.
+        /// first handle is reported as offset 0.
         /// </summary>
         private WaitHandle[] MakeArray(params WaitHandle[] array)
         {
