@@ -165,7 +165,7 @@ namespace PelvaVio.Core.Status
 						ex = ex.InnerException;
 
 					string message = Resources.EventInvokeErrorMessage(eventName,
-					                                                   Resources.MethodToString(del.Target.GetType(), del.Method.Name));
+					                                                   Resources.MethodToString(del.Target != null ? del.Target.GetType() : del.Method.DeclaringType, del.Method.Name));
 
 					Logger.Error(message, ex);
 					ExceptionHandling.Instance.OnErrorAsync(ex);
