@@ -108,7 +108,7 @@ namespace PelvaVio.Client.SDK.Dialogs.Objects
 
             foreach (PropertyInfo pi in GetType().GetProperties())
             {
-                foreach (BusinessRule rule in pi.GetCustomAttributes(typeof(BusinessRule),true))
+                foreach (BusinessRule rule in Attribute.GetCustomAttributes(pi, typeof(BusinessRule),true))
                 {
                     if (!rule.Test(this, pi.Name, pi.GetValue(this,null), out error ) )
                     {
