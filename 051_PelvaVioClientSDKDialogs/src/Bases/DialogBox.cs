@@ -233,7 +233,7 @@ namespace PelvaVio.Client.SDK.Dialogs.Bases
                 PropertyInfo property = source.GetType().GetProperty(binding.BindingMemberInfo.BindingField);
                 if (property == null)
                     continue;
-                foreach (BusinessRule rule in property.GetCustomAttributes(typeof(BusinessRule), true))
+                foreach (BusinessRule rule in Attribute.GetCustomAttributes(property, typeof(BusinessRule), true))
                 {
                     string error;
                     if (!rule.Test(source, property.Name, property.GetValue(source, null), out error))
