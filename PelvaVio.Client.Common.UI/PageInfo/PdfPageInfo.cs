@@ -1,504 +1,626 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using PelvaVio.Client.PdfLibrary;
+using Graphics = System.Drawing.Graphics;
+using Rectangle = System.Drawing.Rectangle;
+
 namespace PelvaVio.Client.Common.UI.PageInfo
 {
-    using System;
-    using System.Linq;
-    using System.Collections.Generic;
-    using System.Drawing;
-    using System.Drawing.Drawing2D;
-    using System.Drawing.Imaging;
-    using System.Threading;
-    using System.Windows.Forms;
-    using PelvaVio.Client.PdfLibrary;
+	public class PdfAnnotInfo : IDisposable
+	{
+		private readonly PdfAnnotation _annotation;
+		private readonly SelectionBox _selectionBox = new SelectionBox();
+		private bool _selected;
+		private PdfPageInfo _pageInfo;
+		private const int ANCHOR_POINT_SIZE = 8;
+		
+		#region Constructors
 
-    /// <summary>
-    /// Base for one page thumbnail: a logical size scaled by a percentage, a layout rectangle and a
-    /// selection flag.
-    /// </summary>
-    public abstract class BasePageInfo : IDisposable
-    {
-        private Size _size;
-        private Rectangle _location;
-        private int _scale;
-        
-        protected BasePageInfo(Size size, int scale)
-        {
-            _size = size;
-            _scale = scale;
-            
-            Selected = false;
+		public PdfAnnotInfo(PdfPageInfo pageInfo, PdfAnnotation annotation)
+		{
+			_pageInfo = pageInfo;
+			_annotation = annotation;
+			Selected = false;
+			IsMoving = false;
+			ResizeAnchor = AnchorPoint.None;
+			PositionSelectionBox(GetDisplayRect(_pageInfo.Location.Location));
+		}
 
-            Location = Rectangle.Empty;
-        }
+		#endregion
 
-        #region IDisposable
+		#region Public Methods
 
-        public virtual void Dispose()
-        {
-            Unload();
-        }
+		public void Dispose()
+		{
+			_pageInfo = null;
+			_annotation.Dispose();
+		}
+		
+		
+		public void DrawSelectionBox(Graphics g, Point pageOffset)
+		{
+			// Draw the modification rectangle if we are moving
+			// or resizing
+			if (IsMoving || ResizeAnchor != AnchorPoint.None)
+			{
+				// While moving or resizing, both the real position and the pending box are drawn,
+				// and the handles follow the pending box.
+				Rectangle modRect = GetModificationBox(pageOffset);
 
-        #endregion
+				// Draw the actual loaction of the annotation
+				g.DrawRectangle(Pens.Black, GetDisplayRect(pageOffset));
 
-        public bool Selected
-        {
-            get;
-            set;
-        }
+				// Draw the modification rectangle
+				g.DrawRectangle(Pens.Black, modRect);
 
-        public int Scale
-        {
-            get
-            {
-                return _scale;
-            }
-            set
-            {
-                _scale = value;
-                // A new scale makes any cached image the wrong size, so it is released and rebuilt
-                // on the next draw.
-                Unload();
-            }
-        }
+				// Position the selection box at the modification
+				// box location
+				PositionSelectionBox(modRect);
+			}
+			else
+			{
+				// Position the selection box at the actual position
+				PositionSelectionBox(GetDisplayRect(pageOffset));
+			}
 
-        public Size Size
-        {
-            get
-            {
-                return _size;
-            }
-            protected set
-            {
-                _size = value;
-            }
-        }
+			// Draw the drag points
+			foreach (DragHandle handle in SelectionBox)
+			{
+				if (handle.Visible)
+				{
+					Rectangle rect = handle.Location;
 
-        public Rectangle Location
-        {
-            get
-            {
-                return _location;
-            }
-            set
-            {
-                _location = value;
-            }
-        }
+					g.FillRectangle(SystemBrushes.Highlight, rect.Left + 1,
+					                rect.Top + 1, rect.Width - 2,
+					                rect.Height - 2);
 
-        /// <summary>
-        /// Scale is a percentage using integer division, so an 850x1100 page at 25 becomes 212x275.
-        /// </summary>
-        public Size DisplaySize
-        {
-            get
-            {
-                return new Size(
-                            (_size.Width * _scale) / 100,
-                            (_size.Height * _scale) / 100);
-            }
-        }
+					// Top
+					g.DrawLine(SystemPens.WindowFrame, rect.Left + 1,
+					           rect.Top, rect.Left + rect.Width - 2, rect.Top);
 
-        /// <summary>
-        /// Only the top-left corner of the given rectangle is used; width and height always come
-        /// from DisplaySize.
-        /// </summary>
-        public Rectangle PageAreaFrom(Rectangle location)
-        {
-            Size size = DisplaySize;
-            return new Rectangle(
-                        location.Left,
-                        location.Top,
-                        size.Width, size.Height);
-        }
+					// Left
+					g.DrawLine(SystemPens.WindowFrame, rect.Left, rect.Top + 1,
+					           rect.Left, rect.Top + rect.Height - 2);
 
-        public Rectangle PageArea
-        {
-            get
-            {
-                return PageAreaFrom(Location);
-            }
-        }
+					// Bottom
+					g.DrawLine(SystemPens.WindowFrame,
+					           rect.Left + 1,
+					           rect.Top + rect.Height - 1,
+					           rect.Left + rect.Width - 2,
+					           rect.Top + rect.Height - 1);
 
-        public virtual bool IsLoaded
-        {
-            get
-            {
-                return true;
-            }
-        }
+					// Right
+					g.DrawLine(SystemPens.WindowFrame,
+					           rect.Left + rect.Width - 1,
+					           rect.Top + 1,
+					           rect.Left + rect.Width - 1,
+					           rect.Top + rect.Height - 2);
+				}
+			}
+			// After drawing, the handles go back to the annotation's real position at the page
+			// location, so hit tests use that and not the modification box.
+			PositionSelectionBox(GetDisplayRect(_pageInfo.Location.Location));
+		}
+		
+		private void PositionSelectionBox(Rectangle displayRect)
+		{
+			
+			// Edge handles are centered on the midpoints; with a size of 8 the offset is 4. Corner
+			// handles sit fully outside the rectangle.
+			int offset = ANCHOR_POINT_SIZE/2;
+			int halfW = displayRect.Width/2;
+			int halfH = displayRect.Height/2;
 
-        public virtual void Unload()
-        {
-        }
+			// Top Left
+			SelectionBox[AnchorPoint.TopLeft].Location = new Rectangle(
+				displayRect.Left - ANCHOR_POINT_SIZE,
+				displayRect.Top - ANCHOR_POINT_SIZE,
+				ANCHOR_POINT_SIZE, ANCHOR_POINT_SIZE);
 
-        public bool PointOnImage(Point pt)
-        {
-            return PageAreaFrom(Location).Contains(pt);
-        }
+			// Top Center
+			SelectionBox[AnchorPoint.TopCenter].Location = new Rectangle(
+				displayRect.Left + halfW - offset,
+				displayRect.Top - ANCHOR_POINT_SIZE,
+				ANCHOR_POINT_SIZE, ANCHOR_POINT_SIZE);
 
-        /// <summary>
-        /// The border is drawn first so the image covers its inner edge.
-        /// </summary>
-        public void DrawAt(Graphics graphics, Rectangle area, Color background)
-        {
-            area = PageAreaFrom(area);
-            DrawBorder(graphics, area, background);
-            DrawImage(graphics, area);
-        }
+			// Top Right
+			SelectionBox[AnchorPoint.TopRight].Location = new Rectangle(
+				displayRect.Right,
+				displayRect.Top - ANCHOR_POINT_SIZE,
+				ANCHOR_POINT_SIZE, ANCHOR_POINT_SIZE);
 
-        protected abstract Image GetImage(Graphics g, int width, int height); 
+			// Mid Left
+			SelectionBox[AnchorPoint.MidLeft].Location = new Rectangle(
+				displayRect.Left - ANCHOR_POINT_SIZE,
+				displayRect.Top + halfH - offset,
+				ANCHOR_POINT_SIZE, ANCHOR_POINT_SIZE);
 
-        protected virtual void DrawImage(Graphics graphics, Rectangle area)
-        {
-            Rectangle areaAdjust = area;
+			// Mid Right
+			SelectionBox[AnchorPoint.MidRight].Location = new Rectangle(
+				displayRect.Right,
+				displayRect.Top + halfH - offset,
+				ANCHOR_POINT_SIZE, ANCHOR_POINT_SIZE);
 
-            using (Image image = GetImage(graphics, areaAdjust.Width, areaAdjust.Height))
-            {
-                graphics.InterpolationMode = InterpolationMode.HighQualityBilinear;
-                graphics.CompositingQuality = CompositingQuality.HighQuality;
-                graphics.DrawImage(image, areaAdjust);
-            }
-        }
+			// Bottom Left
+			SelectionBox[AnchorPoint.BottomLeft].Location = new Rectangle(
+				displayRect.Left - ANCHOR_POINT_SIZE,
+				displayRect.Bottom,
+				ANCHOR_POINT_SIZE, ANCHOR_POINT_SIZE);
 
-        protected void DrawBorder(Graphics graphics, Rectangle area, Color background)
-        {
-            Rectangle areaAdjust = area;
-            // The border sits outside the image: 1px for the gap plus 1 more for the centred 3px
-            // pen.
-            areaAdjust.Inflate(+1, +1);
+			// Bottom Center
+			SelectionBox[AnchorPoint.BottomCenter].Location = new Rectangle(
+				displayRect.Left + halfW - offset,
+				displayRect.Bottom,
+				ANCHOR_POINT_SIZE, ANCHOR_POINT_SIZE);
 
-            if (Selected)
-            {
-                areaAdjust.Inflate(+1, +1);
-                using (var p = new Pen(SystemColors.Highlight, 3))
-                {
-                    graphics.DrawRectangle(p, areaAdjust);
-                }
-            }
-            else
-            {
-                areaAdjust.Inflate(+1, +1);
-                using (var p = new Pen(background, 3))
-                {
-                    graphics.DrawRectangle(p, areaAdjust);
-                }
+			// Bottom Right
+			SelectionBox[AnchorPoint.BottomRight].Location = new Rectangle(
+				displayRect.Right,
+				displayRect.Bottom,
+				ANCHOR_POINT_SIZE, ANCHOR_POINT_SIZE);
+		}
 
-                // Step back in by 1 so the thin black outline sits on the inner edge of the 3px
-                // background band.
-                areaAdjust.Inflate(-1, -1);
-                using (var p = new Pen(Color.Black, 1))
-                {
-                    graphics.DrawRectangle(p, areaAdjust);
-                }
-            }
-        }
-    }
+		public Rectangle GetModificationBox(Point pageOffset)
+		{
+			// Get the non-modified rectangle
+			Rectangle displayRect = GetDisplayRect(pageOffset);
 
-    public class DragHandle
-    {
-        public DragHandle(AnchorPoint anchor)
-        {
-            Anchor = anchor;
-        }
+			int x = 0, y = 0, width = 0, height = 0;
+			switch (ResizeAnchor)
+			{
+				case AnchorPoint.None:
+				case AnchorPoint.TopCenter:
+				case AnchorPoint.BottomCenter:
+					x = displayRect.X + ModificationPositionOffset.X;
+					width = displayRect.Width + ModificationShapeOffset.X;
+					break;
+				case AnchorPoint.TopLeft:
+				case AnchorPoint.MidLeft:
+				case AnchorPoint.BottomLeft:
+					// With a left anchor, an offset reaching the width means the left edge was
+					// dragged past the right edge, so the box collapses to one pixel at the right
+					// edge.
+					if (ModificationPositionOffset.X >= displayRect.Width)
+					{
+						// If we get here, we've got the elements
+						// dragged past the top left corner, so set
+						// the width to the minimum and the X to the right
+						// side
+						x = displayRect.X + displayRect.Width - 1;
+						width = 1;
+					}
+					else
+					{
+						x = displayRect.X + ModificationPositionOffset.X;
+						width = displayRect.Width +	ModificationShapeOffset.X;
+					}
+					break;
+				case AnchorPoint.TopRight:
+				case AnchorPoint.MidRight:
+				case AnchorPoint.BottomRight:
+					x = displayRect.X + ModificationPositionOffset.X;
+					// With a right anchor, shrinking by the full width or more leaves a width of
+					// one pixel rather than zero or negative.
+					if (-ModificationShapeOffset.X >= displayRect.Width)
+					{
+						width = 1;
+					}
+					else
+					{
+						width = displayRect.Width + ModificationShapeOffset.X;
+					}
+					break;
+			}
 
-        public AnchorPoint Anchor
-        {
-            get;
-            private set;
-        }
+			switch (ResizeAnchor)
+			{
+				case AnchorPoint.None:
+				case AnchorPoint.MidLeft:
+				case AnchorPoint.MidRight:
+					y = displayRect.Y + ModificationPositionOffset.Y;
+					height = displayRect.Height + ModificationShapeOffset.Y;
+					break;
+				case AnchorPoint.TopLeft:
+				case AnchorPoint.TopCenter:
+				case AnchorPoint.TopRight:
+					// Same rule as the left edge, applied to the top edge against the height.
+					if (ModificationPositionOffset.Y >= displayRect.Height)
+					{
+						// We have hit the maximum top if we get here
+						y = displayRect.Y + displayRect.Height - 1;
+						height = 1;
+					}
+					else
+					{
+						y = displayRect.Y + ModificationPositionOffset.Y;
+						height = displayRect.Height + ModificationShapeOffset.Y;
+					}
+					break;
+				case AnchorPoint.BottomLeft:
+				case AnchorPoint.BottomCenter:
+				case AnchorPoint.BottomRight:
+					y = displayRect.Y + ModificationPositionOffset.Y;
+					// Same rule as the right edge, applied to the bottom edge against the height.
+					if (-ModificationShapeOffset.Y >= displayRect.Height)
+					{
+						height = 1;
+					}
+					else
+					{
+						height = displayRect.Height + ModificationShapeOffset.Y;
+					}
+					break;
+			}
 
-        public Rectangle Location
-        {
-            get;
-            set;
-        }
+			// Ensures if you are moving the annotation, it wont go 
+			// too far from the sides.  Keep 5 pixels visible at all times
+			// on both sides horizontally
+			int rcWidth = Math.Min(width, 5);
+			if (x > (pageOffset.X + PageInfo.DisplaySize.Width - rcWidth))
+			{
+				x = (pageOffset.X + PageInfo.DisplaySize.Width - rcWidth);
+			}
 
-        public bool Visible
-        {
-            get;
-            set;
-        }
-    }
+			if (x + width < pageOffset.X + rcWidth)
+			{
+				x = (pageOffset.X + rcWidth) - width;
+			}
 
-    /// <summary>
-    /// Class for the collection of eight draggable anchors around a
-    /// selected rectangle.
-    /// </summary>
-    public class SelectionBox : IEnumerable<DragHandle>
-    {
-        private readonly IDictionary<AnchorPoint, DragHandle> _dragHandles = new Dictionary<AnchorPoint, DragHandle>();
+			// Repeat the above for the vertical
+			rcWidth = Math.Min(height, 5);
+			if (y > (pageOffset.Y + PageInfo.DisplaySize.Height - rcWidth))
+			{
+				y = (pageOffset.Y + PageInfo.DisplaySize.Height - rcWidth);
+			}
+		
+			if (y + height < pageOffset.Y + rcWidth)
+			{
+				y = (pageOffset.Y + rcWidth) - height;
+			}
 
-        public SelectionBox()
-        {
-            _dragHandles.Add(AnchorPoint.TopLeft, new DragHandle(AnchorPoint.TopLeft));
-            _dragHandles.Add(AnchorPoint.TopCenter, new DragHandle(AnchorPoint.TopCenter));
-            _dragHandles.Add(AnchorPoint.TopRight, new DragHandle(AnchorPoint.TopRight));
-            _dragHandles.Add(AnchorPoint.MidLeft, new DragHandle(AnchorPoint.MidLeft));
-            _dragHandles.Add(AnchorPoint.MidRight, new DragHandle(AnchorPoint.MidRight));
-            _dragHandles.Add(AnchorPoint.BottomLeft, new DragHandle(AnchorPoint.BottomLeft));
-            _dragHandles.Add(AnchorPoint.BottomCenter, new DragHandle(AnchorPoint.BottomCenter));
-            _dragHandles.Add(AnchorPoint.BottomRight, new DragHandle(AnchorPoint.BottomRight));
-        }
+			// return a rectangle composed of these values
+			return new Rectangle(x, y, width, height);
+		}
+		#endregion
 
-        public int AnchorCount
-        {
-            get
-            {
-                return _dragHandles.Count;
-            }
-        }
+		#region Public Properties
+		public PdfAnnotation PdfAnnotation
+		{
+			get { return _annotation; }
+		}
 
-        public DragHandle this[AnchorPoint index]
-        {
-            get
-            {
-                return _dragHandles[index];
-            }
-        }
+		public PdfPageInfo PageInfo
+		{
+			get { return _pageInfo; }
+		}
 
-        /// <summary>
-        /// Test an x/y point to see if it intersects an anchor.
-        /// </summary>
-        /// <param name="point">Point to test</param>
-        /// <returns>Enum value corresponding to the anchor.  AnchorPoint.None if no anchor contains point</returns>
-        public AnchorPoint HitTest(Point point)
-        {
-            foreach (var dh in this)
-            {
-                // Hidden handles are skipped, and with overlapping handles whichever the
-                // enumeration meets first wins.
-                if (dh.Visible && dh.Location.Contains(point))
-                    return dh.Anchor;
-            }
+		public bool Selected
+		{
+			get { return _selected; }
+			set
+			{
+				_selected = value;
+				// Handle visibility always follows the selection state.
+				foreach (DragHandle handle in SelectionBox)
+				{
+					handle.Visible = value;
+				}
+			}
+		}
 
-            return AnchorPoint.None;
-        }
+		public SelectionBox SelectionBox
+		{
+			get { return _selectionBox; }
+		}
 
-        #region IEnumerable<DragHandle> Members
+		public bool IsMoving
+		{
+			get;
+			set;
+		}
 
-        public IEnumerator<DragHandle> GetEnumerator()
-        {
-            return _dragHandles.Values.GetEnumerator();
-        }
+		public AnchorPoint ResizeAnchor
+		{
+			get;
+			set;
+		}
 
-        #endregion
+		public Point ModificationPositionOffset
+		{
+			get;
+			set;
+		}
 
-        #region IEnumerable Members
+		public Point ModificationShapeOffset
+		{
+			get;
+			set;
+		}
+		#endregion
 
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
-        }
+		public Rectangle GetDisplayRect(Point offset)
+		{
+			// Scale is a percentage; at 150 an annotation at X 10, width 40 maps to X 15 plus the
+			// offset, width 60.
+			float scale = (float)_pageInfo.Scale / 100;
+			RectangleF  rect = _annotation.Location;
+			return new Rectangle(
+				(int)(rect.X * scale) + offset.X,
+				(int)(rect.Y * scale) + offset.Y,
+				(int)(rect.Width * scale),
+				(int)(rect.Height * scale));
+		}
+	}
+	
+	public class PdfPageInfo : BasePageInfo
+	{
+		private readonly PdfPage _page;
+		private readonly object _loadSync;
+		private Image _image;
+		private List<PdfAnnotInfo> _annotInfos = new List<PdfAnnotInfo>();
 
-        #endregion
-    }
+		public PdfPageInfo(PdfPage page, int scale) : base(page.PageSize.ToSize(), scale)
+		{
+			_page = page;
+			_loadSync = new object();
+			for (int i = 0; i < _page.AnnotationCount(); i++)
+			{
+				// One wrapper per annotation index on the page, in index order.
+				_annotInfos.Add(new PdfAnnotInfo(this, new PdfAnnotation(_page, i)));
+			} 
+		}
 
-    /// <summary>
-    /// Internal class for managing background loading of images
-    /// </summary>
-    internal class LazyPageLoader : IDisposable
-    {
-        private readonly ScrollableControl _owner;
-        private readonly GetPageList _safePageList;
-        private readonly Action<IEnumerable<PdfPageInfo>> _invalidatePages;
+		public override void Dispose()
+		{
+			base.Dispose();
+			foreach (PdfAnnotInfo annotInfo in _annotInfos)
+			{
+				annotInfo.Dispose();
+			}
+			_page.Dispose();
+			_annotInfos.Clear();
+		}
 
-        private readonly AutoResetEvent _eRun;
-        private readonly ManualResetEvent _mreWaiting;
-        private readonly ManualResetEvent _mreStop;
-        private readonly Thread _thread;
-        private readonly object _sync;
+		public override bool IsLoaded
+		{
+			get { return _image != null; }
+		}
 
-        private Point _lastLoaded;
+		public bool Highlighting
+		{
+			get;
+			set;
+		}
 
-        public LazyPageLoader(
-            ScrollableControl                      owner,
-            GetPageList                             safePageList,
-            Action<IEnumerable<PdfPageInfo>>invalidatePages)
-        {
-            _owner = owner;
-            _safePageList = safePageList;
-            _invalidatePages = invalidatePages;
+		public Rectangle HighlightRect
+		{
+			get;
+			set;
+		}
+		
+		public PdfPage PdfPage
+		{
+			get { return _page; }
+		}
 
-            _eRun = new AutoResetEvent(false);
-            _mreWaiting = new ManualResetEvent(false);
-            _mreStop = new ManualResetEvent(false);
-            _sync = new object();
-            _lastLoaded = new Point(-1, -1);
+		public List<PdfAnnotInfo> AnnotInfos
+		{
+			get { return _annotInfos; }
+		}
 
-            _thread = new Thread(this.TaskRun)
-            {
-                IsBackground = true,
-                Name = "Pdf-Loading"
-            };
+		public PdfAnnotInfo[] SelectedAnnots
+		{
+			get 
+			{ 
+				// The list is copied under its lock, so drawing works on a snapshot of the
+				// selected annotations.
+				lock (_annotInfos)
+				{
+					return _annotInfos.FindAll(a => a.Selected).ToArray();
+				}
+			}
+		}
 
-            _thread.Start();
+		public void Load()
+		{
+			lock (_loadSync)
+			{
+				// The new image is swapped in atomically and the using block disposes the image it
+				// replaced; the lock keeps two loads from rendering at once.
+				using (Interlocked.Exchange(
+					       ref _image,
+					       GetImage(null, DisplaySize.Width, DisplaySize.Height))) {}
+			}
+		}
 
-            _owner.Scroll += (sender, args) => _eRun.Set();
-            _owner.MouseWheel += (sender, args) => _eRun.Set();
-        }
+		public override void Unload()
+		{
+			// The image is swapped out and disposed; IsLoaded reports false from then on.
+			using (Interlocked.Exchange(ref _image, null)) 
+			{
+				_image = null;
+			}
+		}
 
-        public void Dispose()
-        {
-            _mreStop.Set();
-            try
-            {
-                // Give the loader up to a minute to finish its current pass before it is aborted.
-                if (!_thread.Join(60 * 1000))
-                {
-                    _thread.Abort();
-                }
-            }
-            catch
-            {
-            }
-        }
+		public void Deselect()
+		{
+			Selected = false;
+			DeselectAnnots();
+		}
 
-        public bool IsIdle
-        {
-            get
-            {
-                // Set only while the thread is blocked waiting for work, so this reports whether a
-                // pass is running.
-                return _mreWaiting.WaitOne(0);
-            }
-        }
+		public bool DeselectAnnots(PdfAnnotInfo exceptFor = null)
+		{
+			var deselectedAnnots = false;
+			foreach (PdfAnnotInfo annotInfo in AnnotInfos)
+			{
+				// Every annotation is deselected except the one with the same page number and
+				// index as exceptFor; with no exceptFor, all are.
+				if (exceptFor == null || PdfPage.PageNumber != exceptFor.PageInfo.PdfPage.PageNumber
+				    || (annotInfo.PdfAnnotation.Index != exceptFor.PdfAnnotation.Index))
+				{
+					if (annotInfo.Selected)
+					{
+						annotInfo.Selected = false;
+						deselectedAnnots = true;
+					}
+				}
+			}
+			// True only if at least one annotation changed from selected to deselected.
+			return deselectedAnnots;
+		}
 
-        public object SyncRoot
-        {
-            get
-            {
-                return _sync;
-            }
-        }
+		protected override void DrawImage(Graphics g, Rectangle area)
+		{
+			if (_image != null)
+			{
+				g.DrawImage(_image, area); 
+				if (_page.ShowAnnot)
+				{
+					foreach (PdfAnnotInfo annotInfo in SelectedAnnots)
+					{
+						annotInfo.DrawSelectionBox(g, area.Location);
+					}
 
-        public void Refresh()
-        {
-            // Clearing the last position makes the next pass run even when the scroll position has
-            // not changed.
-            _lastLoaded = new Point(-1, -1);
-            _eRun.Set();
-        }
+					if (Highlighting)
+					{
+						g.DrawRectangle(Pens.Black, HighlightRect); 
+					}
+				}
+			}
+		}
 
-        private void TaskRun()
-        {
-            var handles = new WaitHandle[]
-            {
-                _eRun,
-                _mreStop
-            };
+		protected override Image GetImage(Graphics graphics, int width, int height)
+		{
+			// Locking the page serializes rendering with Rotate, which changes the page rotation
+			// and size under the same lock.
+			lock (_page)
+			{
+				// Remember whether the page was parsed already, so the finally block only unloads
+				// a parse made here.
+				bool wasParsed = _page.IsParsed;
+					
+				try
+				{
+					if (!wasParsed)
+					{
+						// parse the page explicitly since we are going to load annots later on
+						_page.ParsePage(false);
+					}
+					
+					return _page.ToBitmap(width, height);
+				}
+				finally
+				{
+					if (!wasParsed)
+					{
+						// Runs even when ToBitmap throws, so the page is never left parsed by this
+						// call.
+						_page.Unload(); // restore the state
+					}
+				}
+			}
+		}
 
-            while (!_mreStop.WaitOne(0))
-            {
-                // Run again straight away if a wake-up came in during the last pass; otherwise
-                // report idle and block.
-                if (!_eRun.WaitOne(0))
-                {
-                    _mreWaiting.Set();
-                    // Index 1 is the stop event; any result other than the run event ends the
-                    // thread.
-                    if (WaitHandle.WaitAny(handles) != 0)
-                    {
-                        return;
-                    }
-                    _mreWaiting.Reset();
-                }
+		public void Rotate(int dir = 1)
+		{
+			lock (_page)
+			{
+				// The cached image was rendered at the old orientation, so it is dropped before
+				// the rotation changes the page size.
+				Unload();
+				_page.PageRotation = (Rotation)(_page.PageRotation + dir);
+				// Size is taken again from the rotated page, so width and height swap for a
+				// quarter turn.
+				Size = _page.PageSize.ToSize();
+			}
+		}
 
-                try
-                {
-                    // AutoScrollPosition holds negative offsets, so it is subtracted below to get
-                    // the visible area in page coordinates.
-                    Point scroll = _owner.AutoScrollPosition;
+		public PdfAnnotInfo CreateAnnotation(PdfAnnotationType type, RectangleF position, SizeF sizeF, int index = -1)
+		{
+			var pdfAnnotation = PdfPage.CreateAnnotation(type, position, sizeF, index);
+			var pdfAnnotInfo = new PdfAnnotInfo(this, pdfAnnotation);
+			// The list is locked while adding, matching the lock taken when reading the selection.
+			lock (_annotInfos)
+			{
+				_annotInfos.Add(pdfAnnotInfo);
+			}
+			
+			return pdfAnnotInfo;
+		}
 
-                    lock (_sync)
-                    {
-                        this.OnLoadUnloadImages(scroll);
-                    }
-                }
-                catch
-                {
-                }
-            }
-        }
+		public bool HitTest(Point pt, out PdfAnnotInfo hit, out AnchorPoint anchor)
+		{
+			foreach (PdfAnnotInfo annotInfo in AnnotInfos)
+			{
+				// Widget annotations are never hit, so they cannot be selected or dragged here.
+				if (annotInfo.PdfAnnotation.Type != PdfAnnotationType.Widget) 
+				{
+					Rectangle annotRect = annotInfo.GetDisplayRect(Location.Location);
+					AnchorPoint anchorPoint = annotInfo.SelectionBox.HitTest(pt);
 
-        private void OnLoadUnloadImages(Point scroll)
-        {
-            // no changes; abort
-            if (_lastLoaded == scroll)
-            {
-                return;
-            }
-            _lastLoaded = scroll;
+					// Thin annotations get a larger hit area: width 0 to 2 grows by 2 on each
+					// side, 3 to 4 by 1, wider by nothing. Width 1 becomes 5.
+					int widthFudge = annotRect.Width > 4 ? 0 : annotRect.Width > 2 ? 1 : 2;
+					int heightFudge = annotRect.Height > 4 ? 0 : annotRect.Height > 2 ? 1 : 2;
+					annotRect.Inflate(widthFudge, heightFudge);
 
-            // the region within the owners client area where pages
-            // actually live
-            Rectangle displayed = _owner.ClientRectangle;
-            displayed.Offset(-scroll.X, -scroll.Y);
-            // A 50px margin loads pages just before they scroll into view.
-            displayed.Inflate(50, 50);
+					// The first matching annotation in list order wins, whether the point is
+					// inside its rectangle or on one of its drag handles.
+					if (annotRect.Contains(pt) || anchorPoint != AnchorPoint.None)
+					{
+						hit = annotInfo;
+						anchor = anchorPoint;
+						return true;
+					}
+				}
+			}
 
-            // a bounding rectangle to limit the pages
-            // loaded and only those close to the display region
-            Rectangle unload = displayed;
-            // Pages between the visible band and 2000px beyond it are left as they are, so small
-            // scrolls back and forth do not reload them.
-            unload.Inflate(2000, 2000);
+			hit = null;
+			anchor = AnchorPoint.None;
+			return false;
+		}
+	}
 
-            var readyToDraw = new List<PdfPageInfo>();
-            foreach (PdfPageInfo pageInfo in _safePageList())
-            {
-                // allow interuption
-                if (_owner.AutoScrollPosition != scroll)
-                {
-                    break;
-                }
+	internal class PointComparer : IComparer<PdfPageInfo>
+	{
+		private readonly Point _location;
+		
+		public PointComparer(Point location)
+		{
+			_location = location;
+		}
+		/// <summary>
+		/// Compares a screen point with a page: -1 when the point lies above or to the left of the
+		/// page, 1 when below or to the right, 0 when inside. Bottom and Right count as outside.
+		/// </summary>
+		public int Compare(PdfPageInfo x, PdfPageInfo y)
+		{
+			if (x == null && y == null)
+				return 0;
 
-                Rectangle pageLocation = pageInfo.Location;
+			if (y == null)
+				return -Compare(y, x);
 
-                if (displayed.IntersectsWith(pageLocation))
-                {
-                    if (!pageInfo.IsLoaded)
-                    {
-                        pageInfo.Load();
-                        readyToDraw.Add(pageInfo);
-                    }
-                }
-                else if (!unload.IntersectsWith(pageLocation))
-                {
-                    lock (pageInfo)
-                    {
-                        pageInfo.Unload();
-                    }
-                }
+			if (x != null)
+				throw new ArgumentException();
 
-                // Newly loaded pages are sent to the UI thread in groups of three so they appear
-                // while the pass is still running.
-                if (readyToDraw.Count >= 3)
-                {
-                    try
-                    {
-                        _owner.BeginInvoke(_invalidatePages, new object[] { readyToDraw.ToArray() });
-                    }
-                    catch
-                    {
-                    }
-                    readyToDraw.Clear();
-                }
-            }
+			if (_location.Y < y.Location.Top)
+				return -1;
 
-            if (readyToDraw.Count > 0)
-            {
-                try
-                {
-                    // The final group is posted only when the owner has a window handle; the
-                    // earlier batch posts rely on the catch instead.
-                    if (_owner.IsHandleCreated)
-                    {
-                        _owner.BeginInvoke(_invalidatePages, readyToDraw);
-                    }
-                }
-                catch
-                {
-                }
-            }
-        }
-    }
+			if (_location.Y >= y.Location.Bottom)
+				return 1;
+
+			if (_location.X < y.Location.Left)
+				return -1;
+
+			if (_location.X >= y.Location.Right)
+				return 1;
+
+			return 0;
+		}
+	}
 }
