@@ -1,4 +1,4 @@
-// The stand-in vault server written for this project (issue 4): the command line.
+// The stand-in vault server written for this project: the command line.
 //   mono VaultServer.exe [settings-file]
 // Without an argument it reads vaultserver.settings beside the program (built-in defaults when
 // there is none), prints the client settings that point at it, and runs until Enter or Ctrl-C.

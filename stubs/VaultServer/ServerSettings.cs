@@ -1,4 +1,4 @@
-// The stand-in vault server written for this project (issue 4): its settings, read from a plain
+// The stand-in vault server written for this project: its settings, read from a plain
 // "key = value" file. Sign-in accepts the account named here (and users signed up during the run). The account is an unpaid trial
 // (its import allowance is the store's, StoreAccount); nothing here makes it paid or lifts the allowance.
 using System;

@@ -1,4 +1,4 @@
-// The stand-in vault server written for this project (issue 4): hosts 075's own ASMX facade,
+// The stand-in vault server written for this project: hosts 075's own ASMX facade,
 // VaultApplicationServerProxy, the way ASMX does. A request is routed by its SOAPAction under the
 // facade's [WebService] namespace; the header and parameters are read through XmlSerializer
 // mappings of the facade's [WebMethod] signature, the facade is called, and its reply, renewed

@@ -1,4 +1,4 @@
-// The stand-in vault server written for this project (issue 4): receives the support requests
+// The stand-in vault server written for this project: receives the support requests
 // 021's SupportRequest posts to SupportRequests/default.aspx beside the web service. First a
 // request with headers only (computer id, e-mail, MD5 and size of the zip) gets a token and
 // <ready/>; then the same headers with the token and the zip as body get <success/>. A refusal

@@ -1,4 +1,4 @@
-// The stand-in vault server written for this project (issue 4): the back end behind 075's facade,
+// The stand-in vault server written for this project: the back end behind 075's facade,
 // an IVaultApplicationServer over the server's VaultStore. The facade calls Authenticate before
 // every signed-in operation, so each operation here acts for VaultServer.CurrentUser. Operations
 // whose messages carry no fields (the contract declares them empty) answer with empty replies.

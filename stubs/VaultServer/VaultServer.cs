@@ -1,4 +1,4 @@
-// The stand-in vault server written for this project (issue 4): the HTTP listener on 127.0.0.1,
+// The stand-in vault server written for this project: the HTTP listener on 127.0.0.1,
 // its route table, the sign-in sessions, and in-process start and stop for tests.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The stand-in vault server written for this project (issue 4): its store. It keeps the account
+// The stand-in vault server written for this project: its store. It keeps the account
 // (vault), users and roles, folders, documents with their versions and bytes, chunked uploads,
 // notes and app contexts, in memory; with a data folder the document bytes live in files there.
 // Every public member takes the store's lock, so the HTTP threads can share one store.

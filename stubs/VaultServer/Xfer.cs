@@ -1,4 +1,4 @@
-// The stand-in vault server written for this project (issue 4): the binary chunk transfer that
+// The stand-in vault server written for this project: the binary chunk transfer that
 // 062's WorkQueueXferBase posts to WebXferServiceUrl ("xfer/{0}?chunk={1}&id={2}": {0} upload or
 // download). The caller signs in with the AUTH_TOKEN, or AUTH_USER and AUTH_PASSWORD, headers.
 // Success is a 200 "application/binary" reply (a download's body is the chunk, with Content-MD5);

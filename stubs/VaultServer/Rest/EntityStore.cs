@@ -1,4 +1,4 @@
-// Stand-in vault server (issue 4), REST side: the accounting entities of the REST node API (the
+// Stand-in vault server, REST side: the accounting entities of the REST node API (the
 // account's firm, its clients and their engagements, its employees), each client and engagement
 // with its folder in the vault. Written for this project.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in vault server (issue 4), REST side: the account's folder templates with the selectors
+// Stand-in vault server, REST side: the account's folder templates with the selectors
 // and migration rules that name them (the Getting Started wizard through 027's TaxTemplateInfo,
 // the import options' folder mapping through 027's MigrationSettings; a new client's or
 // engagement's folder is laid out by its template) and the migration batches

@@ -1,4 +1,4 @@
-// Stand-in vault server (issue 4), REST side: the vault's REST node API that the client's REST
+// Stand-in vault server, REST side: the vault's REST node API that the client's REST
 // layer (027's HttpRestService over the BelnoRen.Rest DelegatedProtocol) calls, over the server's
 // store. Written for this project.
 //

@@ -1,4 +1,4 @@
-// Stand-in vault server (issue 4), REST side: what the REST node API keeps beside the store (files
+// Stand-in vault server, REST side: what the REST node API keeps beside the store (files
 // created but not yet written, uploads in progress, locks, document properties, user and account
 // properties, entities) and how store items become nodes. Written for this project.
 using System;
