@@ -63,8 +63,8 @@ namespace Intuit.Applications.PTDesktopSDK.Integrations.ProSeries
 				case ReturnType.F1120:
 					return TaxType.F1120;
 				default:
-					// ReturnType.NA, which the API passes when listing clients, is not mapped here
-					// and ends up in this branch.
+					// A type not mapped here, such as ReturnType.NA (the client listing's filter,
+					// which no client carries), ends up in this branch.
 					throw new ArgumentOutOfRangeException("Unexpected homebase return type: " + returnType);
 			}
 		}

@@ -239,14 +239,14 @@ namespace PelvaVio.Client.Import.Implementation
         {
             Logger.DebugFormat("Begin folder {0}.", folderData.Id);
             // Determine if this folder should be imported
-            bool isClient = folderData.FolderType == ImportFolderType.Synthetic ||
+            bool isNonClientFolder = folderData.FolderType == ImportFolderType.Synthetic ||
                             (folderData.FolderType != ImportFolderType.None &&
-                             folderData.ExFolderType != 1 && folderData.ExFolderType != 2);
+                             folderData.ExFolderType != ExFolderType.Client && folderData.ExFolderType != ExFolderType.ClosedClient);
 
-            // When _filterNonClients is set, folders classed as clients are the ones rejected.
+            // When _filterNonClients is set, the folders that are not clients are rejected.
             if (_filterNonClients)
             {
-                if (isClient)
+                if (isNonClientFolder)
                     return false; // filter out
             }
             if (_filterProtected && folderData.IsPrivate ) 

@@ -44,7 +44,7 @@ namespace PelvaVio.Core.Status
         };
 
         /// <summary>
-        /// Asynchronously fires an event on the proper thread.
+        /// Fires an event on the proper thread; a control's thread is waited for until it has run it.
         /// </summary>
         public static void BeginInvoke(Delegate method, object sender, System.EventArgs argument)
         {
@@ -70,7 +70,7 @@ namespace PelvaVio.Core.Status
         }
 
         /// <summary>
-        /// Asynchronously fires an event on the proper thread.
+        /// Fires an event on the proper thread; a control's thread is waited for until it has run it.
         /// </summary>
         public static void BeginInvoke(string eventName, Delegate method, object sender, System.EventArgs argument)
         {
@@ -112,7 +112,7 @@ namespace PelvaVio.Core.Status
         }
 
         /// <summary>
-        /// Asynchronously fires an event on the proper thread.
+        /// Fires an event on the proper thread, as the invoke type says.
         /// </summary>
         public static void BeginInvoke(string eventName, ControlInvokeType invokeType, Delegate method, params object[] arguments)
         {
