@@ -46,7 +46,6 @@ namespace Intuit.Applications.PTDesktopSDK
     {
         [Description("Unknown")]
         Undefined = 0,
-        None = Undefined,
         /// <summary>
         /// Lacerte 2013 Tax Year, Form year 2012
         /// </summary>
