@@ -19,7 +19,7 @@ namespace BelnoRen
 
 		/// <summary>Sets a value that remains for the lifetime of the application domain</summary>
 		public static void SetGlobal(ExceptionField name, string value)
-		{ SetGlobal(((object)name).ToString(), value); }
+		{ SetGlobal(name.ToString(), value); }
 
 		/// <summary>Sets a value that remains for the lifetime of the application domain</summary>
 		public static void SetGlobal(string name, string value)
@@ -36,7 +36,7 @@ namespace BelnoRen
 
 		/// <summary>Adds temporary additional information to all exceptions created on this thread</summary>
 		public static IThreadExceptionContext Add(ExceptionField name, string value)
-		{ return Add(new KeyValuePair<string, string>(((object)name).ToString(), value)); }
+		{ return Add(new KeyValuePair<string, string>(name.ToString(), value)); }
 
 		/// <summary>Adds temporary additional information to all exceptions created on this thread</summary>
 		static IThreadExceptionContext Add(params KeyValuePair<string, string>[] entries)
@@ -79,9 +79,9 @@ namespace BelnoRen
 				if (_contextInfo != null)
 				{
 					if (string.IsNullOrEmpty(value))
-						_contextInfo.Remove(((object)name).ToString());
+						_contextInfo.Remove(name.ToString());
 					else
-						_contextInfo[((object)name).ToString()] = value;
+						_contextInfo[name.ToString()] = value;
 				}
 				return this;
 			}

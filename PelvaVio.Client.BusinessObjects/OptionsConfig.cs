@@ -409,7 +409,7 @@ namespace PelvaVio.Client.BusinessObjects
 
         public int LastInboxViewTab
         {
-            get { return this.Get<int>("LastInboxViewTab", (int)0); }
+            get { return this.Get<int>("LastInboxViewTab", 0); }
             set { this.Set<int>("LastInboxViewTab", value); }
         }
 

@@ -144,7 +144,7 @@ namespace PelvaVio.Client.SDK
 
 			if (disposing)
 			{
-				IDisposable domain = _domain as IDisposable;
+				PelvaVioDomain domain = _domain;
 				_domain = null;
 				if (domain != null)
 					domain.Dispose();

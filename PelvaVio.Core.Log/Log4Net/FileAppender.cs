@@ -93,7 +93,7 @@ namespace PelvaVio.Core.Log.Log4Net {
         /// suffixes, so "{3:yyyyMMdd}" also becomes "*". Host and process name stay literal.
         /// </summary>
         string MakeFileName(string format, object processId, object now, object index) {
-            var result = string.Format(format, (object)_hostName, (object)_processName, (object)processId, (object)now, (object)index, (object)LogDir.Instance);
+            var result = string.Format(format, _hostName, _processName, processId, now, index, LogDir.Instance);
 
             if (!Path.IsPathRooted(result)) {
                 result = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, result);
