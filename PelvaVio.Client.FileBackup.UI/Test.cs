@@ -6,6 +6,7 @@ using PelvaVio.Client.Common.Interfaces.Tasks;
 using PelvaVio.Client.Common.Interfaces;
 using PelvaVio.Shared.BusinessObjects;
 using PelvaVio.Core.Threading.Interfaces;
+using PelvaVio.Core.Constants;
 using System.Threading;
 
 namespace PelvaVio.Client.FileBackup.UI
@@ -66,7 +67,7 @@ namespace PelvaVio.Client.FileBackup.UI
           checkinfo = new FileInfo(s);
           // Files over 1 MiB (1048576 bytes) are skipped before the count is checked, so large
           // files never use up one of the ten slots.
-          if( checkinfo.Length > 1048576 )
+          if( checkinfo.Length > FileLimits.MB )
             continue;
 
           // Check the number of items.

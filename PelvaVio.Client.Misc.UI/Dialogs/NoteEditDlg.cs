@@ -172,7 +172,7 @@ namespace PelvaVio.Client.Misc.UI.Dialogs
 		}
 
         /// <summary>
-        /// Normalizes the note to the 4096-character limit that MakeBody also enforces: null
+        /// Normalizes the note to the NoteInfo.MAX_NOTE_LEN limit that MakeBody also enforces: null
         /// becomes empty, longer text is truncated and written back to the note.
         /// </summary>
         private void SetCurrentNote(string title, string subTitle, bool writable, NoteInfo note)
@@ -184,8 +184,8 @@ namespace PelvaVio.Client.Misc.UI.Dialogs
             if (newNote == null)
                 note.Content = newNote = string.Empty;
 
-            if (newNote.Length > 4096)
-                note.Content = newNote = newNote.Substring(0, 4096);
+            if (newNote.Length > NoteInfo.MAX_NOTE_LEN)
+                note.Content = newNote = newNote.Substring(0, NoteInfo.MAX_NOTE_LEN);
 
             _lastMod.Text = Resources.LastModified(note.LastModified, note.LastModifiedBy);
             // DateTime.MinValue means the note was never modified, so the label is hidden.
@@ -280,8 +280,7 @@ namespace PelvaVio.Client.Misc.UI.Dialogs
             tb.ScrollBars       = ScrollBars.Vertical;
             tb.BackColor        = Color.FromArgb(255, 255, 204);
             tb.WordWrap         = true;
-            // Must match the 4096 truncation in SetCurrentNote.
-            tb.MaxLength        = 4096;
+            tb.MaxLength        = NoteInfo.MAX_NOTE_LEN;
             tb.KeyDown         += new KeyEventHandler(note_KeyDown);
             return tb;
         }

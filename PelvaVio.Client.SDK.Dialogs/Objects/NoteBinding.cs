@@ -29,11 +29,7 @@ namespace PelvaVio.Client.SDK.Dialogs.Objects
             set { Set<string>( "Description", value ); }
         }
 
-        /// <summary>
-        /// Keep this equal to NoteEditDlg.MaxNoteLen, which caps typing in the dialog at 4096
-        /// characters.
-        /// </summary>
-        [MaxLengthValue( 4096 )] // Must be same as MaxNoteLen NoteEditDlg
+        [MaxLengthValue( NoteEditDlg.MaxNoteLen )]
         public string Content
         {
             get { return Get<string>( "Content", _content ); }
