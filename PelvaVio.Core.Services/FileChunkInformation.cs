@@ -108,8 +108,7 @@ namespace PelvaVio.Core.Services
                 throw new IndexOutOfRangeException();
             }
             // Offsets are chunk times ChunkSize. For example, chunk 2 at 1000 starts at byte 2000.
-            long offset = (chunk) * (ChunkSize);
-            return offset;
+            return chunk * ChunkSize;
         }
 
         public int Chunks

@@ -899,26 +899,22 @@ namespace PelvaVio.Client.DataModel.Services
 
         public SchemaResponse.Types.Message FetchSchema(AbsolutePath uri)
         {
-            SchemaResponse.Types.Message result = _service.FetchSchema(uri);
-            return result;
+            return _service.FetchSchema(uri);
         }
 
         public ViewResponse.Types.Message FetchView(AbsolutePath uri, ViewRequest request)
         {
-            ViewResponse.Types.Message result = _service.FetchView(uri, request);
-            return result;
+            return _service.FetchView(uri, request);
         }
 
         public OAuthIntegrationResponse.Types.Message SendDocument(AbsolutePath uri, NodeResponse.Types.Message node)
         {
-            OAuthIntegrationResponse.Types.Message result = _service.SendDocument(uri, node);
-            return result;
+            return _service.SendDocument(uri, node);
         }
 
         public OAuthIntegrationResponse.Types.Message FetchIntegrationRedirect(AbsolutePath uri, OAuthIntegrationType type, string accountId)
         {
-            OAuthIntegrationResponse.Types.Message result = _service.FetchIntegrationRedirect(uri, type, accountId);
-            return result;
+            return _service.FetchIntegrationRedirect(uri, type, accountId);
         }
 
         public void NotifyDeleted(NodeResponse.Types.Message node)

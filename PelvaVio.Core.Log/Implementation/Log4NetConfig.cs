@@ -196,8 +196,7 @@ namespace PelvaVio.Core.Log.Implementation {
 			get {
 				// Only the first repository decides; no repository counts as disabled.
 				foreach (ILoggerRepository rep in log4net.LogManager.GetAllRepositories()) {
-					bool result = (rep.Threshold != log4net.Core.Level.Off);
-					return result;
+					return rep.Threshold != log4net.Core.Level.Off;
 				}
 
 				// if it doesn't exist, it's not enabled
