@@ -89,8 +89,8 @@ namespace PelvaVio.Shared.BusinessObjects
             PropertyInfo pi = bizObject.GetType().GetProperty(propertyName);
             PropNotFoundException.Assert((pi != null), bizObject.GetType(), propertyName);
 
-            // The cast is valid because GetCustomAttributes with a type filter returns an array of
-            // that attribute type; inherited attributes are included.
+            // Attribute.GetCustomAttributes also finds the rules declared on the property that an
+            // override replaces.
             return Attribute.GetCustomAttributes(pi, typeof(BusinessRule), true).Cast<BusinessRule>().ToArray();
         }
 
