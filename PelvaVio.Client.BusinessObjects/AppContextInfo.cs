@@ -36,10 +36,9 @@ namespace PelvaVio.Client.BusinessObjects
         internal AppContextInfo(CreateAppContextRequest request, CreateAppContextReply reply)
         {
             _reply = new AppContextReply();
-            // LookupId is not copied here, so an info built this way always reports a null
-            // LookupId.
             _reply.Associations = reply.Info.Associations;
             _reply.Id = reply.Info.Id;
+            _reply.LookupId = reply.Info.LookupId;
             _reply.Name = request.Name;
             _reply.ParentId = request.ParentId;
             _reply.Type = request.Type;

@@ -138,6 +138,20 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
+        public void AfterAReconnectTheAccessStillReadsTheLinkedCompany()
+        {
+            // another company linked before: the reconnect must look this one up by its lookup id
+            Store.CreateAppContext(null, "Hillcrest HOA", "QuickBooks", null);
+            IApplicationContext linked = Provision(false);
+            Assert.Equal(linked.Id, _hostContext.Access.AppContextInfo.LookupId);
+
+            ServiceManager.Get<IEventBroker>().Publish<ConnectionChangedEventArgs.EventDelegate>(ConnectionChangedEventArgs.EventTopic, this,
+                new ConnectionChangedEventArgs(ServiceManager.Get<IConnectionManager>().ConnectionDetails), false);
+            Assert.True(_hostContext.Access.HasAccess);
+            Assert.Equal("Rock Ridge Landscaping", _hostContext.Access.AppContextInfo.Name);
+        }
+
+        [Fact]
         public void AFileAttachedToATransactionGoesToItsFolderAndIsListedForThatTransactionOnly()
         {
             Provision(false);
