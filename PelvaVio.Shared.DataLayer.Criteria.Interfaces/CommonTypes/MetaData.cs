@@ -180,12 +180,8 @@ namespace PelvaVio.Shared.DataLayer.Criteria.Interfaces.CommonTypes
                 {
                     values = new string[] { value };
                 }
-                // When the result is null nothing is written, so an existing
-                // "Quickbooks.TransactionId" entry keeps its old value.
-                if (values != null)
-                {
-                    this["Quickbooks.TransactionId"] = values;
-                }
+                // Null removes the "Quickbooks.TransactionId" entry through the indexer.
+                this["Quickbooks.TransactionId"] = values;
             }
 		}
 

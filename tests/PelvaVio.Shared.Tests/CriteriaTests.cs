@@ -98,6 +98,20 @@ namespace PelvaVio.Shared.Tests
         }
 
         [Fact]
+        public void ATransactionIdCanBeClearedAndIsNotKeptByACopyFromASourceWithout()
+        {
+            var meta = new MetaData { ObjectType = "Invoice", ApplicationId = "1-1234" };
+            meta.RecordId = "";
+            Assert.Null(meta.ApplicationId);
+            Assert.Equal(new[] { "Quickbooks.TransactionType" }, meta.Items.Select(e => e.Name));
+
+            var copy = new MetaData { ApplicationId = "1-99" };
+            copy.CopyMetaData(new MetaData { ObjectType = "Bill" });
+            Assert.Null(copy.RecordId);
+            Assert.Equal("Bill", copy.RecordType);
+        }
+
+        [Fact]
         public void NotificationOptionsReadBackFromText()
         {
             // One (id, flag) pair per notification type; only "1" is on, unknown ids are ignored.
