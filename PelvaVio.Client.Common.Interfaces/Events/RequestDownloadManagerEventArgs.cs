@@ -22,7 +22,7 @@ namespace PelvaVio.Client.Common.Interfaces.Events
         /// </summary>
         public static void Publish(object sender)
         {
-            PelvaVio.ServiceManager.Instance.Get<IEventBroker>().Publish<RequestDownloadManagerEventArgs>(EventTopic, sender, new RequestDownloadManagerEventArgs());
+            PelvaVio.ServiceManager.Instance.Get<IEventBroker>().Publish<EventDelegate>(EventTopic, sender, new RequestDownloadManagerEventArgs());
         }
 
     }

@@ -149,6 +149,36 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
+        public void ARequestForTheTransfersWindowReachesItsSubscriberFromTheMenuAndFromPublish()
+        {
+            var window = new TransfersWindow();
+            ServiceManager.Get<IEventBroker>().RegisterSubscriber(window);
+            try
+            {
+                // the menu's Pending Transfers item, then the event's own Publish
+                RequestDownloadManagerEventArgs.Dispatcher.Dispatch(this, EventArgs.Empty);
+                RequestDownloadManagerEventArgs.Publish(this);
+            }
+            finally
+            {
+                ServiceManager.Get<IEventBroker>().UnregisterSubscriber(window);
+            }
+            Assert.Equal(2, window.Requests);
+        }
+
+        /// <summary>Counts the requests that the transfers window (030's TransferStatusDlg) takes.</summary>
+        private sealed class TransfersWindow
+        {
+            public int Requests;
+
+            [EventSubscription(RequestDownloadManagerEventArgs.EventTopic)]
+            public void OnShow(object sender, RequestDownloadManagerEventArgs args)
+            {
+                Requests++;
+            }
+        }
+
+        [Fact]
         public void ChunkForAnUploadTheServerDoesNotKnowIsRefusedWithItsError()
         {
             var error = Assert.Throws<BelnoRen.Client.ServerErrorException>(() => Send(Guid.NewGuid().ToString("N"), 0));
