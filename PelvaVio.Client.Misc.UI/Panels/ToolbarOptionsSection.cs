@@ -20,8 +20,8 @@ namespace PelvaVio.Client.Misc.UI.Panels
 
 		#region Subscription class 
 		/// <summary>
-		/// Unlike the file router subscriber, this class has no service attribute, so nothing shown
-		/// here creates it or registers it.
+		/// Like the file router subscriber, a service that the program's profile loads; it adds a
+		/// toolbar section to each options dialog request.
 		/// </summary>
 		[ServiceImplementation(ServiceLocation.Client, ServiceConfiguration.Singleton, typeof(ToolbarOptionsSectionSubScription))]
 		private class ToolbarOptionsSectionSubScription
