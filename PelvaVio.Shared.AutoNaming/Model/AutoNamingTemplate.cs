@@ -305,6 +305,9 @@ namespace PelvaVio.Shared.AutoNaming.Model
                 if (!this._internal.TryGetValue(id, out collectionIn))
                 {
                     collectionIn = new VariableCollection();
+                    // Added before evaluation, so a reference chain leading back to this same
+                    // record finds the values set so far instead of evaluating it again.
+                    this._internal.Add(id, collectionIn);
 
                     collectionIn.Set("CompanyName", this.Query.CompanyName);
                     collectionIn.Set("RecordTypeDisplayName", this.Query.GetRecordTypeDisplay(id.RecordType));
@@ -325,10 +328,6 @@ namespace PelvaVio.Shared.AutoNaming.Model
                     {
                         o.Apply(this, data.Document, collectionIn);
                     }
-
-                    // Added only after evaluation; a reference chain leading back to this same
-                    // record finds no entry yet and evaluates it again.
-                    this._internal.Add(id, collectionIn);
                 }
 
                 return collectionIn;

@@ -168,6 +168,23 @@ namespace PelvaVio.Shared.Tests
         }
 
         [Fact]
+        public void RecordsThatReferToEachOtherAreEvaluatedOncePerTransform()
+        {
+            // The customer refers back to its last invoice: naming either record reaches the other and back.
+            AutoNamingTemplate template = LoadTemplate(Template.Replace("<xVar name='FullName' select='/q:Customer/q:FullName' />",
+                "<xVar name='FullName' select='/q:Customer/q:FullName' /><xVar name='LastId' select='/q:Customer/q:LastInvoice' />"
+                + "<ref name='Last' recordType='Invoice' recordId='$(LastId)' var='Name' />"));
+            var query = new Query { CompanyName = "Acme CPA" };
+            query.Records["Customer:C-7"] = "<Customer xmlns='urn:example:qb'><FullName>Jane Doe</FullName><LastInvoice>INV-1</LastInvoice></Customer>";
+
+            query.Mapping = Request("QuickBooks", "Invoice", "INV-1", null).ApplicationMapping;
+            Assert.Equal("Scan of invoice 1001 for Jane Doe", template.Transform(query).OutVariables.Get("Name"));
+            query.Mapping = Request("QuickBooks", "Customer", "C-7", null).ApplicationMapping;
+            Assert.Equal("1001", template.Transform(query).InternalVariables.Get("Last"));
+            Assert.Equal(new[] { "Invoice:INV-1", "Customer:C-7", "Customer:C-7", "Invoice:INV-1" }, query.Retrieved);
+        }
+
+        [Fact]
         public void DefaultNamingAndBadRequestsOrPatterns()
         {
             var factory = new AutoTextFactory();
