@@ -23,9 +23,11 @@ namespace PelvaVio.Client.DataModel.Objects
         internal DocPropertyInfo(DocumentProperties properties) : base (properties.PropertiesList, properties.TagsList)
         {
             _original = properties;
-            // Associations are never read from the message; Build clears the association path, so
-            // associations already on the message are replaced by those added here.
+            // Associations are read from the message; Build writes them all back, with those added
+            // here.
             _associations = new Dictionary<string, HashSet<NamedValue>> (StringComparer.Ordinal);
+            foreach (Association association in properties.AssociationPathList)
+                this[association.Definition].UnionWith(association.AliasesList.Select(identity => new NamedValue(identity)));
         }
 
         public DocPropertyInfo() : this(DocumentProperties.DefaultInstance)

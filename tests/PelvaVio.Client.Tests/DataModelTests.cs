@@ -120,6 +120,24 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
+        public void ChangingADocumentsPropertiesKeepsItsAssociations()
+        {
+            _server.Store.CreateFolder(_server.Store.Account.RootFolderId, "Smith", FolderKind.Vault);
+            using (RestConnection conn = Connect())
+            {
+                VaultNode vault = conn.PathRoot.GetAccounts(false).Single().GetVaults(false).Single(v => v.Name == "Smith");
+                FileNode file = vault.CreateFolder("2015").UploadFile(ReplaceOnConflict.Fail, "return.pdf");
+                var client = new NamedValue("accounting.belnoren.com", "client", "c-17");
+                file.SetProperties(p => p["client.accounting.belnoren.com"].Add(client));
+                file.SetProperties(p => p.Tags.Add("signed"));
+
+                DocPropertyInfo stored = file.GetProperites(false);
+                Assert.Equal(new[] { client }, stored["client.accounting.belnoren.com"]);
+                Assert.Equal(new[] { "signed" }, stored.Tags);
+            }
+        }
+
+        [Fact]
         public void CachedListingIsServedUntilTheServerReportsTheChange()
         {
             StoreFolder root = _server.Store.GetFolder(_server.Store.Account.RootFolderId);
