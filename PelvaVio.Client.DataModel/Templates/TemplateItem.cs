@@ -114,12 +114,13 @@ namespace PelvaVio.Client.DataModel.Templates
         }
 
         /// <summary>
-        /// Name is not set on this path, so it stays null unless assigned later.
+        /// Initializes a new instance of the TemplateItem class for a folder of a vault template.
         /// </summary>
         internal TemplateItem(TemplateFolder template)
         {
             IsVault = false;
             Id = template.Id;
+            Name = template.Name;
             Relationship = template.Relationship;
             Permissions = new List<KeyValuePair<TemplateUserGroup, int>>();
             Groups = new List<TemplateUserGroup>();

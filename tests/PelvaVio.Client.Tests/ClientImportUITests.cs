@@ -96,5 +96,18 @@ namespace PelvaVio.Client.Tests
             var ids = new TaxTemplateInfo(combined).BuildClientTemplate().VaultsList.Single().FoldersList.Select(f => f.Id);
             Assert.Equal(new[] { "a_b", "a_b_2", "a_b_3" }, ids.ToArray());
         }
+
+        [Fact]
+        public void SavedTemplateReadBackKeepsItsFolderNames()
+        {
+            var combined = new TemplateItem("Smith");
+            combined.AddFolder("Tax Returns").FolderType = TemplateItem.FolderTypes.TaxReturns;
+            var vault = new TaxTemplateInfo(combined).BuildClientTemplate().VaultsList.Single();
+
+            TemplateItem folder = new TemplateItem(vault).Folders.Single();
+            Assert.Equal("Tax Returns", folder.Name);
+            folder.FolderType = TemplateItem.FolderTypes.Unknown;
+            Assert.Equal("tax_returns", folder.Id);
+        }
     }
 }
