@@ -35,11 +35,11 @@ namespace PelvaVio.Client.DocManager.UI
             this.lblForInfo.Width = 400;
             this.textBoxForUsers.WordWrap = true;
 
+            // A fixed 400 by 200 box with AutoSize off lets the long instruction text wrap instead
+            // of stretching to a single line; AutoSize goes off first, or the label ignores the size.
+            this.lblForInstruction.AutoSize = false;
             this.lblForInstruction.Width = 400;
             this.lblForInstruction.Height = 200;
-            // A fixed 400 by 200 box with AutoSize off lets the long instruction text wrap instead
-            // of stretching to a single line.
-            this.lblForInstruction.AutoSize = false;
 
             this.lblForInstruction.Text = PelvaVio.Resources.Resources.GetLinkInstruction;
             this.lblForInfo.Text = PelvaVio.Resources.Resources.GetLinkInfo;

@@ -70,6 +70,18 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
+        public void LinkPanelShowsTheInstructionInItsFixedBox()
+        {
+            string id = _server.Store.AddDocument(_folder, "a.pdf", new byte[1], "ann").Id;
+            using (var panel = new global::PelvaVio.Client.DocManager.UI.DocumentLinkPanel(DocInfoInfo.GetDocumentById(id).GetWriteable()))
+            {
+                var instruction = panel.Controls.Find("lblForInstruction", true).Single();
+                Assert.False(string.IsNullOrEmpty(instruction.Text));
+                Assert.Equal(new System.Drawing.Size(400, 200), instruction.Size);
+            }
+        }
+
+        [Fact]
         public void AttachFromTheToolbarMayMoveADocumentInFromTheInbox()
         {
             // 058's toolbar attach (no inbox target) gives 049's scanner dialog create and read access
