@@ -30,11 +30,11 @@ namespace PelvaVio.Client.SDK.Dialogs.Panels.Documents
             linkTextBox.WordWrap = true;
             lblForInfo.Width = 400;
             textBoxForUsers.WordWrap = true;
-            lblForInstruction.Width = 400;
-            // AutoSize is turned off after the fixed size is set, overriding the designer value,
+            // AutoSize is turned off before the fixed size is set, overriding the designer value,
             // so the instruction wraps inside 400x200 instead of growing.
-            lblForInstruction.Height = 200;
             lblForInstruction.AutoSize = false;
+            lblForInstruction.Width = 400;
+            lblForInstruction.Height = 200;
 
             lblForInstruction.Text = Resources.GetLinkInstruction;
             lblForInfo.Text = Resources.GetLinkInfo;
