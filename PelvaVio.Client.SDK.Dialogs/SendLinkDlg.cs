@@ -88,17 +88,16 @@ namespace PelvaVio.Client.SDK.Dialogs
         {
             if (users != null && users.Length > 0 && message != null)
             {
-                // The result is set before sending, so the dialog closes with OK even when
-                // SendLink throws and the exception is only logged.
-                this.DialogResult = DialogResult.OK;
-
+                // The result is set only once the link is sent; when SendLink throws, the error is
+                // reported and the dialog stays open.
                 try
                 {
                     this.document.SendLink(users, message);
+                    this.DialogResult = DialogResult.OK;
                 }
                 catch (Exception ex)
                 {
-                    PelvaVio.Core.Log.Logger.Error(ex);
+                    PelvaVio.Core.ExceptionHandling.Instance.OnError(ex);
                 }
             }
         }

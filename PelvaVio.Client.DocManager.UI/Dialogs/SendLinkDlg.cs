@@ -96,16 +96,15 @@ namespace PelvaVio.Client.DocManager.UI.Dialogs
     {
       if (users != null && users.Length > 0 && message != null)
       {
-        // OK is set before sending, so the dialog closes even if sending fails; failures are only
-        // logged.
-        DialogResult = DialogResult.OK;
+        // OK is set only once the link is sent; a failure is reported and the dialog stays open.
         try
         {
           docInfo.SendLink(users, message);
+          DialogResult = DialogResult.OK;
         }
         catch(Exception ex)
         {
-          Logger.Error(ex);
+          PelvaVio.Core.ExceptionHandling.Instance.OnError(ex);
         }
       }
     }

@@ -82,6 +82,38 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
+        public void SendLinkDialogClosesWithOkOnlyWhenTheLinkWasSent()
+        {
+            string id = _server.Store.AddDocument(_folder, "a.pdf", new byte[1], "ann").Id;
+            var reported = new System.Collections.Generic.List<Exception>();
+            global::PelvaVio.Core.ErrorHandler onError = (sender, args) => reported.Add(args.Exception);
+            global::PelvaVio.Core.ExceptionHandling.Instance.OnErrors += onError;
+            try
+            {
+                foreach (bool deleted in new[] { false, true })
+                {
+                    DocInfo doc = DocInfoInfo.GetDocumentById(id).GetWriteable();
+                    using (var dlg = new global::PelvaVio.Client.DocManager.UI.Dialogs.SendLinkDlg(doc))
+                    {
+                        dlg.Show();
+                        System.Windows.Forms.Application.DoEvents();
+                        ((System.Windows.Forms.DataGridView)dlg.Controls.Find("userDataGridView", true).Single())[0, 0].Value = true;
+                        if (deleted)
+                            _server.Store.DeleteDocument(id);   // gone from the vault before Send: the server refuses
+                        dlg.AcceptButton.PerformClick();
+                        Assert.Equal(deleted ? System.Windows.Forms.DialogResult.None : System.Windows.Forms.DialogResult.OK, dlg.DialogResult);
+                    }
+                }
+            }
+            finally
+            {
+                global::PelvaVio.Core.ExceptionHandling.Instance.OnErrors -= onError;
+            }
+            // the refusal is reported to the user, not only logged
+            Assert.IsType<ServerErrorException>(reported.Single());
+        }
+
+        [Fact]
         public void AttachFromTheToolbarMayMoveADocumentInFromTheInbox()
         {
             // 058's toolbar attach (no inbox target) gives 049's scanner dialog create and read access
