@@ -43,7 +43,7 @@ namespace PelvaVio.Client.SDK.Dialogs
             {
                 IsUrgent                    = note.Urgent;
                 NoteText                    = note.Description;
-                _lastMod.Text               = Resources.LastModified( note.CreatedOn.ToString( "d" ) );
+                _lastMod.Text               = Resources.LastModified( note.ModifiedOn.ToString( "d" ) );
                 // The last-modified line is hidden when the note has no text, so an empty note
                 // shows no date.
                 _lastMod.Visible            = !String.IsNullOrEmpty( note.Description );

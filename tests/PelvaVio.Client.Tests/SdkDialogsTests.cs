@@ -58,6 +58,20 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
+        public void NoteDialogShowsWhenTheNoteWasLastModified()
+        {
+            var notes = new Notes();
+            notes.Items.Add(new Note { Description = "Called", CreatedOn = new DateTime(2020, 1, 2), ModifiedOn = new DateTime(2020, 3, 4) });
+
+            using (var dlg = new NoteEditDlg(notes))
+            {
+                string lastModified = dlg.Controls.Find("_lastMod", true)[0].Text;
+                Assert.Contains(new DateTime(2020, 3, 4).ToString("d"), lastModified);
+                Assert.DoesNotContain(new DateTime(2020, 1, 2).ToString("d"), lastModified);
+            }
+        }
+
+        [Fact]
         public void LinkCompanyDialogPreselectsTheOnlyLocationAndLocksTheBodyWithoutAny()
         {
             using (var dlg = new ProvisionCompany("Acme Ltd", new[] { "Main" }))
@@ -181,8 +195,8 @@ namespace PelvaVio.Client.Tests
             public string Description { get; set; }
             public bool HasAutoName { get { return false; } }
             public bool HasAutoDescription { get { return false; } }
-            public DateTime CreatedOn { get { return DateTime.Now; } }
-            public DateTime ModifiedOn { get { return DateTime.Now; } }
+            public DateTime CreatedOn { get; set; }
+            public DateTime ModifiedOn { get; set; }
             public bool Urgent { get; set; }
             public bool CanDelete { get { return true; } }
             public void Delete() { }
