@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using BelnoRen;
 using BelnoRen.Client;
 using BelnoRen.Core;
 using BelnoRen.Net.Http;
@@ -147,7 +148,7 @@ namespace PelvaVio.Client.Common.Implementation.Transfers
 
         /// <summary>
         /// Restarts uploads whose resume files are locked for this user; a resume file whose upload
-        /// record can no longer be fetched is deleted so it is not retried forever.
+        /// record the server no longer has is deleted so it is not retried forever.
         /// </summary>
         public void ResumeUploadsInProgress(Predicate<IManagedResumeFile> filter = null)
         {
@@ -168,7 +169,7 @@ namespace PelvaVio.Client.Common.Implementation.Transfers
                         {
                             originalUpload = DocUpload.FetchById(file.Id);
                         }
-                        catch
+                        catch (ObjectNotFound)
                         {
                             file.SafeDelete();
                             continue;

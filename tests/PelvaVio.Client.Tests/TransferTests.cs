@@ -179,6 +179,27 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
+        public void UploadLeftAtSignInKeepsItsResumeFileWhileTheServerCannotBeReached()
+        {
+            Func<string, IManagedResumeFile> resumable = id =>
+            {
+                IManagedResumeFile file = ServiceManager.Get<IManagedTempFileService>().Create(_content).AsResumable(UserInfo.Get().Id, id, ResumeType.Upload);
+                file.MoveToState(FileStatus.ResumableLocked);
+                return file;
+            };
+            // An upload the server no longer has is dropped.
+            IManagedResumeFile gone = resumable(VaultStore.NewId(PelvaVio.Core.Constants.ObjectTypes.DocInfo));
+            ServiceManager.Get<ITransferManager>().ResumeUpload(gone.Id, true);
+            Assert.False(File.Exists(gone.Path));
+
+            // The server goes away before the upload record is fetched: the upload is not given up.
+            IManagedResumeFile resume = resumable(CreateUpload());
+            _client.Server.Dispose();
+            Assert.ThrowsAny<Exception>(() => ServiceManager.Get<ITransferManager>().ResumeUpload(resume.Id, true));
+            Assert.True(File.Exists(resume.Path));
+        }
+
+        [Fact]
         public void ChunkForAnUploadTheServerDoesNotKnowIsRefusedWithItsError()
         {
             var error = Assert.Throws<BelnoRen.Client.ServerErrorException>(() => Send(Guid.NewGuid().ToString("N"), 0));
