@@ -56,7 +56,7 @@ namespace Intuit.Applications.PTDesktopSDK.Core
                 // https://stackoverflow.com/questions/6878177/c-sharp-equivalent-for-sendmessagewm-copydata-try-running-demo-and-winspy-ex
                 IntPtr sarr = Marshal.StringToHGlobalUni(msg);
                 SDKConstants.COPYDATASTRUCT cds;
-                cds.dwData = 0;
+                cds.dwData = IntPtr.Zero;
                 cds.cbData = msg.Length * 2;
                 cds.lpData = sarr;
 

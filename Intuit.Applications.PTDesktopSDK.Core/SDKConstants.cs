@@ -22,8 +22,8 @@ namespace Intuit.Applications.PTDesktopSDK.Core
         /// </summary>
         public struct COPYDATASTRUCT
         {
-            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
-            public int dwData;
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.SysInt)]
+            public IntPtr dwData;
 
             [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I4)]
             public int cbData;

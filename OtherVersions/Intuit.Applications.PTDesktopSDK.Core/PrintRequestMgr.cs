@@ -49,7 +49,7 @@ namespace Intuit.Applications.PTDesktopSDK.Core
                 {
                 IntPtr stringBuffer = Marshal.StringToHGlobalUni(msg);
                 SDKConstants.COPYDATASTRUCT cds;
-                cds.dwData = 0;
+                cds.dwData = IntPtr.Zero;
                 cds.cbData = msg.Length * 2;
                 cds.lpData = stringBuffer;
                 IntPtr cds_ptr = Marshal.AllocHGlobal(Marshal.SizeOf(cds));

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using Intuit.Applications.PTDesktopSDK;
 using Intuit.Applications.PTDesktopSDK.Core;
@@ -120,6 +121,25 @@ namespace PelvaVio.TaxPrograms.Tests
             Assert.True(File.Exists(pdf));
             Assert.False(File.Exists(Path.ChangeExtension(pdf, ".xml")));
             Assert.Throws<ArgumentException>(() => core.SDKPrintRequest(ProductType.Lacerte2016, pdf + ".missing", "x", TaxType.Individual, "1001", "", "", "", ""));
+        }
+
+        [Fact]
+        public void PrintMessageDataIsLaidOutAsTheNativeCopyDataStructure()
+        {
+            // As the print request sends it: the first field and the data pointer are pointer-sized.
+            var cds = new SDKConstants.COPYDATASTRUCT { cbData = 10, lpData = new IntPtr(0x1234) };
+            IntPtr native = Marshal.AllocHGlobal(Marshal.SizeOf(cds));
+            try
+            {
+                Marshal.StructureToPtr(cds, native, false);
+                Assert.Equal(3 * IntPtr.Size, Marshal.SizeOf(cds));
+                Assert.Equal(10, Marshal.ReadInt32(native, IntPtr.Size));
+                Assert.Equal(cds.lpData, Marshal.ReadIntPtr(native, 2 * IntPtr.Size));
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(native);
+            }
         }
     }
 }
