@@ -236,11 +236,10 @@ namespace PelvaVio.Client.SDK.Dialogs
 					_files.Clear();
 					_attachments.Clear();
 					_documents.AttachDocuments(_documents.AutoDescription, args.FilePaths, null);
+					DialogResult = DialogResult.OK;
+					Close();
 				}
-				// The dialog closes as OK even when the user answers No, and then nothing is
-				// uploaded.
-				DialogResult = DialogResult.OK;
-				Close();
+				// On No the dialog stays open, so the user can pick a single file instead.
 			}
 			catch (Exception err)
 			{

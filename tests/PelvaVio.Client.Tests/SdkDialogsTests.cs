@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Interop.PelvaVio.Client.SDK;
 using PelvaVio.Client.SDK.Dialogs;
+using PelvaVio.Client.SDK.Dialogs.Events;
 using PelvaVio.Client.SDK.UI.Cotrols;
 using Xunit;
 using Assert = Xunit.Assert;
@@ -14,8 +17,8 @@ namespace PelvaVio.Client.Tests
     /// <summary>
     /// The SDK's dialogs (051) and toolbar buttons (054) over the SDK object model: the note dialog
     /// edits the item's note or adds one, the link-company dialog offers the vault locations, the
-    /// attach dialog turns scanned pages into one PDF, and each toolbar button follows the state
-    /// of the host's item.
+    /// attach dialog turns scanned pages into one PDF and attaches several files only once the user
+    /// confirms, and each toolbar button follows the state of the host's item.
     /// </summary>
     public class SdkDialogsTests
     {
@@ -113,6 +116,42 @@ namespace PelvaVio.Client.Tests
         }
 
         [Fact]
+        public void SeveralFilesAreAttachedOnlyWhenTheUserConfirmsAndANoLeavesTheDialogOpen()
+        {
+            var documents = new Documents();
+            var files = new[] { "a.pdf", "b.pdf" };
+            using (var dlg = new ScannerDlg(documents, null))
+            {
+                dlg.Show();
+                Answer(dlg, "No", files);
+                Assert.True(dlg.Visible);
+                Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
+                Assert.Null(documents.Attached);
+
+                Answer(dlg, "Yes", files);
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+                Assert.Equal(files, documents.Attached);
+            }
+        }
+
+        /// <summary>The user picks several files in the attach dialog and answers its prompt.</summary>
+        private static void Answer(ScannerDlg dlg, string answer, string[] files)
+        {
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form prompt in Application.OpenForms.Cast<Form>().Where(f => f != dlg).ToList())
+                        foreach (Button button in prompt.Controls.OfType<Button>().Where(b => b.Text.Replace("&", "") == answer))
+                            button.PerformClick();
+                };
+                timer.Start();
+                typeof(ScannerDlg).GetMethod("ScannerOnUploadFiles", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(dlg, new object[] { null, new UploadFilesEventArgs(files) });
+            }
+        }
+
+        [Fact]
         public void ToolbarButtonsFollowTheStateOfTheHostItem()
         {
             var attach = new AttachButton();
@@ -173,6 +212,30 @@ namespace PelvaVio.Client.Tests
             public IContextDocumentList GetInbox() { return null; }
             public IContextNoteList GetMessages() { return null; }
             public IContextNoteList GetNotes() { return null; }
+        }
+
+        /// <summary>The item's documents; only the calls the attach dialog makes do anything.</summary>
+        private sealed class Documents : IContextDocumentList
+        {
+            public string[] Attached;
+            public int Count { get { return 0; } }
+            public DocumentSortOrder SortOrder { get; set; }
+            public IContextDocument TryGetById(string id) { return null; }
+            public IContextDocument TryGetByOrdinal(int ordinal) { return null; }
+            public string AutoName { get { return "Acme Ltd"; } }
+            public string AutoDescription { get { return "Invoice 1"; } }
+            public bool CanAttach { get { return true; } }
+            public void AttachDocument(string title, string description, string fileName, IProgressMonitor progress) { Attached = new[] { fileName }; }
+            public IUploadDocumentList AttachDocumentWithResult(string title, string description, string fileName, IProgressMonitor progress) { throw new NotSupportedException(); }
+            public void AttachDocuments(string description, string[] fileNames, IProgressMonitor progress) { Attached = fileNames; }
+            public IUploadDocumentList AttachDocumentsWithResult(string description, string[] fileNames, IProgressMonitor progress) { throw new NotSupportedException(); }
+            public void AttachOnlineDocument(string title, string description, string uri, IProgressMonitor progress) { throw new NotSupportedException(); }
+            public IUploadDocumentList AttachOnlineDocumentWithResult(string title, string description, string uri, IProgressMonitor progress) { throw new NotSupportedException(); }
+            public bool CanMoveDocumentHere(IContextDocument document) { return false; }
+            public void MoveDocumentHere(IContextDocument document) { throw new NotSupportedException(); }
+            public bool CanCopyDocumentHere(IContextDocument document) { return false; }
+            public void CopyDocumentHere(IContextDocument document) { throw new NotSupportedException(); }
+            public void Refresh() { }
         }
 
         /// <summary>The item's notes as the SDK's object model would hold them.</summary>
