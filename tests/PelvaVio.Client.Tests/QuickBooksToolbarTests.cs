@@ -19,6 +19,8 @@ using PelvaVio.Client.QuickBooks;
 using PelvaVio.Client.QuickBooks.Interfaces;
 using PelvaVio.Client.QuickBooks.QBQueries;
 using PelvaVio.Client.Toolbar.UI.Backup;
+using PelvaVio.Client.Toolbar.UI.State;
+using PelvaVio.Client.Toolbar.UI.State.ToolbarStates;
 using PelvaVio.Core;
 using PelvaVio.Core.EventBroker;
 using PelvaVio.Core.Services;
@@ -286,6 +288,24 @@ namespace PelvaVio.Client.Tests
             QuickBooksCompany.SetStopped();
             string name;
             Assert.Equal(QBSessionManager.CouldNotStartQuickBooks, Assert.Throws<COMException>(() => _details.ReadAssociation(out name)).ErrorCode);
+        }
+
+        [Fact]
+        public void SigningOffTurnsTheToolbarOfACompanyNotYetLinkedToItsSignedOffLook()
+        {
+            // the unread-message count that a signed-in toolbar shows, as the program's own profile registers it
+            List<ILoadStrategy> poll = SignedInClient.LoadProgramServices(l => l.Contains("IClientNotificationPoll"));
+            try
+            {
+                using (var toolbar = new Toolbar.UI.Toolbar())
+                {
+                    ToolbarState notLinked = new SignedInNotProvisoned(toolbar, null);
+                    Assert.True(toolbar.AttachButton.Enabled);
+                    Assert.IsType<SignedOffState>(notLinked.SetNetworkStatus(NetworkStatus.Accessible, SignInStatus.SignedOff));
+                    Assert.False(toolbar.AttachButton.Enabled);
+                }
+            }
+            finally { poll.ForEach(s => s.Unload()); }
         }
 
         private sealed class BackupRequests

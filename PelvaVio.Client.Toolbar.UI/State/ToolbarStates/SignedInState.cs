@@ -29,7 +29,7 @@ namespace PelvaVio.Client.Toolbar.UI.State.ToolbarStates
 			{
 				return ForwardDetails(new NetworkUnavailableState(Toolbar, Database));
 			}
-			if (signIn == SignInStatus.NeedSignIn)
+			if (signIn == SignInStatus.NeedSignIn || signIn == SignInStatus.SignedOff)
 			{
 				return ForwardDetails(new SignedOffState(Toolbar, Database));
 			}
